@@ -1,0 +1,9 @@
+namespace Game.Bussiness
+{
+    /// <summary>
+    /// Carries no values; only the event's type matters.
+    /// </summary>
+    public class BattleEventBeginRunLogicCallParam : BattleEventCallParam
+    {
+    }
+}

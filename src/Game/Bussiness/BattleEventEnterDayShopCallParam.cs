@@ -1,0 +1,11 @@
+using UnityEngine;
+
+namespace Game.Bussiness
+{
+    /// <summary>
+    /// Carries no values; only the event's type matters.
+    /// </summary>
+    public class BattleEventEnterDayShopCallParam : BattleEventCallParam
+    {
+    }
+}

@@ -1,0 +1,44 @@
+namespace Game.Bussiness
+{
+    /// <summary>
+    /// 击杀目标事件调用参数
+    /// </summary>
+    public class BattleEventSkillKillUnitCallParam : BattleEventCallParam
+    {
+        #region Define
+
+        private int _targetId;
+
+        private int _relId;
+
+        #endregion
+
+        #region Property
+
+        /// <summary>
+        /// The target is stored as a plain int. Reads never return null, and assigning null throws.
+        /// </summary>
+        public override int? targetId
+        {
+            get => _targetId;
+            set => _targetId = value.Value;
+        }
+        public override int relId
+        {
+            get => _relId;
+            set => _relId = value;
+        }
+
+        #endregion
+
+        /// <summary>
+        /// Clear zeroes the target and release ids so a reused holder starts empty.
+        /// </summary>
+        public override void Clear()
+        {
+            targetId = 0;
+            relId = 0;
+        }
+
+    }
+}

@@ -1,0 +1,455 @@
+using System.Collections.Generic;
+using Game.Logic;
+using System;
+namespace Game.Bussiness
+{
+	/// <summary>
+	/// Grants the BUFFID effects when the "条件" condition holds; curAddNum records what was last
+	/// applied so each tick grants only the change.
+	/// </summary>
+	public class ConditionAddBuffBuff : BuffBase
+	{
+		private int curAddNum=0;
+		private bool isNeedRedGodzilla;
+		public override void OnAwake()
+		{
+			this.curAddNum = 0;
+			// With this flag set, the effect removes itself from bosses and elites on awake.
+			if (GetString("非精英或BOSS") == "是" && FindEntityUtils.IsBossOrElite(this.bindEntity))
+			{
+				SetRemove(true);
+			}
+			this.isNeedRedGodzilla = (GetString("红莲哥斯拉") == "是");
+		}
+
+		public override void ResetBuff()
+		{
+			// Reset drops the running count and strips every granted effect, so the next execute
+			// rebuilds from zero.
+			this.curAddNum = 0;
+			List<int> buffIdList = GetIntList("BUFFID");
+			foreach(int id in buffIdList)
+			{
+				BuffBase data = this.bindEntity.GetBuffById(id);
+				if (data != null)
+				{
+					data.SetRemove(true);
+				}
+			}
+		}
+
+		protected override bool OnExecute()
+		{
+			BuffValidParam validParam = new BuffValidParam
+			{
+				entityId = this.bindEntity.entityData.id,
+				targetId = this.bindEntity.entityData.id
+			};
+			// A failed validity check returns false, unlike the condition branches below, which
+			// return true when they skip.
+			if (!BuffValid.Instance.IsValid(this, this.config.valid_cond, validParam))
+			{
+				return false;
+			}
+			List<int> buffIdList = GetIntList("BUFFID");
+			string condition = GetString("条件");
+			string mode = GetString("方式");
+			if (condition == "概率")
+			{
+                bool b = BattleHelper.ProbPctValue(GetInt("概率"));
+				if (mode == "必选")
+				{
+					// "必选" needs two ids: index 0 on success, index 1 on failure; exactly one is
+					// always granted.
+					int finalId = b ? buffIdList[0] : buffIdList[1];
+					buffIdList.Clear();
+					buffIdList.Add(finalId);
+				}
+				else if (!b)
+				{
+					return true;
+				}
+			}
+			else if (condition == "buff层数")
+			{
+				int buffId = GetInt("条件BUFFID");
+				int num = GetInt("条件层数");
+				int overlayNum = 0;
+				BuffBase buffData = this.bindEntity.GetBuffById(buffId);
+				if (buffData != null)
+				{
+					overlayNum = buffData.overlayNum;
+				}
+				if (overlayNum < num)
+				{
+					return true;
+				}
+			}
+			else if (condition == "我方怪物数量")
+			{
+				int num2 = GetInt("数值");
+				// Needs two ids: index 0 when the allied monster count reaches the value,
+				// otherwise index 1.
+				int _buffId = BuffBase.battleEntityProxy.GetMonsterCountByGroupIndex(this.bindEntity.entityData.groupIndex) >= num2 ? buffIdList[0] : buffIdList[1];
+				buffIdList.Clear();
+				buffIdList.Add(_buffId);
+			}
+			else if (condition == "状态")
+			{
+				BattleDefine.EntityState state = (BattleDefine.EntityState)GetInt("状态");
+				if (!this.bindEntity.IsState(state))
+				{
+					return true;
+				}
+			}
+			else if (condition == "叠加层数")
+			{
+                int i = overlayId;
+                List<List<int>> buffIdL2 = GetInt2DList("BUFFIDS") ?? new List<List<int>>();
+				// overlayId is 1-based here: stack 1 picks row 0 of BUFFIDS, so there must be a
+				// row for every stack count.
+				buffIdList = buffIdL2[i-1];
+			}
+			else if (condition == "城墙每降血")
+			{
+				int groupIndex = this.bindEntity.entityData.groupIndex;
+				long life = BuffBase.battlePvpProxy.GetLife(groupIndex);
+				long maxLife = BuffBase.battlePvpProxy.GetMaxLife(groupIndex);
+				// Counts whole value-percent steps of wall damage, e.g. max 1000, life 700, value
+				// 10: 30000 / 10000 = 3.
+				int num3 = (int)global::IntMath.Divide((100 * (maxLife - life)), (maxLife * GetInt("数值")));
+				// The granted effects are recreated with the new step count in addNum only when
+				// the step count changes.
+				if (num3 > 0 && num3 != this.curAddNum)
+				{
+					foreach (int buffId2 in buffIdList)
+					{
+						Dictionary<string, object> param = new Dictionary<string, object>();
+						param["addNum"] = num3;
+						BuffBase.Create(buffId2, this.bindEntity, param, true);
+					}
+					this.curAddNum = num3;
+				}
+				// Once the wall is back above the first step, the granted effects are removed.
+				if (num3 == 0 && num3 != this.curAddNum)
+				{
+					foreach (int buffId3 in buffIdList)
+					{
+						BuffBase buffData2 = this.bindEntity.GetBuffById(buffId3);
+						if (buffData2 != null)
+						{
+							buffData2.SetRemove(true);
+						}
+					}
+					this.curAddNum = num3;
+				}
+				return true;
+			}
+			else if (condition == "每毒液层数")
+			{
+				int arg = GetInt("数值");
+				int groupIndex2 = this.bindEntity.entityData.groupIndex;
+				int venomOverNum = BuffBase.battleDataProxy.GetVenomOverNum(groupIndex2);
+				int copVenomMax = BuffBase.battleDataProxy.GetCopVenomMax(groupIndex2);
+				// With "合作不统计" set, nothing more is granted once venom reaches the co-op cap.
+				if (ExistsParam("合作不统计") && copVenomMax != 0 && venomOverNum >= copVenomMax)
+				{
+					return true;
+				}
+				int num5 = global::IntMath.DivideFloor(venomOverNum, arg);
+				if (num5 > this.curAddNum)
+				{
+					// Grants one copy per newly reached step, e.g. 7 stacks at 3 per step with 1
+					// step done grants 1 more.
+					for (int j = 1, loopTo3 = num5 - this.curAddNum; j <= loopTo3; j++)
+					{
+						foreach (int id in buffIdList)
+						{
+							BuffBase.Create(id, this.bindEntity, null, false);
+						}
+					}
+					this.curAddNum = num5;
+				}
+				return true;
+			}
+			else if (condition == "每龙魂层数")
+			{
+				int arg2 = GetInt("数值");
+				int num6 = global::IntMath.DivideFloor(BuffBase.battlePvpProxy.GetDragonOverNum(this.bindEntity.entityData.id), arg2);
+				if (num6 > this.curAddNum)
+				{
+					for (int k = 1, loopTo4 = num6 - this.curAddNum; k <= loopTo4; k++)
+					{
+						foreach (int buffId4 in buffIdList)
+						{
+							BuffBase.Create(buffId4, this.bindEntity, null, false);
+						}
+					}
+					this.curAddNum = num6;
+				}
+				return true;
+			}
+			else if (condition == "特定龙魂层数")
+			{
+				List<int> arg3 = GetIntList("数值");
+				int num7 = 0;
+				int dragonOverNum = BuffBase.battlePvpProxy.GetDragonOverNum(this.bindEntity.entityData.id);
+				foreach (int num8 in arg3)
+				{
+					// Each threshold fires once, when stacks first cross it since the last check;
+					// curAddNum holds the stack count here, not a step count.
+					if (num8 > this.curAddNum && dragonOverNum >= num8)
+					{
+						num7++;
+					}
+				}
+				this.curAddNum = dragonOverNum;
+				if (num7 > 0)
+				{
+					for (int l = 1; l <= num7; l++)
+					{
+						foreach (int buffId5 in buffIdList)
+						{
+							BuffBase.Create(buffId5, this.bindEntity, null, false);
+						}
+					}
+				}
+				return true;
+			}
+			else if (condition == "固定龙魂层数")
+			{
+				List<int> dragonOverNumInfo = GetIntList("数值");
+				List<List<int>> specialList = GetInt2DList("特殊BUFFID");
+				int dragonOverNum2 = BuffBase.battlePvpProxy.GetDragonOverNum(this.bindEntity.entityData.id);
+				for (int i2 = 0; i2 < dragonOverNumInfo.Count; i2++)
+				{
+					int num9 = dragonOverNumInfo[i2];
+					// Thresholds pair by index with rows of 特殊BUFFID, so both lists must have the
+					// same length.
+					if (num9 > this.curAddNum && dragonOverNum2 >= num9)
+					{
+						foreach (int buffId6 in specialList[i2])
+						{
+							BuffBase.Create(buffId6, this.bindEntity, null, false);
+						}
+					}
+				}
+				this.curAddNum = dragonOverNum2;
+				return true;
+			}
+			else if (condition == "每控制英雄")
+			{
+				int targetStep = GetInt("星级");
+				List<BattleHeroEntity> heroList = FindHeroEntityPool.Get();
+				BuffBase.battleEntityProxy.GetHeroListByGroupIndex<BattleHeroEntity>(this.bindEntity.entityData.groupIndex, heroList, 0, false);
+				int num10 = 0;
+				foreach (BattleHeroEntity item in heroList)
+				{
+					if (item.IsController() && item.entityData.step >= targetStep)
+					{
+						num10++;
+					}
+				}
+				FindHeroEntityPool.Release(heroList);
+				if (ExistsParam("最大次数"))
+				{
+					num10 = Math.Min(num10,GetInt("最大次数"));
+				}
+				if (num10 != this.curAddNum)
+				{
+					// Passes only the change, value times the count difference, so a smaller count
+					// produces a negative fixValue.
+					int num11 = (num10-this.curAddNum);
+					int fixValue = GetInt("数值") * num11;
+					param["fixValue"] = fixValue;
+					foreach (int buffId7 in buffIdList)
+					{
+						BuffBase.Create(buffId7, this.bindEntity, param, true);
+					}
+					this.curAddNum = num10;
+				}
+				return true;
+			}
+			else if (condition == "目标Buff层数")
+			{
+				// Only heroes with angelSpecEffect take part; all others skip silently.
+				if (!this.bindEntity.IsHero() || !((BattleHeroEntity)this.bindEntity).GetEntityData().angelSpecEffect)
+				{
+					return true;
+				}
+				BattleHeroEntity heroEntity = (BattleHeroEntity)this.bindEntity;
+				int targetBuffId = GetInt("目标buffId");
+				int num12 = GetInt("数值");
+				BuffBase buffData3 = heroEntity.GetBuffById(targetBuffId);
+				if (buffData3 != null && buffData3.overlayNum >= num12)
+				{
+					heroEntity.GetEntityData().angelEffectId = GetInt("翅膀特效ID");
+					// This id sends the effects to summoned children instead of to the hero
+					// itself.
+					if (this.buffId == 4030174)
+					{
+						List<BattleBaseEntity> entityList = heroEntity.GetSummonChildEntitys();
+						if (entityList != null)
+						{
+							foreach (BattleBaseEntity tempEntity in entityList)
+							{
+								foreach (int buffId8 in buffIdList)
+								{
+									BuffBase.Create(buffId8, tempEntity, null, false);
+								}
+							}
+						}
+					}
+					else
+					{
+						foreach (int buffId9 in buffIdList)
+						{
+							BuffBase.Create(buffId9, heroEntity, null, false);
+						}
+					}
+				}
+				else
+				{
+					heroEntity.GetEntityData().angelEffectId = 0;
+					foreach (int buffId10 in buffIdList)
+					{
+						if (this.buffId == 4030174)
+						{
+							List<BattleBaseEntity> entityList2 = heroEntity.GetSummonChildEntitys();
+							if (entityList2 != null)
+							{
+								foreach (BattleBaseEntity tempEntity2 in entityList2)
+								{
+									BuffBase data = tempEntity2.GetBuffById(buffId10);
+									if (data != null)
+									{
+										data.SetRemove(true);
+									}
+								}
+							}
+							continue;
+						}
+						BuffBase data2 = heroEntity.GetBuffById(buffId10);
+						if (data2 != null)
+						{
+							data2.SetRemove(true);
+						}
+					}
+				}
+				return true;
+			}
+			else if (condition == "星级")
+			{
+				int step = this.bindEntity.entityData.step;
+				// Star level n reads entry n-1, so the list needs one entry per star level; 0
+				// means no effect at that level.
+				int starBuffId = buffIdList[step-1];
+				if (starBuffId != 0)
+				{
+					BuffBase.Create(starBuffId, this.bindEntity, null, false);
+				}
+				return true;
+			}
+			else if (condition == "攻速转换")
+			{
+				int proportionNum = GetInt("转换比例", 100);
+				int overBuffId = 40700;
+				// Excluding effect 40700 from the total keeps the converted bonus from feeding
+				// back into the attack speed it is measured from.
+				int num13 = (int)this.bindEntity.GetTotalAttr(BattleDefine.Attr.atk_speed, 0, overBuffId);
+				int backBaseVal = (int)this.bindEntity.GetBaseAttr(BattleDefine.Attr.atk_speed, 0);
+				// Bonus percent over base, e.g. total 150, base 100 gives 50, then scaled by 转换比例
+				// (default 100).
+				int num14 = global::IntMath.Divide(((num13 - backBaseVal) * 100), backBaseVal);
+				num14 = BattleHelper.CalPctValue(num14, proportionNum);
+				if (num14 != this.curAddNum)
+				{
+					foreach (int buffId11 in buffIdList)
+					{
+						Dictionary<string, object> param = new Dictionary<string, object>();
+						param["fixValue"] = num14;
+						BuffBase.Create(buffId11, this.bindEntity, param, false);
+					}
+					this.curAddNum = num14;
+				}
+				return true;
+			}
+			else if (condition == "每哥斯拉")
+			{
+				// With the red flag set, a holder that isn't a red Godzilla removes this effect.
+				if (this.isNeedRedGodzilla && !((BattleHeroEntity)this.bindEntity).GetEntityData().isRedGodzilla)
+				{
+					SetRemove(true);
+					return true;
+				}
+				int targetStep2 = GetInt("星级");
+				List<BattleHeroEntity> heroList2 = FindHeroEntityPool.Get();
+				BuffBase.battleEntityProxy.GetHeroListByGroupIndex<BattleHeroEntity>(this.bindEntity.entityData.groupIndex, heroList2, 0, false);
+				int num15 = 0;
+				foreach (BattleHeroEntity item2 in heroList2)
+				{
+					if (item2.entityData.baseId == 40007 && item2.entityData.step >= targetStep2)
+					{
+						num15++;
+					}
+				}
+				FindHeroEntityPool.Release(heroList2);
+				if (num15 != this.curAddNum)
+				{
+					// Recreated with value times the full count, not the difference, unlike the
+					// control-hero branch.
+					int num16 = GetInt("数值") * num15;
+					foreach (int buffId12 in buffIdList)
+					{
+						Dictionary<string, object> param = new Dictionary<string, object>();
+						param["fixValue"] = num16;
+						BuffBase.Create(buffId12, this.bindEntity, param, false);
+					}
+					this.curAddNum = num15;
+				}
+				return true;
+			}
+			
+			// Unmatched conditions, and probability and check branches that pass, fall through to
+			// here. The entityId param defaults to heroId, then to the holder.
+			int bindEntityId = ConfigUtils.GetParamInt(param, "entityId");
+			if (bindEntityId == 0)
+			{
+				int heroId = ConfigUtils.GetParamInt(param, "heroId");
+				if (heroId != 0)
+				{
+					param["entityId"] = heroId;
+				}
+				else
+				{
+					param["entityId"] = this.bindEntity.entityData.id;
+				}
+			}
+			foreach (int _buffId2 in buffIdList)
+			{
+				BuffBase.Create(_buffId2, this.bindEntity, param, true);
+				// Records what was granted so OnDestroy can remove it.
+				addBuffIdList.Add(_buffId2);
+			}
+			
+			return true;
+		}
+
+		List<int> addBuffIdList = new List<int>();
+		protected override void OnDestroy()
+		{
+			// Any value of "移除还原", even empty, removes the granted effects on destroy.
+			if (GetString("移除还原") != null)
+			{
+				foreach (int buffId in this.addBuffIdList)
+				{
+					BuffBase data = this.bindEntity.GetBuffById(buffId);
+					if (data != null)
+					{
+						data.SetRemove(true);
+					}
+				}
+			}
+		}
+	}
+}

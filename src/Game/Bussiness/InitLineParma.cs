@@ -1,0 +1,17 @@
+using Game.Bussiness.BattleDefine;
+using VInt3 = global::VInt3;
+using UnityEngine;
+
+namespace Game.Bussiness
+{
+    /// <summary>
+    /// Holds the result of InitLine: the lane id, the route slot index and the position on that
+    /// lane.
+    /// </summary>
+    public class InitLineParma
+    {
+        public int lineId;
+        public int routeIndex;
+        public int gridIndex;
+    }
+}

@@ -1,0 +1,13 @@
+using Debugger;
+
+namespace Game.Bussiness
+{
+    public class TerritoryFacade : Facade
+    {
+        protected override void __initFacade()
+        {
+            this.BindCtrl<TerritoryCtrl>(this);
+            this.BindProxy<TerritoryProxy>(this);
+        }
+    }
+}

@@ -1,0 +1,14 @@
+using Debugger;
+
+namespace Game.Bussiness
+{
+    public class TowerCtrl : Controller
+    {
+        public TowerCtrl(Facade facade) : base(facade) { }
+
+        public override void OnInitialize() { }
+        public override void OnLuaReload() { return; }
+
+        
+    }
+}

@@ -1,0 +1,48 @@
+using System;
+using System.Collections.Generic;
+using Game.BussinessData;
+using LitJson;
+using Newtonsoft.Json;
+using Newtonsoft.Json.Linq;
+
+namespace Game.BussinessData
+{
+    public class ArenaHpInfoListConverter : JsonConverter
+    {
+        /// <summary>
+        /// Accepts every type, so it must only be attached through a JsonConverter attribute on a
+        /// matching field.
+        /// </summary>
+        public override bool CanConvert(Type objectType)
+        {
+            return true;
+        }
+        
+        
+        public override object ReadJson(JsonReader reader, Type objectType, object existingValue, JsonSerializer serializer)
+        {
+            // Needs a JSON object; a JSON array or null at this position makes JObject.Load throw.
+            var jsonObj = JObject.Load(reader);
+
+            var list = new List<ArenaHpInfo>();
+            foreach (var kv in jsonObj)
+            {
+                // The key is read but not used; the list follows the member order of the JSON
+                // object.
+                var key = kv.Key;
+                var arrayWithDefault = ConverterUtils.ConvertArenaHpInfo(kv.Value);
+                list.Add(arrayWithDefault);
+            }
+            return list;
+                
+        }
+        
+        
+        public override void WriteJson(JsonWriter writer, object value, JsonSerializer serializer)
+        {
+            // Writing is not supported, so serializing a field that uses this converter throws.
+            throw new NotImplementedException();
+        }
+        
+    }
+}

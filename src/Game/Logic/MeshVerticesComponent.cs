@@ -1,0 +1,31 @@
+using Game.Asset;
+using UnityEngine;
+using F32 = FixedPoint.F32;
+using UnityEngine.Profiling;
+using Debug = Debugger.Debug;
+
+namespace Game.Logic
+{
+    using LuaInterface;
+    /// <summary>
+    /// 顶点动画
+    /// </summary>
+    [CustomLuaClass]
+    public class MeshVerticesComponent : MonoBehaviour
+    {
+        /// <summary>
+        /// Drives AnimationManager once per frame; animations stop advancing while this component
+        /// is inactive.
+        /// </summary>
+        void Update()
+        {
+            AnimationManager.Update();
+        }
+
+        void LateUpdate()
+        {
+
+        }
+    }
+
+}

@@ -1,0 +1,6 @@
+public interface ICalDmgAble{
+	/// <summary>
+	/// Every implementation must assign isRealDmg before returning.
+	/// </summary>
+	long calDmg(out bool isRealDmg);
+}
