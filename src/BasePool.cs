@@ -1,6 +1,7 @@
 using System.Collections;
 using System.Collections.Generic;
 using Game.Logic;
+using Game.Bussiness;
 using UnityEngine;
 
 /// <summary>

@@ -2,7 +2,6 @@ using Game.Asset;
 using Game.Bussiness;
 using Game.BussinessData;
 using Game.Logic;
-using Game.Debugger;
 using LuaInterface;
 using System;
 using System.Collections.Generic;

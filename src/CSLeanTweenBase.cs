@@ -47,7 +47,7 @@ public abstract class CSLeanBase
         onBaseCompleteArgs = args;
     }
 
-    public void SetComplete(Action<System.Object> cb, System.Object args)
+    public void SetComplete(Action<System.Object> cb, System.Object args = null)
     {
         onComplete = cb;
         onCompleteArgs = args;

@@ -16,7 +16,7 @@ public class CSParallelTween : CSLeanBase
     int flyingItemAnimTag = -1;
     bool isRunning = true;
 
-    public CSParallelTween(CSLeanBase[] anims)
+    public CSParallelTween(params CSLeanBase[] anims)
     {
         animType = (int)animTypes.parallel;
         this.anims = anims;

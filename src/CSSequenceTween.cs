@@ -12,7 +12,7 @@ public class CSSequenceTween : CSLeanBase
     bool isRunning = true;
     int flyingItemAnimTag = -1;
 
-    public CSSequenceTween(CSLeanBase[] anims)
+    public CSSequenceTween(params CSLeanBase[] anims)
     {
         animType = (int)animTypes.sequence;
         this.anims = anims;

@@ -1,8 +1,5 @@
 using System;
-using Debugger;
 using Game.Logic;
-using App.DataDefine;
-using Game.Rendering;
 using Game.BussinessData;
 
 namespace Game.Bussiness

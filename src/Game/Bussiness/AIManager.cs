@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using Debugger;
 using Game.Logic;
 
 namespace Game.Bussiness
@@ -63,8 +62,8 @@ namespace Game.Bussiness
         public void UpdateLogic(int delta)
         {
             var stopMap = battlePvpProxy.battleStopFrame;
-            var myStopFrame = stopMap[BattleDefine.GROUP1];
-            var otherStopFrame = stopMap[BattleDefine.GROUP2];
+            var myStopFrame = stopMap[BattleDefine.GroupIndex.player_1];
+            var otherStopFrame = stopMap[BattleDefine.GroupIndex.player_2];
 
             for (var node = aiList.First(); node != null; node = node.Next)
             {
@@ -81,7 +80,7 @@ namespace Game.Bussiness
                 else
                 {
                     // Group 1 reads its own stop frame and every other group reads group 2's.
-                    int stopFrame = ai.bindEntity.entityData.groupIndex == BattleDefine.GROUP1 ? myStopFrame : otherStopFrame;
+                    int stopFrame = ai.bindEntity.entityData.groupIndex == BattleDefine.GroupIndex.player_1 ? myStopFrame : otherStopFrame;
                     // The pause applies only to ids listed in AIDefine.IsStop; every other AI
                     // keeps running.
                     bool isStop = BattleDefine.logicFrame < stopFrame && AIDefine.IsStop.ContainsKey(ai.id);

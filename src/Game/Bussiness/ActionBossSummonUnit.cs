@@ -1,5 +1,3 @@
-using Battle;
-using BehaviorDesigner.Runtime.Tasks;
 using Game.BussinessData;
 using System;
 using System.Collections.Generic;
@@ -240,7 +238,7 @@ namespace Game.Bussiness
             var input = GetInput();
             var baseEntity = battleEntityProxy.GetEntity(input.relEntityId);
             var groupIndex = baseEntity.entityData.groupIndex;
-            var atkData = battleAtkRangeCtrl.GetEntityAtkDataReaTime(baseEntity.curGrid, relRangeParam);
+            var atkData = battleAtkRangeCtrl.GetEntityAtkDataReaTime(baseEntity.curGrid, relRangeParam, null);
             fixedFormationCanSummonGridList = new List<int>();
 
             foreach (var grid in atkData.listenGrids)

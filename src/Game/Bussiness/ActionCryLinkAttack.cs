@@ -1,11 +1,7 @@
 using System.Collections.Generic;
 using UnityEngine;
-using Game.ResMgr;
-using Game.ClientCommon;
 using Game.BussinessData;
-using Game.Utility;
 using Newtonsoft.Json.Linq;
-using Game.BussinessData.BussinessEvent;
 
 namespace Game.Bussiness
 {

@@ -1,7 +1,4 @@
 using UnityEngine;
-using Game.ResMgr;
-using Game.Utility;
-using Game.View.UIEffect;
 using Game.BussinessData;
 
 namespace Game.Bussiness

@@ -1,5 +1,3 @@
-using Behave.Runtime;
-using Debugger;
 using Newtonsoft.Json;
 using UnityEngine;
 

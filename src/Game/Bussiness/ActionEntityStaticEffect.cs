@@ -577,7 +577,7 @@ namespace Game.Bussiness
                     if (isNeedTarget && entityEffect.staticEntity != null && entityEffect.staticEntity.isValid)
                     {
                         // Re-aims on a timer so the effect keeps following a moving target.
-                        entityEffect.AddTimer(0f, 0, setRotate);
+                        entityEffect.AddTimer(0, 0, setRotate);
                     }
                 }
                 else if (!GetBool("isHangSpine"))
@@ -689,7 +689,7 @@ namespace Game.Bussiness
                             entityEffect.staticTargetEntity != null && entityEffect.staticTargetEntity.isValid)
                         {
                             // Keeps the length matched while both host and target are alive.
-                            entityEffect.AddTimer(0f, 0, setScaleZ);
+                            entityEffect.AddTimer(0, 0, setScaleZ);
                         }
                     }
                 }

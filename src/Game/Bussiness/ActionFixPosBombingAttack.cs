@@ -1,12 +1,7 @@
 using UnityEngine;
-using Game.ResMgr;
 using Game.BussinessData;
-using Game.BussinessData.SkinData;
-using Game.View.UIEffect;
-using Game.ClientCommon;
-using Game.Utility;
+using static Game.BussinessData.SkinData;
 using Newtonsoft.Json.Linq;
-using Game.BussinessData.BussinessEvent;
 
 namespace Game.Bussiness
 {

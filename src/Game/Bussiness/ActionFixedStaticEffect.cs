@@ -1,6 +1,3 @@
-using Geometry;
-using MoonCommonLib;
-using MoonCommonLib.Base;
 using UnityEngine;
 using Object = UnityEngine.Object;
 

@@ -1,12 +1,6 @@
 using System.Collections.Generic;
 using UnityEngine;
-using Game.ResMgr;
 using Game.BussinessData;
-using Game.Notice;
-using Game.View.UIEffect;
-using Game.ClientCommon;
-using Game.BussinessData.BussinessEvent;
-using Game.Utility;
 
 namespace Game.Bussiness
 {

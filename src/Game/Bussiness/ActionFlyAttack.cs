@@ -1,7 +1,4 @@
 using System.Collections.Generic;
-using Assets.Scripts.Debugger;
-using Cfg;
-using Battle;
 
 namespace Game.Bussiness
 {
@@ -541,7 +538,7 @@ namespace Game.Bussiness
             // 删除各个攻击实体
             foreach (var entity in atkEntitys)
             {
-                entity?.SetRemove();
+                entity?.SetRemove(true);
             }
             atkEntitys.Clear();
         }

@@ -1,6 +1,4 @@
 using System.Collections.Generic;
-using Cfg;
-using Battle;
 
 namespace Game.Bussiness
 {

@@ -1,7 +1,4 @@
 using System.Collections.Generic;
-using Geometry;
-using MoonCommonLib;
-using MoonCommonLib.Base;
 using UnityEngine;
 using Object = UnityEngine.Object;
 

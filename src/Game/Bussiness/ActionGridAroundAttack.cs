@@ -3,7 +3,6 @@ namespace Game.Bussiness {
 	using UnityEngine;
 	using Game.Bussiness;
 	using Game.BussinessData;
-	using Game.MapData;
 
 	/// <summary>
 	/// 九宫格攻击

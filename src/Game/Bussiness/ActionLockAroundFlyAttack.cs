@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using Game.CommandEvent;
 using Game.BussinessData;
 using UnityEngine;
 
@@ -178,6 +177,7 @@ namespace Game.Bussiness
                     lineAttackForward.Normalize();
                     var targetPosOffset = GetVInt3("flyOffsetPos");
                     offsetPos.Set(targetPosOffset.x, 0, targetPosOffset.z);
+                    int? specParam;
                     specParam = extraParam.ContainsKey("位置偏移X") ? ConfigUtils.GetParamInt(extraParam, "位置偏移X") : null;
                     if (specParam != null)
                     {

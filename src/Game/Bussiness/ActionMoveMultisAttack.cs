@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using Game.CommandEvent;
 using UnityEngine;
 using Game.BussinessData;
 
@@ -105,7 +104,7 @@ namespace Game.Bussiness
                             {
                                 return;
                             }
-                            buffBase.SetRemove();
+                            buffBase.SetRemove(true);
                         }
                     }
                 }

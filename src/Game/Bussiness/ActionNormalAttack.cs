@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using Game.BussinessData;
-using Game.BussinessData.DT;
 
 namespace Game.Bussiness
 {
@@ -70,7 +69,7 @@ namespace Game.Bussiness
                         if (towerRefracteParams != null)
                         {
                             var allHeros = FindHeroEntityPool.Get();
-                            this.battleEntityProxy.GetHeroListByGroupIndex(relEntity.entityData.groupIndex, allHeros);
+                            battleEntityProxy.GetHeroListByGroupIndex(relEntity.entityData.groupIndex, allHeros);
                             int archnum = 0;
                             foreach (var item in allHeros)
                             {
@@ -127,9 +126,9 @@ namespace Game.Bussiness
             // An empty target list ends the attack early, before any event, entity, hit or sound.
             if (targets == null || targets.Count == 0) return;
             //强袭突击
-            if (temSkillId == 12202) dicTargetNumFinalDmgRatio = BattleData.data_chess_const[125].GetArrayArrayInt()[0];
+            if (temSkillId == 12202) dicTargetNumFinalDmgRatio = DT.BattleData.data_chess_const[125].GetArrayArrayInt()[0];
             //冰雹战鼓
-            else if (temSkillId == 12603) dicTargetNumFinalDmgRatio = BattleData.data_chess_const[126].GetArrayArrayInt()[0];
+            else if (temSkillId == 12603) dicTargetNumFinalDmgRatio = DT.BattleData.data_chess_const[126].GetArrayArrayInt()[0];
 
             // The before-attack event fires once for the whole group, ahead of both the entity
             // path and the direct-hit path.
@@ -263,7 +262,7 @@ namespace Game.Bussiness
             NormalAtkEntityData entityData = new NormalAtkEntityData();
             entityData.centerGrid = centerGrid;
             entityData.entityType = BattleDefine.EntityType.btree;
-            entityData.id = this.battleEntityProxy.GetEntityUniqueId(groupIndex);
+            entityData.id = battleEntityProxy.GetEntityUniqueId(groupIndex);
             entityData.group = entity.entityData.group;
             entityData.groupIndex = groupIndex;
             entityData.relId = input.relEntityId;
@@ -278,7 +277,7 @@ namespace Game.Bussiness
             normalAtkEntity.targets = targets;
             normalAtkEntity.Create();
 
-            this.battleEntityProxy.AddAtkEntity(entityData.id, normalAtkEntity);
+            battleEntityProxy.AddAtkEntity(entityData.id, normalAtkEntity);
         }
 
         /// <summary>
@@ -306,7 +305,7 @@ namespace Game.Bussiness
             NormalAtkEntityData entityData = new NormalAtkEntityData();
             entityData.centerGrid = centerGrid;
             entityData.entityType = BattleDefine.EntityType.btree;
-            entityData.id = this.battleEntityProxy.GetEntityUniqueId(groupIndex);
+            entityData.id = battleEntityProxy.GetEntityUniqueId(groupIndex);
             entityData.group = entity.entityData.group;
             entityData.groupIndex = groupIndex;
             entityData.relId = input.relEntityId;
@@ -321,7 +320,7 @@ namespace Game.Bussiness
             normalAtkEntity.targets = new List<int>() { targetId };
             normalAtkEntity.Create();
 
-            this.battleEntityProxy.AddAtkEntity(entityData.id, normalAtkEntity);
+            battleEntityProxy.AddAtkEntity(entityData.id, normalAtkEntity);
         }
     }
 }

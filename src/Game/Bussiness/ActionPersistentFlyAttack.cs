@@ -155,7 +155,7 @@ namespace Game.Bussiness
                     PersistentFlyAtkEntityData entityData = new PersistentFlyAtkEntityData();
                     entityData.centerGrid = input.centerGrid;
                     entityData.entityType = BattleDefine.EntityType.btree;
-                    entityData.id = this.battleEntityProxy.GetEntityUniqueId(groupIndex);
+                    entityData.id = battleEntityProxy.GetEntityUniqueId(groupIndex);
                     entityData.group = entity.entityData.group;
                     entityData.groupIndex = groupIndex;
                     entityData.relId = input.relEntityId;
@@ -204,7 +204,7 @@ namespace Game.Bussiness
                     atkEntity.InitAttr("base_move_speed", moveSpeed);
                     atkEntity.InitAttr("add_move_speed", 0);
                     atkEntity.Create();
-                    this.battleEntityProxy.AddAtkEntity(entityData.id, atkEntity);
+                    battleEntityProxy.AddAtkEntity(entityData.id, atkEntity);
                     battleEventCtrl.OnAtkMoveInit(input.relEntityId, skillId, entityId);
                     atkEntitys.Add(atkEntity);
                 }

@@ -87,7 +87,7 @@ namespace Game.Bussiness
             {
                 // The input transform is copied so that applying the offset below does not change
                 // the shared input.
-                planTransInfo = Game.CloneUtils.Copytab(input.transInfo);
+                planTransInfo = CloneUtils.Copytab(input.transInfo);
             }
 
             VInt3 offsetBeginPos = GetVInt3("offsetBeginPos");
@@ -101,7 +101,7 @@ namespace Game.Bussiness
             PromptMultistepAtkEntityData entityData = new PromptMultistepAtkEntityData();
             entityData.centerGrid = centerGrid;
             entityData.entityType = BattleDefine.EntityType.btree;
-            entityData.id = this.battleEntityProxy.GetEntityUniqueId(groupIndex);
+            entityData.id = battleEntityProxy.GetEntityUniqueId(groupIndex);
             entityData.group = entity.entityData.group;
             entityData.groupIndex = groupIndex;
             entityData.relId = input.relEntityId;
@@ -119,7 +119,7 @@ namespace Game.Bussiness
             spellBookAtkEntity.Create();
 
             // The entity is registered for the next frame rather than added to the current one.
-            this.battleEntityProxy.AddAtkEntityNextFrame(entityData.id, spellBookAtkEntity);
+            battleEntityProxy.AddAtkEntityNextFrame(entityData.id, spellBookAtkEntity);
             this.atkEntity = spellBookAtkEntity;
         }
     }

@@ -79,7 +79,7 @@ namespace Game.Bussiness
                     FlyAtkEntityData entityData = new FlyAtkEntityData();
                     entityData.centerGrid = input.centerGrid;
                     entityData.entityType = BattleDefine.EntityType.btree;
-                    entityData.id = this.battleEntityProxy.GetEntityUniqueId(groupIndex);
+                    entityData.id = battleEntityProxy.GetEntityUniqueId(groupIndex);
                     entityData.group = entity.entityData.group;
                     entityData.groupIndex = groupIndex;
                     entityData.relId = input.relEntityId;
@@ -112,7 +112,7 @@ namespace Game.Bussiness
                     atkEntity.InitAttr("add_move_speed", 0);
                     atkEntity.Create();
 
-                    this.battleEntityProxy.AddAtkEntity(entityData.id, atkEntity);
+                    battleEntityProxy.AddAtkEntity(entityData.id, atkEntity);
 
                     needRelBreak = true;
                 }

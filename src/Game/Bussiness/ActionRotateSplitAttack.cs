@@ -38,7 +38,7 @@ namespace Game.Bussiness
             {
                 RotateSplitAtkEntityData entityData = new RotateSplitAtkEntityData();
                 entityData.entityType = BattleDefine.EntityType.btree;
-                entityData.id = this.battleEntityProxy.GetEntityUniqueId(entity.entityData.groupIndex);
+                entityData.id = battleEntityProxy.GetEntityUniqueId(entity.entityData.groupIndex);
                 entityData.group = entity.entityData.group;
                 entityData.groupIndex = entity.entityData.groupIndex;
                 entityData.relId = input.relEntityId;
@@ -75,7 +75,7 @@ namespace Game.Bussiness
 
                 atkEntity.Create();
 
-                this.battleEntityProxy.AddAtkEntityNextFrame(entityData.id, atkEntity);
+                battleEntityProxy.AddAtkEntityNextFrame(entityData.id, atkEntity);
             }
         }
 

@@ -36,7 +36,7 @@ namespace Game.Bussiness
         private int CalcAddShockWaveRange(int groupIndex, int addShockWaveRange, int maxAddShockWaveRange)
         {
             var allHeros = FindHeroEntityPool.Get();
-            this.battleEntityProxy.GetHeroListByGroupIndex(groupIndex, allHeros);
+            battleEntityProxy.GetHeroListByGroupIndex(groupIndex, allHeros);
             int summonNum = 0;
             foreach (var item in allHeros)
             {
@@ -59,7 +59,7 @@ namespace Game.Bussiness
             int groupIndex = entity.entityData.groupIndex;
             int startGrid = 0;
             int targetGrid = 0;
-            VInt3 beginPos = Game.CloneUtils.Copytab(entity.GetPos());
+            VInt3 beginPos = CloneUtils.Copytab(entity.GetPos());
             bool isShockWave = skill.skillId == 60061 || skill.skillId == 60062;
             if (skill.GetBaseConfig().extra_param.ContainsKey("目标格子"))
             {
@@ -94,7 +94,7 @@ namespace Game.Bussiness
                         targetGrid -= 8 * addShockWaveRange;
                     }
                 }
-                TinyPos position = this.battleLevelProxy.GetGridPos(startGrid);
+                TinyPos position = battleLevelProxy.GetGridPos(startGrid);
                 int ox = position.x;
                 int op = position.z;
                 beginPos.x = ox;
@@ -105,14 +105,14 @@ namespace Game.Bussiness
             {
                 // Without configured target grids, the wave heads toward the grid where the side's
                 // strategy entity currently stands.
-                targetGrid = this.battleChessProxy.GetRoleStrategyEntity(groupIndex).curGrid;
+                targetGrid = battleChessProxy.GetRoleStrategyEntity(groupIndex).curGrid;
             }
             ShockWaveAtkEntityData entityData = new ShockWaveAtkEntityData();
             entityData.attr = EntityData.CreateAtkEntityAttr();
             entityData.startGrid = startGrid;
             entityData.targetGrid = targetGrid;
             entityData.entityType = BattleDefine.EntityType.btree;
-            entityData.id = this.battleEntityProxy.GetEntityUniqueId(groupIndex);
+            entityData.id = battleEntityProxy.GetEntityUniqueId(groupIndex);
             entityData.group = entity.entityData.group;
             entityData.groupIndex = groupIndex;
             entityData.relId = input.relEntityId;
@@ -137,7 +137,7 @@ namespace Game.Bussiness
             entityData.defenseId = input.param.defenseId;
 
             //技能本身移动规则由技能几何体属性决定,此处的目标位置只是设定一个终点参考
-            int targetGridZ = this.battleLevelProxy.GetGridPos(targetGrid).z;
+            int targetGridZ = battleLevelProxy.GetGridPos(targetGrid).z;
 
             // Only the target's z is used; the wave keeps the begin position's x and y.
             entityData.targetPos = new VInt3(beginPos.x, beginPos.y, targetGridZ);
@@ -151,7 +151,7 @@ namespace Game.Bussiness
 
                 atkEntity.Create();
 
-                this.battleEntityProxy.AddAtkEntity(entityData.id, atkEntity);
+                battleEntityProxy.AddAtkEntity(entityData.id, atkEntity);
             }
             else
             {
@@ -162,7 +162,7 @@ namespace Game.Bussiness
 
                 atkEntity.Create();
 
-                this.battleEntityProxy.AddAtkEntity(entityData.id, atkEntity);
+                battleEntityProxy.AddAtkEntity(entityData.id, atkEntity);
             }
         }
     }

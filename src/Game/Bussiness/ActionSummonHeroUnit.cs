@@ -1,7 +1,5 @@
-using Game.Bussiness.BattleDefine;
-using Game.Bussiness.BattleEvent;
+using static Game.Bussiness.BattleDefine;
 using System.Collections.Generic;
-using VInt3 = global::VInt3;
 
 namespace Game.Bussiness
 {

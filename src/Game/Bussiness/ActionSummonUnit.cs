@@ -1,4 +1,4 @@
-using Game.Bussiness.BattleDefine;
+using static Game.Bussiness.BattleDefine;
 using System.Collections.Generic;
 
 namespace Game.Bussiness
@@ -117,7 +117,7 @@ namespace Game.Bussiness
                 {
                     // If no lane contains the grid, a special lane is registered for the route
                     // derived from the grid, and the unit starts at its first index.
-                    int lineId = battlePvpProxy.SetSpecLine(groupIndex, grid, GetInt("baseId"), routeIndex);
+                    int lineId = battlePvpProxy.SetSpecLine(groupIndex, grid, GetInt("baseId"), routeIndex, false);
                     return new InitLineParma() { lineId = lineId, routeIndex = routeIndex, gridIndex = 1 };
                 }
             }
@@ -131,7 +131,7 @@ namespace Game.Bussiness
                 }
             }
             {
-                int lineId = battlePvpProxy.SetSpecLine(groupIndex, grid, GetInt("baseId"), routeIndex);
+                int lineId = battlePvpProxy.SetSpecLine(groupIndex, grid, GetInt("baseId"), routeIndex, false);
                 return new InitLineParma() { lineId = lineId, routeIndex = routeIndex, gridIndex = 1 };
             }
         }

@@ -1,9 +1,6 @@
 using System.Collections.Generic;
 using UnityEngine;
-using Game.Bussiness.BattleEvent;
-using Game.Bussiness.BattleDefine;
-using VInt3 = global::VInt3;
-using IntMath = global::IntMath;
+using static Game.Bussiness.BattleDefine;
 
 namespace Game.Bussiness
 {

@@ -1,10 +1,7 @@
 namespace Game.Bussiness
 {
     using System.Collections.Generic;
-    using ExcelAsset;
     using UnityEngine;
-    using Debugger;
-    using BllMsg;
 
     // 创建作用在目标身上的特效 
     public class ActionTargetEntityEffect : BNodeAction

@@ -1,9 +1,6 @@
 namespace Game.Bussiness
 {
-    using BllMsg;
-    using Debugger;
     using DG.Tweening;
-    using ExcelAsset;
     using System;
     using System.Collections.Generic;
     using UnityEngine;

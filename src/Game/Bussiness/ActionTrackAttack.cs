@@ -1,7 +1,6 @@
 using System.Collections.Generic;
 using Game.BussinessData;
-using Game.Common.Event;
-using Game.GameEvent;
+using Game.Logic;
 
 namespace Game.Bussiness
 {
@@ -239,7 +238,7 @@ namespace Game.Bussiness
                     if (entity1 != null)
                     {
                         (entity1 as BattleTrackAtkEntity).OnUniverseRingStop(false);
-                        (entity1 as BattleTrackAtkEntity).SetUniverseRingReturn();
+                        (entity1 as BattleTrackAtkEntity).SetUniverseRingReturn(0);
                         targetPosList.Add(entity1.GetPos());
                         targetIds.Add(entity1.entityData.id);
                     }
@@ -294,7 +293,7 @@ namespace Game.Bussiness
                 if (entityData.skillId == 33100)
                 {
                     List<int> aryDmgAppend = this.GetCacheData<List<int>>("aryFinalDmgAppend");
-                    entity2.aryFinalDmgAppend = aryDmgAppend.Copytab();
+                    entity2.aryFinalDmgAppend = CloneUtils.Copytab(aryDmgAppend);
                     this.AddCacheData("aryFinalDmgAppend", null);
                 }
             }

@@ -1,9 +1,6 @@
-using Game.Bussiness.BattleDefine;
-using Game.Bussiness.BattleEvent;
-using Game.Bussiness.Skill;
+using static Game.Bussiness.BattleDefine;
 using System.Collections.Generic;
 using UnityEngine;
-using VInt3 = global::VInt3;
 
 namespace Game.Bussiness
 {

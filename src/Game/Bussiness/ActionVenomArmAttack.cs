@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using Game.BussinessData;
-using Game.GameEvent;
 
 
 namespace Game.Bussiness
@@ -164,7 +163,7 @@ namespace Game.Bussiness
                 entityData.changeEffectLenFactor = percent;
                 entityData.changeEffectWideFactor = width;
                 //创建毒液光点
-                entityData.beginPos = atkPos.Copytab();
+                entityData.beginPos = CloneUtils.Copytab(atkPos);
                 entityData.targetPos = pos;
                 entityData.transInfo = new SkillRelTransInfo();
                 entityData.transInfo.posX = pos.x;
@@ -467,7 +466,7 @@ namespace Game.Bussiness
             entityData.changeEffectLenFactor = percent;
             entityData.changeEffectWideFactor = fixRangeSize;
             entityData.fixEffectId = animId;
-            entityData.beginPos = atkPos.Copytab();
+            entityData.beginPos = CloneUtils.Copytab(atkPos);
             entityData.targetPos = pos;
             entityData.transInfo = new SkillRelTransInfo();
             entityData.transInfo.posX = pos.x;

@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using Behave.Runtime;
 using Game.BussinessData;
 
 namespace Game.Bussiness

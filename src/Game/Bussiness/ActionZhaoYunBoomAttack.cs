@@ -1,5 +1,4 @@
 using Game.BussinessData;
-using Game.GameEvent;
 
 namespace Game.Bussiness
 {

@@ -1,5 +1,5 @@
 using Game.BussinessData;
-using Game.BussinessData.DT;
+using static Game.BussinessData.DT;
 using System.Collections.Generic;
 
 namespace Game.Bussiness

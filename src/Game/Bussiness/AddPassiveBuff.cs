@@ -1,5 +1,5 @@
 using System.Collections.Generic;
-using BattleDefine = Game.BattleDefine;
+using BattleDefine = Game.Bussiness.BattleDefine;
 using Game.BussinessData;
 using UnityEngine;
 

@@ -1,10 +1,6 @@
 using System;
 using System.Collections.Generic;
-using Battle.DataType;
-using DataProxy;
-using Framework;
 using Game.Logic;
-using Logic;
 using UnityEngine;
 
 namespace Game.Bussiness
@@ -53,7 +49,7 @@ namespace Game.Bussiness
 
       // All amplification runs through OnReduceHp, which is called for the configured skill's
       // damage.
-      AddEvent(BattleDefine.BattleEventType.AMPLIFY_SKILL_DMG, eventParam);
+      AddEvent(BattleDefine.Event.amplify_skill_dmg, eventParam);
 
       if (ExistsParam("龙魂"))
       {

@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using cfg.combat;
 using Game.BussinessData;
 
 namespace Game.Bussiness

@@ -102,6 +102,11 @@ namespace Game.Bussiness {
 			return (int)System.Math.Floor(id * System.Math.Pow(10, b)) + lev;
 		}
 
+		/// <summary>Which row of a hero's skin a skin config key (ConfigKey(skin, type)) names.</summary>
+		public enum HeroSkinType {
+			Res,
+		}
+
 		public const int LUA_NIL = 0;
 		public const int FALSE = 0;
 		public const int TRUE = 1;

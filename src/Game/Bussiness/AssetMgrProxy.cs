@@ -125,7 +125,7 @@ namespace Game.Bussiness
             return result;
         }
 
-        public GameObject CloneGameObjectByParent(GameObject gameObject, Transform parent, bool instantiateInWorldSpace, bool isCloneAll = false)
+        public GameObject CloneGameObjectByParent(GameObject gameObject, Transform parent, bool instantiateInWorldSpace = false, bool isCloneAll = false)
         {
             GameObject result = null;
             if (BattleDefine.MaxCSharOptimize)

@@ -1,7 +1,5 @@
 using System.Collections.Generic;
 using System;
-using Behave.Runtime;
-using Skin.Util;
 using Game.BussinessData;
 using Game.Logic;
 using UnityEngine;

@@ -1,7 +1,4 @@
 using Game.Bussiness;
-using Behave.Runtime;
-using Game.Data;
-using Skin.Util;
 
 namespace Game.Bussiness
 {

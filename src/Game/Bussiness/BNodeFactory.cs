@@ -1,6 +1,5 @@
 using System;
 using UnityEngine;
-using Behave.Runtime;
 using Game.Logic;
 
 namespace Game.Bussiness

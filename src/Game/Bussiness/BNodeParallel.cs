@@ -1,5 +1,4 @@
 using UnityEngine;
-using Behave.Runtime;
 using System.Collections.Generic;
 
 namespace Game.Bussiness

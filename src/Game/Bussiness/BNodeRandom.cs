@@ -1,5 +1,4 @@
 using UnityEngine;
-using Behave.Runtime;
 
 namespace Game.Bussiness
 {

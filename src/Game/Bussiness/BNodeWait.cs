@@ -1,4 +1,3 @@
-using Behave.Runtime;
 
 namespace Game.Bussiness
 {

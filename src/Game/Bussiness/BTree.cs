@@ -1,4 +1,3 @@
-using Behave.Runtime;
 using Game.BussinessData;
 using Game.Logic;
 using System;

@@ -1,5 +1,4 @@
 using LuaInterface;
-using Game.Data;
 using Game.Logic;
 
 namespace Game.Bussiness {

@@ -5,21 +5,19 @@ using System.Text.RegularExpressions;
 using UnityEngine;
 using System.Runtime.InteropServices;
 using Game.BussinessData;
-using Game.BussinessData.SkinData;
-using Game.BussinessData.DT;
+using static Game.BussinessData.SkinData;
 using LuaInterface;
 using HybridCLR;
 using Thirdparty;
-using TT_SDK_Proj;
 using TMPro;
 using UnityEngine.UI;
 using Game.Bussiness;
-using Game.Core;
 using Game.Logic;
 using Object = System.Object;
 
 namespace Game.Bussiness
 {
+    using static Game.BussinessData.DT;
     /// <summary>
     /// Shared helpers for platform checks, ids, random numbers, render layers and calls into the
     /// Lua BaseUtils table; the static constructor takes the GameContext once for the whole class.
@@ -469,7 +467,7 @@ namespace Game.Bussiness
         {
             // True only when height/width times ten rounds up to below 10, that is for a ratio of
             // at most 0.9.
-            float height = (float)Math.Ceiling((KvData.screenHeight / KvData.screenWidth) * 10);
+            float height = (float)Math.Ceiling(((float)KvData.screenHeight / KvData.screenWidth) * 10);
             float i = (float)Math.Ceiling(1f * 10);
             return height < i;
         }

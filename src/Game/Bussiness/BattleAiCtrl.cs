@@ -5,7 +5,6 @@ using System.Text;
 using Game.Bussiness;
 using Game.BussinessData;
 using Game.Logic;
-using GameBase;
 using LuaInterface;
 using UnityEngine;
 using Unity.Mathematics;
@@ -2290,7 +2289,7 @@ namespace Game.Bussiness
             {
                 if (battleChessProxy.IsVaildHero(fromId) && battleChessProxy.IsVaildHero(opData.toEntityId))
                 {
-                    this.battleFrameActionCtrl.AddPlaceHeroMoved(opData.fromGrid, opData.toGrid, fromId, opData.toEntityId, opData.groupIndex);
+                    this.battleFrameActionCtrl.AddPlaceHeroMoved(opData.fromGrid, opData.toGrid, fromId, opData.toEntityId, opData.groupIndex, false);
                     this.Debug(opData.groupIndex, "合并英雄:", opData.fromGrid, opData.toGrid);
                 }
             }
@@ -3556,7 +3555,7 @@ namespace Game.Bussiness
                     SetRequestStatus(groupIndex, BattleAiDefine.RequestStatus.do_action);
                     int mergerStart = data.merge_start;
                     int mergerEnd = data.merge_end;
-                    battleFrameActionCtrl.AddPlaceHeroMoved(mergerStart, mergerEnd, gridUnionHerIdDic[groupIndex][mergerStart], gridUnionHerIdDic[groupIndex][mergerEnd], groupIndex);
+                    battleFrameActionCtrl.AddPlaceHeroMoved(mergerStart, mergerEnd, gridUnionHerIdDic[groupIndex][mergerStart], gridUnionHerIdDic[groupIndex][mergerEnd], groupIndex, false);
                     dicCurDelayActionEndRequest[groupIndex] = delayActionEndRequest;
                     break;
                 case AIDecision.ActCommand.buy_bd:

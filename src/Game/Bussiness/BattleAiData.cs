@@ -1,6 +1,5 @@
 using System.Collections.Generic;
-using Debugger;
-using KvData;
+using static Game.Bussiness.KvData;
 using UnityEngine;
 
 namespace Game.Bussiness

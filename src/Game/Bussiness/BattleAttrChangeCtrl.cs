@@ -1,7 +1,6 @@
 using Game.Logic;
 using UnityEngine;
 using UniRx;
-using ToLuaNormal;
 using Game.BussinessData;
 
 namespace Game.Bussiness {

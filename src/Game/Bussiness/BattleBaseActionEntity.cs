@@ -2,9 +2,6 @@ using System;
 using UnityEngine;
 using Game.BussinessData;
 using Game;
-using Framework;
-using Game.BussinessData.Data;
-using Game.Config;
 using System.Collections.Generic;
 
 namespace Game.Bussiness

@@ -1463,7 +1463,7 @@ namespace Game.Bussiness
             return 0;
         }
 
-        protected bool GetBool(string key)
+        protected bool GetBool(string key, bool defaultValue = false)
         {
             Game.BussinessData.DynamicValueInfo val;
             if (nodeParam.TryGetValue(key, out val))
@@ -1471,7 +1471,7 @@ namespace Game.Bussiness
                 return val.GetBool();
             }
 
-            return false;
+            return defaultValue;
         }
 
         protected VInt3 GetVInt3(string key)

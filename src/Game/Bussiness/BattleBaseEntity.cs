@@ -6,12 +6,7 @@ using UnityEngine;
 using Unity.Mathematics;
 using Game.BussinessData;
 using Game.Logic;
-using ToLua;
-using KvData;
-using Game.BussinessData.DT;
 using DG.Tweening;
-using PureMVC.Interfaces;
-using Debugger;
 
 namespace Game.Bussiness {
     using static BattleDefine;
@@ -871,7 +866,7 @@ namespace Game.Bussiness {
         /// time: for example, 500 over 1000 ms gives 500. A speed of 10000 or more applies the
         /// change at once. Otherwise, the fastest speed requested so far is kept.
         /// </summary>
-        public void ChangeScale(int value, int? speed, int? time = null) {
+        public void ChangeScale(int value, int? speed = null, int? time = null) {
             if (speed == null && time != null) {
                 speed = (math.abs(value) * 1000).Divide(time.Value);
             }
@@ -1061,7 +1056,7 @@ namespace Game.Bussiness {
             if (changeHeightData != null) {//出现多次则衰减
                 // Repeated lifts are weakened by a percentage from the constant table, indexed by
                 // the number of lifts so far. Past the end of that list, its last entry is used.
-                var maxPct = BattleData.data_chess_const[114].GetArrayArrayInt()[0];
+                var maxPct = DT.BattleData.data_chess_const[114].GetArrayArrayInt()[0];
                 int num = changeHeightData.num;
                 if (num < maxPct.Count) {
                     value = BattleHelper.CalPctValue(value, maxPct[num - 1]);
@@ -2109,7 +2104,7 @@ namespace Game.Bussiness {
         // 获取基础属性
         public virtual long GetBaseAttr(string attrName,int defenseId=0) {
             if (defenseId!=0) {
-                var defenseInfo = DefenseData.data_get_defense_base[defenseId];
+                var defenseInfo = DT.DefenseData.data_get_defense_base[defenseId];
                 return battleLiveHeroDataCtrl.GetGroupIndexCareerStrategy(entityData.groupIndex, defenseInfo.career).GetBaseAttr(attrName);
             }
             // An attribute with no base entry reads as 0 and raises no error.
@@ -2160,7 +2155,7 @@ namespace Game.Bussiness {
         // 获取属性最终值
         public virtual long GetTotalAttr(string attrName,int defenseId =0,int skillId=0) {
             if (defenseId != 0) {
-                var defenseInfo = DefenseData.data_get_defense_base[defenseId];
+                var defenseInfo = DT.DefenseData.data_get_defense_base[defenseId];
                 return battleLiveHeroDataCtrl.GetGroupIndexCareerStrategy(entityData.groupIndex, defenseInfo.career).GetTotalAttr(attrName,defenseId);
             }
             // A real rampart reads its attributes from its group's role strategy entity when one
@@ -2235,7 +2230,7 @@ namespace Game.Bussiness {
 
             if (attrName == Attr.move_speed && IsState(EntityState.charm)) {
                 if (charmSpeedConfig == null) {
-                    charmSpeedConfig = BattleData.data_chess_const[147].GetArrayArrayInt()[0];
+                    charmSpeedConfig = DT.BattleData.data_chess_const[147].GetArrayArrayInt()[0];
                 }
                 // While charmed, the speed becomes constant[0] + speed * constant[1] / 1000. The
                 // pair is read once from table row 147 and shared statically.

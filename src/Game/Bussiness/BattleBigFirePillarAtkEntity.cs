@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using UnityEngine;
-using XGame.Utils;
 
 namespace Game.Bussiness
 {
@@ -381,7 +380,7 @@ namespace Game.Bussiness
             var damageRange = entityData.skill.GetDmgRange();
 
             var targetEntityList = GeometrySkillSelector.SkillFindEntity(this, damageRange, skill, skillInfo,
-                atkCount: atkCount, targetPriority: targetPriority);
+                targetNum: atkCount, targetPriorityType: targetPriority);
 
             #region 攻速增幅
 

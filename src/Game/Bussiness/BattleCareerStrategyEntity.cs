@@ -2,7 +2,6 @@ using Game.BussinessData;
 using System;
 using System.Collections.Generic;
 using DG.Tweening;
-using Game.BussinessData.DT;
 using UnityEngine;
 using System.Linq;
 using UnityEngine.UI;
@@ -91,7 +90,7 @@ namespace Game.Bussiness
         {
             // Looked up before any branch, so defenseId must be a valid key even for attrs that do
             // not use it.
-            var defenseInfo = DefenseData.data_get_defense_base[defenseId];
+            var defenseInfo = DT.DefenseData.data_get_defense_base[defenseId];
             // Base attack and defence attrs return the raw stored value; their scaling is applied
             // later on the final result.
             if (BattleDefine.GetBaseAttrName.Contains(attrName))
@@ -136,7 +135,7 @@ namespace Game.Bussiness
                 int quality = defenseInfo.quality;
                 // Quality 4 maps to row 0, so qualities below 4 give a negative index and throw.
                 int id = quality - 4; //物攻基础值公式变那么久复杂
-                var baseAtk = BattleData.data_chess_const[142].GetArrayArrayArrayFloat()[0][id][2];
+                var baseAtk = DT.BattleData.data_chess_const[142].GetArrayArrayArrayFloat()[0][id][2];
 
                 int multInt = 0;
                 int groupIndex = entityData.groupIndex;
@@ -160,7 +159,7 @@ namespace Game.Bussiness
                 }
 
                 var rounge = MultiPlayerOp.Instance.GetRogueCount(skillGroup);
-                var rongInfo = DefenseData.data_get_defense_bd_increase[rounge];
+                var rongInfo = DT.DefenseData.data_get_defense_bd_increase[rounge];
                 if (rongInfo != null)
                 {
                     multInt = rongInfo.rate;
@@ -170,7 +169,7 @@ namespace Game.Bussiness
                 if (battleProxy.IsSingleMission())
                 {
                     string key = quality.ToString() + "_" + battleProxy.levelId.ToString();
-                    var singInfo = DefenseData.data_get_defense_level_rate[key];
+                    var singInfo = DT.DefenseData.data_get_defense_level_rate[key];
                     if (singInfo != null)
                     {
                         singRate = singInfo.rate;
@@ -179,7 +178,7 @@ namespace Game.Bussiness
 
                 // Missing level-rate key gives a null levelAdd and the next line throws.
                 string lvKey = quality.ToString() + "_" + defLevel.ToString();
-                var levelAdd = DefenseData.data_get_defense_lev_rate[lvKey];
+                var levelAdd = DT.DefenseData.data_get_defense_lev_rate[lvKey];
                 //基础
                 middleValue = (long)(baseAtk +
                                            BattleHelper.CalPerTenThousandthValue((int)baseAtk, levelAdd.rate));

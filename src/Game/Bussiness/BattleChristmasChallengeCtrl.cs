@@ -4,7 +4,6 @@ using Game.Logic;
 using Game.BussinessData;
 using UnityEngine;
 using UniRx;
-using ToLuaNormal;
 
 namespace Game.Bussiness {
     /// <summary>

@@ -1,11 +1,11 @@
 using System.Collections.Generic;
 using Game.BussinessData;
-using static Game.BussinessData.DT;
 using Game.Logic;
 using Newtonsoft.Json;
 
 namespace Game.Bussiness
 {
+    using static Game.BussinessData.DT;
     public class BattleConfigProxy : Proxy
     {
        

@@ -4,6 +4,8 @@ namespace Game.Bussiness
 {
     public class BattleConst
     {
+        /// <summary>Full progress of a curve move, on the 0..1000 scale.</summary>
+        public const int CeilRate = 1000;
         public static Vector3 constUp = new Vector3(0, 1, 0);
         /// <summary>
         /// Half of the degrees-to-radians factor (pi/360), because a quaternion uses half the

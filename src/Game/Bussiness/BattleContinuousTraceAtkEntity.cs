@@ -1,6 +1,5 @@
 using Game.BussinessData;
 using UnityEngine;
-using XGame.Utils;
 
 namespace Game.Bussiness
 {

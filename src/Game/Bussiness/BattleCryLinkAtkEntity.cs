@@ -1,7 +1,6 @@
 using System.Collections.Generic;
 using DG.Tweening;
 using UnityEngine;
-using KvData;
 
 namespace Game.Bussiness
 {

@@ -5,11 +5,11 @@ using System.Text;
 using System.Reflection;
 using UnityEngine.Rendering.Universal;
 using Game.BussinessData;
-using Game.BussinessData.DT;
 
 
 namespace Game.Bussiness
 {
+    using static Game.BussinessData.DT;
     /// <summary>
     /// 战斗Crtl
     /// </summary>
@@ -109,30 +109,30 @@ namespace Game.Bussiness
         public override void OnLuaReload()
         {
 
-            battleLockStepCtrl = battleLockStepCtrl ?? this.Facade.GetCtrl<BattleLockStepCtrl>();
-            battleMonsterSpecTypeCtrl = battleMonsterSpecTypeCtrl ?? this.Facade.GetCtrl<BattleMonsterSpecTypeCtrl>();
-            battleAiCtrl = battleAiCtrl ?? this.Facade.GetCtrl<BattleAiCtrl>();
-            battleEventCtrl = battleEventCtrl ?? this.Facade.GetCtrl<BattleEventCtrl>();
-            battleLevelProxy = battleLevelProxy ?? this.Facade.GetProxy<BattleLevelProxy>();
-            battleProxy = battleProxy ?? this.Facade.GetProxy<BattleProxy>();
-            battleChessProxy = battleChessProxy ?? this.Facade.GetProxy<BattleChessProxy>();
-            battleConfigProxy = battleConfigProxy ?? this.Facade.GetProxy<BattleConfigProxy>();
-            battlePvpProxy = battlePvpProxy ?? this.Facade.GetProxy<BattlePvpProxy>();
-            battleFrameActionCtrl = battleFrameActionCtrl ?? this.Facade.GetCtrl<BattleFrameActionCtrl>();
-            battleEntityProxy = battleEntityProxy ?? this.Facade.GetProxy<BattleEntityProxy>();
-            battlePvpCtrl = battlePvpCtrl ?? this.Facade.GetCtrl<BattlePvpCtrl>();
-            battleMonsterGridCtrl = battleMonsterGridCtrl ?? this.Facade.GetCtrl<BattleMonsterGridCtrl>();
-            battleFacade = battleFacade ?? this.Facade.GetFacade<BattleFacade>();
-            battleSceneProxy = battleSceneProxy ?? this.Facade.GetProxy<BattleSceneProxy>();
-            battleStrategyProxy = battleStrategyProxy ?? this.Facade.GetProxy<BattleStrategyProxy>();
-            battleAtkRangeCtrl = battleAtkRangeCtrl ?? this.Facade.GetCtrl<BattleAtkRangeCtrl>();
+            battleLockStepCtrl = battleLockStepCtrl ?? Facade.GetCtrl<BattleLockStepCtrl>();
+            battleMonsterSpecTypeCtrl = battleMonsterSpecTypeCtrl ?? Facade.GetCtrl<BattleMonsterSpecTypeCtrl>();
+            battleAiCtrl = battleAiCtrl ?? Facade.GetCtrl<BattleAiCtrl>();
+            battleEventCtrl = battleEventCtrl ?? Facade.GetCtrl<BattleEventCtrl>();
+            battleLevelProxy = battleLevelProxy ?? Facade.GetProxy<BattleLevelProxy>();
+            battleProxy = battleProxy ?? Facade.GetProxy<BattleProxy>();
+            battleChessProxy = battleChessProxy ?? Facade.GetProxy<BattleChessProxy>();
+            battleConfigProxy = battleConfigProxy ?? Facade.GetProxy<BattleConfigProxy>();
+            battlePvpProxy = battlePvpProxy ?? Facade.GetProxy<BattlePvpProxy>();
+            battleFrameActionCtrl = battleFrameActionCtrl ?? Facade.GetCtrl<BattleFrameActionCtrl>();
+            battleEntityProxy = battleEntityProxy ?? Facade.GetProxy<BattleEntityProxy>();
+            battlePvpCtrl = battlePvpCtrl ?? Facade.GetCtrl<BattlePvpCtrl>();
+            battleMonsterGridCtrl = battleMonsterGridCtrl ?? Facade.GetCtrl<BattleMonsterGridCtrl>();
+            battleFacade = battleFacade ?? Facade.GetFacade<BattleFacade>();
+            battleSceneProxy = battleSceneProxy ?? Facade.GetProxy<BattleSceneProxy>();
+            battleStrategyProxy = battleStrategyProxy ?? Facade.GetProxy<BattleStrategyProxy>();
+            battleAtkRangeCtrl = battleAtkRangeCtrl ?? Facade.GetCtrl<BattleAtkRangeCtrl>();
             if (battleReportCtrl == null)
             {
-                battleReportCtrl = this.Facade.GetCtrl<BattleReportCtrl>();
+                battleReportCtrl = Facade.GetCtrl<BattleReportCtrl>();
             }
-            playerBattleGuideCtrl = playerBattleGuideCtrl ?? this.Facade.GetCtrl<PlayerBattleGuideCtrl>();
-            playerGuideCtrl = playerGuideCtrl ?? this.Facade.GetCtrl<PlayerGuideCtrl>();
-            battleDataProxy = battleDataProxy ?? this.Facade.GetProxy<BattleDataProxy>();
+            playerBattleGuideCtrl = playerBattleGuideCtrl ?? Facade.GetCtrl<PlayerBattleGuideCtrl>();
+            playerGuideCtrl = playerGuideCtrl ?? Facade.GetCtrl<PlayerGuideCtrl>();
+            battleDataProxy = battleDataProxy ?? Facade.GetProxy<BattleDataProxy>();
         }
         public override void OnInitialize()
         {
@@ -586,7 +586,7 @@ namespace Game.Bussiness
                         rangeInfo.radius = 2500;
                         // Monsters within a 2500-unit circle of the box grid are candidates to be
                         // pushed away onto walkable grids taken from BoxJumpTargetRange.
-                        RangeData rangdata = battleAtkRangeCtrl.GetEntityAtkDataByCircle(baseGrid, rangeInfo, 0);
+                        BattleAtkDataElement rangdata = battleAtkRangeCtrl.GetEntityAtkDataByCircle(baseGrid, rangeInfo, 0);
                         List<int> gridList = rangdata.listenGrids;
                         List<BattleBaseEntity> targets = battleLevelProxy.GetGridEntitys(groupIndex, gridList);
 

@@ -1,4 +1,3 @@
-using GameBase;
 using LitJson;
 
 
@@ -169,6 +168,8 @@ namespace Game.Bussiness
             fly = 5             //飞行
 
         }
+
+        public enum HeroAttr { support = 5 } // hero main_attr_type of a support hero; 5 is assumed (same as HeroEnum.Career.support), no table at hand confirms it
 
         /// <summary>
         /// 行走类型

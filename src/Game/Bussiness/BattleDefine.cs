@@ -1,10 +1,5 @@
-using BehaviorDesigner.Runtime.Tasks;
-using Game.Bussiness.Battle2.SkillEffect.SkillParam;
 using Game.BussinessData;
-using Game.ECS;
-using Game.GlobalData;
 using Game.Logic;
-using GameApi;
 using System;
 using System.Collections.Generic;
 using UnityEngine;
@@ -416,6 +411,68 @@ namespace Game.Bussiness
             public const string action = "action";
             public const string attack = "attack";
             public const string run = "run";
+        }
+
+        //技能参数的键名
+        public class SKILL_PARAM_KEY
+        {
+            public const string atkStep = "atkStep";
+            public const string attackInterval = "attackInterval";
+            public const string attackIntervalTime = "attackIntervalTime";
+            public const string attackMode = "attackMode";
+            public const string boneType = "boneType";
+            public const string delayFlyTime = "delayFlyTime";
+            public const string effectId = "effectId";
+            public const string effectLastTime = "effectLastTime";
+            public const string flyBeginSoundId = "flyBeginSoundId";
+            public const string fly_effectId = "fly_effectId";
+            public const string fly_isChangeRotationForward = "fly_isChangeRotationForward";
+            public const string fly_isDirectionFlip = "fly_isDirectionFlip";
+            public const string fly_isTop = "fly_isTop";
+            public const string fly_offsetPos = "fly_offsetPos";
+            public const string hitAudioId = "hitAudioId";
+            public const string isBottom = "isBottom";
+            public const string isBreakBone = "isBreakBone";
+            public const string isNotBreakTargetPosAudio = "isNotBreakTargetPosAudio";
+            public const string isTop = "isTop";
+            public const string lastingTime = "lastingTime";
+            public const string targetPos_audioId = "targetPos_audioId";
+            public const string targetPos_delayTime = "targetPos_delayTime";
+            public const string targetPos_effectId = "targetPos_effectId";
+            public const string targetPos_isTop = "targetPos_isTop";
+            public const string targetPos_lastTime = "targetPos_lastTime";
+            public const string targetPos_offsetPos = "targetPos_offsetPos";
+            public const string targetPos_showTime = "targetPos_showTime";
+        }
+        //实体参数的键名
+        public class EntityAttrName
+        {
+            public const string baseId = "baseId";
+            public const string base_move_speed = "base_move_speed";
+            public const string downTime = "downTime";
+            public const string flyEffectId = "flyEffectId";
+            public const string flyMode = "flyMode";
+            public const string fly_offsetPos = "fly_offsetPos";
+            public const string targetPos_effectId = "targetPos_effectId";
+            public const string targetPos_isBottom = "targetPos_isBottom";
+            public const string targetPos_isTop = "targetPos_isTop";
+            public const string targetPos_lastTime = "targetPos_lastTime";
+            public const string targetPos_waitTime = "targetPos_waitTime";
+        }
+        //单位包围盒的池键
+        public class UnitPoolKeyDefine
+        {
+            public const string unit_bound = "unit_bound";
+        }
+        //空包围盒的池键
+        public class BoundPoolKey
+        {
+            public const string empty_bound = "empty_bound";
+        }
+        //战斗界面通知的事件名
+        public class BATTLE_UI_NOTIFY_EVENT_KEY
+        {
+            public const string ShowFlyRampartSkillItem = "ShowFlyRampartSkillItem";
         }
 
         /// <summary>
@@ -927,6 +984,11 @@ namespace Game.Bussiness
             crossOfficialPvp = 17,
             //圣诞挑战
             christmasChallenge = 18,
+            //ConfigToBattleType所用的名字
+            Level, Pvp, C_pvp, GuildPvp, Instance, WorldBoss, StageBoss, SafeBoss, MultiBoss, MeiTuanBoss, C_Boss,
+            NewcomerDungeon, NewcomerPVP, Geometry, MemoryCorridor, WarBoard, JadeTrial, PugilisticOrgan, C_TreasureShouZhen,
+            HiddenWord, Arena, GhostTown, C_TreasureBoss, C_Treasure_5V5, C_TreasureArena, C_Treasure_ChallengeField, CrossPvp,
+            ActivityArena, WorldBoss_Score, ManorBoss, PetArena,
         }
         /// <summary>
         /// The subtype numbers do not match the same names in BattleType; for example tower is 12
@@ -1046,6 +1108,9 @@ namespace Game.Bussiness
             /// Numbers 53 to 55 are skipped.
             /// </summary>
             moster_reviving = 56,
+            frozen_immobilize,
+            //BattleDefine的状态表所用的名字
+            StandBy, Move, Attack, Crush, Blind, Smile, Stun, Frozen, Sleep, Pull, Repel, Flash, Merge, Boss_Appear, Sleep_Wait, Null_State,
         }
         /// <summary>
         /// 实体子类
@@ -1258,6 +1323,9 @@ namespace Game.Bussiness
             poison = 2,
             fire = 3,
             thunder = 4,
+            normal,
+            //HeroDmgNameToType所用的名字
+            Min, Mid, Max, LastMax,
         }
 
         /// <summary>
@@ -1271,6 +1339,8 @@ namespace Game.Bussiness
             none = 0,
             floor = 1,
             fly = 2,
+            //AtkNameToType所用的名字
+            Physic, Magic, Bullet, PhysicBullet,
         }
         public enum PlaceType
         {
@@ -1452,6 +1522,7 @@ namespace Game.Bussiness
             skill_random_change_hero = 60,
             use_mount = 61,
             delay_rel_skill = 62,
+            click_use_item, draw_item, place_prop, skill_select_target,
         }
         //掉落类型
         public enum LotteryType
@@ -1585,6 +1656,8 @@ namespace Game.Bussiness
             frozen = 2,
             ///<summary>火烧灼烧效果</summary>
             firing = 3,
+            //ConfigToMonsterTriggerMode所用的名字
+            Percent, Time,
         }
 
         public enum AtkPreviewType

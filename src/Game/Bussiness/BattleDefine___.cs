@@ -1,26 +1,10 @@
 using System;
 using System.Collections.Generic;
-using Debugger;
 using DG.Tweening;
-using Game.Bussiness.HonorSystem;
-using Game.Bussiness.Serial;
-using Game.Bussiness.Skill.SkillForCooperation;
-using Game.Common;
-using Game.CommonPanel;
-using HybridCLR;
-using Raldetra.Utils.Core;
 using ElteVex.FlyText;
-using SYFramework.Common;
-using SYFramework.Core;
-using SYFramework.Core.Config;
-using SYFramework.ObjectPool;
-using SYFramework.Resource;
-using SYFramework.Serialization;
-using SYFramework.UI.Prefab;
 using ToLua = LuaInterface.ToLua;
 using TsTable = LuaInterface.LuaTable;
 using Game.BussinessData;
-using Game.TableData;
 using UnityEngine;
 
 namespace Game.Bussiness

@@ -1,5 +1,5 @@
 using UnityEngine;
-using KvData;
+using static Game.Bussiness.KvData;
 using System.Collections.Generic;
 
 namespace Game.Bussiness

@@ -4,13 +4,9 @@ using System.Collections.Generic;
 using UnityEngine;
 using System.Linq;
 using DG.Tweening;
-using BlueMoon;
 using Logic;
 using BussinessData;
-using VInt3 = global::VInt3;
-using GScripting;
 using UniRx;
-using HybridCLR.Extensions.Preserve;
 /// <summary>
 /// 效果
 /// </summary>
@@ -250,7 +246,7 @@ public class BattleEffectCtrl : Controller
         
         if (effectAssetId == BattleDefine.commonHitEffectId)
         {
-            entity.ShowHitCommon(0, height);
+            entity.ShowHitCommon(0, height, 0);
             return;
         }
         

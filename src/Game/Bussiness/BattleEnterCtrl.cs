@@ -1,13 +1,7 @@
 using UnityEngine;
 using Game.BussinessData;
 using Game.Logic;
-using Game.Data;
-using xc;
-using HUD;
 using System.Collections.Generic;
-using CS.Tools;
-using DataTable;
-using LuaFramework;
 
 namespace Game.Bussiness
 {
@@ -1565,7 +1559,7 @@ namespace Game.Bussiness
                 CameraUtils.SetAllOrthographicSize(CameraUtils.GetScreenOrthographicSize());
                 CustomUnityUtils.SetLocalPosition(BattleDefine.cameraRootTrans, 0, 0, 0);
                 CustomUnityUtils.SetLocalEulerAngles(BattleDefine.cameraRootTrans, 0, 0, 0);
-                MapEffect.Instance.ShowCanUnlockGridEffect(battlePvpProxy.groupIndex);
+                MapEffect.Instance.ShowCanUnlockGridEffect(battlePvpProxy.groupIndex, new List<int>());
                 EnterAnimComplete();
                 WindowManager.Instance.SetWatermarkPosition(0);
                 Debug.Log("进入战斗完成");

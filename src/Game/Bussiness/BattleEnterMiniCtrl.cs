@@ -535,7 +535,7 @@ namespace Game.Bussiness
                 CameraUtils.SetAllOrthographicSize(CameraUtils.GetScreenOrthographicSize());
                 BattleDefine.cameraRootTrans.SetLocalPosition(0, 0, 0);
                 BattleDefine.cameraRootTrans.SetLocalEulerAngles(0, 0, 0);
-                MapEffect.Instance.ShowCanUnlockGridEffect(battlePvpProxy.groupIndex);
+                MapEffect.Instance.ShowCanUnlockGridEffect(battlePvpProxy.groupIndex, new List<int>());
                 EnterAnimComplete();
                 WindowManager.Instance.SetWatermarkPosition(0, true);
                 Debug.Log("进入战斗完成");
@@ -654,11 +654,11 @@ namespace Game.Bussiness
         }
         bool CheckMapDownload() {
             // The map counts as ready only when a current scene exists and its object is active.
-            if (this.battleSceneProxy.curScene == null) {
+            if (battleSceneProxy.curScene == null) {
                 return false;
             }
 
-            if (!this.battleSceneProxy.curScene.gameObject.activeSelf) {
+            if (!battleSceneProxy.curScene.gameObject.activeSelf) {
                 return false;
             }
 

@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using UnityEngine;
-using GameBase;
 using Game.Logic;
 using Game.BussinessData;
 using UniRx;
@@ -474,12 +473,12 @@ namespace Game.Bussiness
             var list = GetEntitySubList(entity.entityData.entityType, entityGroupIndex);
             list.PushBack(entity.entityData.id, entity);
 
-            if (entity.IsBossOrElite())
+            if (FindEntityUtils.IsBossOrElite(entity))
             {
                 bool fireBallToTop = false;
                 if (battleProxy.IsSingleWeekChallenge())
                 {
-                    fireBallToTop = entity.IsFireBall();
+                    fireBallToTop = FindEntityUtils.IsFireBall(entity);
                 }
                 if (fireBallToTop)
                 {
@@ -622,7 +621,7 @@ namespace Game.Bussiness
             heroEntityDict.Remove(unionId);
         }
 
-        public void RemoveAtkEntity(BattleBaseAtkEntity entity, bool destroyImmediate)
+        public void RemoveAtkEntity(BattleBaseAtkEntity entity, bool destroyImmediate = false)
         {
             RemoveAtkEntityById(entity.entityData.id, destroyImmediate);
         }
@@ -640,7 +639,7 @@ namespace Game.Bussiness
                 return;
             }
             removeAtkEntitys.PushBack(entity, destroyImmediate);
-            entity.DisableRemove();
+            entity.DisableRemove(false);
         }
 
         public void RemoveEntity(BattleBaseEntity entity, bool destroyImmediate, bool isNotSp = false)
@@ -669,7 +668,7 @@ namespace Game.Bussiness
             {
                 battleEventCtrl.OnRemoveEntity(entityId, entity.entityData.baseId, entityType);
             }
-            entity.DisableRemove();
+            entity.DisableRemove(false);
             if (entity.entityData.subType == BattleDefine.EntitySubType.place_hero)
             {
                 battleChessProxy.RemoveHero(entityId);
@@ -690,7 +689,7 @@ namespace Game.Bussiness
                 battleMonsterGridCtrl.ExitGrid(entity, entity.gridIndex, entityGroupIndex, entity.curGrid);
                 battleEventCtrl.OnUnitExitGrid(entity.entityData.id, entity.entityData.baseId, entity.curGrid, entity.curGrid);
 
-                if (entity.IsBossOrElite())
+                if (FindEntityUtils.IsBossOrElite(entity))
                 {
                     battlePvpProxy.RemoveMonsterExtraGridsByEntity(entityGroupIndex, entity.entityData.id);
                 }
@@ -743,7 +742,7 @@ namespace Game.Bussiness
                         }
                         else if (battleProxy.IsSingleTower())
                         {
-                            if (entity.IsBoss())
+                            if (FindEntityUtils.IsBoss(entity))
                             {
                                 battleFacade.NotifyEvent("OnRemoveBossEntity");
                             }
@@ -1320,7 +1319,7 @@ namespace Game.Bussiness
                 var list = GetEntitySubList(entity.entityData.entityType, entity.entityData.groupIndex);
                 list.Remove(entityId);
 
-                if (entity.IsBossOrElite())
+                if (FindEntityUtils.IsBossOrElite(entity))
                 {
                     if (entity.entityData.groupIndex == 1)
                     {

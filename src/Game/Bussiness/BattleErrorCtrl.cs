@@ -33,7 +33,7 @@ namespace Game.Bussiness
             Facade.GetCtrl<BattleOverCtrl>().ForceOverBattle(reson);
 
             // 意思就是弹窗关闭 且战斗场景连同战斗进行中窗口一起关闭
-            CSBattleEntrance.Instance.CloseBattleResultWindow(nameof(CoopMainWindow));
+            CSBattleEntrance.Instance.CloseBattleResultWindow("CoopMainWindow");
 
             string tips = "战斗异常，请查看日志";
             // A null or empty message falls back to the generic text telling the player to check

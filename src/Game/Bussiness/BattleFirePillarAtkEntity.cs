@@ -1,9 +1,6 @@
 using System.Collections.Generic;
-using CommonBase;
 using Game.BussinessData;
-using Game.BussinessData.DT;
 using Game.Logic;
-using PEProtocal;
 using UnityEngine;
 
 namespace Game.Bussiness
@@ -148,7 +145,7 @@ namespace Game.Bussiness
 			this.fireDelayTime = 200;
 			// Ratios by hit count for top attacks. Element n-1 applies when n targets are hit, and
 			// values are per-mille, with 1000 meaning no change.
-			dicTargetNumFinalDmgRatio = BattleData.data_chess_const[153].GetArrayArrayInt()[0];
+			dicTargetNumFinalDmgRatio = DT.BattleData.data_chess_const[153].GetArrayArrayInt()[0];
 
 			this.maxSweepCount = GetInt("sweepCount");
 			this.lastAttackCount = 0;
@@ -514,13 +511,13 @@ namespace Game.Bussiness
 				}
 				if (this.firePillarEffect != null)
 				{
-					this.firePillarEffect.SetScale(fireScaleTmp);
+					this.firePillarEffect.SetScale(fireScaleTmp, fireScaleTmp, fireScaleTmp);
 				}
 			}
 
 			// This event fires before the empty-result return, so every top attack tick is
 			// reported even when it hits nothing.
-			BattleData.battleEventCtrl.OnAtkAllBefore(entityData.relId, skill.skillId, entityIdList.Count, skillRelTransInfo, fireExtraDmgPer, fireBoomCount);
+			battleEventCtrl.OnAtkAllBefore(entityData.relId, skill.skillId, entityIdList.Count, skillRelTransInfo, fireExtraDmgPer, fireBoomCount);
 
 			// 搜寻目标结束
 			if (entityIdList.Count == 0)
@@ -540,7 +537,7 @@ namespace Game.Bussiness
 			// top hits while sweeping, [2] for line hits while sweeping.
 			if (isSweep)
 			{
-				var dicSkillDmg = BattleData.data_chess_const[152].GetArrayArrayInt()[0];
+				var dicSkillDmg = DT.BattleData.data_chess_const[152].GetArrayArrayInt()[0];
 				hitParam.skillDmgFinalFactor = dicSkillDmg[1];
 			}
 			else
@@ -646,7 +643,7 @@ namespace Game.Bussiness
 			};
 			hitParam.SetEntity(this);
 
-			var dicSkillDmg = BattleData.data_chess_const[152].GetArrayArrayInt()[0];
+			var dicSkillDmg = DT.BattleData.data_chess_const[152].GetArrayArrayInt()[0];
 
 			if (isSweep)
 			{

@@ -151,7 +151,7 @@ namespace Game.Bussiness
                 battleEventCtrl.OnAtkEntityMoveComplete(this,
                     entityData.relId,
                     entityData.skill.skillId,
-                    nowPos);
+                    nowPos, null);
             }
             // IsCancel also removes the entity from the proxy when it returns true, so nothing
             // below runs for a finished or removed effect.

@@ -3,7 +3,6 @@ using UnityEngine;
 using DG.Tweening;
 using Unity.Mathematics;
 using Game.BussinessData;
-using Game.BussinessData.DT;
 using Game.Logic;
 
 namespace Game.Bussiness
@@ -96,7 +95,7 @@ namespace Game.Bussiness
 
 			if (entityData.skillId == 40701)
 			{
-				dicTargetNumFinalDmgRatio = BattleData.data_chess_const[154].GetArrayArrayInt()[0];
+				dicTargetNumFinalDmgRatio = DT.BattleData.data_chess_const[154].GetArrayArrayInt()[0];
 			}
 
 			VInt3 beginPos = currentEntityData.beginPos;

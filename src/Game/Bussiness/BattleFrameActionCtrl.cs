@@ -1,11 +1,9 @@
+using Game.BussinessData;
 namespace Game.Bussiness
 {
-    using BattleLogic;
-    using Game.BussinessData;
-    using Game.BussinessData.DT;
-    using HeroEnum;
+    using static Game.BussinessData.DT;
+    using static HeroEnum;
     using Logic;
-    using PureMVC.Interfaces;
     using System;
     using System.Collections.Generic;
     using UnityEngine;
@@ -2099,7 +2097,7 @@ namespace Game.Bussiness
             }
             // The AI's choice comes first. For group 1 the guide overrides it, and when the guide
             // has nothing it resets the choice to 0.
-            int targetHeroId = this.battleAiCtrl.OnMergeRandomHero(groupIndex, nextStep);
+            int targetHeroId = this.battleAiCtrl.OnMergeRandomHero(groupIndex, nextStep, null);
             if (groupIndex == 1)
             {
                 int actGuideHeroId = Facade.GetCtrl<PlayerGuideCtrl>().GetNextAppointMergeHero();
@@ -2735,7 +2733,7 @@ namespace Game.Bussiness
             if (this.battleChessProxy.HasNature(selectHeroAttr, Nature.TriggerSkillBefore))
             {
                 BattleHeroEntity heroEntity = (BattleHeroEntity)this.battleEntityProxy.GetEntity(selectGridUnionHeroId);
-                int[] mergeSkillIds = heroEntity.GetMergeSkillIds();
+                List<int> mergeSkillIds = heroEntity.GetMergeSkillIds();
                 foreach (int mergeSkillIdTemp in mergeSkillIds)
                 {
                     GeometryEntitySkill skillById = heroEntity.GetSkillById(mergeSkillIdTemp);
@@ -2776,7 +2774,7 @@ namespace Game.Bussiness
                 heroAi.SetRemove(true);
             }
             int mergeSkillId = 0;
-            int[] mergeSkillIds = heroEntity.GetMergeSkillIds();
+            List<int> mergeSkillIds = heroEntity.GetMergeSkillIds();
             foreach (int mergeSkillIdTemp in mergeSkillIds)
             {
                 GeometryEntitySkill skillById = heroEntity.GetSkillById(mergeSkillIdTemp);
@@ -2829,7 +2827,7 @@ namespace Game.Bussiness
                 heroAi.SetRemove(true);
             }
             int mergeSkillId = 0;
-            int[] mergeSkillIds = heroEntity.GetMergeSkillIds();
+            List<int> mergeSkillIds = heroEntity.GetMergeSkillIds();
             foreach (int mergeSkillIdTemp in mergeSkillIds)
             {
                 GeometryEntitySkill skillById = heroEntity.GetSkillById(mergeSkillIdTemp);
@@ -2943,7 +2941,7 @@ namespace Game.Bussiness
             PrintUtils.LogFormat("克隆对方(lastGrid[{0}],selectGrid[{1}],lastGridHeroUnionId[{2}], selectGridUnionHeroId[{3}], groupIndex[{4}])", new object[] { lastGrid, selectGrid, lastGridHeroUnionId, selectGridUnionHeroId, groupIndex });
             BattleHeroEntity heroEntity = this.battleEntityProxy.GetHeroByUnionId(lastGridHeroUnionId);
             heroEntity.BreakAllSkill(true);
-            int[] mergeSkillIds = heroEntity.GetMergeSkillIds();
+            List<int> mergeSkillIds = heroEntity.GetMergeSkillIds();
             foreach (int eachId in mergeSkillIds)
             {
                 GeometryEntitySkill skillById = heroEntity.GetSkillById(eachId);
@@ -3583,7 +3581,7 @@ namespace Game.Bussiness
             SingleRogueFrameAction args = _data as SingleRogueFrameAction;
             if (!battlePvpProxy.IsMe(args.groupIndex))
             {
-                battleAiCtrl.UseSpecHeroRogue(args.groupIndex, args.heroId);
+                battleAiCtrl.UseSpecHeroRogue(args.groupIndex, args.heroId, battleAiCtrl.runDataList.TryGetValue(args.groupIndex, out var aiRunData) ? battleAiCtrl.NextBDSp(aiRunData) : 0);
                 return;
             }
             // The pick waits while another choice is open. CheckWaitSingleRogue re-queues it

@@ -1,7 +1,5 @@
 using System;
 using System.Collections.Generic;
-using Framework.Base;
-using Game.Config;
 using UnityEngine;
 using LitJson;
 

@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using Game.BussinessData;
-using Game.Data;
 using Game.Logic;
 
 namespace Game.Bussiness

@@ -1,19 +1,13 @@
-using Game.Data;
 using UnityEngine;
 using Game.Logic;
-using Game.Unity;
-using UI.Tween;
-using ABTest.Define;
-using ABTest.Message;
 using Game.BussinessData;
-using Game.BussinessData.DT;
-using qc.data;
 using Coffee.UIExtensions;
 using DG.Tweening;
 using UnityEngine.UI;
 
 namespace Game.Bussiness
 {
+    using static Game.BussinessData.DT;
     public class BattleGridActionCtrl : Controller
     {
         private BattleLockStepCtrl battleLockStepCtrl;

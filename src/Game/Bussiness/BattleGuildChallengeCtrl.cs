@@ -1,11 +1,10 @@
 using Game.BussinessData;
-using Game.BussinessData.DT;
-using Game.Data;
 using Game.Logic;
 using UnityEngine;
 
 namespace Game.Bussiness
 {
+    using static Game.BussinessData.DT;
     /// <summary>
     /// 公会挑战模式相关控制器
     /// </summary>

@@ -16,7 +16,7 @@ namespace Game.Bussiness
         public StackTrace func;
     }
 
-    public class BattleHelper
+    public static class BattleHelper
     {
         /// <summary>
         /// Shared scratch factor reused by every CalPct/PerMil/PerTenThousandth call, so these
@@ -182,7 +182,7 @@ namespace Game.Bussiness
 
         #region 逻辑功能函数
 
-        public static int CalPctValue(int value, int pct)
+        public static int CalPctValue(this int value, int pct)
         {
             // Example: CalPctValue(250, 40) gives 250 * 40 / 100 = 100, with rounding left to
             // VFactor.
@@ -190,55 +190,55 @@ namespace Game.Bussiness
             return VFactor.MulSingleNumber(hwFactor, value);
         }
 
-        public static long CalPctValue(long value, int pct)
+        public static long CalPctValue(this long value, int pct)
         {
             hwFactor.Set(pct, 100L);
             return VFactor.MulSingleNumber(hwFactor, value);
         }
 
-        public static long CalPctValue(long value, long pct)
+        public static long CalPctValue(this long value, long pct)
         {
             hwFactor.Set(pct, 100L);
             return VFactor.MulSingleNumber(hwFactor, value);
         }
 
-        public static int CalPctValue(float value, int pct)
+        public static int CalPctValue(this float value, int pct)
         {
             hwFactor.Set(pct, 100L);
             return VFactor.MulSingleNumber(hwFactor, value);
         }
 
-        public static long CalPerMilValue(long value, long pct)
+        public static long CalPerMilValue(this long value, long pct)
         {
             hwFactor.Set(pct, 1000L);
             return VFactor.MulSingleNumber(hwFactor, value);
         }
 
-        public static long CalPerMilValue(long value, int pct)
+        public static long CalPerMilValue(this long value, int pct)
         {
             hwFactor.Set(pct, 1000L);
             return VFactor.MulSingleNumber(hwFactor, value);
         }
 
-        public static int CalPerMilValue(int value, int pct)
+        public static int CalPerMilValue(this int value, int pct)
         {
             hwFactor.Set(pct, 1000L);
             return VFactor.MulSingleNumber(hwFactor, value);
         }
 
-        public static int CalPerTenThousandthValue(int value, int pct)
+        public static int CalPerTenThousandthValue(this int value, int pct)
         {
             hwFactor.Set(pct, 10000L);
             return VFactor.MulSingleNumber(hwFactor, value);
         }
 
-        public static long CalPerTenThousandthValue(long value, long pct)
+        public static long CalPerTenThousandthValue(this long value, long pct)
         {
             hwFactor.Set(pct, 10000L);
             return VFactor.MulSingleNumber(hwFactor, value);
         }
 
-        public static int CalPerMilValue(float value, int pct)
+        public static int CalPerMilValue(this float value, int pct)
         {
             hwFactor.Set(pct, 1000L);
             return VFactor.MulSingleNumber(hwFactor, value);

@@ -1,9 +1,8 @@
 using System;
 using System.Collections.Generic;
 using Game.BussinessData;
-using HeroEnum;
-using BattleDefine;
-using BattleProperty;
+using static Game.Bussiness.HeroEnum;
+using static Game.Bussiness.BattleDefine;
 
 namespace Game.Bussiness
 {

@@ -1107,12 +1107,12 @@ namespace Game.Bussiness
             if (this.battlePvpProxy.IsMe(groupIndex)) {
                 var num = this.battlePvpProxy.GetSelfMaxLife() + (int)attrValue;
                 this.battlePvpProxy.SetSelfMaxLife(num);
-                this.battlePvpProxy.SetSelfLife(num, isBattleWorld: false);
+                this.battlePvpProxy.SetSelfLife(num, isInit: false);
             }
             else {
                 var num = this.battlePvpProxy.GetEnemyMaxLife() + (int)attrValue;
                 this.battlePvpProxy.SetEnemyMaxLife(num);
-                this.battlePvpProxy.SetEnemyLife(num, isBattleWorld: false);
+                this.battlePvpProxy.SetEnemyLife(num, isInit: false);
             }
         }
 
@@ -1125,12 +1125,12 @@ namespace Game.Bussiness
                 var num = this.battlePvpProxy.GetSelfMaxLife(); num += BattleHelper.CalPerMilValue(num, (int)attrValue);
 
                 this.battlePvpProxy.SetSelfMaxLife(num);
-                this.battlePvpProxy.SetSelfLife(num, isBattleWorld: false);
+                this.battlePvpProxy.SetSelfLife(num, isInit: false);
             } else {
                 var num = this.battlePvpProxy.GetEnemyMaxLife(); num += BattleHelper.CalPerMilValue(num, (int)attrValue);
 
                 this.battlePvpProxy.SetEnemyMaxLife(num);
-                this.battlePvpProxy.SetEnemyLife(num, isBattleWorld: false);
+                this.battlePvpProxy.SetEnemyLife(num, isInit: false);
             }
         }
 

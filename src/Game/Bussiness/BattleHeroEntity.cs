@@ -2,7 +2,6 @@ using System;
 using Game.Logic;
 using System.Collections.Generic;
 using Game.BussinessData;
-using Game.Bussiness.CrowdBossData;
 using LuaInterface;
 using UnityEngine;
 using DG.Tweening;
@@ -306,7 +305,7 @@ namespace Game.Bussiness
                 {
                     if (BaseUtils.CSVersionToNum() >= 109_01)
                     {
-                        AssertUtils.IsTrue(false, "英雄[{0}][baseId:{1}][modelId:{2}]无法找到动画名字", entityData.id, entityData.baseId, modelId);
+                        AssertExUtils.IsTrue(false, "英雄[{0}][baseId:{1}][modelId:{2}]无法找到动画名字", entityData.id, entityData.baseId, modelId);
                     }
                 }
             }
@@ -1799,37 +1798,37 @@ namespace Game.Bussiness
 
         public override bool IsSupport()
         {
-            return this.entityData.entityType == EntityType.Hero && config.career == 5;
+            return this.entityData.entityType == BattleDefine.EntityType.hero && config.career == 5;
         }
 
         public override bool IsMage()
         {
-            return entityData.entityType == EntityType.Hero && config.career == 2;
+            return entityData.entityType == BattleDefine.EntityType.hero && config.career == 2;
         }
 
         public override bool IsWarlock()
         {
-            return entityData.entityType == EntityType.Hero && config.career == 7;
+            return entityData.entityType == BattleDefine.EntityType.hero && config.career == 7;
         }
 
         public override bool IsController()
         {
-            return entityData.entityType == EntityType.Hero && config.career == 3;
+            return entityData.entityType == BattleDefine.EntityType.hero && config.career == 3;
         }
 
         public override bool IsWarrior()
         {
-            return this.entityData.entityType == EntityType.Hero && config.career == 4;
+            return this.entityData.entityType == BattleDefine.EntityType.hero && config.career == 4;
         }
 
         public override bool IsSummon()
         {
-            return this.entityData.entityType == EntityType.Hero && config.career == 6;
+            return this.entityData.entityType == BattleDefine.EntityType.hero && config.career == 6;
         }
 
         public override bool IsArcher()
         {
-            return entityData.entityType == EntityType.Hero && config.career == 1;
+            return entityData.entityType == BattleDefine.EntityType.hero && config.career == 1;
         }
 
         class HeroFixElement

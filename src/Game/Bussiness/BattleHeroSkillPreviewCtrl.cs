@@ -202,7 +202,7 @@ namespace Game.Bussiness
                 // later elements and delete the wrong entries.
                 aryIndex.Sort((a, b) =>
                 {
-                    return AlgoUtils.SortBigThan(a, b);
+                    return Game.Logic.AlgoUtils.SortBigThan(a, b);
                 });
                 foreach (var index in aryIndex)
                 {

@@ -1,6 +1,5 @@
 #region using
 
-using Debugger;
 using Game.BussinessData;
 using System;
 using System.Collections.Generic;
@@ -447,7 +446,7 @@ namespace Game.Bussiness
 				return;
 
 			//法师
-			if (((BattleHeroEntity)geometrySkillBase.bindEntity).GetConfigData().career != (int)CareerDefine.Career.Wizard)
+			if (((BattleHeroEntity)geometrySkillBase.bindEntity).GetConfigData().career != (int)HeroEnum.Career.mage)
 				return;
 
 			geometrySkillBase.ChangeFinalDmgRangePercent(value);
@@ -1315,7 +1314,7 @@ namespace Game.Bussiness
 			}
 			else if (args != null && ConfigUtils.GetParamString(args,"目标类型") =="眩晕")
 			{
-				if (buffBase.config.spec_type !=(int)BuffDefine.SpecType.stun) return;
+				if (buffBase.config.spec_type !=(int)BuffDefine.SpecType.dizziness) return;
 			}
 			else if (args != null && ConfigUtils.GetParamString(args,"目标类型") =="冰冻")
 			{
@@ -1540,7 +1539,7 @@ namespace Game.Bussiness
 			}
 			else if (args != null && ConfigUtils.GetParamString(args, "目标类型") == "眩晕")
 			{
-				if (buffBase.config.spec_type != (int)BuffDefine.SpecType.stun) return;
+				if (buffBase.config.spec_type != (int)BuffDefine.SpecType.dizziness) return;
 			}
 			else if (args != null && ConfigUtils.GetParamString(args, "目标类型") == "冰冻")
 			{
@@ -1554,7 +1553,7 @@ namespace Game.Bussiness
 			else if (args != null && ConfigUtils.GetParamString(args, "目标类型") == "中毒燃烧")
 			{
 				int spectype = buffBase.config.spec_type;
-				if (spectype != (int)BuffDefine.SpecType.poison && spectype != (int)BuffDefine.SpecType.burn) return;
+				if (spectype != (int)BuffDefine.SpecType.poison && spectype != (int)BuffDefine.SpecType.firing) return;
 			}
 			else if (!CheckTarget(targetIds, buffBase.buffId))
 				return;
@@ -1925,16 +1924,16 @@ namespace Game.Bussiness
 			}
 			else if (args != null && ConfigUtils.GetParamString(args, "目标类型") == "点燃")
 			{
-				if (buffBase.config.spec_type != (int)BuffDefine.SpecType.burn) return;
+				if (buffBase.config.spec_type != (int)BuffDefine.SpecType.firing) return;
 			}
 			else if (args != null && ConfigUtils.ExistsParam(args, "目标职业"))
 			{
 				var tempCareer = ConfigUtils.GetParamString(args, "目标职业");
 				var career = ((HeroInfo)buffBase.bindEntity.GetConfig()).career;
 				var isTarget = CheckTarget(targetIds, buffBase.buffId);
-				if (tempCareer == "战士") isTarget = isTarget && career == (int)CareerDefine.Career.Warrior;
-				else if (tempCareer == "射手") isTarget = isTarget && career == (int)CareerDefine.Career.Archer;
-				else if (tempCareer == "法毒") isTarget = isTarget && (career == (int)CareerDefine.Career.Wizard || career == (int)CareerDefine.Career.Doctor);
+				if (tempCareer == "战士") isTarget = isTarget && career == (int)HeroEnum.Career.warrior;
+				else if (tempCareer == "射手") isTarget = isTarget && career == (int)HeroEnum.Career.archer;
+				else if (tempCareer == "法毒") isTarget = isTarget && (career == (int)HeroEnum.Career.mage || career == (int)HeroEnum.Career.warlock);
 
 				if (!isTarget) return;
 			}

@@ -3,11 +3,10 @@ using UnityEngine;
 using Unity.Mathematics;
 using Game.Logic;
 using Game.BussinessData;
-using Game.BussinessData.DT;
-using Game.Bussiness.BuffCtrl;
 
 namespace Game.Bussiness
 {
+    using static Game.BussinessData.DT;
     /// <summary>
     /// 命中控制器
     /// </summary>
@@ -1523,7 +1522,7 @@ namespace Game.Bussiness
                             {
                                 above70PerHpTargetDmgIncrease = battleLiveHeroDataCtrl.FixStrategyAttr((int)BattleDefine.UnitSpecType.above_70_hp_target_dmg_increase, above70PerHpTargetDmgIncrease);
                             }
-                            long addSingleValue = above70PerHpTargetDmgIncrease.CalPctValue(dmgValue);
+                            long addSingleValue = dmgValue.CalPctValue(above70PerHpTargetDmgIncrease);
                             addValue = addValue + addSingleValue;
                             if (dmgDebug)
                             {
@@ -2036,7 +2035,7 @@ namespace Game.Bussiness
                     frozenDmgIncrease2 = battleLiveHeroDataCtrl.FixStrategyAttr((int)BattleDefine.UnitSpecType.increase_dmg_received_by_targets_frozen_by_four, frozenDmgIncrease2);
                 if (targetEntity.IsState(BattleDefine.EntityState.paralysis) || targetEntity.IsState(BattleDefine.EntityState.frozen) || targetEntity.IsState(BattleDefine.EntityState.dizziness) || targetEntity.ExistSignBuff(BuffDefine.SpecType.poison) || targetEntity.ExistSignBuff(BuffDefine.SpecType.slowDown) || targetEntity.ExistSignBuff(BuffDefine.SpecType.firing) || targetEntity.ExistSignBuff(BuffDefine.SpecType.vulnerability))
                 {
-                    dmgResultAddRatio += frozenDmgIncrease2.CalPctValue(dmgValue);
+                    dmgResultAddRatio += dmgValue.CalPctValue(frozenDmgIncrease2);
                     if (dmgDebug)
                     {
                         PrintUtils.LogErrorFormat("对有负面状态怪物增伤 {0} 该乘区总增伤 {1}", frozenDmgIncrease2, dmgResultAddRatio);
@@ -2047,7 +2046,7 @@ namespace Game.Bussiness
             int AddHeroValueFor60FrozenMonster = battleHeroEchoAttributeCtrl.GetSpecAttr((int)BattleDefine.UnitSpecType.amryDmgIncreaseFor60FrozenMonster, atkGroupIndex);
             if(AddHeroValueFor60FrozenMonster != 0 && targetEntity.GetRoleStateNum(BattleDefine.EntityState.frozen) > 0)
             {
-                dmgResultAddRatio += AddHeroValueFor60FrozenMonster.CalPerMilValue(dmgValue);
+                dmgResultAddRatio += dmgValue.CalPerMilValue(AddHeroValueFor60FrozenMonster);
                 if(dmgDebug)
                 {
                     PrintUtils.LogErrorFormat("对被国王冰封的单位增伤 {0} 该乘区总增伤 {1}", AddHeroValueFor60FrozenMonster, dmgResultAddRatio);

@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using Game.BussinessData;
 using UnityEngine;
 
 namespace Game.Bussiness

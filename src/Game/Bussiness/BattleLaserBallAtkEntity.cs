@@ -1,6 +1,7 @@
 using DG.Tweening;
 using System;
 using System.Collections.Generic;
+using Game.BussinessData;
 using UnityEngine;
 
 namespace Game.Bussiness

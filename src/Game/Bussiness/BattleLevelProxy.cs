@@ -3,13 +3,13 @@ using System;
 using System.Linq;
 using Game.Logic;
 using Game.BussinessData;
-using Game.BussinessData.DT;
 using UnityEngine;
 
-using static Game.Logic.BattleDefine;
+using static Game.Bussiness.BattleDefine;
 
 namespace Game.Bussiness
 {
+    using static Game.BussinessData.DT;
     /// <summary>
     /// Owns the battle grid for one battle. It holds the cell layout, per-group cell attributes,
     /// routes, gates and spawners, wave counters and arena area counts. Most per-group tables are
@@ -688,7 +688,7 @@ namespace Game.Bussiness
         /// <summary>
         /// 获取固定的怪库
         /// </summary>
-        public GenUnitBase GetFixedGenUnit(int round, int gateId)
+        public GenUnitBase GetFixedGenUnit(int round, int gateId = 0)
         {
             bool exist = fixedGenUnitList.TryGetValue(round, out var list);
             GenUnitBase result = null;
@@ -696,7 +696,7 @@ namespace Game.Bussiness
             {
                 foreach (var unit in list)
                 {
-                    if (unit.gate.gateId == gateId)
+                    if (gateId == 0 || unit.gate.gateId == gateId)
                     {
                         result = unit;
                         break;

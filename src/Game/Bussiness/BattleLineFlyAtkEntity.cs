@@ -342,7 +342,7 @@ namespace Game.Bussiness {
 			GeometryEntitySkill skill = fixSkill;
 			RangeInfo range = skill.GetDmgRange();
 			int atkNum = skill.GetAtkNum();
-			SkillInfoConfig skillConfig = skill.GetConfig();
+			SkillLevInfo skillConfig = skill.GetConfig();
 			//① 进行HIT炸点判断 （参考原直线判断） 
 			VInt3 pos = GetPos();
 			SkillRelTransInfo transInfo = new SkillRelTransInfo();

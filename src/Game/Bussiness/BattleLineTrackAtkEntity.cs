@@ -434,7 +434,7 @@ namespace Game.Bussiness
                     new []{5,0},
                     new []{6,0},
                     new []{7,0}};
-                    List<int> gridIds = BattleUtils.GetRangeGridsByDict(relEntity.curGrid, params40);
+                    HashSet<int> gridIds = BattleUtils.GetRangeGridsByDict(relEntity.curGrid, params40);
                     if (gridIds.Contains(currentEntityData.targetGrid))
                     {
                         v3Offset.NormalizeTo(800);
@@ -1566,7 +1566,7 @@ namespace Game.Bussiness
                 BattleBaseEntity entity = battleEntityProxy.GetEntity(entityId);
                 // Bosses and elites do not consume the final-damage queues, and they receive
                 // whatever values the shared hitParam last held.
-                bool isBossOrElite = entity.IsBossOrElite();
+                bool isBossOrElite = FindEntityUtils.IsBossOrElite(entity);
 
                 if (isSingle)
                 {

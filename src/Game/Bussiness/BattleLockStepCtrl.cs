@@ -6,7 +6,6 @@ using Game.Bussiness;
 using Game.Logic;
 using UnityEngine;
 using DG.Tweening;
-using Debug = DebugEx;
 
 namespace Game.Bussiness
 {

@@ -2,7 +2,6 @@ using UnityEngine;
 using UnityEngine.UI;
 using DG.Tweening;
 using UnityEngine.Events;
-using MilitaryDefine;
 
 namespace Game.Bussiness
 {

@@ -3,9 +3,6 @@ using System;
 using Game.Logic;
 using UnityEngine;
 using UnityEngine.UI;
-using MilitaryDefine;
-using StorySystem;
-using PEUtil;
 
 namespace Game.Bussiness
 {

@@ -95,10 +95,10 @@ namespace Game.Bussiness
         {
             // Each ??= keeps a cached proxy and fetches only the ones still missing, so calling
             // this again on reload is harmless.
-            battleEntityProxy = battleEntityProxy ?? this.Facade.GetProxy<BattleEntityProxy>();
-            battleLevelProxy = battleLevelProxy ?? this.Facade.GetProxy<BattleLevelProxy>();
-            battleAtkRangeCtrl = battleAtkRangeCtrl ?? this.Facade.GetCtrl<BattleAtkRangeCtrl>();
-            battleChessProxy = battleChessProxy ?? this.Facade.GetProxy<BattleChessProxy>();
+            battleEntityProxy = battleEntityProxy ?? Facade.GetProxy<BattleEntityProxy>();
+            battleLevelProxy = battleLevelProxy ?? Facade.GetProxy<BattleLevelProxy>();
+            battleAtkRangeCtrl = battleAtkRangeCtrl ?? Facade.GetCtrl<BattleAtkRangeCtrl>();
+            battleChessProxy = battleChessProxy ?? Facade.GetProxy<BattleChessProxy>();
             battlePvpProxy = battlePvpProxy ?? Facade.GetProxy<BattlePvpProxy>();
             battleProxy = battleProxy ?? Facade.GetProxy<BattleProxy>();
         }
@@ -296,7 +296,7 @@ namespace Game.Bussiness
 
         //怪物查玩家
         public void MonsterFindHeroes(List<int> aryEntityList, int groupIndex, int curGrid, int targetNum, 
-            FindEntityDefine.OperateType operateType, FindEntityParam findParam, RangeInfo rangeParam, bool needEntityId)
+            FindEntityDefine.OperateType operateType, FindEntityParam findParam, RangeInfo rangeParam, bool needEntityId = false)
         {
             List<int> listenGrids = null;
             bool noNeedFindByType = true;
@@ -1768,7 +1768,7 @@ namespace Game.Bussiness
 
         private bool IsMatchEliteAndBoss(BattleBaseEntity entity, FindEntityDefine.FindEliteAndBossRule findEliteAndBossRule)
         {
-            if (findEliteAndBossRule == FindEntityDefine.FindEliteAndBossRule.invalid)
+            if (findEliteAndBossRule == FindEntityDefine.FindEliteAndBossRule.none)
             {
                 return false;
             }

@@ -855,7 +855,7 @@ namespace Game.Bussiness
 
 		public void ChangeShadow()
 		{
-			if (!this.battleProfilerCtrl.IsShadow())
+			if (!battleProfilerCtrl.IsShadow())
 			{
 				this.ShowShadow();
 			}
@@ -1190,14 +1190,14 @@ namespace Game.Bussiness
 		{
 			// Recovery for units stuck on cells that cannot be walked. It is skipped in the skill
 			// preview and for the guild challenge boss.
-			if (BattleDefine.isHeroSkillPreview || this.entityData.baseId == this.battleGuildChallengeCtrl.bossId)
+			if (BattleDefine.isHeroSkillPreview || this.entityData.baseId == battleGuildChallengeCtrl.bossId)
 				return;
 
 			if (this.curGrid == 0)
 				return;
 
 			//大于5的怪物未调用过兼容，
-			if (this.battleEntityProxy.GetMonsterCountByGroupIndex(this.entityData.groupIndex) >= 5)
+			if (battleEntityProxy.GetMonsterCountByGroupIndex(this.entityData.groupIndex) >= 5)
 				return;
 
 			//第一次调用怪物兼容
@@ -2301,7 +2301,7 @@ namespace Game.Bussiness
 				isFirstSpeedUp = true;
 				remainTime = buff.lastTime - buff.time;
 				buff.SetRemove(true);
-				this.battleEntityProxy.RemoveBuffById(buff.id);
+				battleEntityProxy.RemoveBuffById(buff.id);
 			}
 			else
 			{
@@ -2406,13 +2406,13 @@ namespace Game.Bussiness
 			if (!isBossOrElite) {return;}
 			int entityId = ConfigUtils.GetParamInt(buff.param, "entityId", 0);
 			if (entityId == 0) {return;}
-			BattleBaseEntity battleEntity = this.battleEntityProxy.GetEntity(entityId);
+			BattleBaseEntity battleEntity = battleEntityProxy.GetEntity(entityId);
 				
 			if (battleEntity == null) {return;}
 	
 			if (battleEntity.IsHeroSummonMonster() || battleEntity.IsSummonUnit())
 			{
-				battleEntity = this.battleEntityProxy.GetEntity(currentEntityData.parentEntityId);
+				battleEntity = battleEntityProxy.GetEntity(currentEntityData.parentEntityId);
 			}
 
 			if (battleEntity == null) { return; }

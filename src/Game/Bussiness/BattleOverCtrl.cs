@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using UnityEngine;
 using UnityEngine.Events;
 using LuaInterface;
-using Debugger;
 using Game.Logic;
 using Game.BussinessData;
 
@@ -750,7 +749,7 @@ namespace Game.Bussiness
 				BattleDefine.pvpEndDialogNode2.gameObject.SetActive(true);
 				CustomUnityUtils.SetLocalScale(BattleDefine.pvpEndDialogNode2, 0.0f, 0.0f, 1.0f);
 				// 先延时，等待移动镜头结束
-				pvpOverAnim = new CSSequenceTween(new CSDelayTween(duration + 0.2f),
+				(pvpOverAnim = new CSSequenceTween(new CSDelayTween(duration + 0.2f),
 				// 开始动画
 				new CSCallBackTween(cancelOperateAndDragCamerAnim),
 				// 动画结束时计时
@@ -762,7 +761,7 @@ namespace Game.Bussiness
 						new CSScaleTween(BattleDefine.pvpEndDialogNode2, 0f, 0.1f),
 						new CSActiveTween(BattleDefine.pvpEndDialogNode2.gameObject, false)
 					)
-				), new CSCallBackTween(startCheckFinishTimer)).Play();
+				), new CSCallBackTween(startCheckFinishTimer))).Play();
 				MapClick.Instance.MoveCamera(top, LuaDirection.Bottom, duration, LeanTweenType.easeOutQuad, false);
 			}
 			else
@@ -794,7 +793,7 @@ namespace Game.Bussiness
 				BattleDefine.pvpEndDialogNode1.gameObject.SetActive(true);
 				CustomUnityUtils.SetLocalScale(BattleDefine.pvpEndDialogNode1, 0.0f, 0.0f, 1.0f);
 				// 先延时，等待移动镜头结束
-				pvpOverAnim = new CSSequenceTween(new CSDelayTween(duration + 0.2f),
+				(pvpOverAnim = new CSSequenceTween(new CSDelayTween(duration + 0.2f),
 				// 开始动画
 				new CSCallBackTween(cancelOperateAndDragCamerAnim),
 				// 动画结束时计时
@@ -806,7 +805,7 @@ namespace Game.Bussiness
 						new CSScaleTween(BattleDefine.pvpEndDialogNode1, 0f, 0.1f),
 						new CSActiveTween(BattleDefine.pvpEndDialogNode1.gameObject, false)
 					)
-				), new CSCallBackTween(startCheckFinishTimer)).Play();
+				), new CSCallBackTween(startCheckFinishTimer))).Play();
 				MapClick.Instance.MoveCamera(bottom, LuaDirection.Top, duration, LeanTweenType.easeOutQuad, false);
 
             }

@@ -140,15 +140,15 @@ namespace Game.Bussiness
             bool hasValue = EntityInfoManager.Instance.dict.TryGetValue(modelId, out var entityInfo);
             if (hasValue && entityInfo.exInfo3 == BattleDefine.vecSpineTag)
             {
-                tpose.SetSpineVerticesAnim("stand_down");
+                tpose.SetSpineVerticesAnim("stand_down", true);
             }
             else if (hasValue && entityInfo.exInfo3 == BattleDefine.spineTag)
             {
-                tpose.SetSpineAnimation("stand_down");
+                tpose.SetSpineAnimation("stand_down", true);
             }
             else if (hasValue && entityInfo.exInfo3 == BattleDefine.gpuTag)
             {
-                tpose.SetSpineGPUAnim("stand_down");
+                tpose.SetSpineGPUAnim("stand_down", true);
             }
 
             InitTposeCreate();

@@ -1,8 +1,7 @@
 using System.Collections.Generic;
 using UnityEngine;
-using extDataTable;
-using ConfigUtils = CDebugger.ConfigUtils;
-using UtilsPath = CDebugger.UtilsPath;
+using ConfigUtils = Game.Bussiness.ConfigUtils;
+using UtilsPath = Game.Bussiness.UtilsPath;
 
 namespace Game.Bussiness
 {

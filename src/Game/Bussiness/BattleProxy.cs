@@ -1,20 +1,17 @@
 using System;
-using AOT;
 using System.Linq;
 using System.Collections.Generic;
 using System.Text;
 using UnityEngine;
 using Game.Bussiness;
 using Game.BussinessData;
-using Game.Message;
-using Game.BussinessData.DT;
 using Game.Logic;
 using LuaInterface;
-using Game.Logic.Mod.BattleData;
 using Unity.Mathematics;
 
 namespace Game.Bussiness
 {
+    using static Game.BussinessData.DT;
     public class BattleProxy : Proxy
     {
         public bool isBattle;

@@ -21,7 +21,7 @@ namespace Game.Bussiness
             devour, //吞吃
         }
 
-        public SkillRelTransParam inputParams = null;
+        public SkillRelTransParam inputParams;
 
         //技能配置中的实体数据
         private PullUnitEntityData currentEntityData = null;
@@ -119,7 +119,7 @@ namespace Game.Bussiness
             var unitEffect = new UnitEffect(groupIndex);
             // The effect is anchored to this entity and aimed at the target; the rotation and
             // scale code below read both back from unitEffect.
-            unitEffect.BindStaticEntity((BattleBaseEntity)bindEntity); //绑定自身实体
+            unitEffect.BindStaticEntity(bindEntity); //绑定自身实体
             unitEffect.SetIsTop(isTop); //配置中是否上层
             unitEffect.SetIsBottom(GetBool("isBottom")); //配置中是否下层
             unitEffect.SetEffectPath(abPath, effectId); //设置资源路经
@@ -140,7 +140,7 @@ namespace Game.Bussiness
             {
                 z = -z;
             }
-            else if (battleProxy.IsPvpFlipEntity(groupIndex) && GetInt("boneType", 0) == (int)BoneCfgType.BONE_FACE)
+            else if (battleProxy.IsPvpFlipEntity(groupIndex) && GetInt("boneType", 0) == (int)BattleDefine.BoneNameToType.forward)
             {
                 //对敌的怪物 正面攻击时 后面红方使用蓝方的表现 所以这里要纠正特效发射的位置
                 z = -z;

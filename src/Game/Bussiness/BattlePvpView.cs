@@ -8,7 +8,6 @@ using CustomLib;
 using TimeTools = Game.Logic.TimeTools;
 using Utils = Game.Logic.Utils;
 using ProtoBuf;
-using IntMath = global::IntMath;
 using BaseUtils = Game.Logic.BaseUtils;
 
 namespace Game.Bussiness

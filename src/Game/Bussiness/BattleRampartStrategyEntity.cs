@@ -1,4 +1,3 @@
-using Framework;
 using Game.BussinessData;
 using Game.Logic;
 using System.Collections.Generic;
@@ -58,7 +57,7 @@ namespace Game.Bussiness
 			config = battleConfigProxy.Get_StrategyUnit_data_strategy_unit(entityData.baseId);
 			dicLoopAnimName = new Dictionary<string, bool>
 			{
-				{BattleDefine.NpcAnimDefine.stand, true},
+				{BattleDefine.Anim.stand, true},
 				{"stand_up", true},
 				{"stand_down", true}
 			};
@@ -84,7 +83,7 @@ namespace Game.Bussiness
 				}
 			};
 			currentAnimRemainTime = 0;
-			playAnimName = BattleDefine.NpcAnimDefine.stand;
+			playAnimName = BattleDefine.Anim.stand;
 			nextAnimName = "";
 			bindEffectIdList.Clear();
 			resetEffectList.Clear();
@@ -279,7 +278,7 @@ namespace Game.Bussiness
 				if (showTime.TryGetValue(entityData.baseId, out time) == true)
 				{
 					currentAnimRemainTime = time;
-					nextAnimName = BattleDefine.NpcAnimDefine.stand;
+					nextAnimName = BattleDefine.Anim.stand;
 				}
 			}
 
@@ -474,13 +473,13 @@ namespace Game.Bussiness
 				return;
 			}
 
-			if (animName == "" || animName == BattleDefine.NpcAnimDefine.stand)
+			if (animName == "" || animName == BattleDefine.Anim.stand)
 			{
-				PlayStrategyAnim(BattleDefine.NpcAnimDefine.stand);
+				PlayStrategyAnim(BattleDefine.Anim.stand);
 				return;
 			}
 
-			if (animName == BattleDefine.NpcAnimDefine.dead)
+			if (animName == BattleDefine.Anim.die)
 			{
 				PlayStrategyAnim(animName);
 				return;
@@ -544,7 +543,7 @@ namespace Game.Bussiness
 					{
 						animName = changeAnims[playAnimName];
 					}
-					tpose.vecAnim.Play(animName, animName != BattleDefine.NpcAnimDefine.dead);
+					tpose.vecAnim.Play(animName, animName != BattleDefine.Anim.die);
 				}
 				else
 				{

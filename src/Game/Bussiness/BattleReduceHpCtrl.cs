@@ -1,5 +1,3 @@
-using Debugger;
-using Game.Utils.BaseLibrary;
 
 namespace Game.Bussiness
 {

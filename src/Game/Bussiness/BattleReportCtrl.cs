@@ -5,12 +5,12 @@ using System.Text;
 using UnityEngine;
 using Game.Logic;
 using Game.BussinessData;
-using Game.BussinessData.DT;
-using Game.BussinessData.SkinData;
+using static Game.BussinessData.SkinData;
 using Unity.Mathematics;
 
 namespace Game.Bussiness
 {
+    using static Game.BussinessData.DT;
     public class BattleReportCtrl : Controller
     {
         /// <summary>
@@ -168,10 +168,10 @@ namespace Game.Bussiness
         {
             // Proxies are fetched again on every reload. Controllers and the remaining proxies are
             // fetched only once.
-            this.battleProxy = this.Facade.GetProxy<BattleProxy>();
-            this.battlePvpProxy = this.Facade.GetProxy<BattlePvpProxy>();
-            this.battleResultProxy = this.Facade.GetProxy<BattleResultProxy>();
-            this.battleEntityProxy = this.Facade.GetProxy<BattleEntityProxy>();
+            this.battleProxy = Facade.GetProxy<BattleProxy>();
+            this.battlePvpProxy = Facade.GetProxy<BattlePvpProxy>();
+            this.battleResultProxy = Facade.GetProxy<BattleResultProxy>();
+            this.battleEntityProxy = Facade.GetProxy<BattleEntityProxy>();
             if (this.battleEnterCtrl == null)
             {
                 this.battleEnterCtrl = Facade.GetCtrl<BattleEnterCtrl>();
@@ -206,7 +206,7 @@ namespace Game.Bussiness
             }
             if (this.battleAiCtrl == null)
             {
-                this.battleAiCtrl = this.Facade.GetCtrl<BattleAiCtrl>();
+                this.battleAiCtrl = Facade.GetCtrl<BattleAiCtrl>();
             }
             if (this.battleConfigProxy == null)
             {
@@ -1260,7 +1260,7 @@ namespace Game.Bussiness
             return "{\"rogueHero\":" + jsonBuilder.ToString() + ",\"totalFourMergeCount\":" + totalFourMergeCount.ToString() + "}";
         }
 
-        public string BuildSinlgeRoundBattleData(int settleGateId, bool isBossOrElite)
+        public string BuildSinlgeRoundBattleData(int settleGateId, bool isBossOrElite = false)
         {
             // Preview battles and non-single modes produce an empty string instead of a report.
             if (BattleDefine.isHeroSkillPreview)
@@ -1556,7 +1556,7 @@ namespace Game.Bussiness
             selfDicHeoroBaseIdDmgValue.TryGetValue(battleEnterCtrl.roleStrategyId, out var selfBossDmgValue);
             selfDicHeoroBaseIdRealDmgValue.TryGetValue(battleEnterCtrl.roleStrategyId, out var selfBossRealDmgValue);
             LuaTable selfBossData = ctx.LuaState.NewTable(0,0);
-            TalentProxy talentProxy = this.Facade.GetProxy<TalentProxy>();
+            TalentProxy talentProxy = Facade.GetProxy<TalentProxy>();
             selfBossData["小天赋等级"] = talentProxy.GetSmallTalent();
             selfBossData["大天赋等级"] = talentProxy.GetBigTalent();
             LuaTableUtils.SetLuaTableInt(selfBossData, "本轮输出量", selfBossRoundDmgValue);
@@ -1919,7 +1919,7 @@ namespace Game.Bussiness
         /// </summary>
         public bool GetIsNeedReportArenaData() {
             if (this.battleProxy.IsArenaPvp()) {
-                LuaTable arenaData = this.Facade.GetProxy<ArenaProxy>().GetArenaData();
+                LuaTable arenaData = Facade.GetProxy<ArenaProxy>().GetArenaData();
                 if (arenaData != null) {
                     if (arenaData["arenaData"] != null
                         && Convert.ToInt32(arenaData["arenaData"]) <= this.reportAreanDataRank
@@ -2261,7 +2261,7 @@ namespace Game.Bussiness
                 // The pooled list must be released after use, as it is below.
                 List<BattleHeroEntity> list = FindHeroEntityPool.Get();
                 this.battleEntityProxy.GetHeroListByGroupIndex<BattleHeroEntity>(myGroupIndex, list, 0, false);
-                HeroProxy heroProxy = this.Facade.GetProxy<HeroProxy>();
+                HeroProxy heroProxy = Facade.GetProxy<HeroProxy>();
                 for (int i = 0; i < list.Count; i++) {
                     BattleHeroEntity heroEntity = list[i];
                     HeroEntityData entityData = heroEntity.GetEntityData();

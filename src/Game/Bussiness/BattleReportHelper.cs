@@ -1,7 +1,5 @@
 using Game.BussinessData;
 using Game.Logic;
-using Game.Patterns;
-using Game.Utils.BaseLibrary;
 using LuaInterface;
 using System;
 using System.Collections.Generic;

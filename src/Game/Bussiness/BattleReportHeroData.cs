@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using Data.Table;
 using LitJson;
 
 namespace Game.Bussiness

@@ -1,4 +1,3 @@
-using Data.Table;
 using LitJson;
 
 namespace Game.Bussiness

@@ -1,5 +1,3 @@
-using Data.Table;
-using Data.Type;
 using LitJson;
 
 namespace Game.Bussiness

@@ -21,7 +21,7 @@ namespace Game.Bussiness
         {
             // The proxy is fetched again on every Lua reload, so the cached reference follows a
             // reloaded facade.
-            this.battlePvpProxy = this.Facade.GetProxy<BattlePvpProxy>();
+            this.battlePvpProxy = Facade.GetProxy<BattlePvpProxy>();
         }
 
 

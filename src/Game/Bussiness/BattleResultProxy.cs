@@ -124,31 +124,31 @@ namespace Game.Bussiness
         {
             if (battleLockStepCtrl == null)
             {
-                battleLockStepCtrl = this.Facade.GetCtrl<BattleLockStepCtrl>();
+                battleLockStepCtrl = Facade.GetCtrl<BattleLockStepCtrl>();
             }
             if (battleGuildChallengeCtrl == null)
             {
-                battleGuildChallengeCtrl = this.Facade.GetCtrl<BattleGuildChallengeCtrl>();
+                battleGuildChallengeCtrl = Facade.GetCtrl<BattleGuildChallengeCtrl>();
             }
             if (battleProxy == null)
             {
-                battleProxy = this.Facade.GetProxy<BattleProxy>();
+                battleProxy = Facade.GetProxy<BattleProxy>();
             }
             if (battlePvpProxy == null)
             {
-                battlePvpProxy = this.Facade.GetProxy<BattlePvpProxy>();
+                battlePvpProxy = Facade.GetProxy<BattlePvpProxy>();
             }
             if (battleChessProxy == null)
             {
-                battleChessProxy = this.Facade.GetProxy<BattleChessProxy>();
+                battleChessProxy = Facade.GetProxy<BattleChessProxy>();
             }
             if (battleEnterCtrl == null)
             {
-                battleEnterCtrl = this.Facade.GetCtrl<BattleEnterCtrl>();
+                battleEnterCtrl = Facade.GetCtrl<BattleEnterCtrl>();
             }
             if (battleChristmasChallengeCtrl == null)
             {
-                battleChristmasChallengeCtrl = this.Facade.GetCtrl<BattleChristmasChallengeCtrl>();
+                battleChristmasChallengeCtrl = Facade.GetCtrl<BattleChristmasChallengeCtrl>();
             }
         }
 

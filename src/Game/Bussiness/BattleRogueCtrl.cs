@@ -118,49 +118,49 @@ namespace Game.Bussiness
         {
             if (this.battleProxy == null)
             {
-                this.battleProxy = this.Facade.GetProxy<BattleProxy>();
+                this.battleProxy = Facade.GetProxy<BattleProxy>();
             }
             if (this.battleChessProxy == null)
             {
-                this.battleChessProxy = this.Facade.GetProxy<BattleChessProxy>();
+                this.battleChessProxy = Facade.GetProxy<BattleChessProxy>();
             }
             if (this.battlePvpProxy == null)
             {
-                this.battlePvpProxy = this.Facade.GetProxy<BattlePvpProxy>();
+                this.battlePvpProxy = Facade.GetProxy<BattlePvpProxy>();
             }
             if (this.battleEntityProxy == null)
             {
-                this.battleEntityProxy = this.Facade.GetProxy<BattleEntityProxy>();
+                this.battleEntityProxy = Facade.GetProxy<BattleEntityProxy>();
             }
             if (this.battlePvpCtrl == null)
             {
-                this.battlePvpCtrl = this.Facade.GetCtrl<BattlePvpCtrl>();
+                this.battlePvpCtrl = Facade.GetCtrl<BattlePvpCtrl>();
             }
             if (this.battleFacade == null)
             {
-                this.battleFacade = this.Facade.GetFacade<BattleFacade>();
+                this.battleFacade = Facade.GetFacade<BattleFacade>();
             }
             if (this.battleEnterCtrl == null)
             {
-                this.battleEnterCtrl = this.Facade.GetCtrl<BattleEnterCtrl>();
+                this.battleEnterCtrl = Facade.GetCtrl<BattleEnterCtrl>();
             }
             if (this.battleLiveHeroDataCtrl == null)
             {
-                this.battleLiveHeroDataCtrl = this.Facade.GetCtrl<BattleLiveHeroDataCtrl>();
+                this.battleLiveHeroDataCtrl = Facade.GetCtrl<BattleLiveHeroDataCtrl>();
             }
-            this.battleLevelProxy = this.Facade.GetProxy<BattleLevelProxy>();
-            this.battleAiCtrl = this.Facade.GetCtrl<BattleAiCtrl>();
+            this.battleLevelProxy = Facade.GetProxy<BattleLevelProxy>();
+            this.battleAiCtrl = Facade.GetCtrl<BattleAiCtrl>();
             if (this.battleTowerCtrl == null)
             {
-                this.battleTowerCtrl = this.Facade.GetCtrl<BattleTowerCtrl>();
+                this.battleTowerCtrl = Facade.GetCtrl<BattleTowerCtrl>();
             }
             if (this.battleReportCtrl == null)
             {
-                this.battleReportCtrl = this.Facade.GetCtrl<BattleReportCtrl>();
+                this.battleReportCtrl = Facade.GetCtrl<BattleReportCtrl>();
             }
             if (this.battleHeroEchoAttributeCtrl == null)
             {
-                this.battleHeroEchoAttributeCtrl = this.Facade.GetCtrl<BattleHeroEchoAttributeCtrl>();
+                this.battleHeroEchoAttributeCtrl = Facade.GetCtrl<BattleHeroEchoAttributeCtrl>();
             }
         }
 
@@ -1856,7 +1856,7 @@ namespace Game.Bussiness
                 }
             }
 
-            this.Facade.GetCtrl<BattleEventCtrl>().OnUseRogue(rogueId, groupIndex);
+            Facade.GetCtrl<BattleEventCtrl>().OnUseRogue(rogueId, groupIndex);
 
             List<int> selectRogueIdList = this.dicGroupIndexSelectRogueIdList[groupIndex];
             // Records picks only in order: selectIndex must be the next slot.
@@ -1896,7 +1896,7 @@ namespace Game.Bussiness
             if (rogueConfig.hero_id != 0)
             {
                 // 保存次肉鸽到英雄
-                this.Facade.GetProxy<BattleResultProxy>().SaveHeroRogueDataOnUseRogue(rogueConfig.hero_id, rogueId, groupIndex);
+                Facade.GetProxy<BattleResultProxy>().SaveHeroRogueDataOnUseRogue(rogueConfig.hero_id, rogueId, groupIndex);
             }
 
             // 显示特效
@@ -1919,7 +1919,7 @@ namespace Game.Bussiness
                     }
                     else if(rogueConfig.hero_id != 0)
                     {
-                        List<BattleHeroAttr> heroDataList = this.battlePvpProxy.roleHeroList[groupIndex];
+                        List<ScArenaHeroInfo> heroDataList = this.battlePvpProxy.roleHeroList[groupIndex];
                         List<BattleHeroEntity> playerHeroEntitylist = FindHeroEntityPool.Get();
                         this.battleEntityProxy.GetHeroListByGroupIndex(groupIndex, playerHeroEntitylist);
                         foreach (var hero in playerHeroEntitylist)
@@ -2037,12 +2037,12 @@ namespace Game.Bussiness
             if (this.keepLotteryData.isBoss)
             {
                 this.NotifyEvent("ShowBigLottery", this.keepLotteryData.lotteryData, this.keepLotteryData.rogueDataList, this.keepLotteryData.aryCategory);
-                this.Facade.GetCtrl<BattleReportCtrl>().AddLotteryData(new BattleReportLotteryData() { type = 2, id = this.keepLotteryData.lotteryId });
+                Facade.GetCtrl<BattleReportCtrl>().AddLotteryData(new BattleReportLotteryData() { type = 2, id = this.keepLotteryData.lotteryId });
             }
             else
             {
                 this.NotifyEvent("ShowSmallLottery", this.keepLotteryData.lotteryData, this.keepLotteryData.rogueDataList, this.keepLotteryData.aryCategory);
-                this.Facade.GetCtrl<BattleReportCtrl>().AddLotteryData(new BattleReportLotteryData() { type = 1, id = this.keepLotteryData.lotteryId });
+                Facade.GetCtrl<BattleReportCtrl>().AddLotteryData(new BattleReportLotteryData() { type = 1, id = this.keepLotteryData.lotteryId });
             }
             this.keepLotteryData = null;
         }

@@ -10,6 +10,10 @@ namespace Game.Bussiness
     /// </summary>
     public class BattleRoleFlyAtkEntity : BattleBaseAtkEntity
     {
+        private enum FlyType
+        {
+            parabola = 1, //抛物线
+        }
         //水花实体相关
         private int timeCount;
 

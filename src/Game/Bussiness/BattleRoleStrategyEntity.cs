@@ -1,13 +1,11 @@
 using System.Collections.Generic;
 using System;
 using UnityEngine;
-using ReusefulLoopListView;
 using DG.Tweening;
-using Debugger;
 using Game.BussinessData;
 using Game.Bussiness;
 using Game.Logic;
-using static KvData;
+using static Game.Bussiness.KvData;
 namespace Game.Bussiness {
 public class BattleRoleStrategyEntity : BattleBaseEntity
 {
@@ -129,7 +127,7 @@ public class BattleRoleStrategyEntity : BattleBaseEntity
             gameObject.name = string.Format("Pvp机关.{0}[baseId.{1}][id.{2}]", config.name, entityData.baseId, entityData.id);
         }
         if (battleProxy.IsPvpFlipEntity(groupIndex)) {
-            CustomUnityUtils.SetLocalEulerAngles(transform, 0, 180);
+            CustomUnityUtils.SetLocalEulerAngles(transform, 0, 180, 0);
         }
         int targetLayer = MultiPlayer.Instance.TranslateLayer(Layer.customLayer2, entityData.groupIndex);
         CustomUnityUtils.ChangeLayers(gameObject, targetLayer);

@@ -456,9 +456,8 @@ namespace Game.Bussiness
             // Closest targets first, up to the skill's attack count for each frame.
             BattleDefine.TargetPriorityType priorityType = BattleDefine.TargetPriorityType.target_lately_dis;
             List<int> findEntitys = GeometrySkillSelector.SkillFindEntity(relEntity, range, entityData.skill, transInfo,
-                targetTypes: null,
-                maxCount: atkNum,
-                priorityType: priorityType);
+                targetNum: atkNum,
+                targetPriorityType: priorityType);
 
             if (findEntitys.Count > 0)
             {

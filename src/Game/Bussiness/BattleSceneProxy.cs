@@ -1,8 +1,6 @@
-using Debugger;
 using Game.Logic;
-using KvData;
+using static Game.Bussiness.KvData;
 using System;
-using ToLuaInterface;
 using UnityEngine;
 using Debug = UnityEngine.Debug;
 
@@ -76,7 +74,7 @@ namespace Game.Bussiness
         /// </summary>
         public void LoadScene(int resId)
         {
-            LightmapManager.Instance.OpenRelease();
+            LightmapManager.Instance.OpenRelease(false);
             assetId = resId;
             if (cacheScene != null && DebugUtils.IS_DEBUG)
             {

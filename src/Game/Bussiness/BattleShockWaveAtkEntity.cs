@@ -227,9 +227,8 @@ namespace Game.Bussiness
             // Keeps the selector's own order instead of sorting by distance.
             BattleDefine.TargetPriorityType priorityType = BattleDefine.TargetPriorityType.keep;
             List<int> findEntitys = GeometrySkillSelector.SkillFindEntity(relEntity, range, entityData.skill, transInfo,
-                targetTypes: null,
-                maxCount: atkNum,
-                priorityType: priorityType);
+                targetNum: atkNum,
+                targetPriorityType: priorityType);
             // A frame with no targets does not use up the attack, and the pooled list is still
             // returned.
             if (findEntitys.Count <= 0)

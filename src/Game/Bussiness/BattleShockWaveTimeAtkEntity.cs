@@ -3,7 +3,7 @@
 using System.Collections.Generic;
 using Game.Logic;
 using Game.BussinessData;
-using KvData;
+using static Game.Bussiness.KvData;
 
 #endregion
 
@@ -306,7 +306,7 @@ namespace Game.Bussiness
 
             // currentEntityData must not be null here, because OnCompleteClean sets it to null and
             // the end event reads shockSkillId from it.
-            battleEventCtrl.OnAtkEntityEnd(this, entityData.relId, currentEntityData.shockSkillId);
+            battleEventCtrl.OnAtkEntityEnd(this, entityData.relId, currentEntityData.shockSkillId, GetPos());
             battleEntityProxy.RemoveAtkEntity(this, true);
 
             return true;

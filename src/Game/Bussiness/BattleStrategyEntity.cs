@@ -1,4 +1,3 @@
-using Cross;
 using DG.Tweening;
 using Game.BussinessData;
 using Game.Logic;

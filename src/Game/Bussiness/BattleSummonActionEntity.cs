@@ -1,7 +1,7 @@
 using System;
 using UnityEngine;
-using ConfigUtils = CDebugger.ConfigUtils;
-using UtilsPath = CDebugger.UtilsPath;
+using ConfigUtils = Game.Bussiness.ConfigUtils;
+using UtilsPath = Game.Bussiness.UtilsPath;
 
 namespace Game.Bussiness
 {

@@ -3,7 +3,6 @@ namespace Game.Bussiness {
     using Game.BussinessData;
     using Game.Logic;
     using UnityEngine;
-    using Game.BussinessData.DT;
     
 
 
@@ -305,7 +304,7 @@ namespace Game.Bussiness {
 
              if (entityData.skillId == 35800) {
                 //群诅咒相关读表信息
-                dicTargetNumFinalDmgRatio = BattleData.data_chess_const[124].GetArrayArrayInt()[0];
+                dicTargetNumFinalDmgRatio = DT.BattleData.data_chess_const[124].GetArrayArrayInt()[0];
             }
         }
 
@@ -507,7 +506,7 @@ namespace Game.Bussiness {
                     int curFrameGrid = battleLevelProxy.PosToGrid(bulletBeginPos.x, bulletBeginPos.z);
                     // With no target in range, a random weighted grid is picked inside the range
                     // from const table 115.
-                    DynamicValueInfo rangeParams = new DynamicValueInfo(BattleData.data_chess_const[115].GetArrayArrayArrayInt()[0]);
+                    DynamicValueInfo rangeParams = new DynamicValueInfo(DT.BattleData.data_chess_const[115].GetArrayArrayArrayInt()[0]);
                     RangeInfo range3 = new RangeInfo(atkRange.type, rangeParams);
                     BattleAtkGridElement gridElement =  (BattleAtkGridElement)BattleHelper.RandByWeight(battleAtkRangeCtrl.GetEntityAtkData(entityData.groupIndex,curFrameGrid, entityData.skillId, entityData.skillLev, range3, atkStep).atkGrids);
                     if (gridElement == null) {

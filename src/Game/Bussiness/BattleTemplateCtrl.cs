@@ -6,7 +6,6 @@ using Newtonsoft.Json;
 using UnityEngine;
 using Game.Bussiness;
 using Game.BussinessData;
-using Game.Core.Framework.Kernel;
 using Game.Logic;
 using Newtonsoft.Json.Linq;
 
@@ -123,7 +122,7 @@ namespace Game.Bussiness
         {
             if (battlePvpProxy == null)
             {
-                battlePvpProxy = this.Facade.GetProxy<BattlePvpProxy>();
+                battlePvpProxy = Facade.GetProxy<BattlePvpProxy>();
             }
             if (battleFrameActionCtrl == null)
             {

@@ -1,6 +1,5 @@
 using System;
 using Game.Bussiness;
-using Game.Core.Framework.Kernel;
 using UnityEngine;
 
 namespace Game.Bussiness
@@ -23,8 +22,8 @@ namespace Game.Bussiness
         
         public override void OnLuaReload()
         {
-            battleProxy = this.Facade.GetProxy<BattleProxy>();
-            battleLockStepCtrl = this.Facade.GetCtrl<BattleLockStepCtrl>();
+            battleProxy = Facade.GetProxy<BattleProxy>();
+            battleLockStepCtrl = Facade.GetCtrl<BattleLockStepCtrl>();
         }
 
         public override void ResetData()

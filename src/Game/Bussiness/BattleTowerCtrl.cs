@@ -1,7 +1,7 @@
 using System;
 using System.Collections.Generic;
 using Game.BussinessData;
-using Game.BussinessData.TowerData;
+using static Game.BussinessData.TowerData;
 using Game.Logic;
 using LuaInterface;
 

@@ -2,7 +2,6 @@ using System.Collections.Generic;
 using Game.Logic;
 using Game.BussinessData;
 using UnityEngine;
-using Game.Common;
 
 namespace Game.Bussiness
 {
@@ -412,7 +411,7 @@ namespace Game.Bussiness
             Attack(delta);
             if (flyAudioId != 0 && soundPlayer == CSSoundManager.NULL_PLAYER)
             {
-                soundPlayer = CSSoundManager.Instance.PlaySkill(flyAudioId, repeat: true, isEnergySkill: false, isSpineSkill: false);
+                soundPlayer = CSSoundManager.Instance.PlaySkill(flyAudioId, true, false, false);
             }
             // Acceleration is clamped to [minSpeed, maxSpeed], where 0 means no limit. Once a
             // limit is hit, the bonus is set so the total equals the limit and acceleration stops
@@ -443,7 +442,7 @@ namespace Game.Bussiness
                 // leftover time, so the event cadence does not drift with the frame size.
                 if (atkEntityIntervalTimeCount >= skill.atkEntityIntervalTime)
                 {
-                    battleEventCtrl.OnAtkEntityIntervalTime(this, entityData.relId, skill.skillId, GetPos(), entityData.isEnergyAtk);
+                    battleEventCtrl.OnAtkEntityIntervalTime(this, entityData.relId, skill.skillId, GetPos(), entityData.isEnergyAtk, currentEntityData.isFirstFindEntity);
                     atkEntityIntervalTimeCount -= skill.atkEntityIntervalTime;
                 }
             }
@@ -468,7 +467,7 @@ namespace Game.Bussiness
                         // flyTime runs out.
                         if (isUniverseRing && !canSplit && delayMoveCompleteTime == null && flyTime <= 400)
                         {
-                            battleEventCtrl.OnAtkEntityMoveComplete(this, entityData.relId, entityData.skillId, GetPos(), beginPos, isTidag: false, entityData.splitId);
+                            battleEventCtrl.OnAtkEntityMoveComplete(this, entityData.relId, entityData.skillId, GetPos(), beginPos, isEnergyAtk: false, entityData.splitId);
                         }
                     }
                 }

@@ -1,8 +1,4 @@
 using System.Collections.Generic;
-using Battle.Play;
-using Battle.Play.FindEntity;
-using Battle.Play.Geometry;
-using Battle.Play.Event.CountDown;
 using Game.BussinessData;
 using Game.Logic;
 

@@ -1382,7 +1382,7 @@ namespace Game.Bussiness
             {
                 var text = value >= 0 ? ("+" + value) : ("-" + (-value));
                 CustomUnityUtils.SetTextMesh(effect.transform, "texiao/TextMesh", text);
-            });
+            }, null);
             sceneEffect.Play(renderPos, effectId, 0);
             EffectManager.Instance.AddHostingEffect(sceneEffect);
         }

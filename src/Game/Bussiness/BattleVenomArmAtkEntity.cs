@@ -1,7 +1,6 @@
-using Framework;
 using Game.BussinessData;
 using
-Logic_UnitEffect = Game.Logic.UnitEffect;
+Logic_UnitEffect = Game.Bussiness.UnitEffect;
 using System.Collections.Generic;
 using UnityEngine;
 
@@ -85,7 +84,7 @@ namespace Game.Bussiness
                 // is used as configured.
                 if (currentEntityData.fixRangeSize != 0)
                 {
-                    rangeWidth = Game.BussinessData.BattleHelper.CalPerMilValue(rangeWidth, currentEntityData.fixRangeSize);
+                    rangeWidth = BattleHelper.CalPerMilValue(rangeWidth, currentEntityData.fixRangeSize);
                 }
                 // The box covers the full arm length. The offset places its centre at half the
                 // length minus 500, e.g. length 6000 gives offset 2500.
@@ -315,7 +314,7 @@ namespace Game.Bussiness
                         aryFinalDmgRatio.RemoveAt(0);
                         if (finalDmgRatioDmgShow != 0)
                         {
-                            hitParam.dmgShow = (Game.BussinessData.BattleDefine.DmgShow)finalDmgRatioDmgShow;
+                            hitParam.dmgShow = (BattleDefine.DmgShow)finalDmgRatioDmgShow;
                         }
                     }
                     else
@@ -356,8 +355,8 @@ namespace Game.Bussiness
             int skillId = skill.skillId;
             var transInfo = entityData.transInfo;
             int layer = GetBool("isTop")
-                ? Framework.KvData.Layer.customLayer5
-                : Framework.KvData.Layer.customLayer3;
+                ? KvData.Layer.customLayer5
+                : KvData.Layer.customLayer3;
             int groupIndex = entityData.groupIndex;
     
             //创建特效
@@ -381,7 +380,7 @@ namespace Game.Bussiness
                 List<int> sparams = skill.GetSkillParamsArrayInt("effectParam");
                 if (sparams != null)
                 {
-                    int effectId1 = Game.BussinessData.BattleUtils.GetMulEffectIdByParam(sparams, this.effectId);
+                    int effectId1 = BattleUtils.GetMulEffectIdByParam(sparams, this.effectId);
                     if (effectId1 != 0)
                     {
                         this.effectId = effectId1;
@@ -430,7 +429,7 @@ namespace Game.Bussiness
                     }
     
                     Vector3 euler = Quaternion.LookRotation(forward).eulerAngles;
-                    unitEffect.SetRotate(rotY: euler.y);
+                    unitEffect.SetRotate(null, euler.y, null);
                 }
                 
 
@@ -661,8 +660,8 @@ namespace Game.Bussiness
                 }
             }
             int layer = GetBool("isTop")
-                ? Framework.KvData.Layer.customLayer5
-                : Framework.KvData.Layer.customLayer3;
+                ? KvData.Layer.customLayer5
+                : KvData.Layer.customLayer3;
             
             //创建
             string path = UtilsPath.GetSkillEffect(effectId);
@@ -737,7 +736,7 @@ namespace Game.Bussiness
                 }
 
                 Vector3 euler = Quaternion.LookRotation(forward).eulerAngles;
-                unitEffect.SetRotate(rotY: euler.y);
+                unitEffect.SetRotate(null, euler.y, null);
                     
                 float ruitateY = euler.y;
                 //翻转方法
@@ -748,7 +747,7 @@ namespace Game.Bussiness
                     ruitateY += 180;
                 }
                 //解决面朝
-                unitEffect.SetRotate(rotY: ruitateY);
+                unitEffect.SetRotate(null, ruitateY, null);
             }
             unitEffect.SetBone(GetInt("boneType"), GetBool("isBreakBone"));
             float startTime = 0;

@@ -1,7 +1,7 @@
 using Game.Bussiness;
 
 using System.Collections.Generic;
-using static BattleDefine;
+using static Game.Bussiness.BattleDefine;
 
 namespace Game.Bussiness
 {

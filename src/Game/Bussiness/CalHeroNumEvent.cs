@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using cfg.combat;
 using Game.BussinessData;
 
 namespace Game.Bussiness

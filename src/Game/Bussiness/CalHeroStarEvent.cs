@@ -103,7 +103,7 @@ namespace Game.Bussiness
             
             // Star-change events drive every condition. Chess-info events are added only when
             // count buffs are configured.
-            AddEvent(BattleDefine.BattleEvent.BattleEvent_ChangeHeroStep, new BattleEventParam()
+            AddEvent(BattleDefine.Event.change_hero_step, new BattleEventParam()
             {
                 callParam = OnEvent
             });
@@ -125,7 +125,7 @@ namespace Game.Bussiness
 
             if (numBuffIds != null)
             {
-                AddEvent(BattleDefine.BattleEvent.BATTLE_CHANGE_CHESS_INFO, new BattleEventParam
+                AddEvent(BattleDefine.Event.battle_hero_change, new BattleEventParam
                 {
                     callParam = OnHeroChangeEvent
                 });

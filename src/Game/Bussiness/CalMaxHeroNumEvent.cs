@@ -24,7 +24,7 @@ namespace Game.Bussiness
                 BattleEventParam param = new BattleEventParam();
                 param.callParam = OnHeroChangeEvent;
                 param.groupIndex = groupIndex;
-                AddEvent(BattleDefine.EventName.Event_HeroChange, param);
+                AddEvent(BattleDefine.Event.battle_hero_change, param);
             }
         }
 

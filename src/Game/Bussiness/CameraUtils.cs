@@ -205,7 +205,7 @@ namespace Game.Bussiness
         }
         
         //清理相机遮罩
-        public static void ClearCameraMask(bool isClearColor)
+        public static void ClearCameraMask(bool isClearColor = false)
         {
             BattleDefine.entityCamera.cullingMask = 0;
             if (isClearColor)

@@ -28,7 +28,7 @@ namespace Game.Bussiness
                     callParam = OnKillUnit,
                 };
                 eventTrigger = true;
-                battleEventCtrl.AddListener(BattleDefine.EventType.OnAnUnitKill, param);
+                battleEventCtrl.AddListener(BattleDefine.Event.kill_unit, param);
             }
 
         }

@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using Battle.DataType;
 
 namespace Game.Bussiness
 {
@@ -25,7 +24,7 @@ namespace Game.Bussiness
       eventParam.hitType = type != null ? (BattleDefine.HitType)BattleDefine.ConfigHitTypeIndex[type] : (BattleDefine.HitType)(-1);
       eventParam.skillId = GetInt("技能ID", 0);
       eventParam.callParam = OnChangeHitDmg;
-      AddEvent(BattleDefine.BattleEventType.CHANGE_HIT_DMG, eventParam);
+      AddEvent(BattleDefine.Event.change_hit_dmg, eventParam);
       int sourceEntityId = GetInt("entityId", 0);
       if (GetString("移除条件") == "触发者停止技能" && sourceEntityId != 0)
       {
@@ -34,7 +33,7 @@ namespace Game.Bussiness
           entityId = sourceEntityId,
           callParam = OnSrcEntitySKillComplete
         };
-        AddEvent(BattleDefine.BattleEventType.SKILL_COMPLETE, removeParam);
+        AddEvent(BattleDefine.Event.rel_skill_complete, removeParam);
       }
 
       if (ExistsParam("英雄类型"))

@@ -42,7 +42,7 @@ namespace Game.Bussiness
                 baseId = GetInt("英雄ID");
                 BattleEventParam param = new BattleEventParam();
                 param.callParam = OnHeroChangeEvent;
-                AddEvent(BattleDefine.EventName.Event_HeroChange, param);
+                AddEvent(BattleDefine.Event.battle_hero_change, param);
 
                 BattleLiveHeroElement data = battleLiveHeroDataCtrl.GetHeroData(groupIndex, baseId);
                 if (data != null && data.heroCount > 0)
@@ -55,7 +55,7 @@ namespace Game.Bussiness
                 BattleEventParam param = new BattleEventParam();
                 param.callParam = OnLifeChange;
                 param.groupIndex = groupIndex;
-                AddEvent(BattleDefine.BattleEvent.Event_LifeChange, param);
+                AddEvent(BattleDefine.Event.base_life_change, param);
 
                 needCheck = true;
                 notBeAtk = false;
@@ -71,7 +71,7 @@ namespace Game.Bussiness
                 BattleEventParam param = new BattleEventParam();
                 param.callParam = OnHeroMergeEvent;
                 param.groupIndex = groupIndex;
-                AddEvent(BattleDefine.BattleEvent.Event_HeroMerge, param);
+                AddEvent(BattleDefine.Event.hero_merge, param);
 
                 isNotExecute = true;
             }
@@ -81,7 +81,7 @@ namespace Game.Bussiness
                 param.callParam = OnCreateUnit;
                 param.entityType = BattleDefine.EntityType.hero_summon;
                 isRealHeroSummon = true;
-                AddEvent(BattleDefine.EventName.Event_CreateUnit, param);
+                AddEvent(BattleDefine.Event.create_unit, param);
 
                 isNotExecute = true;
             }
@@ -90,7 +90,7 @@ namespace Game.Bussiness
                 BattleEventParam param = new BattleEventParam();
                 param.callParam = OnKillUnit;
                 param.groupIndex = groupIndex;
-                AddEvent(BattleDefine.EventName.Event_KillUnit, param);
+                AddEvent(BattleDefine.Event.kill_unit, param);
 
                 isNotExecute = true;
 
@@ -133,11 +133,11 @@ namespace Game.Bussiness
                 // Per-wave healing hooks the pvp start in pvp and the ready event otherwise.
                 if (battleProxy.IsPvp())
                 {
-                    AddEvent(BattleDefine.BattleEvent.Event_PvpStart, param);
+                    AddEvent(BattleDefine.Event.gate_start, param);
                 }
                 else
                 {
-                    AddEvent(BattleDefine.BattleEvent.Event_OnReadyExecute, param);
+                    AddEvent(BattleDefine.Event.gate_start, param);
                 }
                 isNotExecute = true;
             }
@@ -150,7 +150,7 @@ namespace Game.Bussiness
                 param.skillId = GetInt("技能ID");
                 param.isActive = true;
                 param.callParam = OnRelSkillCompleteEvent;
-                AddEvent(BattleDefine.BattleEvent.Event_SkillComplete, param);
+                AddEvent(BattleDefine.Event.rel_skill_complete, param);
                 isNotExecute = true;
             }
         }

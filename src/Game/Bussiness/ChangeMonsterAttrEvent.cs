@@ -1,9 +1,7 @@
 using System;
 using System.Collections.Generic;
 using Game.Logic;
-using Game.Gfx;
 using Game.BussinessData;
-using IntMath = global::IntMath;
 
 
 namespace Game.Bussiness

@@ -1,4 +1,3 @@
-using IntMath = global::IntMath;
 
 
 namespace Game.Bussiness

@@ -1,7 +1,4 @@
 using System.Collections.Generic;
-using Configs.Model;
-using Game.Battle;
-using Game.Data;
 using UnityEngine;
 
 namespace Game.Bussiness

@@ -1,12 +1,9 @@
 namespace Game.Bussiness
 {
     using Game.Bussiness;
-    using Game.Battle;
-    using Game.Data;
     using DG.Tweening;
     using System;
     using UnityEngine;
-    using Configs.Model;
     using Vector3 = global::VInt3;
 
     /// <summary>

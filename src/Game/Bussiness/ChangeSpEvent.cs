@@ -34,7 +34,7 @@ namespace Game.Bussiness
                 BattleEventParam param = new BattleEventParam();
                 param.groupIndex = groupIndex;
                 param.callParam = OnHeroMergeEvent;
-                AddEvent(BattleDefine.BattleEvent.Event_HeroMerge, param);
+                AddEvent(BattleDefine.Event.hero_merge, param);
                 mergerCount = 0;
             }
             else if (cond == "英雄参与合成")
@@ -47,7 +47,7 @@ namespace Game.Bussiness
                 BattleEventParam param = new BattleEventParam();
                 param.groupIndex = groupIndex;
                 param.callParam = OnHeroJoinMergeEvent;
-                AddEvent(BattleDefine.BattleEvent.Event_HeroMerge, param);
+                AddEvent(BattleDefine.Event.hero_merge, param);
             }
 
             // A nonzero cooperative wave keeps the event idle until that wave starts.
@@ -56,7 +56,7 @@ namespace Game.Bussiness
                 BattleEventParam param = new BattleEventParam();
                 param.groupIndex = groupIndex;
                 param.callParam = OnGateStartEvent;
-                AddEvent(BattleDefine.BattleEvent.Event_PvpStart, param);
+                AddEvent(BattleDefine.Event.gate_start, param);
                 running = false;
             }
 

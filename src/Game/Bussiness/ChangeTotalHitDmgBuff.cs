@@ -1,5 +1,3 @@
-using DataProxy;
-using Framework;
 
 namespace Game.Bussiness
 {
@@ -20,7 +18,7 @@ namespace Game.Bussiness
         callParam = OnChangeHitDmg,
       };
 
-      AddEvent(BattleDefine.BattleEventType.CHANGE_TOTAL_HIT_DMG, eventParam);
+      AddEvent(BattleDefine.Event.change_total_hit_dmg, eventParam);
       dmgFireRemoveProb = GetInt("火系伤害移除概率", 0);
     }
 
@@ -52,7 +50,7 @@ namespace Game.Bussiness
           dmgShow = BattleDefine.DmgShow.immune;
         }
 
-        battleFacade.NotifyEvent(BattleEvent.ShowFlyingText, BattleDefine.FlyingText.blood, bindEntity,
+        battleFacade.NotifyEvent("ShowFlyingText", BattleDefine.FlyingText.blood, bindEntity,
           BattleDefine.FlyingTextScale.normal, -1, 0, dmgShow);
 
         // Fire damage may end the immunity by chance, a per-mille value such as 8000.

@@ -1,4 +1,3 @@
-using Game.Entitas;
 using UnityEngine;
 namespace Game.Bussiness
 {

@@ -1,10 +1,8 @@
 using System;
 using Game.Logic;
-using Game.Utils;
 using Game.BussinessData;
 using LuaInterface;
 using UnityEngine;
-using BM;
 using Game.Bussiness;
 
 namespace Game.Bussiness

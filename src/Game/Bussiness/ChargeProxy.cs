@@ -1,10 +1,8 @@
 using System;
 using Game.Logic;
-using Game.Utils;
 using LuaInterface;
 using UnityEngine;
 using Game.BussinessData;
-using BM;
 using Game.Bussiness;
 
 namespace Game.Bussiness

@@ -1,6 +1,5 @@
 using UnityEngine;
-using Game.BussinessData.DT;
-using Logic;
+using static Game.BussinessData.DT;
 using System.Collections.Generic;
 
 namespace Game.Bussiness

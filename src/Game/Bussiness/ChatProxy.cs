@@ -1,7 +1,5 @@
 using Game.Logic;
-using Game.Utils;
 using Game.BussinessData;
-using BM;
 using LuaInterface;
 
 namespace Game.Bussiness

@@ -47,7 +47,7 @@ namespace Game.Bussiness
             BattleEventParam param = new BattleEventParam();
             param.groupIndex = groupIndex;
             param.callParam = OnEvent;
-            AddEvent(BattleDefine.BattleEvent.Event_HeroMerge, param);
+            AddEvent(BattleDefine.Event.hero_merge, param);
         }
 
         private long OnEvent(BattleEventCallParam _param, int eventType)

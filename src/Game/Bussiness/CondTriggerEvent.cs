@@ -84,7 +84,7 @@ namespace Game.Bussiness
             if (type == "上阵英雄")
             {
                 BattleEventParam bEvent = new BattleEventParam {groupIndex = this.groupIndex, callParam = OnPlaceHero};
-                this.AddEvent(BattleDefine.BattleEventType.PlaceHero, bEvent);
+                this.AddEvent(BattleDefine.Event.place_hero, bEvent);
                 
                 if (isCountRogueEarning)
                 {
@@ -121,7 +121,7 @@ namespace Game.Bussiness
                 };
                 // ChangeHeroPlaceSp callbacks return a price delta, so this one changes prices
                 // from the start.
-                AddEvent(BattleDefine.BattleEventType.ChangeHeroPlaceSp, bEvent);
+                AddEvent(BattleDefine.Event.change_hero_place_sp, bEvent);
                 this.running = true;
             }
             else if (type == "主线波数后") 
@@ -131,14 +131,14 @@ namespace Game.Bussiness
                     groupIndex = groupIndex,
                     callParam = OnGateStartEvent
                 };
-                AddEvent(BattleDefine.BattleEventType.GateStart, bevent);
+                AddEvent(BattleDefine.Event.gate_start, bevent);
 
                 bevent = new BattleEventParam
                 {
                     groupIndex = groupIndex,
                     callParam = OnHeroPlaceSp
                 };
-                AddEvent(BattleDefine.BattleEventType.ChangeHeroPlaceSp, bevent);
+                AddEvent(BattleDefine.Event.change_hero_place_sp, bevent);
                 // Prices stay unchanged until OnGateStartEvent sees the configured wave and sets
                 // running.
                 this.running = false;
@@ -150,7 +150,7 @@ namespace Game.Bussiness
                     groupIndex = groupIndex,
                     callParam = OnOpenGridEvent
                 };
-                AddEvent(BattleDefine.BattleEventType.OpenGrid, bevent);
+                AddEvent(BattleDefine.Event.open_grid, bevent);
                 
                 int hammerNum = GetInt("锤子", 0);
                 if (hammerNum != 0)
@@ -163,7 +163,7 @@ namespace Game.Bussiness
             {
                 BattleEventParam bevent = new BattleEventParam();
                 bevent.callParam = OnChangeHeroStepEvent;
-                AddEvent(BattleDefine.BattleEventType.ChangeHeroStep, bevent);
+                AddEvent(BattleDefine.Event.change_hero_step, bevent);
                 // Each listed value is a total-star threshold that grants hammers once when
                 // reached.
                 steps = GetIntList("星级");
@@ -188,7 +188,7 @@ namespace Game.Bussiness
                     callParam = OnHitBarrierEvent,
                     groupIndex = groupIndex
                 };
-                AddEvent(BattleDefine.BattleEventType.HitBarrier, bevent);
+                AddEvent(BattleDefine.Event.hit_barrier, bevent);
             }
             else if (type == "合成出英雄") 
             {
@@ -210,19 +210,19 @@ namespace Game.Bussiness
                         defenseId = ConfigUtils.GetParamInt(param, "defenseId"),
                         callParam = OnRampartStrategyRelEvent
                     };
-                    AddEvent(BattleDefine.BattleEventType.RampartStrategyRel, bevent);
+                    AddEvent(BattleDefine.Event.rampart_strategy_rel, bevent);
 
                     bevent = new BattleEventParam
                     {
                         callParam = OnChangeHeroStepClockEvent
                     };
                     // No groupIndex is set here, so the callback filters by group itself.
-                    AddEvent(BattleDefine.BattleEventType.ChangeHeroStep, bevent);
+                    AddEvent(BattleDefine.Event.change_hero_step, bevent);
                 }
                 // The first-3-star reset can happen only once per event instance.
                 addStar3 = false;
                 BattleEventParam bEvent = new BattleEventParam {groupIndex = this.groupIndex, callParam = OnMergeToHeroEvent};
-                this.AddEvent(BattleDefine.BattleEventType.PlaceHero, bEvent);
+                this.AddEvent(BattleDefine.Event.place_hero, bEvent);
             }
             else if (type == "传送门") 
             {
@@ -255,7 +255,7 @@ namespace Game.Bussiness
                         groupIndex = groupIndex,
                         callParam = OnAddBuffEvent
                     };
-                    AddEvent(BattleDefine.BattleEventType.CreateBuff, bevent);
+                    AddEvent(BattleDefine.Event.add_buff, bevent);
                 }
                 // Either warrior stars or low-wall multiplier needs the passive probability hook
                 // on entity 606401.
@@ -268,7 +268,7 @@ namespace Game.Bussiness
                         groupIndex = groupIndex,
                         callParam = OnChangePassivePreProbEvent
                     };
-                    AddEvent(BattleDefine.BattleEventType.ChangePassivePreProb, bevent);
+                    AddEvent(BattleDefine.Event.change_passive_pre_prob, bevent);
                 }
             }
             else if (type == "修改机关技能参数")
@@ -286,13 +286,13 @@ namespace Game.Bussiness
                     defenseId = ConfigUtils.GetParamInt(param, "defenseId"),
                     callParam = OnLightTowerRelEvent
                 };
-                AddEvent(BattleDefine.BattleEventType.RampartStrategyRel, bevent);
+                AddEvent(BattleDefine.Event.rampart_strategy_rel, bevent);
 
                 bevent = new BattleEventParam
                 {
                     callParam = OnChangeHeroStepLightTowerEvent
                 };
-                AddEvent(BattleDefine.BattleEventType.ChangeHeroStep, bevent);
+                AddEvent(BattleDefine.Event.change_hero_step, bevent);
             }
             else if (GetString("方式") == "修改光棱塔参数") 
             {
@@ -305,7 +305,7 @@ namespace Game.Bussiness
                 {
                     callParam = OnChangeHeroStepLightTowerProbEvent
                 };
-                AddEvent(BattleDefine.BattleEventType.ChangeHeroStep, bevent);
+                AddEvent(BattleDefine.Event.change_hero_step, bevent);
             }
         }
 

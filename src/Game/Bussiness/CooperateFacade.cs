@@ -1,4 +1,3 @@
-using QFramework;
 
 namespace Game.Bussiness{
 	

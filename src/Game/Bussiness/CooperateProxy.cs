@@ -4,7 +4,6 @@ using System.Linq;
 using System;
 using UnityEngine;
 using UnityEngine.UI;
-using QFramework;
 using Game.Logic;
 using LuaInterface;
 using Game.BussinessData;

@@ -28,8 +28,8 @@ namespace Game.Bussiness
 
         public override void OnAwake()
         {
-            AddEvent(BattleDefine.BattleEvent_CreateUnit, new BattleEventParam { callParam = OnCreateUnitEvent });
-            AddEvent(BattleDefine.BattleEvent_Round_Start, new BattleEventParam { callParam = OnRoundStartEvent });
+            AddEvent(BattleDefine.Event.create_unit, new BattleEventParam { callParam = OnCreateUnitEvent });
+            AddEvent(BattleDefine.Event.round_start, new BattleEventParam { callParam = OnRoundStartEvent });
             buffIds = GetIntList("BUFFID");
             curRoundId = 0;
             List<List<int>> gateIdWaitFrame = GetInt2DList("控制时间");

@@ -15,7 +15,7 @@ namespace Game.Bussiness
 			this.hitEntities = new List<CreatUnitdAddBuff.HitEntityParam>();
 			BattleEventParam param = new BattleEventParam();
 			param.callParam = this.OnCreateUnit;
-			this.AddEvent(BattleDefine.BattleEventType.CreateUnit, param);
+			this.AddEvent(BattleDefine.Event.create_unit, param);
 		}
 
 		protected long OnCreateUnit(BattleEventCallParam _param, int eventType)

@@ -1,5 +1,5 @@
 using Game.BussinessData;
-using Game.BussinessData.DT;
+using static Game.BussinessData.DT;
 using Newtonsoft.Json;
 using System;
 using System.Collections.Generic;

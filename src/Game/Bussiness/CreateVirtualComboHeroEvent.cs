@@ -1,8 +1,4 @@
 using System.Collections.Generic;
-using BattleData = Game.BussinessData.DT.BattleData;
-using LevelData = Game.BussinessData.DT.LevelData;
-using MonsterData = Game.BussinessData.DT.MonsterData;
-using TowerData = Game.BussinessData.DT.TowerData;
 
 namespace Game.Bussiness
 {

@@ -1,7 +1,7 @@
 using System;
 using System.Collections.Generic;
 using Game.BussinessData;
-using Game.BussinessData.DT;
+using static Game.BussinessData.DT;
 using UnityEngine;
 using Object = UnityEngine.Object;
 

@@ -1,8 +1,8 @@
-using Game.BussinessData.DT;
+using static Game.BussinessData.DT;
 
 using Game.Bussiness;
 using UnityEngine;
-using static BattleDefine;
+using static Game.Bussiness.BattleDefine;
 
 namespace Game.Bussiness
 {

@@ -1,5 +1,3 @@
-using DataProxy;
-using Framework;
 using UnityEngine;
 
 namespace Game.Bussiness

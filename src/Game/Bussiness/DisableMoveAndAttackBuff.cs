@@ -1,4 +1,4 @@
-using Game.BussinessData.DT;
+using static Game.BussinessData.DT;
 using System.Collections.Generic;
 
 namespace Game.Bussiness

@@ -1,6 +1,4 @@
 using System.Collections.Generic;
-using DataProxy;
-using Framework;
 
 namespace Game.Bussiness
 {
@@ -89,7 +87,7 @@ namespace Game.Bussiness
           callParam = OnReduceHp,
         };
 
-        AddEvent(BattleDefine.BattleEventType.REDUCE_HP, eventParam);
+        AddEvent(BattleDefine.Event.reduce_hp, eventParam);
       }
     }
 
@@ -153,7 +151,7 @@ namespace Game.Bussiness
         entityTop.RefreshHp();
       }
 
-      battleFacade.NotifyEvent(BattleEvent.ShowFlyingText, BattleDefine.FlyingText.absorb, bindEntity,
+      battleFacade.NotifyEvent("ShowFlyingText", BattleDefine.FlyingText.absorb, bindEntity,
         BattleDefine.FlyingTextScale.normal, -value);
       AddExecNum();
       return -value;

@@ -1,8 +1,5 @@
 using System;
 using System.Collections.Generic;
-using Battle;
-using Battle.Effect;
-using CustomExtensions;
 using Game.BussinessData;
 using Unity.Mathematics;
 using UnityEngine;

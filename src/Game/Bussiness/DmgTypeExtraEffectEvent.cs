@@ -14,7 +14,7 @@ namespace Game.Bussiness
             BattleEventParam bevent = new BattleEventParam();
             bevent.dmgType = BattleDefine.HeroDmgNameToType[GetString("伤害类型")];
             bevent.callParam = OnEntityBeAtk;
-            AddEvent(BattleDefine.BattleEventType.EntityBeAtk, bevent);
+            AddEvent(BattleDefine.Event.entity_be_atk, bevent);
         }
 
         private long OnEntityBeAtk(BattleEventCallParam _params, int eventtype)

@@ -1,9 +1,7 @@
-using QFramework;
 using Game.Logic;
 using UnityEngine;
 using LuaInterface;
 using Game.BussinessData;
-using Game.BussinessData.ConfigData;
 using Game.Bussiness;
 
 namespace Game.Bussiness{

@@ -1,6 +1,5 @@
 using System;
 using UnityEngine;
-using QFramework;
 using Game.Logic;
 using Game.BussinessData;
 using LuaInterface;

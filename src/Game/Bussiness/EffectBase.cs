@@ -1022,7 +1022,7 @@ namespace Game.Bussiness
             }
         }
 
-        public void SetRotate(float? x, float? y, float? z)
+        public void SetRotate(float? x, float? y, float? z = null)
         {
             // Comparing nullable values: a null argument never equals a float, so a call with
             // nulls always passes this check and only cancels a running ChangeRotateYByTimer.

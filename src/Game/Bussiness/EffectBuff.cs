@@ -1,4 +1,4 @@
-using Game.BussinessData.DT;
+using static Game.BussinessData.DT;
 using UnityEngine;
 
 namespace Game.Bussiness

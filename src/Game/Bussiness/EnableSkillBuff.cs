@@ -1,7 +1,7 @@
-using Game.BussinessData.DT;
+using static Game.BussinessData.DT;
 using Game.Bussiness;
 using Game.Logic;
-using static BattleDefine;
+using static Game.Bussiness.BattleDefine;
 
 namespace Game.Bussiness
 {

@@ -1,7 +1,6 @@
 using System.Collections.Generic;
 using Game.BussinessData;
 using Game.Logic;
-using ObviLia;
 
 
 namespace Game.Bussiness
@@ -35,17 +34,17 @@ namespace Game.Bussiness
         {
             if (enterGridEventIter != null)
             {
-                battleEventCtrl.RemoveListener(BattleDefine.BattleEvent_UnitEnterGrid, enterGridEventIter);
+                battleEventCtrl.RemoveListener(BattleDefine.Event.unit_enter_grid, enterGridEventIter);
                 enterGridEventIter = null;
             }
             if (exitGridEventIter != null)
             {
-                battleEventCtrl.RemoveListener(BattleDefine.BattleEvent_UnitExitGrid, exitGridEventIter);
+                battleEventCtrl.RemoveListener(BattleDefine.Event.unit_exit_grid, exitGridEventIter);
                 exitGridEventIter = null;
             }
             if (changeLineEventIter != null)
             {
-                battleEventCtrl.RemoveListener(BattleDefine.BattleEvent_ChangeLine, changeLineEventIter);
+                battleEventCtrl.RemoveListener(BattleDefine.Event.change_line, changeLineEventIter);
                 changeLineEventIter = null;
             }
             base.__delete();
@@ -81,7 +80,7 @@ namespace Game.Bussiness
             {
                 changeLineEventIter = new BattleEventParam();
                 changeLineEventIter.callParam = OnChangeLine;
-                battleEventCtrl.AddListener(BattleDefine.BattleEvent_ChangeLine, changeLineEventIter);
+                battleEventCtrl.AddListener(BattleDefine.Event.change_line, changeLineEventIter);
 
                 remainMaxGridIndex = GetInt("距离");
 
@@ -95,10 +94,10 @@ namespace Game.Bussiness
             }
 
             enterGridEventIter = new BattleEventParam() { listenGrids = dicListenerGrid, callParam = OnUnitEnterGrid };
-            battleEventCtrl.AddListener(BattleDefine.BattleEvent_UnitEnterGrid, enterGridEventIter);
+            battleEventCtrl.AddListener(BattleDefine.Event.unit_enter_grid, enterGridEventIter);
 
             exitGridEventIter = new BattleEventParam() { listenGrids = dicListenerGrid, callParam = OnUnitExitGird };
-            battleEventCtrl.AddListener(BattleDefine.BattleEvent_UnitExitGrid, exitGridEventIter);
+            battleEventCtrl.AddListener(BattleDefine.Event.unit_exit_grid, exitGridEventIter);
 
             // Units already on watched grids never raise an enter event, so they are buffed here
             // at startup; only monsters and hero summons of groups 1 and 2 are scanned.
@@ -124,7 +123,7 @@ namespace Game.Bussiness
                 if (dicListenerGrid.Contains(entity.curGrid))
                 {
                     OnUnitEnterGrid(new BattleEventUnitEnterGridCallParam { id = entity.entityData.id },
-                        BattleDefine.BattleEvent_UnitEnterGrid);
+                        BattleDefine.Event.unit_enter_grid);
                 }
             }
         }
@@ -259,21 +258,21 @@ namespace Game.Bussiness
                 // 取消监听
                 if (enterGridEventIter != null)
                 {
-                    battleEventCtrl.RemoveListener(BattleDefine.BattleEvent_UnitEnterGrid, enterGridEventIter);
+                    battleEventCtrl.RemoveListener(BattleDefine.Event.unit_enter_grid, enterGridEventIter);
                     enterGridEventIter = null;
                 }
                 if (exitGridEventIter != null)
                 {
-                    battleEventCtrl.RemoveListener(BattleDefine.BattleEvent_UnitExitGrid, exitGridEventIter);
+                    battleEventCtrl.RemoveListener(BattleDefine.Event.unit_exit_grid, exitGridEventIter);
                     enterGridEventIter = null;
                 }
 
                 //重新注册监听
                 enterGridEventIter = new BattleEventParam() { listenGrids = dicListenerGrid, callParam = OnUnitEnterGrid };
-                battleEventCtrl.AddListener(BattleDefine.BattleEvent_UnitEnterGrid, enterGridEventIter);
+                battleEventCtrl.AddListener(BattleDefine.Event.unit_enter_grid, enterGridEventIter);
 
                 exitGridEventIter = new BattleEventParam() { listenGrids = dicListenerGrid, callParam = OnUnitExitGird };
-                battleEventCtrl.AddListener(BattleDefine.BattleEvent_UnitExitGrid, exitGridEventIter);
+                battleEventCtrl.AddListener(BattleDefine.Event.unit_exit_grid, exitGridEventIter);
 
                 // 移除原来格子上的Buff
                 foreach (var id in addBuffEntitys)
@@ -298,7 +297,7 @@ namespace Game.Bussiness
                 foreach (var node in entityList)
                 {
                     OnUnitEnterGrid(new BattleEventUnitEnterGridCallParam() { id = node.entityData.id },
-                        BattleDefine.BattleEvent_UnitEnterGrid);
+                        BattleDefine.Event.unit_enter_grid);
                 }
             }
 

@@ -18,13 +18,13 @@ namespace Game.Bussiness
         {
             if (enterGridEventIter != null)
             {
-                battleEventCtrl.RemoveListener(BattleDefine.BattleEvent_UnitEnterGrid, enterGridEventIter);
+                battleEventCtrl.RemoveListener(BattleDefine.Event.unit_enter_grid, enterGridEventIter);
                 enterGridEventIter = null;
             }
 
             if (exitGridEventIter != null)
             {
-                battleEventCtrl.RemoveListener(BattleDefine.BattleEvent_UnitExitGrid, exitGridEventIter);
+                battleEventCtrl.RemoveListener(BattleDefine.Event.unit_exit_grid, exitGridEventIter);
                 exitGridEventIter = null;
             }
 
@@ -52,10 +52,10 @@ namespace Game.Bussiness
             }
 
             enterGridEventIter = new BattleEventParam() { listenGrids = dicListenerGrid, callParam = OnUnitEnterGrid };
-            battleEventCtrl.AddListener(BattleDefine.BattleEvent_UnitEnterGrid, enterGridEventIter);
+            battleEventCtrl.AddListener(BattleDefine.Event.unit_enter_grid, enterGridEventIter);
 
             exitGridEventIter = new BattleEventParam() { listenGrids = dicListenerGrid, callParam = OnUnitExitGird };
-            battleEventCtrl.AddListener(BattleDefine.BattleEvent_UnitExitGrid, exitGridEventIter);
+            battleEventCtrl.AddListener(BattleDefine.Event.unit_exit_grid, exitGridEventIter);
         }
 
 

@@ -1,7 +1,6 @@
 using System.Collections.Generic;
 using Game.BussinessData;
 using Game.Logic;
-using ObviLia;
 
 
 namespace Game.Bussiness
@@ -21,13 +20,13 @@ namespace Game.Bussiness
         {
             if (enterGridEventIter != null)
             {
-                battleEventCtrl.RemoveListener(BattleDefine.BattleEvent_UnitEnterGrid, enterGridEventIter);
+                battleEventCtrl.RemoveListener(BattleDefine.Event.unit_enter_grid, enterGridEventIter);
                 enterGridEventIter = null;
             }
 
             if (exitGridEventIter != null)
             {
-                battleEventCtrl.RemoveListener(BattleDefine.BattleEvent_UnitExitGrid, exitGridEventIter);
+                battleEventCtrl.RemoveListener(BattleDefine.Event.unit_exit_grid, exitGridEventIter);
                 exitGridEventIter = null;
             }
         }
@@ -47,10 +46,10 @@ namespace Game.Bussiness
             buffIds = GetIntList("BUFFID");
 
             enterGridEventIter = new BattleEventParam() { listenGrids = dicListenerGrid, callParam = OnUnitEnterGrid };
-            battleEventCtrl.AddListener(BattleDefine.BattleEvent_UnitEnterGrid, enterGridEventIter);
+            battleEventCtrl.AddListener(BattleDefine.Event.unit_enter_grid, enterGridEventIter);
 
             exitGridEventIter = new BattleEventParam() { listenGrids = dicListenerGrid, callParam = OnUnitExitGird };
-            battleEventCtrl.AddListener(BattleDefine.BattleEvent_UnitExitGrid, exitGridEventIter);
+            battleEventCtrl.AddListener(BattleDefine.Event.unit_exit_grid, exitGridEventIter);
         }
 
 

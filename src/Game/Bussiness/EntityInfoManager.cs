@@ -2,11 +2,10 @@ using System.Collections.Generic;
 using UnityEngine;
 using Spine.Unity;
 using Game.BussinessData;
-using Game.BussinessData.DT;
 using Game.Bussiness;
-using Game.Bussiness.Battle;
 
 namespace Game.Bussiness{
+    using static Game.BussinessData.DT;
     //直接进的资源里的
     public class EntityInfoManager
     {

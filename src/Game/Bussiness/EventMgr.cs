@@ -300,9 +300,7 @@ namespace Game.Bussiness
         /// <typeparam name="X">参数类型2</typeparam>
         public void Fire<T, X>(string eventName, T arg1, X arg2)
         {
-            // Uses AssertUtils.IsFalse where the other overloads use AssertExUtils.IsTrue; both
-            // test the same condition on the name.
-            AssertUtils.IsFalse(string.IsNullOrEmpty(eventName), "事件名要为字符串");
+            AssertExUtils.IsTrue(!string.IsNullOrEmpty(eventName), "事件名要为字符串");
             if (events.TryGetValue(eventName, out var eventLib))
             {
                 eventLib.Fire(arg1, arg2);

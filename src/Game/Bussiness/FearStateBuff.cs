@@ -1,7 +1,5 @@
 using System.Text;
-using Game.BussinessData.DT;
-using UI;
-using Logic;
+using static Game.BussinessData.DT;
 
 namespace Game.Bussiness
 {

@@ -984,7 +984,7 @@ namespace Game.Bussiness
 				{
 					// Positions are stored in thousandths of a unit. Multiplying by 0.001
 					// converts, for example, posX 1500 to 1.5 world units for the preview.
-					BattleDefine.heroGeometryRangePreview.Preview(rangeParam, new Vector3(findParam.transInfo.posX * 0.001f, findParam.transInfo.posY * 0.001f, findParam.transInfo.posZ * 0.001f), new Vector3(findParam.transInfo.dirX, 0, findParam.transInfo.dirZ));
+					BattleDefine.heroGeometryRangePreview.Preview(rangeParam, new Vector3(findParam.transInfo.posX * 0.001f, findParam.transInfo.posY * 0.001f, findParam.transInfo.posZ * 0.001f), new Vector3(findParam.transInfo.dirX, 0, findParam.transInfo.dirZ), null);
 				}
 			}
 
@@ -1085,7 +1085,7 @@ namespace Game.Bussiness
 			{
 				if (findEntity.IsSkillTree() || !findEntity.IsMonster())
 				{
-					BattleDefine.heroGeometryRangePreview.Preview(data.rangeParam, new Vector3(findParam.transInfo.posX * 0.001f, findParam.transInfo.posY * 0.001f, findParam.transInfo.posZ * 0.001f), new Vector3(findParam.transInfo.dirX, 0, findParam.transInfo.dirZ));
+					BattleDefine.heroGeometryRangePreview.Preview(data.rangeParam, new Vector3(findParam.transInfo.posX * 0.001f, findParam.transInfo.posY * 0.001f, findParam.transInfo.posZ * 0.001f), new Vector3(findParam.transInfo.dirX, 0, findParam.transInfo.dirZ), null);
 				}
 			}
 

@@ -1,6 +1,5 @@
 using UnityEngine;
 using UnityEngine.Events;
-using Game.BattleAPI;
 using Game.BussinessData;
 namespace Game.Bussiness
 {
@@ -277,7 +276,7 @@ namespace Game.Bussiness
                     // selectable for callers that pass no attacker. With an attacker, all three
                     // must hold to keep it: the target is a monster, the attacker is a hero-summon
                     // NPC or a skirmisher hero, and the target's baseId is 92049.
-                    if (!entity.IsMonster() || (atkNpc == null || !atkNpc.IsHeroSummonMonster()) && (atkHero == null || atkHero.GetConfigData().career != (int)BattleDefine.HeroCareer.skirmisher) || entity.entityData.baseId != 92049)
+                    if (!entity.IsMonster() || (atkNpc == null || !atkNpc.IsHeroSummonMonster()) && (atkHero == null || atkHero.GetConfigData().career != (int)HeroEnum.Career.archer) || entity.entityData.baseId != 92049)
                     {
                         //他不是怪物或者他是怪物但是攻击实体不是召唤兽或者他不是射手
                         return false;
@@ -327,7 +326,7 @@ namespace Game.Bussiness
 
             // GetConfig is cast to UnitInfo without a check. The monster entityType test above is
             // what keeps the cast within monster configs.
-            return ((UnitInfo)entity.GetConfig()).unit_category_type == (int) BattleDefine.MonsterType.small_monster;
+            return ((UnitInfo)entity.GetConfig()).unit_category_type == (int) BattleDefine.UnitCategoryType.small_monster;
         }
         
         /// <summary>
@@ -340,7 +339,7 @@ namespace Game.Bussiness
                 return false;
             }
             
-            return ((UnitInfo)entity.GetConfig()).unit_category_type == (int)BattleDefine.MonsterType.summon_monster;
+            return ((UnitInfo)entity.GetConfig()).unit_category_type == (int)BattleDefine.UnitCategoryType.summon_monster;
         }
         
         public static bool IsBoss(BattleBaseEntity entity)
@@ -350,7 +349,7 @@ namespace Game.Bussiness
                 return false;
             }
             
-            return ((UnitInfo)entity.GetConfig()).unit_category_type == (int)BattleDefine.MonsterType.boss;
+            return ((UnitInfo)entity.GetConfig()).unit_category_type == (int)BattleDefine.UnitCategoryType.boss;
         }
 
         public static bool IsBoss(IEntityAble entity)
@@ -360,7 +359,7 @@ namespace Game.Bussiness
                 return false;
             }
             // This cast assumes every monster IEntityAble is a BattleBaseEntity.
-            return ((UnitInfo)(entity as BattleBaseEntity).GetConfig()).unit_category_type == (int) BattleDefine.MonsterType.boss;
+            return ((UnitInfo)(entity as BattleBaseEntity).GetConfig()).unit_category_type == (int) BattleDefine.UnitCategoryType.boss;
         }
         
         public static bool IsElite(BattleBaseEntity entity)
@@ -370,7 +369,7 @@ namespace Game.Bussiness
                 return false;
             }
             
-            return ((UnitInfo)entity.GetConfig()).unit_category_type == (int)BattleDefine.MonsterType.elite;
+            return ((UnitInfo)entity.GetConfig()).unit_category_type == (int)BattleDefine.UnitCategoryType.elite;
         }
 
         public static bool IsElite(IEntityAble entity)
@@ -380,7 +379,7 @@ namespace Game.Bussiness
                 return false;
             }
             
-            return ((UnitInfo)(entity as BattleBaseEntity).GetConfig()).unit_category_type == (int) BattleDefine.MonsterType.elite;
+            return ((UnitInfo)(entity as BattleBaseEntity).GetConfig()).unit_category_type == (int) BattleDefine.UnitCategoryType.elite;
         }
         
         /// <summary>
@@ -395,7 +394,7 @@ namespace Game.Bussiness
             
             // Non-monsters also give false, so this is not the negation of IsBoss. A hero, for
             // example, is false in both.
-            return ((UnitInfo)entity.GetConfig()).unit_category_type != (int)BattleDefine.MonsterType.boss;
+            return ((UnitInfo)entity.GetConfig()).unit_category_type != (int)BattleDefine.UnitCategoryType.boss;
         }
         
         public static bool IsBossOrElite(BattleBaseEntity entity)
@@ -411,7 +410,7 @@ namespace Game.Bussiness
             }
             
             int type = ((UnitInfo)entity.GetConfig()).unit_category_type;
-            return type == (int) BattleDefine.MonsterType.elite || type == (int) BattleDefine.MonsterType.boss;
+            return type == (int) BattleDefine.UnitCategoryType.elite || type == (int) BattleDefine.UnitCategoryType.boss;
         }
 
         public static bool IsBossOrElite(IEntityAble entity)
@@ -430,7 +429,7 @@ namespace Game.Bussiness
             }
             
             int type = ((UnitInfo)monster.GetConfig()).unit_category_type;
-            return type == (int) BattleDefine.MonsterType.elite || type == (int) BattleDefine.MonsterType.boss;
+            return type == (int) BattleDefine.UnitCategoryType.elite || type == (int) BattleDefine.UnitCategoryType.boss;
         }
         
         public static bool IsEliteOrSummonMonster(BattleBaseEntity entity)
@@ -441,7 +440,7 @@ namespace Game.Bussiness
             }
             
             int monsterUnitType = ((UnitInfo)entity.GetConfig()).unit_category_type;
-            return monsterUnitType == (int) BattleDefine.MonsterType.elite || monsterUnitType == (int) BattleDefine.MonsterType.summon_monster;
+            return monsterUnitType == (int) BattleDefine.UnitCategoryType.elite || monsterUnitType == (int) BattleDefine.UnitCategoryType.summon_monster;
         }
         
         public static bool IsEliteOrBossOrSummonMonster(BattleBaseEntity entity)
@@ -452,9 +451,9 @@ namespace Game.Bussiness
             }
             
             int monsterUnitType = ((UnitInfo)entity.GetConfig()).unit_category_type;
-            return monsterUnitType == (int) BattleDefine.MonsterType.elite
-                || monsterUnitType == (int) BattleDefine.MonsterType.boss
-                || monsterUnitType == (int) BattleDefine.MonsterType.summon_monster;
+            return monsterUnitType == (int) BattleDefine.UnitCategoryType.elite
+                || monsterUnitType == (int) BattleDefine.UnitCategoryType.boss
+                || monsterUnitType == (int) BattleDefine.UnitCategoryType.summon_monster;
         }
         
         public static bool IsFlyMonster(BattleBaseEntity entity)
@@ -465,7 +464,7 @@ namespace Game.Bussiness
             {
                 return false;
             }
-            return ((UnitInfo)entity.GetConfig()).unit_character == (int) BattleDefine.MonsterCharacterType.flyer;
+            return ((UnitInfo)entity.GetConfig()).unit_character == (int) BattleDefine.UnitCharacter.fly;
         }
         
         public static bool IsSpeedMonster(BattleBaseEntity entity)
@@ -474,7 +473,7 @@ namespace Game.Bussiness
             {
                 return false;
             }
-            return ((UnitInfo)entity.GetConfig()).unit_character == (int)BattleDefine.MonsterCharacterType.speed;
+            return ((UnitInfo)entity.GetConfig()).unit_character == (int)BattleDefine.UnitCharacter.speed;
         }
         
         public static bool IsTankMonster(BattleBaseEntity entity)
@@ -483,7 +482,7 @@ namespace Game.Bussiness
             {
                 return false;
             }
-            return ((UnitInfo)entity.GetConfig()).unit_character == (int)BattleDefine.MonsterCharacterType.tank;
+            return ((UnitInfo)entity.GetConfig()).unit_character == (int)BattleDefine.UnitCharacter.tank;
         }
         
         public static bool IsRangedMonster(BattleBaseEntity entity)
@@ -492,7 +491,7 @@ namespace Game.Bussiness
             {
                 return false;
             }
-            return (entity as BattleNpcEntity).GetConfigData().unit_character == (int) BattleDefine.MonsterCharacterType.ranged;
+            return (entity as BattleNpcEntity).GetConfigData().unit_character == (int) BattleDefine.UnitCharacter.ranged;
         }
         
         /// <summary>
@@ -500,8 +499,8 @@ namespace Game.Bussiness
         /// </summary>
         public static bool IsBossLike(int unitCategoryType)
         {
-            return unitCategoryType == (int)BattleDefine.MonsterType.boss
-                || unitCategoryType == (int)BattleDefine.MonsterType.summon_monster;
+            return unitCategoryType == (int)BattleDefine.UnitCategoryType.boss
+                || unitCategoryType == (int)BattleDefine.UnitCategoryType.summon_monster;
         }
         
         public static bool IsBossLike(BattleBaseEntity entity)
@@ -523,7 +522,7 @@ namespace Game.Bussiness
             
             int type = ((UnitInfo)entity.GetConfig()).unit_category_type;
             // Non-monsters give false, so this is narrower than "neither boss nor elite".
-            return type != (int)BattleDefine.MonsterType.boss && type != (int)BattleDefine.MonsterType.elite;
+            return type != (int)BattleDefine.UnitCategoryType.boss && type != (int)BattleDefine.UnitCategoryType.elite;
         }
 
         /// <summary>
@@ -550,8 +549,8 @@ namespace Game.Bussiness
             {
                 // small_monster and elite return true. Boss, summon_monster and every other
                 // category return false.
-                case (int) BattleDefine.MonsterType.small_monster:
-                case (int) BattleDefine.MonsterType.elite:
+                case (int) BattleDefine.UnitCategoryType.small_monster:
+                case (int) BattleDefine.UnitCategoryType.elite:
                     return true;
             }
             
@@ -571,7 +570,7 @@ namespace Game.Bussiness
 
             int type = ((UnitInfo)entity.GetConfig()).unit_category_type;
             // Every monster category except summon_monster returns true, boss included.
-            return type != (int) BattleDefine.MonsterType.summon_monster;
+            return type != (int) BattleDefine.UnitCategoryType.summon_monster;
         }
 
         public static bool IsSameGroupIndex(BattleBaseEntity entity1, BattleBaseEntity entity2)
@@ -588,7 +587,7 @@ namespace Game.Bussiness
             int career = heroConfig.career;
 
             // Both main_attr_type and career must be support. Either one alone is not enough.
-            if (mainAttrType == (int)BattleDefine.HeroAttr.support && career == (int)BattleDefine.HeroCareer.support)
+            if (mainAttrType == (int)BattleDefine.HeroAttr.support && career == (int)HeroEnum.Career.support)
             {
                 return true;
             }

@@ -1,7 +1,6 @@
 using Game.BussinessData;
-using Game.BussinessData.DT;
+using static Game.BussinessData.DT;
 using System.Collections.Generic;
-using Game.BussinessData.EventData;
 using Unity.Mathematics;
 using UnityEngine;
 
@@ -46,7 +45,7 @@ namespace Game.Bussiness
             {
                 ev.groupIndex = 0;
             }
-            AddEvent((int)EBattleEvent.CombatDamage, ev);
+            AddEvent((int)BattleDefine.Event.fix_change_life, ev);
 
             if (way == "扭转乾坤")
             {

@@ -1,7 +1,6 @@
 namespace Game.Bussiness
 {
     using System;
-    using YOYO.Skill.Core;
     using Game.Logic;
     using UnityEngine;
     public class FlyTextUtils

@@ -1,7 +1,6 @@
 using Game.BussinessData;
 using Game.Logic;
 using System.Collections.Generic;
-using VInt3 = global::VInt3;
 
 namespace Game.Bussiness
 {

@@ -2,9 +2,7 @@ using System;
 using System.Collections.Generic;
 using DG.Tweening;
 using Game.BussinessData;
-using Game.BussinessData.DT;
 using Game.Logic;
-using ggraph;
 
 namespace Game.Bussiness
 {
@@ -436,7 +434,7 @@ namespace Game.Bussiness
         if(skillId == 60071){
             int xuKongDefenseId = 3005;
             int xuKongGroupIndex = bindEntity.entityData.groupIndex;
-            int xuKongTriggerValue = DefenseData.data_get_defense_base[xuKongDefenseId].weapon_skin_trigger_energy;
+            int xuKongTriggerValue = DT.DefenseData.data_get_defense_base[xuKongDefenseId].weapon_skin_trigger_energy;
             battleEventCtrl.OnRampartStrategyRel(xuKongDefenseId,xuKongGroupIndex,xuKongTriggerValue);
             FlyRampartSkillData dyAddVO = new FlyRampartSkillData(){
                 groupIndex = xuKongGroupIndex,
@@ -696,12 +694,12 @@ namespace Game.Bussiness
         skillTree.AddCacheData("targets", entitys ?? new List<int>());
         if(skillId == 33200){
             // The config list is copied so the tree can change it without touching shared data.
-            List<int> finalDmgAppend = CloneUtils.Copytab(BattleData.data_chess_const[122].GetArrayArrayInt()[0]);
+            List<int> finalDmgAppend = CloneUtils.Copytab(DT.BattleData.data_chess_const[122].GetArrayArrayInt()[0]);
             skillTree.AddCacheData("aryFinalDmgAppend", finalDmgAppend);
         }
         else if(skillId == 33100){
             //同上
-            List<int> finalDmgAppend = CloneUtils.Copytab(BattleData.data_chess_const[119].GetArrayArrayInt()[0]);
+            List<int> finalDmgAppend = CloneUtils.Copytab(DT.BattleData.data_chess_const[119].GetArrayArrayInt()[0]);
             skillTree.AddCacheData("aryFinalDmgAppend", finalDmgAppend);
         }
 

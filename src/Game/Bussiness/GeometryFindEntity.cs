@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using Game.BussinessData;
-using TableConfig;
 
 namespace Game.Bussiness
 {

@@ -1,8 +1,6 @@
 using System;
 using System.Collections.Generic;
 using Game.BussinessData;
-using Game.BussinessData.DT;
-using Games.GlobeDefine;
 using UnityEngine;
 using static Game.Bussiness.BuffBase;
 
@@ -532,9 +530,9 @@ namespace Game.Bussiness
             {
                 BattleDefine.EntityType entityType = bindEntity.entityData.entityType;
                 int baseId = bindEntity.entityData.baseId;
-                if (entityType == BattleDefine.EntityType.Player)
+                if (entityType == BattleDefine.EntityType.hero)
                 {
-                    HeroInfo heroBaseConfig = HeroData.data_get_base[baseId];
+                    HeroInfo heroBaseConfig = DT.HeroData.data_get_base[baseId];
                     this.atkRange = heroBaseConfig.geometry_range;
                 }
             }
@@ -606,7 +604,7 @@ namespace Game.Bussiness
         protected void ChangeTriggerNum(int value)
         {
             // Only trigger-type skills count releases. For all other types this does nothing.
-            if (baseConfig.rel_type != (int)SkillDefine.RelSkillType.Trigger)
+            if (baseConfig.rel_type != (int)BattleDefine.SkillRelType.trigger)
                 return;
 
             triggerNum += value;
@@ -629,7 +627,7 @@ namespace Game.Bussiness
         public void SetTriggerNum(int value)
         {
             // Same clamp as ChangeTriggerNum, but assigning instead of adding.
-            if (baseConfig.rel_type != (int)SkillDefine.RelSkillType.Trigger)
+            if (baseConfig.rel_type != (int)BattleDefine.SkillRelType.trigger)
                 return;
 
             triggerNum = value;
@@ -1648,7 +1646,7 @@ namespace Game.Bussiness
             return null;
         }
 
-        public void ComputeProbSkillParams(string key)
+        public void ComputeProbSkillParams(string key = null)
         {
             // A null key recomputes every supported entry; only "targetNum" exists so far.
             if (key == null || key == "targetNum")

@@ -21,7 +21,7 @@ namespace Game.Bussiness
                     eventId = this.eventId, 
                     callParam = OnRoundStartEvent, 
                 };
-                this.AddEvent(BattleDefine.BattleEventType.RoundStart, bEvent);
+                this.AddEvent(BattleDefine.Event.round_start, bEvent);
             }
         }
 

@@ -1,6 +1,4 @@
 using System.Collections.Generic;
-using DataProxy;
-using Framework;
 
 namespace Game.Bussiness
 {
@@ -21,7 +19,7 @@ namespace Game.Bussiness
         callParam = OnReduceHp,
       };
 
-      AddEvent(BattleDefine.BattleEventType.REAL_DMG, eventParam);
+      AddEvent(BattleDefine.Event.real_dmg, eventParam);
     }
 
     /// <summary>

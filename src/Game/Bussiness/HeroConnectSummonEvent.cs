@@ -102,13 +102,13 @@ namespace Game.Bussiness
             {
                 callParam = OnHeroChangeEvent
             };
-            AddEvent(BattleDefine.eBattleEventDefine.BE_OnHeroChange, param);
+            AddEvent(BattleDefine.Event.battle_hero_change, param);
 
             param = new BattleEventParam
             {
                 callParam = OnExchangeGridEvent
             };
-            AddEvent(BattleDefine.eBattleEventDefine.BE_ExchangeGrid, param);
+            AddEvent(BattleDefine.Event.exchange_grid, param);
         }
 
         private long OnExchangeGridEvent(BattleEventCallParam _param, int eventType)

@@ -1,4 +1,3 @@
-using QFramework;
 using Game.Logic;
 using LuaInterface;
 using Game.BussinessData;

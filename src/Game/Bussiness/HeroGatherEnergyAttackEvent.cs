@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using Game.Bussiness.Resource;
 using UnityEngine;
 
 namespace Game.Bussiness

@@ -1,4 +1,4 @@
-using static Game.BattleDefine;
+using static Game.Bussiness.BattleDefine;
 
 namespace Game.Bussiness
 {

@@ -1,7 +1,4 @@
 using System.Collections.Generic;
-using Battle;
-using Battle.Effect;
-using CustomExtensions;
 using Game.BussinessData;
 using UnityEngine;
 

@@ -58,10 +58,10 @@ namespace Game.Bussiness
             {
                 unitEnterRangeEventIter = new BattleEventParam();
                 unitEnterRangeEventIter.callParam = OnUnitEnterRange;
-                battleEventCtrl.AddListener(BattleDefine.EventType.unit_enter_range, unitEnterRangeEventIter);
+                battleEventCtrl.AddListener(BattleDefine.Event.unit_enter_range, unitEnterRangeEventIter);
                 unitExitRangeEventIter = new BattleEventParam();
                 unitExitRangeEventIter.callParam = OnUnitExitRange;
-                battleEventCtrl.AddListener(BattleDefine.EventType.unit_exit_range, unitExitRangeEventIter);
+                battleEventCtrl.AddListener(BattleDefine.Event.unit_exit_range, unitExitRangeEventIter);
             };
 
             var list = new List<BattleBaseEntity>();
@@ -98,7 +98,7 @@ namespace Game.Bussiness
             //方便兼容bouns更改加位置后再处理范围，把已经在范围内的实体加入到列表
             foreach (var iter in list)
             {
-                OnUnitEnterRange(new BattleEventUnitEnterRangeCallParam() { id = iter.entityData.id }, (int)BattleDefine.EventType.unit_enter_range);
+                OnUnitEnterRange(new BattleEventUnitEnterRangeCallParam() { id = iter.entityData.id }, (int)BattleDefine.Event.unit_enter_range);
             }
         }
 
@@ -187,12 +187,12 @@ namespace Game.Bussiness
             base.OnDestroy();
             if (unitEnterRangeEventIter != null)
             {
-                battleEventCtrl.RemoveListener(BattleDefine.EventType.unit_enter_range, unitEnterRangeEventIter);
+                battleEventCtrl.RemoveListener(BattleDefine.Event.unit_enter_range, unitEnterRangeEventIter);
                 unitEnterRangeEventIter = null;
             }
             if (unitExitRangeEventIter != null)
             {
-                battleEventCtrl.RemoveListener(BattleDefine.EventType.unit_exit_range, unitExitRangeEventIter);
+                battleEventCtrl.RemoveListener(BattleDefine.Event.unit_exit_range, unitExitRangeEventIter);
                 unitExitRangeEventIter = null;
             }
             if (!isNotClearBuff)

@@ -21,9 +21,9 @@ namespace Game.Bussiness
 
             //永久生效
             BattleEventParam iter = new BattleEventParam() { listenGrids = gridsHash, callParam = OnUnitEnterGrid };
-            AddEvent(BattleDefine.EventType.unit_enter_grid, iter);
+            AddEvent(BattleDefine.Event.unit_enter_grid, iter);
             iter = new BattleEventParam() { listenGrids = gridsHash, callParam = OnUnitExitGird };
-            AddEvent(BattleDefine.EventType.unit_exit_grid, iter);
+            AddEvent(BattleDefine.Event.unit_exit_grid, iter);
 
             // Entities already on the grids at awake get the passives and are recorded, so a later
             // enter event does not add them twice.

@@ -1,5 +1,4 @@
 using Game.Bussiness.BattleDefine;
-using VInt3 = global::VInt3;
 using UnityEngine;
 
 namespace Game.Bussiness

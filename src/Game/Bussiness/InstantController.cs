@@ -111,9 +111,9 @@ namespace Game.Bussiness
                     obj = ClassUtils.InvokeStaticMethod(this.type, "Create", this.template);
                 }
             }
-            // Pooled objects are tried only when a pool type other than Default and a key are both
+            // Pooled objects are tried only when a pool type other than none and a key are both
             // given; on a pool miss the template is cloned.
-            if (this.instantType == InstantActionType.Object && this.poolType != PoolDefine.PoolType.Default && this.poolKey != null)
+            if (this.instantType == InstantActionType.Object && this.poolType != PoolDefine.PoolType.none && this.poolKey != null)
             {
                 obj = PoolManager.Instance.Pop(this.poolType, this.poolKey);
             }

@@ -1,5 +1,5 @@
 using Game.BussinessData;
-using Game.BussinessData.DT;
+using static Game.BussinessData.DT;
 using System.Collections.Generic;
 using Unity.Mathematics;
 using Vector3 = UnityEngine.Vector3;
@@ -78,7 +78,7 @@ namespace Game.Bussiness
             }
 
             ev.callParam = OnInvincibleShieldCheckEvent;
-            AddEvent((int)EBattleEvent.InvincibleShieldCheck, ev);
+            AddEvent((int)BattleDefine.Event.invincible_shield_check, ev);
 
             if (this.ExistsParams("首次34星"))
             {
@@ -88,7 +88,7 @@ namespace Game.Bussiness
                     // Only a RemoveHero listener is registered. Warriors get into
                     // dicWarriorUnionIds through OnAddHero, which runs from the step-change
                     // handler.
-                    AddEvent((int)EBattleEvent.RemoveHero, new BattleEventParam()
+                    AddEvent((int)BattleDefine.Event.remove_hero, new BattleEventParam()
                     {
                         callParam = OnRemoveHero
                     });
@@ -100,7 +100,7 @@ namespace Game.Bussiness
                 addStar3 = false;
                 addStar4 = false;
 
-                AddEvent((int)EBattleEvent.HeroStepChange, new BattleEventParam()
+                AddEvent((int)BattleDefine.Event.change_hero_step, new BattleEventParam()
                 {
                     callParam = OnChangeHeroStepEvent
                 });
@@ -111,7 +111,7 @@ namespace Game.Bussiness
             if (addRampartProbInvincible != 0)
             {
                 maxAddRPI = GetInt("战士最大加成概率");
-                AddEvent((int)EBattleEvent.BattleHeroChange, new BattleEventParam()
+                AddEvent((int)BattleDefine.Event.battle_hero_change, new BattleEventParam()
                 {
                     callParam = OnBattleHeroChangeEvent
                 });
@@ -129,7 +129,7 @@ namespace Game.Bussiness
                     ev.groupIndex = 0;
                 }
 
-                AddEvent((int)EBattleEvent.ChangeShield, ev);
+                AddEvent((int)BattleDefine.Event.base_shield_change, ev);
             }
 
             //盾的持续特效

@@ -9,7 +9,7 @@ namespace Game.Bussiness
         public override void OnAwake()
         {
             BattleEventParam iter = new BattleEventParam() { callParam = OnEvent };
-            AddEvent(BattleDefine.EventType.battle_entity_remove, iter);
+            AddEvent(BattleDefine.Event.remove_entity, iter);
         }
         public long OnEvent(BattleEventCallParam _param, int eventType)
         {

@@ -25,7 +25,7 @@ namespace Game.Bussiness
 			var param = new BattleEventParam {
 				callParam = OnKillUnitEvent
 			};
-			AddEvent (BattleDefine.eBattleEventDefine.BE_KillUnit, param);
+			AddEvent (BattleDefine.Event.kill_unit, param);
 
 			condition = GetString ("条件");
 			// Default 1, so with stacking configured each kill counts as a stack.
@@ -48,7 +48,7 @@ namespace Game.Bussiness
 					callParam = OnEvent
 				};
 
-                AddEvent(BattleDefine.eBattleEventDefine.BE_PlaceHero, param1);
+                AddEvent(BattleDefine.Event.place_hero, param1);
 
 			}
 		}

@@ -33,7 +33,7 @@ namespace Game.Bussiness
             monsterSubType = GetInt("UnitCategoryType", 0);
             BattleEventParam iter = new BattleEventParam();
             iter.callParam = OnEvent;
-            AddEvent(BattleDefine.EventType.kill_unit, iter);
+            AddEvent(BattleDefine.Event.kill_unit, iter);
         }
 
         protected long OnEvent(BattleEventCallParam _param, int eventType)

@@ -1,7 +1,6 @@
 using Game.BussinessData;
 using Game.Bussiness;
-using Game.BussinessData.DT;
-using Game.BussinessData.TowerData;
+using static Game.BussinessData.DT;
 using System.Collections.Generic;
 using Game.Logic;
 
@@ -45,7 +44,7 @@ namespace Game.Bussiness
 
             BattleEventParam iter = new BattleEventParam();
             iter.callParam = OnEvent;
-            AddEvent(BattleDefine.EventType.kill_unit_get_sp, iter);
+            AddEvent(BattleDefine.Event.kill_unit_get_sp, iter);
         }
 
         public long OnEvent(BattleEventCallParam _param, int eventType)

@@ -1,8 +1,5 @@
 using System.Collections.Generic;
-using Game.Context;
-using Game.BussinessData.DT;
-using UI;
-using Logic;
+using static Game.BussinessData.DT;
 
 namespace Game.Bussiness
 {

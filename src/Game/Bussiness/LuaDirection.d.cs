@@ -7,6 +7,7 @@ namespace Game.Bussiness{
 		Left,
 		Top,
 		Right,
-		Bottom
+		Bottom,
+		All
 	}
 }

@@ -119,7 +119,7 @@ namespace Game.Bussiness
             notifyEventFunc.Call<LuaTable, string>(instanceTable, "HideFinger");
         }
 
-        public void ShowHighAssetVisiable(bool flag, string name, bool isForce)
+        public void ShowHighAssetVisiable(bool flag, string name = null, bool isForce = false)
         {
             notifyEventFunc.Call<LuaTable, string, bool, string, bool>(instanceTable, "ShowHighAssetVisiable", flag, name, isForce);
         }

@@ -19,7 +19,7 @@ namespace Game.Bussiness
 				callParam = OnEventInner
 			};
 
-			AddEvent(BattleDefine.EventType.MonsterTriggerMode, callParam);
+			AddEvent(BattleDefine.Event.monster_trigger_mode, callParam);
 		}
 		//负责上面的事件执行方法：
 		protected long OnEventInner(BattleEventCallParam _param, int eventType)

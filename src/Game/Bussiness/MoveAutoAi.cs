@@ -1,7 +1,5 @@
-using Game.Proxy;
 using System;
 using System.Collections.Generic;
-using Framework.Core;
 
 namespace Game.Bussiness
 {
@@ -91,7 +89,7 @@ namespace Game.Bussiness
             this.isBoss = FindEntityUtils.IsBoss(this.bindEntity);
             this.isNotMoveZOffset = this.bindEntity.entityData.baseId == 95002;     // 灵虚陷阱..不需要走偏移
             this.isPigOffset = this.bindEntity.entityData.baseId == 80001;
-            this.isCooperate = this.battleProxy.battleType == BattleDefine.BattleType.cooperate;
+            this.isCooperate = battleProxy.battleType == BattleDefine.BattleType.cooperate;
         }
 
         /// <summary>
@@ -127,12 +125,12 @@ namespace Game.Bussiness
             {
                 // 需要瞬间移动
                 var newPos = this.bindEntity.GetPos();
-                var isHitGpos = this.battleLevelProxy.IsHitGridRange(bindEntity.nextGrid, newPos.x, newPos.z);
+                var isHitGpos = battleLevelProxy.IsHitGridRange(bindEntity.nextGrid, newPos.x, newPos.z);
                 // The switch is only tried once the entity is inside its next grid's hit range, or
                 // when a switch was forced.
                 if (entity.changeLine || isHitGpos)
                 {
-                    var index = this.battleLevelProxy.GetLineGridIndex(newLineId, curGrid, 0);
+                    var index = battleLevelProxy.GetLineGridIndex(newLineId, curGrid, 0);
                     // A non-zero index means the current grid also lies on the new line, so the
                     // unit can switch in place.
                     if (index != 0)                 // 交叉点
@@ -172,8 +170,8 @@ namespace Game.Bussiness
                             // again below.
                             entity.changeLine = false;
 
-                            var nextGrid = this.battleLevelProxy.PosToGrid(newPos.x, newPos.z);
-                            bool isHitNewRoutePath = this.battleLevelProxy.InCanMoveGridRange(
+                            var nextGrid = battleLevelProxy.PosToGrid(newPos.x, newPos.z);
+                            bool isHitNewRoutePath = battleLevelProxy.InCanMoveGridRange(
                                 groupIndex,
                                 nextGrid,
                                 baseId
@@ -214,7 +212,7 @@ namespace Game.Bussiness
                                 var fixGrid = battleProxy.IsCooperate() ? 235 : 85;
                                 PrintUtils.LogColorFormat("直接暴力兼容curGrid {0} fixGrid {1}", entity.curGrid, fixGrid);
                                 this.entity.EnterNewGrid(fixGrid);
-                                var gridPos = this.battleLevelProxy.GetGridPos(fixGrid);
+                                var gridPos = battleLevelProxy.GetGridPos(fixGrid);
                                 this.entity.SetEntityPos(gridPos.x, gridPos.z);
                                 entity.changeLine = true;
                             }
@@ -362,8 +360,8 @@ namespace Game.Bussiness
             if (this.moveComplete && this.targetGrid == this.bindEntity.curGrid)
                 return;
             this.moveComplete = false;
-            var grid = this.battleLevelProxy.PosToGrid(this.bindEntity.targetPos.x, this.bindEntity.targetPos.z);
-            var currentMoveIndex = this.battleLevelProxy.GetMoveIndex(this.bindEntity.entityData.routeIndex, grid);
+            var grid = battleLevelProxy.PosToGrid(this.bindEntity.targetPos.x, this.bindEntity.targetPos.z);
+            var currentMoveIndex = battleLevelProxy.GetMoveIndex(this.bindEntity.entityData.routeIndex, grid);
             // GetMoveIndex returns 0 when the grid is not found; the old moveIndex is then kept
             // and only logged.
             if (currentMoveIndex == 0)
@@ -489,18 +487,18 @@ namespace Game.Bussiness
         /// </summary>
         public void ChangeAILine(int lineId, int grid, bool hasPath, int gridIndex = 0)
         {
-            var line = this.battleLevelProxy.GetLine(lineId);
+            var line = battleLevelProxy.GetLine(lineId);
             // Passing 0 means the grid index is looked up on the new line.
             if (gridIndex == 0)
             {
-                gridIndex = this.battleLevelProxy.GetLineGridIndex(lineId, grid);    // 兼容性问题改为不严格检测
+                gridIndex = battleLevelProxy.GetLineGridIndex(lineId, grid);    // 兼容性问题改为不严格检测
             }
             var moveIndex = 0;
             if (!hasPath)       //暂时只有飞行宠需要这个状态..
             {
                 this.bindEntity.entityData.routeIndex = lineId;
                 this.bindEntity.SetState(BattleDefine.EntityState.move_lineing, line);
-                moveIndex = this.battleLevelProxy.GetLineNodeIndexByGridIndex(line, gridIndex);    // 兼容性问题改为不严格检测
+                moveIndex = battleLevelProxy.GetLineNodeIndexByGridIndex(line, gridIndex);    // 兼容性问题改为不严格检测
                 this.line = line;
                 this.pointCount = line.nodes.Count;
                 this.moveIndex = moveIndex;
@@ -509,7 +507,7 @@ namespace Game.Bussiness
                 this.bindEntity.PlayAnim("stand", 0, false);
                 return;
             }
-            moveIndex = this.battleLevelProxy.GetLineNodeIndexByGridIndex(line, gridIndex);    // 兼容性问题改为不严格检测
+            moveIndex = battleLevelProxy.GetLineNodeIndexByGridIndex(line, gridIndex);    // 兼容性问题改为不严格检测
             var newMoveIndex = moveIndex + 1;
             var targetNode = GetLineNode(line, newMoveIndex);           // 更新路径的时候把下一个目标点更新了
             // At the end of the line there is no next node, so the current node becomes the

@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using Framework.Core;
 
 namespace Game.Bussiness
 {
@@ -86,7 +85,7 @@ namespace Game.Bussiness
                 // boss does nothing.
                 int targetGrid = 45;
                 List<int> subIds;
-                var lineIdTemp = this.battlePvpProxy.SetBossLine(groupIndex, targetGrid, bindEntity.entityData.baseId, tempRouteIndex, out subIds);
+                var lineIdTemp = battlePvpProxy.SetBossLine(groupIndex, targetGrid, bindEntity.entityData.baseId, tempRouteIndex, out subIds);
                 if (lineIdTemp != 0 && subIds != null)
                 {
                     RecoverMove(lineIdTemp);
@@ -103,7 +102,7 @@ namespace Game.Bussiness
             {
                 var tempRouteIndex = (bindEntity as BattleNpcEntity).GetEntityData().tempRouteIndex;
                 List<int> subIds;
-                int lineIdTemp = this.battlePvpProxy.SetBossLine(groupIndex, bindEntity.curGrid, bindEntity.entityData.baseId, tempRouteIndex, out subIds);
+                int lineIdTemp = battlePvpProxy.SetBossLine(groupIndex, bindEntity.curGrid, bindEntity.entityData.baseId, tempRouteIndex, out subIds);
                 if (subIds != null)
                 {
                     RecoverMove(lineIdTemp);
@@ -176,7 +175,7 @@ namespace Game.Bussiness
             {
                 destGridId = lastNode.grid;
             }
-            var grid = this.battleLevelProxy.GetGridPos(nextGridId);
+            var grid = battleLevelProxy.GetGridPos(nextGridId);
             this.targetPos.x = grid.x;
             this.targetPos.z = grid.z;
 
@@ -186,7 +185,7 @@ namespace Game.Bussiness
             var dir = BattleHelper.GetDirByGrid(nextGridId, lineNode.grid);
             if (destGridId != 0)
             {
-                var gridDic = this.battleLevelProxy.GetDicPvpCanMoveGrids(groupIndex);
+                var gridDic = battleLevelProxy.GetDicPvpCanMoveGrids(groupIndex);
                 var dir1 = BattleHelper.GetDirByGrid(destGridId, nextGridId);
                 // This assumes a grid pitch of 800 units and a row width that makes ±7 and ±9
                 // diagonal neighbours.

@@ -50,7 +50,7 @@ namespace Game.Bussiness
             var _param = new AiCreateParam();
             _param.routeIndex = param.routeIndex;
             _param.nodeIndex = param.nodeIndex;
-            AIBase.Create(AIDefine.Strategy.moveAutoAi, bindEntity, _param);
+            AIBase.Create(AIDefine.NameToId.MoveAutoAi, bindEntity, _param);
             this.SetRemove(true);
         }
 

@@ -1,4 +1,3 @@
-using Game.Proxy;
 namespace Game.Bussiness
 {
     /// <summary>

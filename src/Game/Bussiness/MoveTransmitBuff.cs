@@ -1,5 +1,4 @@
 using DG.Tweening;
-using Framework;
 using System;
 using UnityEngine;
 

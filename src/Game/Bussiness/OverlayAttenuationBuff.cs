@@ -1,5 +1,5 @@
 using System.Collections.Generic;
-using static BuffDefine;
+using static Game.Bussiness.BuffDefine;
 
 namespace Game.Bussiness
 {

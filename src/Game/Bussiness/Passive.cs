@@ -1,8 +1,6 @@
 using System;
 using System.Collections.Generic;
-using Game.BussinessCfgEnum;
 using Game.BussinessData;
-using Game.Util;
 using LuaInterface;
 using UnityEngine;
 

@@ -1,4 +1,3 @@
-using Debugger;
 using Game.BussinessData;
 using System;
 using System.Collections.Generic;

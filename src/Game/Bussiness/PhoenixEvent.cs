@@ -58,7 +58,7 @@ namespace Game.Bussiness
                 BattleEventParam battleEventParam = new BattleEventParam();
                 battleEventParam.groupIndex = groupIndex;
                 battleEventParam.callParam = OnLifeChangeEvent;
-                AddEvent((int)BattleDefine.BattleEvent.life_change, battleEventParam);
+                AddEvent((int)BattleDefine.Event.base_life_change, battleEventParam);
             }
 
             immuneDmgCount = battleHeroEchoAttributeCtrl.GetSpecAttr(1034, groupIndex);
@@ -109,7 +109,7 @@ namespace Game.Bussiness
                     firstSkillId = GetInt("首次技能ID", 0);
                     addStar3 = false;
                     addStar4 = false;
-                    AddEvent((int)BattleDefine.BattleEvent.change_hero_step, new BattleEventParam() { callParam = OnChangeHeroStepEvent });
+                    AddEvent((int)BattleDefine.Event.change_hero_step, new BattleEventParam() { callParam = OnChangeHeroStepEvent });
 
                     firstRelSkill = centerEntity.GetSkillById(firstSkillId);
                     if (firstRelSkill == null)

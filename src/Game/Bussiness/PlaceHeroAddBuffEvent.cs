@@ -2,8 +2,8 @@ using System;
 using System.Collections.Generic;
 using Unity.Mathematics;
 using Game.BussinessData;
-using Game.BussinessData.DT;
-using static BattleDefine;
+using static Game.BussinessData.DT;
+using static Game.Bussiness.BattleDefine;
 
 namespace Game.Bussiness
 {
@@ -96,12 +96,12 @@ namespace Game.Bussiness
             if (isVenom)
             {
                 BattleEventParam venomParam = new BattleEventParam() { callParam = OnVenomDevour, groupIndex = groupIndex };
-                AddEvent(BattleDefine.EventType.EventVenomDevour, venomParam);
+                AddEvent(BattleDefine.Event.venom_devour, venomParam);
             }
             else if (venomDevourNum != 0)
             {
                 BattleEventParam venomParam = new BattleEventParam() { callParam = OnVenomDevourCheckNum, groupIndex = groupIndex };
-                AddEvent(BattleDefine.EventType.EventVenomDevour, venomParam);
+                AddEvent(BattleDefine.Event.venom_devour, venomParam);
             }
 
             if(condition == "星级统计修正数值")
@@ -132,11 +132,11 @@ namespace Game.Bussiness
                     //召唤消失
                     BattleEventParam removeParam = new BattleEventParam()
                     { dicBaseId = dicMagicBaseId,callParam = OnSummonDisappear };
-                    AddEvent(BattleDefine.EventType.SummonNormalDisappear, removeParam);
+                    AddEvent(BattleDefine.Event.summon_disappear, removeParam);
                     //召唤单位
                     BattleEventParam createParam = new BattleEventParam()
                     { dicBaseId = dicMagicBaseId, callParam = OnCreateUnit };
-                    AddEvent(BattleDefine.EventType.CreateUnit, createParam);
+                    AddEvent(BattleDefine.Event.create_unit, createParam);
                 }
             }
 
@@ -146,13 +146,13 @@ namespace Game.Bussiness
                 baseId = GetInt("单位ID", 0);
                 BattleEventParam createParam = new BattleEventParam()
                 { callParam = OnCreateUnit, baseId = baseId };
-                AddEvent(BattleDefine.EventType.CreateUnit, createParam);
+                AddEvent(BattleDefine.Event.create_unit, createParam);
             }
             else if (condition == "英雄派遣物")
             {
                 BattleEventParam createParam = new BattleEventParam()
                 { callParam = OnCreateUnit, entityType = EntityType.hero_summon };
-                AddEvent(BattleDefine.EventType.CreateUnit, createParam);
+                AddEvent(BattleDefine.Event.create_unit, createParam);
                 //召唤不吃英雄建立的buff,召唤上场只吃自己的BUFF，召唤大王不吃任何BUFF
                 isNotCloneEntity = GetString("分身不吃") == "是";
                 isRealHeroSummon = true;
@@ -197,7 +197,7 @@ namespace Game.Bussiness
                 {
                     buffParam.groupIndex = groupIndex;
                 }
-                AddEvent(BattleDefine.EventType.PlaceHero, buffParam);
+                AddEvent(BattleDefine.Event.place_hero, buffParam);
             }
 
             killCountLimit = GetInt("每击杀怪物", 0);
@@ -209,7 +209,7 @@ namespace Game.Bussiness
                 addTimeMax = GetInt("最大值", 0);
                 BattleEventParam buffParam = new BattleEventParam()
                 { groupIndex = groupIndex, callParam = OnKillEvent };
-                AddEvent(BattleDefine.EventType.OnKillEvent, buffParam);
+                AddEvent(BattleDefine.Event.kill_unit, buffParam);
             }
 
 
@@ -234,7 +234,7 @@ namespace Game.Bussiness
                 battleParam.isActive = true; //只算主动技能
                 battleParam.callParam = OnRelSkillCompleteEvent;
                 battleParam.groupIndex = groupIndex;
-                AddEvent(EventType.RelSkillComplete, battleParam);
+                AddEvent(BattleDefine.Event.rel_skill_complete, battleParam);
                 running = true;
 
                 triggerNum = 0;
@@ -249,7 +249,7 @@ namespace Game.Bussiness
                 battleParam.skillId = GetInt("技能ID", 0);
                 battleParam.callParam = OnSkillCritEvent;
                 battleParam.groupIndex = groupIndex;
-                AddEvent(EventType.ActiveSkillCrit, battleParam);
+                AddEvent(BattleDefine.Event.skill_crit, battleParam);
                 running = true;
 
                 triggerNum = 0;
@@ -266,7 +266,7 @@ namespace Game.Bussiness
                 BattleEventParam battleParam = new BattleEventParam();
                 battleParam.entityId = heroBaseId;
                 battleParam.callParam = OnChangeKillNumEvent;
-                AddEvent(EventType.OnHeroAtk, battleParam);
+                AddEvent(BattleDefine.Event.change_kill_num, battleParam);
                 running = true;
 
                 triggerNum = 0;
@@ -277,7 +277,7 @@ namespace Game.Bussiness
                 heroBaseId = 30039;
                 BattleEventParam battleParam = new BattleEventParam()
                 { callParam = OnChangeKillNumEvent, entityId = heroBaseId };
-                AddEvent(EventType.OnHeroAtk, battleParam);
+                AddEvent(BattleDefine.Event.change_kill_num, battleParam);
                 running = true;
 
                 triggerNum = 0;
@@ -336,7 +336,7 @@ namespace Game.Bussiness
                 BattleEventParam battleParam = new BattleEventParam();
                 battleParam.dicSkillID = dicRelSkillID;
                 battleParam.callParam = OnRelSkillEvent;
-                AddEvent(EventType.OnRelSkill, battleParam);
+                AddEvent(BattleDefine.Event.rel_skill, battleParam);
 
                 isLimitMaxStar = GetString("限制条件") == "单方最高星";
                 if(isLimitMaxStar)
@@ -346,7 +346,7 @@ namespace Game.Bussiness
 
                     BattleEventParam isMaxParam = new BattleEventParam();
                     isMaxParam.callParam = HandleGroupIndexMaxStar;
-                    AddEvent(EventType.OnPlaceHeroStep, isMaxParam);
+                    AddEvent(BattleDefine.Event.change_hero_step, isMaxParam);
                 }
             }
             //城墙受伤
@@ -356,12 +356,12 @@ namespace Game.Bussiness
                 battleParam.isRealRampart = true;
                 battleParam.groupIndex = groupIndex;
                 battleParam.callParam = OnEntityBeAtk;
-                AddEvent(EventType.EntityBeAtk, battleParam);
+                AddEvent(BattleDefine.Event.entity_be_atk, battleParam);
 
                 battleParam = new BattleEventParam();
                 battleParam.groupIndex = groupIndex;
                 battleParam.callParam = OnEntityBeAtk;
-                AddEvent(EventType.EntityExBeAtk, battleParam);
+                AddEvent(BattleDefine.Event.entity_be_atk, battleParam);
             }
             else if (condition == "城墙血量攻击加成")
             {
@@ -392,7 +392,7 @@ namespace Game.Bussiness
             {
                 BattleEventParam gateParam = new BattleEventParam()
                 { callParam = OnGateStartEvent,groupIndex = groupIndex };
-                AddEvent(BattleDefine.EventType.GateStart, gateParam);
+                AddEvent(BattleDefine.Event.gate_start, gateParam);
                 isGate = true;
             }
 
@@ -696,7 +696,7 @@ namespace Game.Bussiness
                 // A null param skips the career filter of the changed hero, so the initial check
                 // always runs.
                 OnHeroChangeEvent(null, 0);
-                AddEvent(EventType.OnHeroChangeEvent, new BattleEventParam()
+                AddEvent(BattleDefine.Event.battle_hero_change, new BattleEventParam()
                 { callParam = OnHeroChangeEvent });
             }
 

@@ -1,5 +1,5 @@
 using System.Collections.Generic;
-using BattleDefine;
+using static Game.Bussiness.BattleDefine;
 using Game.BussinessData;
 
 namespace Game.Bussiness
@@ -37,7 +37,7 @@ namespace Game.Bussiness
                 groupIndex = groupIndex,
                 callParam = OnEvent
             };
-            battleEventCtrl.AddListener(BattleEventType.TYPE_PLACE_HERO, param);
+            battleEventCtrl.AddListener(BattleDefine.Event.place_hero, param);
 
             var list = GetIntList("英雄星级");
             if (list != null)

@@ -1,5 +1,4 @@
 using System;
-using Debugger;
 using Game.BussinessData;
 using Game.Logic;
 using LuaInterface;

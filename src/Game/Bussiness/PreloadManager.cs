@@ -1,5 +1,4 @@
 using Game.Asset;
-using Game.UI;
 using UnityEngine;
 using UnityEngine.SceneManagement;
 

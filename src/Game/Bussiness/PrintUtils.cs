@@ -4,7 +4,6 @@ using System.Text;
 using Game.Logic;
 using LuaInterface;
 using UnityEngine;
-using XNet;
 
 using Debug = UnityEngine.Debug;
 

@@ -1,6 +1,5 @@
 using Game.BussinessData;
 using System.Collections.Generic;
-using VInt3 = global::VInt3;
 
 namespace Game.Bussiness
 {

@@ -1,7 +1,4 @@
 using System.Collections.Generic;
-using Base;
-using Debugger;
-using Game.BattleMessage;
 using Game.Bussiness;
 using Game.BussinessData;
 using Game.Logic;

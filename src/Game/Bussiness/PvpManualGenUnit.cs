@@ -1,7 +1,5 @@
 using Game.BussinessData;
 using System.Collections.Generic;
-using VInt3 = global::VInt3;
-using IntMath = global::IntMath;
 
 namespace Game.Bussiness
 {

@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using Debugger;
 using Game.Bussiness;
 using Game.BussinessData;
 using Game.Logic;
@@ -27,18 +26,18 @@ namespace Game.Bussiness
             {
                 callParam = OnPvpSendPig
             };
-            AddEvent((int)BattleDefine.EventType.pvpSendPig, pvpSendPigEventParam);
+            AddEvent((int)BattleDefine.Event.pvp_send_pig, pvpSendPigEventParam);
             placeHeroEventParam = new BattleEventParam()
             {
                 groupIndex = (int)BattleDefine.TeamDirection.Right,
                 callParam = OnPlaceHeroEvent
             };
-            AddEvent((int)BattleDefine.EventType.placeHero, placeHeroEventParam);
+            AddEvent((int)BattleDefine.Event.place_hero, placeHeroEventParam);
             gateStartEventParam = new BattleEventParam()
             {
                 callParam = OnGateStartEvent
             };
-            AddEvent((int)BattleDefine.EventType.roundStart, gateStartEventParam);
+            AddEvent((int)BattleDefine.Event.round_start, gateStartEventParam);
             fixValue = 0;
             buffIds = GetIntList("BUFFID");
             isRunning = true;

@@ -1,13 +1,7 @@
 using System;
-using Core;
 using DG.Tweening;
-using FenvoVan.Config.Battle;
-using Framework;
-using Framework.Utils;
 using Game;
 using Game.BussinessData;
-using Game.Ctrl;
-using Game.Proxy;
 using UnityEngine;
 using Object = UnityEngine.Object;
 

@@ -1,5 +1,5 @@
-using BattleDefine = Game.BattleDefine;
-using BuffDefine = Game.BuffDefine;
+using BattleDefine = Game.Bussiness.BattleDefine;
+using BuffDefine = Game.Bussiness.BuffDefine;
 using System.Collections.Generic;
 
 namespace Game.Bussiness

@@ -1,4 +1,3 @@
-using Debugger;
 using Game.BussinessData;
 using Game.Logic;
 using UnityEngine;

@@ -1,6 +1,6 @@
-using Game.BussinessData.DT;
+using static Game.BussinessData.DT;
 using Game.Bussiness;
-using static BattleDefine;
+using static Game.Bussiness.BattleDefine;
 
 namespace Game.Bussiness
 {

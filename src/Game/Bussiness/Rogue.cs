@@ -1,4 +1,3 @@
-using TinyDB;
 
 namespace Game.Bussiness
 {

@@ -1,16 +1,8 @@
 using System;
 using System.Collections.Generic;
-using FenvoVan;
-using FenvoVan.Config.Battle;
-using Framework;
-using Framework.Managers;
-using Framework.Utils;
 using Game.BussinessData;
 using UnityEngine.SceneManagement;
 using UnityEngine.UI;
-using Game.Proxy;
-using Game.Ctrl;
-using Game.Role;
 using Game;
 
 namespace Game.Bussiness

@@ -1,8 +1,6 @@
 using System.Collections.Generic;
-using BattleDefine;
-using CSProto;
+using static Game.Bussiness.BattleDefine;
 using Game.BussinessData;
-using IngameDebugConsole;
 
 namespace Game.Bussiness
 {
@@ -62,7 +60,7 @@ namespace Game.Bussiness
                 BattleEventParam param = new BattleEventParam();
                 param.groupIndex = groupIndex;
                 param.callParam = OnShieldChangeEvent;
-                AddEvent(BattleEventType.TYPE_BUILD_SHIELD_CHANGE, param);
+                AddEvent(BattleDefine.Event.base_shield_change, param);
             }
             // 辅助大招触发
             if (supportBigMax != 0)
@@ -74,7 +72,7 @@ namespace Game.Bussiness
                 // release; the handler filters for support heroes itself.
                 param.skillId = -2;
                 param.callParam = OnRelSkillEvent;
-                AddEvent(BattleEventType.TYPE_REL_SKILL, param);
+                AddEvent(BattleDefine.Event.rel_skill, param);
             }
 
             // A zero defense id never counts as single tower, so the tower inherit lookup below
@@ -126,7 +124,7 @@ namespace Game.Bussiness
             return 1;
         }
         
-        protected override EventBase.OptResult OnExecute()
+        protected override OptResult OnExecute()
         {
             if (groupIndex == 0)
                 return OptResult.False;

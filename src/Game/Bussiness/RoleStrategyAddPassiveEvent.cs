@@ -1,5 +1,5 @@
 using System.Collections.Generic;
-using BattleDefine;
+using static Game.Bussiness.BattleDefine;
 
 namespace Game.Bussiness
 {
@@ -16,7 +16,7 @@ namespace Game.Bussiness
         /// Creates each configured passive on the group's role strategy unit. The group index 0 has
         /// no such unit and is refused.
         /// </summary>
-        protected override EventBase.OptResult OnExecute()
+        protected override OptResult OnExecute()
         {
             if (groupIndex == 0)
                 return OptResult.False;

@@ -4,7 +4,6 @@ using Game.BussinessData.DT;
 using Game.BussinessData;
 using Game.Logic;
 using UnityEngine;
-using VInt3 = global::VInt3;
 
 namespace Game.Bussiness
 {

@@ -1,6 +1,4 @@
 using System.Collections.Generic;
-using Debugger;
-using Game.BattleMessage;
 using Game.BussinessData;
 using Game.Logic;
 
@@ -26,7 +24,7 @@ namespace Game.Bussiness
             {
                 callParam = OnEvent,
             };
-            AddEvent((int)BattleDefine.EventType.heroChange, heroChangeEventParam);
+            AddEvent((int)BattleDefine.Event.battle_hero_change, heroChangeEventParam);
         }
 
         /// <summary>

@@ -1,6 +1,4 @@
 using System.Collections.Generic;
-using Debugger;
-using Game.BattleMessage;
 using Game.BussinessData;
 using Game.Logic;
 
@@ -30,7 +28,7 @@ namespace Game.Bussiness
         {
             baseId = GetInt("英雄ID", 0);
             buffs = GetInt2DList("BUFFID");
-            AddEvent((int)BattleDefine.EventType.heroChange, new BattleEventParam()
+            AddEvent((int)BattleDefine.Event.battle_hero_change, new BattleEventParam()
             {
                 callParam = OnEvent,
             });

@@ -1,6 +1,5 @@
 using System.Collections.Generic;
-using Debugger;
-using Game.BussinessData.DT;
+using static Game.BussinessData.DT;
 using UnityEngine;
 
 namespace Game.Bussiness

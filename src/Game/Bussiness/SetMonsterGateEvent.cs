@@ -1,5 +1,3 @@
-using Debugger;
-using Game.BattleMessage;
 
 namespace Game.Bussiness
 {

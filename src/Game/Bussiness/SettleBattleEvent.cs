@@ -1,8 +1,4 @@
-using Cfg;
-using Client.ComFunc;
-using Debugger;
 using Game.Logic;
-using ToLuaInterface;
 
 namespace Game.Bussiness
 {
@@ -41,7 +37,7 @@ namespace Game.Bussiness
                 {
                     callParam = OnKillUnitEvent
                 };
-                AddEvent((int)BattleDefine.EventType.killUnit, killUnitEventParam);
+                AddEvent((int)BattleDefine.Event.kill_unit, killUnitEventParam);
             }
             else if (condition == "存在英雄星级")
             {
@@ -52,7 +48,7 @@ namespace Game.Bussiness
                 {
                     callParam = OnChangeHeroStep
                 };
-                AddEvent((int)BattleDefine.EventType.changeHeroStep, changeHeroStepEventParam);
+                AddEvent((int)BattleDefine.Event.change_hero_step, changeHeroStepEventParam);
             }
             else if (condition == "拥有召唤币")
             {
@@ -68,7 +64,7 @@ namespace Game.Bussiness
                 {
                     callParam = OnUseSkillComplete,
                 };
-                AddEvent((int)BattleDefine.EventType.relSkillComplete, trainUseSkillCompleteCallParam);
+                AddEvent((int)BattleDefine.Event.rel_skill_complete, trainUseSkillCompleteCallParam);
             }
         }
 

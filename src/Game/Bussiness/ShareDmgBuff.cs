@@ -1,6 +1,3 @@
-using Battle;
-using Battle.Effect;
-using CustomExtensions;
 using Game.BussinessData;
 using UnityEngine;
 

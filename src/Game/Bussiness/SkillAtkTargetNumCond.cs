@@ -1,6 +1,6 @@
 using System;
 using System.Collections.Generic;
-using BattleEventCallParam = Game.BattleEventCallParam;
+using BattleEventCallParam = Game.Bussiness.BattleEventCallParam;
 
 namespace Game.Bussiness
 {

@@ -1,4 +1,3 @@
-using gfoundation;
 using UnityEngine;
 
 namespace Game.Bussiness

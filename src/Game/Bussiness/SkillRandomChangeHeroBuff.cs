@@ -1,7 +1,7 @@
 using System.Collections.Generic;
-using BattleDefine = Game.BattleDefine;
-using BuffDefine = Game.BuffDefine;
-using Game.BussinessData.DT;
+using BattleDefine = Game.Bussiness.BattleDefine;
+using BuffDefine = Game.Bussiness.BuffDefine;
+using static Game.BussinessData.DT;
 using UnityEngine;
 
 namespace Game.Bussiness

@@ -2,7 +2,7 @@ namespace Game.Bussiness
 {
     using UnityEngine;
     using Game.Logic;
-    using Game.BussinessData.SoundData;
+    using static Game.BussinessData.SoundData;
 
     /// <summary>
     /// Plays one sound at a time through a WXAudioContext; each Play replaces the previous context.
@@ -44,7 +44,7 @@ namespace Game.Bussiness
 
         }
 
-        public void Play(string soundPath, bool isLoop, SoundEffectInfo setting, SoundEffectInfo oldsetting)
+        public void Play(string soundPath, bool isLoop, SoundEffectInfo setting, SoundEffectInfo oldsetting = null)
         {
             if (setting == null)
             {

@@ -1,7 +1,6 @@
 using UnityEngine;
 using System.Collections.Generic;
 using LitJson;
-using Game.Net;
 using Game.Logic;
 using Game.Bussiness;
 

@@ -1,8 +1,6 @@
-using GameBase;
 using System.Collections.Generic;
 using UnityEngine;
 using Game.BussinessData;
-using VInt3 = global::VInt3;
 
 namespace Game.Bussiness
 {

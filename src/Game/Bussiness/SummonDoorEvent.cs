@@ -1,7 +1,5 @@
 using System.Collections.Generic;
-using Game.BattleMessage;
 using Game.BussinessData;
-using ToLuaInterface;
 
 namespace Game.Bussiness
 {
@@ -38,7 +36,7 @@ namespace Game.Bussiness
             {
                 callParam = OnEvent,
             };
-            AddEvent((int)BattleDefine.EventType.heroChange, heroChangeEventParam);
+            AddEvent((int)BattleDefine.Event.battle_hero_change, heroChangeEventParam);
         }
 
         // 每波上场触发，因此需要跟踪英雄的数量变化

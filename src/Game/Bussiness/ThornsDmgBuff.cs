@@ -17,7 +17,7 @@ namespace Game.Bussiness
             BattleEventParam eventParam = new BattleEventParam();
             eventParam.entityId = bindEntity.entityData.id;
             eventParam.callParam = OnEntityBeAtk;
-            AddEvent(EventType.EntityBeHit, eventParam);
+            AddEvent(BattleDefine.Event.entity_be_atk, eventParam);
 
             valueCalType = GetString("方式");
 

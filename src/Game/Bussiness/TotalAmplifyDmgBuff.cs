@@ -1,4 +1,3 @@
-using Battle;
 using Game.BussinessData;
 using System.Collections.Generic;
 using UnityEngine;

@@ -1,4 +1,3 @@
-using Debugger;
 
 namespace Game.Bussiness
 {

@@ -1,4 +1,3 @@
-using Debugger;
 using Game.BussinessData;
 using UnityEngine;
 using Object = UnityEngine.Object;

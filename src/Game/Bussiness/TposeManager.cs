@@ -1,10 +1,7 @@
 using System;
 using System.Collections.Generic;
 using UnityEngine;
-using HotClass;
-using Game.BussinessData.DT.SpineData;
 using Game.Asset;
-using HotClass.Battle;
 using Game.Logic;
 
 namespace Game.Bussiness

@@ -2,7 +2,6 @@ using System.Collections.Generic;
 using Unity.Mathematics;
 using System;
 using Game.BussinessData;
-using Game.Configuration;
 
 namespace Game.Bussiness
 {
@@ -192,13 +191,13 @@ namespace Game.Bussiness
                     independentIndexChange = 1;
                     independentRelCount = 0;
                     curIndepRoundCount = 1;
-                    AddEvent(BattleDefine.EventType.ChangeHeroStep, new BattleEventParam { callParam = OnChangeHeroStep4Event });
+                    AddEvent(BattleDefine.Event.change_hero_step, new BattleEventParam { callParam = OnChangeHeroStep4Event });
                 }
                 else
                 {
                     if (warriorCountCD != 0)
                     {
-                        AddEvent(BattleDefine.EventType.ChangeHeroStep, new BattleEventParam { callParam = OnPalchHeroEvent });
+                        AddEvent(BattleDefine.Event.change_hero_step, new BattleEventParam { callParam = OnPalchHeroEvent });
                     }
                 }
 
@@ -206,14 +205,14 @@ namespace Game.Bussiness
                 atkParam.isRealRampart = true;
                 atkParam.groupIndex = index;
                 atkParam.callParam = OnEntityBeAtk;
-                AddEvent(BattleDefine.EventType.EntityBeHit, atkParam);
+                AddEvent(BattleDefine.Event.entity_be_atk, atkParam);
 
                 BattleEventParam iamAtkParam = new BattleEventParam();
                 iamAtkParam.groupIndex = index;
                 iamAtkParam.callParam = OnEntityBeAtk;
-                AddEvent(BattleDefine.EventType.WallImmunityTrigger, iamAtkParam);
+                AddEvent(BattleDefine.Event.wall_immunity_trigger, iamAtkParam);
 
-                AddEvent(BattleDefine.EventType.OpenGrid, new BattleEventParam { callParam = OnOpenGridEvent });
+                AddEvent(BattleDefine.Event.open_grid, new BattleEventParam { callParam = OnOpenGridEvent });
             }
             else if (condition == "中间机关")
             {
@@ -233,7 +232,7 @@ namespace Game.Bussiness
                 checkCareer = HeroEnum.CareerNameToTag[GetString("职业")];
                 addStar3 = false;
                 addStar4 = false;
-                AddEvent(BattleDefine.EventType.ChangeHeroStep, new BattleEventParam { callParam = OnChangeHeroStepEvent });
+                AddEvent(BattleDefine.Event.change_hero_step, new BattleEventParam { callParam = OnChangeHeroStepEvent });
             }
             else if (condition == "触发大招")
             {
@@ -259,8 +258,8 @@ namespace Game.Bussiness
 
                 if (isExists)
                 {
-                    AddEvent(BattleDefine.EventType.SkillEvent, new BattleEventParam { callParam = OnSkillEventCallBack });
-                    AddEvent(BattleDefine.EventType.PlaceHero, new BattleEventParam { callParam = OnAddBuffCallBack });
+                    AddEvent(BattleDefine.Event.rel_skill, new BattleEventParam { callParam = OnSkillEventCallBack });
+                    AddEvent(BattleDefine.Event.place_hero, new BattleEventParam { callParam = OnAddBuffCallBack });
                 }
             }
         }
@@ -566,11 +565,11 @@ namespace Game.Bussiness
         private long OnEntityBeAtk(BattleEventCallParam _param, int eventType)
         {
             int targetId = 0;
-            if (eventType == BattleDefine.EventType.EntityBeHit)
+            if (eventType == BattleDefine.Event.entity_be_atk)
             {
                 targetId = ((BattleEventEntityBeHitCallParam)_param).targetId ?? 0;
             }
-            else if (eventType == BattleDefine.EventType.WallImmunityTrigger)
+            else if (eventType == BattleDefine.Event.wall_immunity_trigger)
             {
                 targetId = ((BattleEventWallImmunityTriggerCallParam)_param).targetId ?? 0;
             }
@@ -1237,7 +1236,7 @@ namespace Game.Bussiness
                 // 满叠加后撤销事件
                 if (overlayNum >= maxOverlayNum)
                 {
-                    RemoveEvent(BattleDefine.EventType.SkillEvent);
+                    RemoveEvent(BattleDefine.Event.rel_skill);
                     return 0;
                 }
                 else

@@ -1,4 +1,3 @@
-using Game.Utils.Collection;
 using UnityEngine;
 namespace Game.Bussiness
 {

@@ -4,13 +4,12 @@ using DG.Tweening;
 using UnityEngine;
 using UnityEngine.UI;
 using Game.Logic;
-using Game.Logic.Managers;
 using Game.Asset;
-using Game.BussinessData.DT;
-using static UIDefine;
+using static Game.Bussiness.UIDefine;
 
 namespace Game.Bussiness
 {
+    using static Game.BussinessData.DT;
     /// <summary>
     /// Static helpers for placing, scaling, greying, masking and animating UI objects. The methods
     /// are static and share cached state, so they are meant to be used from the main thread.
@@ -390,7 +389,7 @@ namespace Game.Bussiness
         public static void SyncPosition(Transform srcTransform, RectTransform targetRectTransform, Vector3 offsetPosition)
         {
             Vector3[] corners = new Vector3[] { Vector3.zero, Vector3.zero, Vector3.zero, Vector3.zero };
-            corners = Utils.GetWorldCorners(targetRectTransform, corners);
+            corners = BaseUtils.GetWorldCorners(targetRectTransform);
             Vector2 centerVec = new Vector2(0.5f, 0.5f); // 统一使用center作为中心
             // With centerVec fixed at 0.5, each coordinate is the plain average of the two
             // diagonal corners.
@@ -733,7 +732,7 @@ namespace Game.Bussiness
                         AddEffectSortingOrder(obj, sortingOrder);
                     }
 
-                    if (maskType != effectMaskingType.none)
+                    if (maskType != effectMaskingType.None)
                     {
                         CustomUnityUtils.SetEffectMasking(obj, (int)maskType);
                     }
@@ -839,7 +838,7 @@ namespace Game.Bussiness
         /// is unscaled. Non-null defaults replace the current values before scaling, so repeated
         /// calls do not compound the ratio.
         /// </summary>
-        public static void AdaptNoWideScreenUI(RectTransform rect, bool isCooperate, float? defPosX = null, float? defPosY = null, float? defSizeX = null, float? defSizeY = null)
+        public static void AdaptNoWideScreenUI(RectTransform rect, bool isCooperate = false, float? defPosX = null, float? defPosY = null, float? defSizeX = null, float? defSizeY = null)
         {
             float noWideScreenRadio = CameraUtils.GetNoWideScreenRadio(isCooperate);
             Vector2 pos = rect.anchoredPosition;
@@ -964,7 +963,7 @@ namespace Game.Bussiness
             // null.
             if (!Game.BussinessData.DT.SpineData.data_get_spine.TryGetValue(spineId, out spineInfo))
             {
-                AssertUtils.IsTrue(false, "spine配置不存在[spineId:{0}]", spineId);
+                AssertExUtils.IsTrue(false, "spine配置不存在[spineId:{0}]", spineId);
                 return null;
             }
 

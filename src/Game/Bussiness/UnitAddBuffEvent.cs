@@ -1,5 +1,5 @@
 using System.Collections.Generic;
-using BattleDefine;
+using static Game.Bussiness.BattleDefine;
 
 namespace Game.Bussiness
 {
@@ -32,7 +32,7 @@ namespace Game.Bussiness
                 callParam = OnEvent,
                 baseId = GetInt("单位ID")
             };
-            AddEvent(BattleEventType.TYPE_CREATE_UNIT, param);
+            AddEvent(BattleDefine.Event.create_unit, param);
             // Units already on the field are buffed at awake without any condition check.
             if (GetString("场上") == "是")
             {
@@ -47,7 +47,7 @@ namespace Game.Bussiness
                 {
                     callParam = OnGateStartEvent,
                 };
-                AddEvent(BattleEventType.TYPE_ROUND_START, param1);
+                AddEvent(BattleDefine.Event.round_start, param1);
             }
             else if (condType == "BD塔狂暴" || condType == "PVP狂暴") // 结算阶段加buff
             {
@@ -55,7 +55,7 @@ namespace Game.Bussiness
                 {
                     callParam = OnSettleGateEvent,
                 };
-                AddEvent(BattleEventType.TYPE_SETTLE_GATE_START, param1);
+                AddEvent(BattleDefine.Event.settle_gate, param1);
                 // Setting remainTime to 1 starts the rage timer so that the first OnUpdate with
                 // any positive delta fires it, unless the settle event resets it first.
                 remainTime = 1;

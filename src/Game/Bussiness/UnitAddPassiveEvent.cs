@@ -25,7 +25,7 @@ namespace Game.Bussiness
 
             var eventParam = new BattleEventParam();
             eventParam.callParam = OnEvent;
-            AddEvent(BattleDefine.BattleEvent.unitCreated, eventParam);
+            AddEvent(BattleDefine.Event.create_unit, eventParam);
 
             baseId = GetInt("单位ID");
 
@@ -231,7 +231,7 @@ namespace Game.Bussiness
                             battleEvent.buffId = 6020001;
                             battleEvent.groupIndex = this.groupIndex;
                             battleEvent.callParam = OnAddBuffEvent;
-                            AddEvent(BattleDefine.BattleEvent.addBuff, battleEvent);
+                            AddEvent(BattleDefine.Event.add_buff, battleEvent);
                         }
                     }
 
@@ -260,7 +260,7 @@ namespace Game.Bussiness
 
                 // The listener is removed after the first announcement. A later hero with
                 // defenseId re-adds it and re-arms the flag.
-                RemoveEvent(BattleDefine.BattleEvent.addBuff);
+                RemoveEvent(BattleDefine.Event.add_buff);
                 return 1;
             }
             return 0;

@@ -1,7 +1,6 @@
 namespace Game.Bussiness
 {
     using System.Collections.Generic;
-    using Core.Utils;
 
     //单位分裂Buff
     public class UnitClonedBuff : BuffBase

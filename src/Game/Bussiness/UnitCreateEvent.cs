@@ -1,5 +1,5 @@
 using System.Collections.Generic;
-using BattleDefine;
+using static Game.Bussiness.BattleDefine;
 
 namespace Game.Bussiness
 {
@@ -33,14 +33,14 @@ namespace Game.Bussiness
             param.groupIndex = groupIndex;
             param.entityType = BattleDefine.ConfigEntityType[GetString("单位类型")];
             param.callParam = OnCreateUnit;
-            AddEvent(BattleEventType.TYPE_CREATE_UNIT, param);
+            AddEvent(BattleDefine.Event.create_unit, param);
 
             if (GetString("放置添加") == "是")
             {
                 BattleEventParam param1 = new BattleEventParam();
                 param1.groupIndex = groupIndex;
                 param1.callParam = OnPlaceHeroEvent;
-                AddEvent(BattleEventType.TYPE_PLACE_HERO, param1);
+                AddEvent(BattleDefine.Event.place_hero, param1);
             }
         }
 

@@ -1,6 +1,4 @@
 using System.Collections.Generic;
-using IntMath = global::IntMath;
-using Vector3 = global::Vector3;
 
 namespace Game.Bussiness
 {

@@ -1,5 +1,3 @@
-using IntMath = global::IntMath;
-using Vector3 = global::Vector3;
 
 
 namespace Game.Bussiness

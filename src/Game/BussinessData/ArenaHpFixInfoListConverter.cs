@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using Game.BussinessData;
-using LitJson;
 using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;
 

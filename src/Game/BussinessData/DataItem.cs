@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using Game.Bussiness;
-using Game.Common;
 using Newtonsoft.Json;
 
 namespace Game.BussinessData

@@ -1,6 +1,5 @@
 using System;
 using Game.Bussiness;
-using Game.Comp;
 using UnityEngine;
 using Vector2 = UnityEngine.Vector2;
 using Game.BussinessData;
@@ -21,7 +20,8 @@ namespace Game.BussinessData
             annulus_sector,//环形+扇形
             polygon,//多边形
             Fixed, //固定范围
-            fixed_grid  //固定格子
+            fixed_grid,  //固定格子
+            card_unit_all
         }
 
         public enum GridRangeType

@@ -1,0 +1,12 @@
+namespace Game.Bussiness
+{
+    /// <summary>
+    /// Which of Unity's frame calls a CSUpdater handler runs in.
+    /// </summary>
+    public enum CSUpdateType
+    {
+        Update,
+        LateUpdate,
+        FixedUpdate,
+    }
+}

@@ -1,0 +1,17 @@
+// Stand-in for ToLua's LuaException: a Lua error seen from C#, or an error a wrap reports to Lua.
+using System;
+
+namespace LuaInterface
+{
+    public class LuaException : Exception
+    {
+        public string LuaStackTrace { get; }
+
+        public LuaException(string msg, Exception e = null, int skip = 1) : base(msg, e) { }
+
+        public LuaException(string msg, string luaStackTrace) : base(msg)
+        {
+            LuaStackTrace = luaStackTrace;
+        }
+    }
+}

@@ -1,0 +1,31 @@
+// Stand-in for Unity's UnityEngine.ScriptableObject: a data asset not attached to a GameObject. CreateInstance
+// sends it Awake and OnEnable, as the engine does.
+using System;
+using System.Reflection;
+
+namespace UnityEngine
+{
+    public class ScriptableObject : Object
+    {
+        public static ScriptableObject CreateInstance(Type type)
+        {
+            var obj = (ScriptableObject)Activator.CreateInstance(type, true);
+            foreach (var message in new[] { "Awake", "OnEnable" })
+            {
+                var method = MonoBehaviour.FindMessage(type, message);
+                if (method == null) continue;
+                try
+                {
+                    method.Invoke(obj, BindingFlags.DoNotWrapExceptions, null, null, null);
+                }
+                catch (Exception e)
+                {
+                    Debug.LogException(e, obj);
+                }
+            }
+            return obj;
+        }
+
+        public static T CreateInstance<T>() where T : ScriptableObject { return (T)CreateInstance(typeof(T)); }
+    }
+}

@@ -1,0 +1,12 @@
+// Stand-in for Unity's UnityEngine.UnityException: the engine's own exception type.
+using System;
+
+namespace UnityEngine
+{
+    public class UnityException : Exception
+    {
+        public UnityException() { }
+        public UnityException(string message) : base(message) { }
+        public UnityException(string message, Exception innerException) : base(message, innerException) { }
+    }
+}
