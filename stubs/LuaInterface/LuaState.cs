@@ -701,14 +701,15 @@ return H
         public void Dispose()
         {
             if (Lua == null) return;
+            // Close first: the __gc of the objects still in Lua runs while this state is still found by its handle.
+            Lua.Close();
             lock (states)
             {
                 states.Remove(L);
                 List<IntPtr> dead = new List<IntPtr>();
-                foreach (var kv in threads) if (kv.Value.MainThread.Handle == L) dead.Add(kv.Key);
+                foreach (var kv in threads) if (kv.Value.MainThread == Lua) dead.Add(kv.Key);
                 foreach (IntPtr d in dead) threads.Remove(d);
             }
-            Lua.Close();
             Lua = null;
         }
     }

@@ -60,6 +60,7 @@ namespace UnityEngine
         public Vector3 TransformPoint(float x, float y, float z) { return TransformPoint(new Vector3(x, y, z)); }
         public Vector3 InverseTransformPoint(Vector3 position) { return worldToLocalMatrix.MultiplyPoint3x4(position); }
         public Vector3 InverseTransformPoint(float x, float y, float z) { return InverseTransformPoint(new Vector3(x, y, z)); }
+
         // ---- hierarchy ----
 
         public Transform parent { get { return m_Parent; } set { SetParent(value, true); } }

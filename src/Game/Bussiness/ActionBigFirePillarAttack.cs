@@ -1,6 +1,5 @@
 using UnityEngine;
 using Game.BussinessData;
-using static Game.BussinessData.SkinData;
 using Newtonsoft.Json.Linq;
 
 namespace Game.Bussiness

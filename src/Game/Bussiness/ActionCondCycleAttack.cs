@@ -1,7 +1,6 @@
 using System.Collections.Generic;
 using UnityEngine;
 using Game.BussinessData;
-using static Game.BussinessData.SkinData;
 using Newtonsoft.Json.Linq;
 
 namespace Game.Bussiness

@@ -1,5 +1,4 @@
 using Game.Asset;
-using Game.BussinessData.RangeDefine;
 using UnityEngine;
 
 namespace Game.Bussiness{

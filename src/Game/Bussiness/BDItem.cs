@@ -2,7 +2,6 @@ namespace Game.Bussiness
 {
     using System;
     using LuaInterface;
-    using Logic;
 
     /// <summary>
     /// A pair of hero id and BD skill id received from Lua or JSON.

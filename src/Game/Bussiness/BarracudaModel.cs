@@ -4,7 +4,6 @@ using LitJson;
 using Newtonsoft.Json;
 using System.Diagnostics;
 using UnityEngine.Rendering;
-using DG.Tweening.Plugins;
 using System.Collections.Generic;
 using Game.BussinessData;
 using Game.Logic;

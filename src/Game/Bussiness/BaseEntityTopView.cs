@@ -1,5 +1,4 @@
 using Game.Bussiness;
-using Proto;
 using UnityEngine;
 using UnityEngine.UI;
 

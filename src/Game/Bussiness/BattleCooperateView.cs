@@ -7,7 +7,6 @@ using LuaInterface;
 using Game.Logic;
 using Game.BussinessData;
 using static Game.BussinessData.DT;
-using Raldetra;
 
 namespace Game.Bussiness
 {

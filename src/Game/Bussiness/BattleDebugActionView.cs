@@ -1,11 +1,7 @@
 using DG.Tweening;
-using DG.Tweening.Core.Surrogates;
-using Game.BussinessData.DT;
+using static Game.BussinessData.DT;
 using Game.BussinessData;
-using Game.Core.Bussiness;
 using Game.Logic;
-using GameBase;
-using HybridCLR;
 using LitJson;
 using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;
@@ -14,25 +10,14 @@ using System.Collections.Generic;
 using System.Diagnostics;
 using System.IO;
 using System.Linq;
-using TapTap.Login;
-using ToLuaInterface;
 using TMPro;
 using UniRx;
-using Unity.Burst;
-using Unity.Jobs;
 using Unity.Mathematics;
 using UnityEngine;
-using UnityEngine.Android;
-using UnityEngine.Assertions;
-using UnityEngine.Audio;
-using UnityEngine.Device;
 using UnityEngine.Events;
-using UnityEngine.Playables;
-using UnityEngine.Profiling;
 using UnityEngine.SceneManagement;
 using UnityEngine.UI;
 using static Game.Bussiness.BuffBase;
-using static UnityEngine.GraphicsBuffer;
 
 namespace Game.Bussiness
 {

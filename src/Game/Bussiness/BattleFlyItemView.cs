@@ -1,7 +1,5 @@
-using Beyond;
 using Game.Bussiness;
 using Game.BussinessData;
-using HotfixCenter;
 using LitJson;
 using System;
 using System.Collections.Generic;

@@ -1,10 +1,6 @@
 using Game.BussinessData;
-using Game.BussinessPool;
 using Game.Logic;
-using Game.Envir;
-using Game.Resource;
-using BattleDefine;
-using Game.View;
+using static Game.Bussiness.BattleDefine;
 
 namespace Game.Bussiness
 {

@@ -1,14 +1,10 @@
 using System.Collections.Generic;
 using System;
 using Game.BussinessData;
-using Game.BussinessPool;
 using Game.Logic;
-using Game.Envir;
 using System.Linq;
 using System.IO;
-using Game.Resource;
-using BattleDefine;
-using Game.View;
+using static Game.Bussiness.BattleDefine;
 
 namespace Game.Bussiness
 {

@@ -4,10 +4,8 @@ using DG.Tweening;
 using UnityEngine;
 using UnityEngine.UI;
 using Game.Bussiness;
-using Game.BussinessData.DT;
+using static Game.BussinessData.DT;
 using Game.Logic;
-using Game.Logic.Pvp;
-using Game.Protocol;
 
 namespace Game.Bussiness
 {

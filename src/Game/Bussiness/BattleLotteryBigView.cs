@@ -5,8 +5,8 @@ using UnityEngine.UI;
 using UnityEngine.Events;
 using Game.Logic;
 using Game.BussinessData;
-using Game.BussinessData.DT;
-using static BattleDefine;
+using static Game.BussinessData.DT;
+using static Game.Bussiness.BattleDefine;
 
 namespace Game.Bussiness
 {

@@ -3,7 +3,7 @@ using System.Collections.Generic;
 using UnityEngine;
 using UnityEngine.UI;
 using Game.BussinessData;
-using Game.BussinessData.DT;
+using static Game.BussinessData.DT;
 using Game.Logic;
 
 namespace Game.Bussiness

@@ -3,11 +3,9 @@ using UnityEngine;
 using UnityEngine.UI;
 using DG.Tweening;
 using System;
-using BattleLogic;
-using MILELOR.Common;
 using TMPro;
 using Game.BussinessData;
-using Game.BussinessData.DT;
+using static Game.BussinessData.DT;
 using UnityEngine.SceneManagement;
 namespace Game.Bussiness
 {

@@ -7,16 +7,10 @@ using System.Collections.Generic;
 using Game.Asset;
 using Game.Logic;
 using Game.BussinessData;
-using Game.BussinessData.DT;
+using static Game.BussinessData.DT;
 using Spine.Unity;
-using UnityEngine.UI.Extensions;
 using Spine.Unity.AttachmentTools;
-using EpicToonFX;
-using CustomizeRendering;
-using BestHTTP.SeverSentEvents;
 using LuaInterface;
-using Kit;
-using PathologicalGames;
 using Unity.Mathematics;
 using UnityEngine.Events;
 

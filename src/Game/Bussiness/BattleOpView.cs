@@ -7,7 +7,6 @@ using UnityEngine;
 using UnityEngine.UI;
 using Game.Logic;
 using static Game.Bussiness.BattleOpView;
-using cspbproto;
 /***
  * 货币面板OP处理
  */

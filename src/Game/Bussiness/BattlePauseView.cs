@@ -1,7 +1,7 @@
 using System;
 using UnityEngine;
 using UnityEngine.UI;
-using Game.BussinessData.DT;
+using static Game.BussinessData.DT;
 
 namespace Game.Bussiness
 {

@@ -5,7 +5,7 @@ using Game.BussinessData;
 using Game.Logic;
 using UnityEngine;
 using UnityEngine.UI;
-using Game.BussinessData.DT;
+using static Game.BussinessData.DT;
 using UnityEngine.Events;
 
 

@@ -4,10 +4,8 @@ using UnityEngine;
 using UnityEngine.UI;
 using Game.BussinessData;
 using Game.Logic;
-using CustomLib;
 using TimeTools = Game.Logic.TimeTools;
 using Utils = Game.Logic.Utils;
-using ProtoBuf;
 using BaseUtils = Game.Logic.BaseUtils;
 
 namespace Game.Bussiness

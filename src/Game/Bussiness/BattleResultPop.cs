@@ -1,14 +1,8 @@
 using System;
 using System.Collections.Generic;
 using DG.Tweening;
-using EL;
-using EL2DGcore.ActionCore;
 using Game.Logic;
-using Game.UI;
 using Game.BussinessData;
-using Game.Cmd;
-using EL2DGcore.LuaBehaviour;
-using EL.DialogClassics;
 using UnityEngine;
 
 namespace Game.Bussiness

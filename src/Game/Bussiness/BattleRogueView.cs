@@ -1,10 +1,7 @@
-using Client;
-using Debugger;
 using DG.Tweening;
 using Game.BussinessData;
 using Game.Logic;
 using LuaInterface;
-using MTUnity.Utilitys;
 using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;
 using Spine.Unity;

@@ -1,13 +1,9 @@
 using System;
 using System.Collections.Generic;
-using Client;
-using Debugger;
 using DG.Tweening;
 using Game.BussinessData;
 using Game.Logic;
 using LuaInterface;
-using MTUniTaskPool;
-using MTUnity.Utilitys;
 using UnityEngine;
 using UnityEngine.Events;
 using UnityEngine.UI;

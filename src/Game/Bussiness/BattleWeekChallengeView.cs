@@ -4,7 +4,7 @@ using Unity.Mathematics;
 using UnityEngine;
 using UnityEngine.UI;
 using Game.Logic;
-using Game.BussinessData.DT;
+using static Game.BussinessData.DT;
 using Game.BussinessData;
 
 namespace Game.Bussiness

@@ -1262,7 +1262,7 @@ namespace Game.Bussiness
         /// <summary>
         /// 设置删除
         /// </summary>
-        public void SetRemove(bool flag)
+        public void SetRemove(bool flag = true)
         {
             isRemove = flag;
             if (!flag)

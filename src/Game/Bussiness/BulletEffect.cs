@@ -1,12 +1,5 @@
-using ConfigTable;
-using Core;
-using Debugger;
 using Game.Logic;
 using UnityEngine;
-using Core.DoTween;
-using Game.GameResource.Hero;
-using Game.Rendering;
-using Game.Scene;
 
 namespace Game.Bussiness
 {

@@ -1,7 +1,6 @@
 using System;
 using System.IO;
 using System.Text;
-using Game.Core;
 
 namespace Game.Bussiness
 {

@@ -6,7 +6,7 @@ namespace Game.Bussiness
     using Game.Logic;
     using Game.BussinessData;
 
-    public class ConfigUtils
+    public static class ConfigUtils
     {
         /// <summary>
         /// Appends lev as decimal digits after id, e.g. id 12 with lev 345 gives 12345.
@@ -84,7 +84,7 @@ namespace Game.Bussiness
         /// Unlike TryGetParamInt, this does not log. Convert throws on text that isn't numeric or
         /// on values out of range, and a present key holding null returns 0.
         /// </summary>
-        public static int GetParamInt(Dictionary<string, object> param, string key, int defaultValue = 0)
+        public static int GetParamInt(this Dictionary<string, object> param, string key, int defaultValue = 0)
         {
             if (param.TryGetValue(key, out var value))
             {
@@ -277,7 +277,7 @@ namespace Game.Bussiness
             return null;
         }
 
-        public static object GetParamObject(Dictionary<string, object> param, string key)
+        public static object GetParamObject(this Dictionary<string, object> param, string key)
         {
             if (param.TryGetValue(key, out var value))
             {
@@ -314,7 +314,7 @@ namespace Game.Bussiness
         }
 
         // [已废弃]获得该标识的整数值
-        public static int GetParamInt(Dictionary<string, DynamicValueInfo> param, string key, int defaultValue = 0)
+        public static int GetParamInt(this Dictionary<string, DynamicValueInfo> param, string key, int defaultValue = 0)
         {
             if (param.TryGetValue(key, out var value))
             {
@@ -334,7 +334,7 @@ namespace Game.Bussiness
         }
 
         // [已废弃]获得该标识的字符串值
-        public static string GetParamString(Dictionary<string, DynamicValueInfo> param, string key)
+        public static string GetParamString(this Dictionary<string, DynamicValueInfo> param, string key)
         {
             if (param.TryGetValue(key, out var value))
             {
@@ -344,7 +344,7 @@ namespace Game.Bussiness
         }
 
         // [已废弃]获得该标识的字符串值
-        public static string GetParamString(Dictionary<string, DynamicValueInfo> param, string key, string defaultValue)
+        public static string GetParamString(this Dictionary<string, DynamicValueInfo> param, string key, string defaultValue)
         {
             if (param.TryGetValue(key, out var value))
             {
@@ -417,7 +417,7 @@ namespace Game.Bussiness
             return null;
         }
 
-        public static List<int> GetParamIntArray(Dictionary<string, DynamicValueInfo> param, string key)
+        public static List<int> GetParamIntArray(this Dictionary<string, DynamicValueInfo> param, string key)
         {
             if (param.TryGetValue(key, out var value))
             {
@@ -535,7 +535,7 @@ namespace Game.Bussiness
             }
         }
 
-        public static List<string> GetParamStringArray(Dictionary<string, DynamicValueInfo> param, string key)
+        public static List<string> GetParamStringArray(this Dictionary<string, DynamicValueInfo> param, string key)
         {
             if (param.TryGetValue(key, out var value))
             {

@@ -1,12 +1,10 @@
 using System;
 using System.Collections.Generic;
-using Unity.Burst.Intrinsics;
 using Unity.Mathematics;
 using UnityEngine.EventSystems;
 using Object = System.Object;
 
 using Game.BussinessData;
-using WarSkillAPI.skill;
 
 namespace Game.Bussiness
 {

@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using Debugger;
 using Game.BussinessData;
 using Game.Logic;
 using UnityEngine;

@@ -1,7 +1,4 @@
 using Game.BussinessData;
-using Game.View;
-using Game.Utils;
-using Game.GameData;
 using Game.Logic;
 
 namespace Game.Bussiness

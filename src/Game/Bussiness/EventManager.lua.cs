@@ -1,8 +1,7 @@
 using System.Collections.Generic;
 using UnityEngine;
-using Game.BussinessData.DT;
+using static Game.BussinessData.DT;
 using Game.BussinessData;
-using Debugger;
 
 namespace Game.Bussiness
 {
@@ -251,7 +250,7 @@ namespace Game.Bussiness
 		/// <summary>
 		/// Removal spreads to all children. Clearing the flag does not restore them.
 		/// </summary>
-		public void SetRemove(bool flag)
+		public void SetRemove(bool flag = true)
 		{
 			isRemove = flag;
 			CheckRemoveChild();

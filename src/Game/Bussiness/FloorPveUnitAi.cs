@@ -1,5 +1,3 @@
-using Battle.Play.AI;
-using Battle.Play.FindEntity;
 using Game.BussinessData;
 
 namespace Game.Bussiness

@@ -1,10 +1,4 @@
 using System.Collections.Generic;
-using Battle.Play;
-using Battle.Play.AI;
-using Battle.Play.FindEntity;
-using Battle.Play.Geometry;
-using Battle.Play.Event;
-using Battle.Play.Event.ShadowSummon;
 using Game.BussinessData;
 
 namespace Game.Bussiness

@@ -1,5 +1,3 @@
-using Battle.Play.AI;
-using Battle.Play.FindEntity;
 
 
 namespace Game.Bussiness

@@ -1,9 +1,4 @@
-using Battle.Play.AI;
-using Battle.Play.FindEntity;
-using Battle.Play.Event;
-using Battle.Play.Event.MoveAutoAi;
 using Game.BussinessData;
-using Battle.Play;
 
 namespace Game.Bussiness
 {

@@ -1,9 +1,6 @@
 using System.Collections.Generic;
 using System.Linq;
-using Game.BussinessData.BP;
-using Game.BussinessData.BE;
-using Game.BussinessData.DT;
-using Game.BussinessData.SE;
+using static Game.BussinessData.DT;
 using Game.Logic;
 
 

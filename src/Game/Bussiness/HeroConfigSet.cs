@@ -1,7 +1,7 @@
 using System.Collections.Generic;
 using System.Linq;
 using Game.BussinessData;
-using HeroEnum;
+using static Game.Bussiness.HeroEnum;
 namespace Game.Bussiness
 {
 

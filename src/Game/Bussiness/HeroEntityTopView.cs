@@ -1,10 +1,6 @@
-using Com.Proto;
 using DG.Tweening;
-using Game.BussinessData.DT;
-using Game.Common;
+using static Game.BussinessData.DT;
 using Game.Logic;
-using Game.Logic.Scheme;
-using Game.Vendor.Core.Common;
 using UnityEngine;
 using UnityEngine.UI;
 

@@ -1,8 +1,6 @@
 using System.Collections.Generic;
-using QFramework;
 using Game.Logic;
 using Game.BussinessData;
-using Game.BussinessData.ConfigData;
 
 namespace Game.Bussiness
 {

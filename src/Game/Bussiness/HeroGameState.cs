@@ -4,7 +4,7 @@ using System;
 using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;
-using HeroEnum;
+using static Game.Bussiness.HeroEnum;
 
 namespace Game.Bussiness
 {

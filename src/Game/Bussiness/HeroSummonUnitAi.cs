@@ -1,9 +1,4 @@
 using System.Collections.Generic;
-using Battle.Play.AI;
-using Battle.Play.Event;
-using Battle.Play.Event.MoveAutoAi;
-using Battle.Play.FindEntity;
-using Battle.Play.Geometry;
 using Game.BussinessData;
 
 

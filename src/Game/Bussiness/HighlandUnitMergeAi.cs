@@ -1,9 +1,7 @@
 using System;
 using System.Collections.Generic;
-using GamePublicBase;
 using Game.BussinessData;
 using UnityEngine;
-using PRO.Tools;
 
 namespace Game.Bussiness
 {

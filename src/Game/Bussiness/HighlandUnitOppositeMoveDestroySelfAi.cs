@@ -1,7 +1,5 @@
 using System.Collections.Generic;
 using UnityEngine;
-using GamePublicBase;
-using PRO.Tools;
 using Unity.Mathematics;
 
 namespace Game.Bussiness

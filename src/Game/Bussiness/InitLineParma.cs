@@ -1,4 +1,4 @@
-using Game.Bussiness.BattleDefine;
+using static Game.Bussiness.BattleDefine;
 using UnityEngine;
 
 namespace Game.Bussiness

@@ -1,6 +1,5 @@
 using Game.Bussiness;
 using Game.Logic;
-using HeroEnum;
 using LuaInterface;
 using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;

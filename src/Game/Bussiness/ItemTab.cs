@@ -1,8 +1,6 @@
 using UnityEngine;
 using UnityEngine.UI;
-using MILELOR.Common;
 using DG.Tweening;
-using BattleLogic;
 using LitJson;
 using Game.BussinessData;
 

@@ -1,5 +1,4 @@
 using System;
-using Debugger;
 using UnityEngine;
 using System.Collections.Generic;
 using UnityEngine.UI;

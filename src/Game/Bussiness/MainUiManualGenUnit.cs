@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using BD.Common;
 using Game.BussinessData;
 using UnityEngine;
 

@@ -6,7 +6,7 @@ using Game.Bussiness;
 using UnityEngine;
 using UnityEngine.UI;
 using UnityEngine.EventSystems;
-using TouchDefine;
+using static Game.Bussiness.TouchDefine;
 
 namespace Game.Bussiness
 {

@@ -5,7 +5,7 @@ using UnityEngine.UI;
 using UnityEngine.Rendering.Universal;
 using LuaInterface;
 
-using Game.BussinessData.DT;
+using static Game.BussinessData.DT;
 using Game.BussinessData;
 
 namespace Game.Bussiness

@@ -1,12 +1,8 @@
 using Game.Logic;
-using Game.Common;
 using UnityEngine;
 using UnityEngine.UI;
-using Com.Proto;
-using Game.Logic.Scheme;
-using Game.Vendor.Core.Common;
 using Game.BussinessData;
-using Game.BussinessData.DT;
+using static Game.BussinessData.DT;
 using DG.Tweening;
 
 namespace Game.Bussiness

@@ -1,6 +1,5 @@
 namespace Game.Bussiness
 {
-    using DocTable;
     using Game.BussinessData;
     using Game.Logic;
     using LitJson;
@@ -9,7 +8,6 @@ namespace Game.Bussiness
     using System;
     using Unity.Mathematics;
     using UnityEngine;
-    using UnityEngine.Assertions;
     using UnityEngine.UI;
     using BindField = BindFieldAttribute;
     using Bind = BindAttribute;

@@ -1,6 +1,5 @@
 namespace Game.Bussiness
 {
-    using DocTable;
     using Game.BussinessData;
     using Game.Logic;
     using LitJson;
@@ -8,7 +7,6 @@ namespace Game.Bussiness
     using Spine.Unity;
     using Unity.Mathematics;
     using UnityEngine;
-    using UnityEngine.Assertions;
     using UnityEngine.UI;
     using BindField = BindFieldAttribute;
     using Bind = BindAttribute;

@@ -1,6 +1,5 @@
 namespace Game.Bussiness
 {
-    using DocTable;
     using Game.BussinessData;
     using Game.Logic;
     using LitJson;
@@ -10,7 +9,6 @@ namespace Game.Bussiness
     using System.Linq;
     using Unity.Mathematics;
     using UnityEngine;
-    using UnityEngine.Assertions;
     using UnityEngine.UI;
     using BindField = BindFieldAttribute;
     using Bind = BindAttribute;

@@ -1,11 +1,9 @@
-using Debugger;
 using UnityEngine;
 using UnityEngine.UI;
 using DG.Tweening;
 using Game.Bussiness;
 using Game.BussinessData;
 using Game.Logic;
-using main;
 
 
 namespace Game.Bussiness {

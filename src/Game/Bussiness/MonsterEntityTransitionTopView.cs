@@ -1,11 +1,9 @@
 using DG.Tweening;
-using Debugger;
 using UnityEngine;
 using UnityEngine.UI;
 using Game.Bussiness;
 using Game.BussinessData;
 using Game.Logic;
-using main;
 
 
 namespace Game.Bussiness {

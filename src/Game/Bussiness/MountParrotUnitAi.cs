@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using PRO.Tools;
 using Unity.Mathematics;
 using UnityEngine;
 

@@ -1,5 +1,4 @@
 using UnityEngine;
-using TinyDB;
 
 namespace Game.Bussiness
 {

@@ -1,12 +1,9 @@
 using System.Collections.Generic;
 using UnityEngine;
-using PureMVC.Interfaces;
 using Game.BussinessData;
-using PureMVC.Patterns;
 using System;
 using Game.Logic;
-using Game.BussinessData.DT;
-using Debugger;
+using static Game.BussinessData.DT;
 
 namespace Game.Bussiness
 {

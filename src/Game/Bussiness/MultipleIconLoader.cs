@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using Debugger;
 using Game.Asset;
 using UnityEngine;
 using UnityEngine.UI;

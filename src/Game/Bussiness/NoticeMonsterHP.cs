@@ -1,6 +1,4 @@
 using System.Collections.Generic;
-using Google.Protobuf.Collections;
-using Sc;
 using UnityEngine;
 
 namespace Game.Bussiness

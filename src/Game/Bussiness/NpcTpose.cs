@@ -1,4 +1,3 @@
-using HotClass.Battle;
 using Spine;
 using Spine.Unity;
 using System;

@@ -2,7 +2,6 @@ using Unity.Mathematics;
 using UnityEngine;
 using Newtonsoft.Json;
 using Game.Logic;
-using Unity.Collections;
 
 namespace Game.Bussiness
 {

@@ -2,7 +2,7 @@ using System;
 using UnityEngine;
 using System.Collections.Generic;
 using DG.Tweening;
-using Game.BussinessData.DT;
+using static Game.BussinessData.DT;
 using Game.Logic;
 using UnityEngine.UI;
 

@@ -1,6 +1,6 @@
 using System.Collections.Generic;
 using Game.BussinessData;
-using Game.BussinessData.DT;
+using static Game.BussinessData.DT;
 using UnityEngine;
 
 namespace Game.Bussiness

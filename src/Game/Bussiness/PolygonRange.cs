@@ -1,5 +1,4 @@
 using Game.Asset;
-using Game.BussinessData.RangeDefine;
 using System;
 using UnityEngine;
 

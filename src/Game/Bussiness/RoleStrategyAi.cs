@@ -1,6 +1,4 @@
-using Game.Proxy;
 using System.Collections.Generic;
-using Framework.Core;
 
 namespace Game.Bussiness
 {

@@ -1,7 +1,3 @@
-using Battle;
-using Data;
-using Game.Logic.OperationCommand;
-using KvData;
 using LitJson;
 using Newtonsoft.Json.Linq;
 using System.Collections.Generic;

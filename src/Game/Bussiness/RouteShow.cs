@@ -1,6 +1,6 @@
 using System;
 using System.Collections.Generic;
-using Game.BussinessData.DT;
+using static Game.BussinessData.DT;
 using Game.BussinessData;
 using Game.Logic;
 using UnityEngine;

@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using Game.Logic;
-using Game.Proto;
 using UnityEngine;
 using UnityEngine.Events;
 using UnityEngine.UI;

@@ -1,9 +1,7 @@
 using System;
 using System.Linq;
 using Game.Bussiness;
-using Game.BussinessData.BE;
-using Game.BussinessData.BP;
-using Game.BussinessData.DT;
+using static Game.BussinessData.DT;
 using Game.Logic;
 using Newtonsoft.Json;
 using UnityEngine;

@@ -1,4 +1,4 @@
-using Game.BussinessData.SoundData;
+using static Game.BussinessData.SoundData;
 using UnityEngine;
 
 namespace Game.Bussiness

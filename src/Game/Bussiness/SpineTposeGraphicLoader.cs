@@ -8,7 +8,7 @@ using Spine.Unity;
 using System;
 using UnityEngine.Events;
 using Game.Bussiness;
-using Game.BussinessData.DT;
+using static Game.BussinessData.DT;
 
 namespace Game.Bussiness
 {

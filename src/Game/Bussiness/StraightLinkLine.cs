@@ -4,7 +4,7 @@ using Game;
 using Game.Bussiness;
 using Game.Logic;
 using Game.BussinessData;
-using Game.BussinessData.DT;
+using static Game.BussinessData.DT;
 
 namespace Game.Bussiness
 {

@@ -1,5 +1,5 @@
 using UnityEngine;
-using Game.BussinessData.DT;
+using static Game.BussinessData.DT;
 using Game.BussinessData;
 
 namespace Game.Bussiness

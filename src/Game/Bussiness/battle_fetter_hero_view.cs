@@ -2,7 +2,7 @@ using System;
 using System.Collections.Generic;
 using Game.Bussiness;
 using Game.BussinessData;
-using Game.BussinessData.DT;
+using static Game.BussinessData.DT;
 using Game.Logic;
 using UnityEngine;
 using UnityEngine.EventSystems;
