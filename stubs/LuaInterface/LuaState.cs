@@ -97,6 +97,22 @@ function H.module(parent, name)
   if type(t) ~= 'table' then t = {} rawset(parent, name, t) end
   return t
 end
+function H.get(t, k) return t[k] end
+function H.set(t, k, v) t[k] = v end
+function H.path(name)
+  local t = _G
+  for part in string.gmatch(name, '[^%.]+') do
+    if type(t) ~= 'table' and type(t) ~= 'userdata' then return nil end
+    t = t[part]
+  end
+  return t
+end
+function H.setpath(name, v)
+  local parent, key = _G, name
+  local dot = string.find(name, '%.[^%.]*$')
+  if dot then parent, key = H.path(string.sub(name, 1, dot - 1)), string.sub(name, dot + 1) end
+  if type(parent) == 'table' or type(parent) == 'userdata' then parent[key] = v end
+end
 function H.msgh(e)
   if type(e) ~= 'string' then e = tostring(e) end
   H.trace = debug.traceback('', 2)
@@ -112,7 +128,7 @@ return H
         public Lua Lua { get; private set; }
         public IntPtr L { get; private set; }
 
-        internal int helperRef, wrapRef, uboxRef, markRef, msghRef;
+        internal int helperRef, wrapRef, uboxRef, markRef, msghRef, getRef, setRef, pathRef, setPathRef;
         // Delegates handed to native code, kept so the GC does not free them.
         readonly List<object> keep = new List<object>();
         readonly List<object> objects = new List<object> { null };
@@ -121,6 +137,7 @@ return H
         readonly Dictionary<Type, int> classRefs = new Dictionary<Type, int>();
         readonly Dictionary<Type, int> metaCache = new Dictionary<Type, int>();
         readonly Stack<int> modules = new Stack<int>();
+        readonly Stack<bool> globalModules = new Stack<bool>();
         readonly ConcurrentQueue<int> deadRefs = new ConcurrentQueue<int>();
         int currentClass = -1;
         int gcFuncRef, enumToStringRef;
@@ -143,6 +160,10 @@ return H
             uboxRef = HelperRef("ubox");
             markRef = HelperRef("MARK");
             msghRef = HelperRef("msgh");
+            getRef = HelperRef("get");
+            setRef = HelperRef("set");
+            pathRef = HelperRef("path");
+            setPathRef = HelperRef("setpath");
             gcFuncRef = RawFunctionRef(CollectObject);
             enumToStringRef = FunctionRef(EnumToString);
 
@@ -267,22 +288,18 @@ return H
         void PushRefOn(Lua lua, int r) => lua.RawGetInteger(LuaRegistry.Index, r);
 
         // ---- registration (what the wraps and the binder call) ----
+        // BeginModule(null) opens the global table; a name opens (or makes) that table inside the open module.
         public void BeginModule(string name)
         {
-            if (name == null || modules.Count == 0 && name.Length == 0)
+            if (name == null || modules.Count == 0)
             {
                 Lua.PushGlobalTable();
                 modules.Push(Lua.Ref(LuaRegistry.Index));
+                globalModules.Push(true);
                 if (name == null) return;
             }
-            if (modules.Count == 0)
-            {
-                Lua.PushGlobalTable();
-                modules.Push(Lua.Ref(LuaRegistry.Index));
-                modules.Push(ModuleIn(modules.Peek(), name));
-                return;
-            }
             modules.Push(ModuleIn(modules.Peek(), name));
+            globalModules.Push(false);
         }
 
         int ModuleIn(int parent, string name)
@@ -293,7 +310,9 @@ return H
 
         public void EndModule()
         {
-            if (modules.Count > 0) Lua.Unref(LuaRegistry.Index, modules.Pop());
+            if (modules.Count == 0) return;
+            Lua.Unref(LuaRegistry.Index, modules.Pop());
+            globalModules.Pop();
         }
 
         void CallHelper(string name, Action pushArgs, int results)
@@ -365,9 +384,7 @@ return H
 
         int CurrentModule()
         {
-            if (modules.Count > 0) return modules.Peek();
-            Lua.PushGlobalTable();
-            modules.Push(Lua.Ref(LuaRegistry.Index));
+            if (modules.Count == 0) BeginModule(null);
             return modules.Peek();
         }
 
@@ -378,12 +395,13 @@ return H
             return i > 0 ? n.Substring(0, i) : n;
         }
 
-        // Inside an open module (other than the global table) a class goes into it; otherwise under its namespace.
+        // Inside an open module (other than the global table) a class goes into it; otherwise under its namespace
+        // (and its declaring types), made from the global table.
         void Place(int cls, Type t, string name)
         {
             int parent;
             bool owned = false;
-            if (modules.Count > 1)
+            if (modules.Count > 0 && !globalModules.Peek())
                 parent = modules.Peek();
             else
             {
@@ -632,12 +650,15 @@ return H
         }
 
         // ---- globals ----
+        // Globals by dotted path ("Facade", "UnityEngine.GameObject"); indexing runs protected, so a Lua error is a LuaException.
         public object this[string fullPath]
         {
             get
             {
                 int top = Lua.GetTop();
-                PushPath(fullPath);
+                PushRef(pathRef);
+                Lua.PushString(fullPath);
+                PCall(1, 1);
                 object o = ToLua.ToVarObject(L, -1);
                 Lua.SetTop(top);
                 return o;
@@ -645,32 +666,11 @@ return H
             set
             {
                 int top = Lua.GetTop();
-                int dot = fullPath.LastIndexOf('.');
-                if (dot < 0) Lua.PushGlobalTable(); else PushPath(fullPath.Substring(0, dot));
-                if (Lua.Type(-1) == LuaType.Table)
-                {
-                    Lua.PushString(fullPath.Substring(dot + 1));
-                    ToLua.Push(L, value);
-                    Lua.SetTable(-3);
-                }
+                PushRef(setPathRef);
+                Lua.PushString(fullPath);
+                ToLua.Push(L, value);
+                PCall(2, 0);
                 Lua.SetTop(top);
-            }
-        }
-
-        void PushPath(string fullPath)
-        {
-            Lua.PushGlobalTable();
-            foreach (string part in fullPath.Split('.'))
-            {
-                if (Lua.Type(-1) != LuaType.Table && Lua.Type(-1) != LuaType.UserData)
-                {
-                    Lua.Pop(1);
-                    Lua.PushNil();
-                    return;
-                }
-                Lua.PushString(part);
-                Lua.GetTable(-2);
-                Lua.Remove(-2);
             }
         }
 

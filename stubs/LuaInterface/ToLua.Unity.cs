@@ -53,7 +53,7 @@ namespace LuaInterface
             for (int i = 0; i < n; i++)
             {
                 lua.PushString(names[i]);
-                lua.GetTable(abs);
+                lua.RawGet(abs);
                 v[i] = (float)lua.ToNumber(-1);
                 lua.Pop(1);
             }

@@ -16,7 +16,7 @@ namespace Game.Bussiness
             // data for rogueId. A missing key there throws KeyNotFoundException.
             if (TryGetString("英雄ID") == "肉鸽英雄ID")
             {
-                var cellData = RogueData.data_hero_rogue_id_to_data[rogueId];
+                var cellData = DT.RogueData.data_hero_rogue_id_to_data[rogueId];
                 heroId = cellData.hero_id;
             }
             else

@@ -58,7 +58,7 @@ namespace Game.Bussiness {
 	        BattleEventParam eventParam = new BattleEventParam() {
 		        callParam = OnCreateUnit,
 	        };
-	        battleEventCtrl.AddListener(BattleEventDefine.PreCreateMonster, eventParam);
+	        battleEventCtrl.AddListener(BattleDefine.Event.queue_create_unit, eventParam);
         }
 
         public long OnCreateUnit(BattleEventCallParam _param, int eventType) {

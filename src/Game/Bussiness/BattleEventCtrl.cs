@@ -156,7 +156,7 @@ namespace Game.Bussiness
         public void OnSkillPreReadyAtk(int relId, int targetId, int skillId)
         {
             FifoSet<BattleEventParam> records;
-            if (dicEventListener[BattleDefine.BattleEvent.PreReadyAtk].TryGetValue(relId,out records))
+            if (dicEventListener[BattleDefine.Event.skill_pre_ready_atk].TryGetValue(relId,out records))
             {
                 foreach (var ev in records.Items())
                 {
@@ -169,7 +169,7 @@ namespace Game.Bussiness
                     // writes into it are not seen by the next.
                     BattleEventSkillPreReadyAtkCallParam param = new BattleEventSkillPreReadyAtkCallParam();
                     param.targetId = targetId;
-                    ev.callBase(param, BattleDefine.BattleEvent.PreReadyAtk);
+                    ev.callBase(param, BattleDefine.Event.skill_pre_ready_atk);
                 }
             }
         }
@@ -181,7 +181,7 @@ namespace Game.Bussiness
         public void OnSkillReadyAtk(int relId, int targetId, int skillId, bool isEnergyAtk = false)
         {
             FifoSet<BattleEventParam> records;
-            if (dicEventListener[BattleDefine.BattleEvent.ReadyAtk].TryGetValue(relId, out records))
+            if (dicEventListener[BattleDefine.Event.skill_ready_atk].TryGetValue(relId, out records))
             {
                 foreach (var ev in records.Items())
                 {
@@ -193,7 +193,7 @@ namespace Game.Bussiness
                     BattleEventSkillReadyAtkCallParam param = new BattleEventSkillReadyAtkCallParam();
                     param.targetId = targetId;
                     param.isEnergyAtk = isEnergyAtk;
-                    ev.callBase(param, BattleDefine.BattleEvent.ReadyAtk);
+                    ev.callBase(param, BattleDefine.Event.skill_ready_atk);
                 }
             }
         }
@@ -207,7 +207,7 @@ namespace Game.Bussiness
         {
             FifoSet<BattleEventParam> records;
             //注册事件时没有指定实体ID匹配所有
-            foreach (var ev in eventListener.Get(BattleDefine.BattleEvent.SkillAtk).Items())
+            foreach (var ev in eventListener.Get(BattleDefine.Event.skill_atk).Items())
             {
                 bool mainTargetCheck = true;
                 // A listener flagged isMainTarget only fires for the hit on the main target.
@@ -239,10 +239,10 @@ namespace Game.Bussiness
                 param.atkDmg = resultValue;
                 param.isEnergyAtk = isEnergyAtk;
                 param.venomCrit = hitParam.venomCrit;
-                ev.callBase(param, BattleDefine.BattleEvent.SkillAtk);
+                ev.callBase(param, BattleDefine.Event.skill_atk);
             }
             //注册了实体ID(目前没用)
-            if (dicEventListener[BattleDefine.BattleEvent.SkillAtk].TryGetValue(relId, out records))
+            if (dicEventListener[BattleDefine.Event.skill_atk].TryGetValue(relId, out records))
             {
                 foreach (var ev in records.Items())
                 {
@@ -271,7 +271,7 @@ namespace Game.Bussiness
                     param.atkDmg = resultValue;
                     param.isEnergyAtk = isEnergyAtk;
                     param.venomCrit = hitParam.venomCrit;
-                    ev.callBase(param, BattleDefine.BattleEvent.SkillAtk);
+                    ev.callBase(param, BattleDefine.Event.skill_atk);
                 }
             }
 
@@ -280,7 +280,7 @@ namespace Game.Bussiness
         public void OnSkillBatchAtk(int relId, List<int> targetEntitys, int skillId, BattleHitParam hitParam)
         {
             FifoSet<BattleEventParam> records;
-            if (dicEventListener[BattleDefine.BattleEvent.SkillBatchAtk].TryGetValue(relId, out records))
+            if (dicEventListener[BattleDefine.Event.skill_batch_atk].TryGetValue(relId, out records))
             {
                 foreach (var ev in records.Items())
                 {
@@ -300,7 +300,7 @@ namespace Game.Bussiness
                     param.skillBatchAtk = true;
                     param.relId = relId;
                     param.targetEntitys = targetEntitys;
-                    ev.callBase(param, BattleDefine.BattleEvent.SkillBatchAtk);
+                    ev.callBase(param, BattleDefine.Event.skill_batch_atk);
                 }
             }
         }
@@ -312,7 +312,7 @@ namespace Game.Bussiness
         public void OnBuffAtk(int relId, int targetEntityId, int buffId, int addBuffSkillId)
         {
             FifoSet<BattleEventParam> records;
-            foreach (var ev in eventListener.Get(BattleDefine.BattleEvent.BuffAtk).Items())
+            foreach (var ev in eventListener.Get(BattleDefine.Event.buff_atk).Items())
             {
                 bool skillCheck = true;
                 // dicNotSkillID is a blacklist and is checked before the whitelist. A skill listed
@@ -339,10 +339,10 @@ namespace Game.Bussiness
                 param.relId = relId;
                 param.targetId = targetEntityId;
                 param.buffId = buffId;
-                ev.callBase(param, BattleDefine.BattleEvent.BuffAtk);
+                ev.callBase(param, BattleDefine.Event.buff_atk);
             }
 
-            if (dicEventListener[BattleDefine.BattleEvent.BuffAtk].TryGetValue(relId, out records))
+            if (dicEventListener[BattleDefine.Event.buff_atk].TryGetValue(relId, out records))
             {
                 foreach (var ev in records.Items())
                 {
@@ -366,7 +366,7 @@ namespace Game.Bussiness
                     param.relId = relId;
                     param.targetId = targetEntityId;
                     param.buffId = buffId;
-                    ev.callBase(param, BattleDefine.BattleEvent.BuffAtk);
+                    ev.callBase(param, BattleDefine.Event.buff_atk);
                 }
             }
         }
@@ -374,7 +374,7 @@ namespace Game.Bussiness
         public void OnSkillAtkStep(int relId, int skillId)
         {
             FifoSet<BattleEventParam> records;
-            if (dicEventListener[BattleDefine.BattleEvent.SkillAtkStep].TryGetValue(relId, out records))
+            if (dicEventListener[BattleDefine.Event.skill_atk_step].TryGetValue(relId, out records))
             {
                 foreach (var ev in records.Items())
                 {
@@ -385,7 +385,7 @@ namespace Game.Bussiness
 
                     BattleEventSkillAtkStepCallParam param = new BattleEventSkillAtkStepCallParam();
                     param.relId = relId;
-                    ev.callBase(param, BattleDefine.BattleEvent.SkillAtkStep);
+                    ev.callBase(param, BattleDefine.Event.skill_atk_step);
                 }
             }
         }
@@ -397,7 +397,7 @@ namespace Game.Bussiness
         public void OnAtkMoveComplete(BattleBaseAtkEntity atkEntity, int relId, int skillId, VInt3 targetPos, int targetId = 0, bool isJump = false, bool isEnergyAtk = false)
         {
             FifoSet<BattleEventParam> records;
-            if (dicEventListener[BattleDefine.BattleEvent.AtkMoveComplete].TryGetValue(relId, out records))
+            if (dicEventListener[BattleDefine.Event.atk_move_complete].TryGetValue(relId, out records))
             {
                 foreach (var ev in records.Items())
                 {
@@ -432,7 +432,7 @@ namespace Game.Bussiness
                     {
                         continue;
                     }
-                    ev.callBase(param, BattleDefine.BattleEvent.AtkMoveComplete);
+                    ev.callBase(param, BattleDefine.Event.atk_move_complete);
                 }
             }
         }
@@ -440,7 +440,7 @@ namespace Game.Bussiness
         public void OnAtkMoveInit(int relId, int skillId, int targetId)
         {
             FifoSet<BattleEventParam> records;
-            if (dicEventListener[BattleDefine.BattleEvent.AtkMoveInit].TryGetValue(relId, out records))
+            if (dicEventListener[BattleDefine.Event.atk_move_init].TryGetValue(relId, out records))
             {
                 foreach (var ev in records.Items())
                 {
@@ -452,7 +452,7 @@ namespace Game.Bussiness
                     BattleEventAtkMoveInitCallParam param = new BattleEventAtkMoveInitCallParam();
                     param.skillId = skillId;
                     param.targetId = targetId;
-                    ev.callBase(param, BattleDefine.BattleEvent.AtkMoveInit);
+                    ev.callBase(param, BattleDefine.Event.atk_move_init);
                 }
             }
         }
@@ -464,7 +464,7 @@ namespace Game.Bussiness
         public void OnAtkAllBefore(int relId, int skillId, int allCount = 0, SkillRelTransInfo transInfo = null, int addProb = 0, int fireBoomCount = 0)
         {
             FifoSet<BattleEventParam> records;
-            if (dicEventListener[BattleDefine.BattleEvent.AtkAllBefore].TryGetValue(relId, out records))
+            if (dicEventListener[BattleDefine.Event.atk_all_before].TryGetValue(relId, out records))
             {
                 foreach (var ev in records.Items())
                 {
@@ -512,7 +512,7 @@ namespace Game.Bussiness
                     param.allCount = allCount;
                     param.transInfo = transInfo;
                     param.fireBoomCount = fireBoomCount;
-                    ev.callBase(param, BattleDefine.BattleEvent.AtkAllBefore);
+                    ev.callBase(param, BattleDefine.Event.atk_all_before);
                 }
             }
         }
@@ -524,7 +524,7 @@ namespace Game.Bussiness
         public void OnAtkEntityAtk(IEntityAble atkEntity, int relId, int targetId, int skillId, int directRelId)
         {
             FifoSet<BattleEventParam> records;
-            if (dicEventListener[BattleDefine.BattleEvent.AtkEntityAtk].TryGetValue(relId, out records))
+            if (dicEventListener[BattleDefine.Event.atk_entity_atk].TryGetValue(relId, out records))
             {
                 foreach (var ev in records.Items())
                 {
@@ -592,7 +592,7 @@ namespace Game.Bussiness
                         param.relId = relId;
                         param.targetId = targetId;
                         param.atkEntityTriggerNum = atkEntityTriggerNum;
-                        ev.callBase(param, BattleDefine.BattleEvent.AtkEntityAtk);
+                        ev.callBase(param, BattleDefine.Event.atk_entity_atk);
                     }
                 }
             }
@@ -605,7 +605,7 @@ namespace Game.Bussiness
         public void OnAtkEntityFirstAtk(IEntityAble atkEntity, int relId, int targetId, int skillId)
         {
             FifoSet<BattleEventParam> records;
-            if (dicEventListener[BattleDefine.BattleEvent.AtkEntityFirstAtk].TryGetValue(relId, out records))
+            if (dicEventListener[BattleDefine.Event.atk_entity_first_atk].TryGetValue(relId, out records))
             {
                 foreach (var ev in records.Items())
                 {
@@ -623,7 +623,7 @@ namespace Game.Bussiness
                     param.atkEntity = atkEntity;
                     param.relId = relId;
                     param.targetId = targetId;
-                    ev.callBase(param, BattleDefine.BattleEvent.AtkEntityFirstAtk);
+                    ev.callBase(param, BattleDefine.Event.atk_entity_first_atk);
                 }
             }
         }
@@ -635,7 +635,7 @@ namespace Game.Bussiness
         public void OnAtkEntityAllTargetFirstAtk(IEntityAble atkEntity, int relId, int targetId, int skillId, bool isEnergyAtk, int directRelId =0)
         {
             FifoSet<BattleEventParam> records;
-            if (dicEventListener[BattleDefine.BattleEvent.AtkEntityAllTargetFirstAtk].TryGetValue(relId, out records))
+            if (dicEventListener[BattleDefine.Event.atk_entity_all_target_first_atk].TryGetValue(relId, out records))
             {
                 foreach (var ev in records.Items())
                 {
@@ -676,7 +676,7 @@ namespace Game.Bussiness
                         param.relId = relId;
                         param.targetId = targetId;
                         param.isEnergyAtk = isEnergyAtk;
-                        ev.callBase(param, BattleDefine.BattleEvent.AtkEntityAllTargetFirstAtk);
+                        ev.callBase(param, BattleDefine.Event.atk_entity_all_target_first_atk);
                     }
 
                 }
@@ -690,7 +690,7 @@ namespace Game.Bussiness
         public void OnMarkAtkEntityAtk(IEntityAble atkEntity, int relId, int targetId, int skillId, bool isCrit)
         {
             FifoSet<BattleEventParam> records;
-            if (dicEventListener[BattleDefine.BattleEvent.MarkAtkEntityAtk].TryGetValue(relId, out records))
+            if (dicEventListener[BattleDefine.Event.mark_atk_entity_atk].TryGetValue(relId, out records))
             {
                 foreach (var ev in records.Items())
                 {
@@ -709,7 +709,7 @@ namespace Game.Bussiness
                     param.atkEntity = atkEntity;
                     param.relId = relId;
                     param.targetId = targetId;
-                    ev.callBase(param, BattleDefine.BattleEvent.MarkAtkEntityAtk);
+                    ev.callBase(param, BattleDefine.Event.mark_atk_entity_atk);
                 }
             }
         }
@@ -720,7 +720,7 @@ namespace Game.Bussiness
         public void OnAtkEntityTurnToward(BattleBaseAtkEntity atkEntity, int relId, int skillId, VInt3 targetPos, bool isEnergyAtk)
         {
             FifoSet<BattleEventParam> records;
-            if (dicEventListener[BattleDefine.BattleEvent.AtkEntityTurnToward].TryGetValue(relId, out records))
+            if (dicEventListener[BattleDefine.Event.atk_entity_turn_toward].TryGetValue(relId, out records))
             {
                 foreach (var ev in records.Items())
                 {
@@ -734,7 +734,7 @@ namespace Game.Bussiness
                     param.relId = relId;
                     param.targetPos = targetPos;
                     param.isEnergyAtk = isEnergyAtk;
-                    ev.callBase(param, BattleDefine.BattleEvent.AtkEntityTurnToward);
+                    ev.callBase(param, BattleDefine.Event.atk_entity_turn_toward);
                 }
             }
         }
@@ -745,7 +745,7 @@ namespace Game.Bussiness
         public void OnAtkEntityMoveBegin(BattleBaseAtkEntity atkEntity, int relId, int skillId, VInt3 targetPos, bool isEnergyAtk)
         {
             FifoSet<BattleEventParam> records;
-            if (dicEventListener[BattleDefine.BattleEvent.AtkEntityMoveBegin].TryGetValue(relId, out records))
+            if (dicEventListener[BattleDefine.Event.atk_entity_move_begin].TryGetValue(relId, out records))
             {
                 foreach (var ev in records.Items())
                 {
@@ -764,7 +764,7 @@ namespace Game.Bussiness
                     param.relId = relId;
                     param.targetPos = targetPos;
                     param.isEnergyAtk = isEnergyAtk;
-                    ev.callBase(param, BattleDefine.BattleEvent.AtkEntityMoveBegin);
+                    ev.callBase(param, BattleDefine.Event.atk_entity_move_begin);
                 }
             }
         }
@@ -775,7 +775,7 @@ namespace Game.Bussiness
         public void OnAtkEntityMoveBeginIntervalTime(BattleBaseAtkEntity atkEntity, int relId, int skillId, VInt3 targetPos)
         {
             FifoSet<BattleEventParam> records;
-            if (dicEventListener[BattleDefine.BattleEvent.AtkEntityMoveBeginIntervalTime].TryGetValue(relId, out records))
+            if (dicEventListener[BattleDefine.Event.atk_entity_move_begin_interval_time].TryGetValue(relId, out records))
             {
                 foreach (var ev in records.Items())
                 {
@@ -788,7 +788,7 @@ namespace Game.Bussiness
                     param.atkEntity = atkEntity;
                     param.relId = relId;
                     param.targetPos = targetPos;
-                    ev.callBase(param, BattleDefine.BattleEvent.AtkEntityMoveBeginIntervalTime);
+                    ev.callBase(param, BattleDefine.Event.atk_entity_move_begin_interval_time);
                 }
             }
         }
@@ -800,7 +800,7 @@ namespace Game.Bussiness
         public void OnAtkEntityMoveComplete(BattleBaseAtkEntity atkEntity, int relId, int skillId, VInt3 targetPos, VInt3 startPos, bool isEnergyAtk = false, int splitId = 0)
         {
             FifoSet<BattleEventParam> records;
-            if (dicEventListener[BattleDefine.BattleEvent.AtkEntityMoveComplete].TryGetValue(relId, out records))
+            if (dicEventListener[BattleDefine.Event.atk_entity_move_complete].TryGetValue(relId, out records))
             {
                 foreach (var ev in records.Items())
                 {
@@ -826,7 +826,7 @@ namespace Game.Bussiness
                     {
                         param.targetPos = startPos;
                     }
-                    ev.callBase(param, BattleDefine.BattleEvent.AtkEntityMoveComplete);
+                    ev.callBase(param, BattleDefine.Event.atk_entity_move_complete);
                 }
             }
         }
@@ -839,7 +839,7 @@ namespace Game.Bussiness
             int atkEntityTriggerNum= 0, int fixRangeSize = 0)
         {
             FifoSet<BattleEventParam> records;
-            if (dicEventListener[BattleDefine.BattleEvent.AtkEntityIntervalTime].TryGetValue(relId, out records))
+            if (dicEventListener[BattleDefine.Event.atk_entity_interval_time].TryGetValue(relId, out records))
             {
                 foreach (var ev in records.Items())
                 {
@@ -866,7 +866,7 @@ namespace Game.Bussiness
                     param.isEnergyAtk = isEnergyAtk;
                     param.atkEntityTriggerNum = atkEntityTriggerNum;
                     param.fixRangeSize = fixRangeSize;
-                    ev.callBase(param, BattleDefine.BattleEvent.AtkEntityIntervalTime);
+                    ev.callBase(param, BattleDefine.Event.atk_entity_interval_time);
                 }
             }
         }
@@ -877,7 +877,7 @@ namespace Game.Bussiness
         public void OnAtkEntityEnd(BattleBaseAtkEntity atkEntity, int relId, int skillId, VInt3 targetPos, bool isLoopEnd = false, bool isEnergyAtk = false)
         {
             FifoSet<BattleEventParam> records;
-            if (dicEventListener[BattleDefine.BattleEvent.AtkEntityEnd].TryGetValue(relId, out records))
+            if (dicEventListener[BattleDefine.Event.atk_entity_end].TryGetValue(relId, out records))
             {
                 foreach (var ev in records.Items())
                 {
@@ -902,7 +902,7 @@ namespace Game.Bussiness
                     param.relId = relId;
                     param.targetPos = targetPos;
                     param.isEnergyAtk = isEnergyAtk;
-                    ev.callBase(param, BattleDefine.BattleEvent.AtkEntityEnd);
+                    ev.callBase(param, BattleDefine.Event.atk_entity_end);
                 }
             }
         }
@@ -913,7 +913,7 @@ namespace Game.Bussiness
         public void OnAtkEntityEndBefore(BattleBaseAtkEntity atkEntity, int relId, int skillId, VInt3 targetPos, bool isEnergyAtk)
         {
             FifoSet<BattleEventParam> records;
-            if (dicEventListener[BattleDefine.BattleEvent.AtkEntityEndBefore].TryGetValue(relId, out records))
+            if (dicEventListener[BattleDefine.Event.atk_entity_end_before].TryGetValue(relId, out records))
             {
                 foreach (var ev in records.Items())
                 {
@@ -927,7 +927,7 @@ namespace Game.Bussiness
                     param.relId = relId;
                     param.targetPos = targetPos;
                     param.isEnergyAtk = isEnergyAtk;
-                    ev.callBase(param, BattleDefine.BattleEvent.AtkEntityEndBefore);
+                    ev.callBase(param, BattleDefine.Event.atk_entity_end_before);
                 }
             }
         }
@@ -938,7 +938,7 @@ namespace Game.Bussiness
         public void OnAtkEntityCreate(BattleBaseAtkEntity atkEntity, int relId, int skillId)
         {
             FifoSet<BattleEventParam> records;
-            if (dicEventListener[BattleDefine.BattleEvent.AtkEntityCreate].TryGetValue(relId, out records))
+            if (dicEventListener[BattleDefine.Event.atk_entity_create].TryGetValue(relId, out records))
             {
                 foreach (var ev in records.Items())
                 {
@@ -950,7 +950,7 @@ namespace Game.Bussiness
                     BattleEventAtkEntityCreateCallParam param = new BattleEventAtkEntityCreateCallParam();
                     param.atkEntity = atkEntity;
                     param.relId = relId;
-                    ev.callBase(param, BattleDefine.BattleEvent.AtkEntityCreate);
+                    ev.callBase(param, BattleDefine.Event.atk_entity_create);
                 }
             }
         }
@@ -962,7 +962,7 @@ namespace Game.Bussiness
         public void OnAtkEntityKillUnit(int directRelId,int relId, int targetId, int skillId)
         {
             FifoSet<BattleEventParam> records;
-            if (dicEventListener[BattleDefine.BattleEvent.AtkEntityKillUnit].TryGetValue(relId, out records))
+            if (dicEventListener[BattleDefine.Event.atk_entity_kill_unit].TryGetValue(relId, out records))
             {
                 foreach (var ev in records.Items())
                 {
@@ -1009,7 +1009,7 @@ namespace Game.Bussiness
                             param.atkEntity = atkEntity;
                             param.relId = relId;
                             param.targetId = targetId;
-                            ev.callBase(param, BattleDefine.BattleEvent.AtkEntityKillUnit);
+                            ev.callBase(param, BattleDefine.Event.atk_entity_kill_unit);
                         }
                     }
                 }
@@ -1022,7 +1022,7 @@ namespace Game.Bussiness
         public void OnAfterSkillSameCrit(BattleBaseEntity atkEntity,int relId,int skillId)
         {
             FifoSet<BattleEventParam> records;
-            if (dicEventListener[BattleDefine.BattleEvent.AtkEntityAfterSameCrit].TryGetValue(relId, out records))
+            if (dicEventListener[BattleDefine.Event.atk_entity_after_same_crit].TryGetValue(relId, out records))
             {
                 foreach (var ev in records.Items())
                 {
@@ -1035,7 +1035,7 @@ namespace Game.Bussiness
                     param.atkEntity = atkEntity;
                     param.relId = relId;
                     param.skillId = skillId;
-                    ev.callBase(param, BattleDefine.BattleEvent.AtkEntityAfterSameCrit);
+                    ev.callBase(param, BattleDefine.Event.atk_entity_after_same_crit);
                 }
             }
         }
@@ -1047,7 +1047,7 @@ namespace Game.Bussiness
         public void OnSkillSameCrit(BattleBaseAtkEntity atkEntity, int relId, int skillId, VInt3 targetPos)
         {
             FifoSet<BattleEventParam> records;
-            if (dicEventListener[BattleDefine.BattleEvent.AtkEntitySameCrit].TryGetValue(relId, out records))
+            if (dicEventListener[BattleDefine.Event.atk_entity_same_crit].TryGetValue(relId, out records))
             {
                 foreach (var ev in records.Items())
                 {
@@ -1061,7 +1061,7 @@ namespace Game.Bussiness
                     param.relId = relId;
                     param.targetPos = targetPos;
                     param.skillId = skillId;
-                    ev.callBase(param, BattleDefine.BattleEvent.AtkEntitySameCrit);
+                    ev.callBase(param, BattleDefine.Event.atk_entity_same_crit);
                 }
             }
         }
@@ -1073,7 +1073,7 @@ namespace Game.Bussiness
         public void OnAtkEntitySplit(BattleBaseAtkEntity atkEntity, int relId, int skillId, VInt3 targetPos, int splitId)
         {
             FifoSet<BattleEventParam> records;
-            if (dicEventListener[BattleDefine.BattleEvent.AtkEntitySplit].TryGetValue(relId, out records))
+            if (dicEventListener[BattleDefine.Event.atk_entity_split].TryGetValue(relId, out records))
             {
                 foreach (var ev in records.Items())
                 {
@@ -1087,7 +1087,7 @@ namespace Game.Bussiness
                     param.relId = relId;
                     param.targetPos = targetPos;
                     param.splitId = splitId;
-                    ev.callBase(param, BattleDefine.BattleEvent.AtkEntitySplit);
+                    ev.callBase(param, BattleDefine.Event.atk_entity_split);
                 }
             }
         }
@@ -1097,7 +1097,7 @@ namespace Game.Bussiness
         public void OnAtkEntityRebound(BattleBaseAtkEntity atkEntity, int relId, int skillId, VInt3 targetPos)
         {
             FifoSet<BattleEventParam> records;
-            if (dicEventListener[BattleDefine.BattleEvent.AtkEntityRebound].TryGetValue(relId, out records))
+            if (dicEventListener[BattleDefine.Event.atk_entity_rebound].TryGetValue(relId, out records))
             {
                 foreach (var ev in records.Items())
                 {
@@ -1110,7 +1110,7 @@ namespace Game.Bussiness
                     param.atkEntity = atkEntity;
                     param.relId = relId;
                     param.targetPos = targetPos;
-                    ev.callBase(param, BattleDefine.BattleEvent.AtkEntityRebound);
+                    ev.callBase(param, BattleDefine.Event.atk_entity_rebound);
                 }
             }
         }
@@ -1122,7 +1122,7 @@ namespace Game.Bussiness
         public void OnSkillTreeLoopBegin(int relId, int skillId, int loopCount, int loopMaxNum, SkillRelTransInfo transInfo)
         {
             FifoSet<BattleEventParam> records;
-            if (dicEventListener[BattleDefine.BattleEvent.SkillTreeBeginLoop].TryGetValue(relId, out records))
+            if (dicEventListener[BattleDefine.Event.skill_tree_loop_begin].TryGetValue(relId, out records))
             {
                 foreach (var ev in records.Items())
                 {
@@ -1137,7 +1137,7 @@ namespace Game.Bussiness
                     param.loopCount = loopCount;
                     param.loopMaxNum = loopMaxNum;
                     param.transInfo = transInfo;
-                    ev.callBase(param, BattleDefine.BattleEvent.SkillTreeBeginLoop);
+                    ev.callBase(param, BattleDefine.Event.skill_tree_loop_begin);
                 }
             }
         }
@@ -1148,7 +1148,7 @@ namespace Game.Bussiness
         public void OnSkillTreeLoopEnd(int relId, int skillId, int loopCount, int loopMaxNum, SkillRelTransInfo transInfo)
         {
             FifoSet<BattleEventParam> records;
-            if (dicEventListener[BattleDefine.BattleEvent.SkillTreeEndLoop].TryGetValue(relId, out records))
+            if (dicEventListener[BattleDefine.Event.skill_tree_loop_end].TryGetValue(relId, out records))
             {
                 foreach (var ev in records.Items())
                 {
@@ -1163,7 +1163,7 @@ namespace Game.Bussiness
                     param.loopCount = loopCount;
                     param.loopMaxNum = loopMaxNum;
                     param.transInfo = transInfo;
-                    ev.callBase(param, BattleDefine.BattleEvent.SkillTreeEndLoop);
+                    ev.callBase(param, BattleDefine.Event.skill_tree_loop_end);
                 }
             }
         }
@@ -1175,7 +1175,7 @@ namespace Game.Bussiness
         public void OnSkillTreeLoop(int relId, int skillId, int loopCount, int loopMaxNum, SkillRelTransInfo transInfo)
         {
             FifoSet<BattleEventParam> records;
-            if (dicEventListener[BattleDefine.BattleEvent.SkillTreeLoop].TryGetValue(relId, out records))
+            if (dicEventListener[BattleDefine.Event.skill_tree_loop].TryGetValue(relId, out records))
             {
                 foreach (var ev in records.Items())
                 {
@@ -1190,7 +1190,7 @@ namespace Game.Bussiness
                     param.loopCount = loopCount;
                     param.loopMaxNum = loopMaxNum;
                     param.transInfo = transInfo;
-                    ev.callBase(param, BattleDefine.BattleEvent.AtkEntityCreate);
+                    ev.callBase(param, BattleDefine.Event.atk_entity_create);
                 }
             }
         }
@@ -1203,7 +1203,7 @@ namespace Game.Bussiness
         {
             long deltaChange = 0;
             FifoSet<BattleEventParam> records;
-            if (dicEventListener[BattleDefine.BattleEvent.ReduceHp].TryGetValue(targetId, out records))
+            if (dicEventListener[BattleDefine.Event.reduce_hp].TryGetValue(targetId, out records))
             {
                 foreach (var ev in records.Items())
                 {
@@ -1216,7 +1216,7 @@ namespace Game.Bussiness
                     // Each listener sees the original reduceHp, not the value after earlier
                     // listeners. Adjustments add up and do not compound: two listeners returning
                     // -10 and -5 give -15.
-                    long change = ev.callBase(param, BattleDefine.BattleEvent.ReduceHp);
+                    long change = ev.callBase(param, BattleDefine.Event.reduce_hp);
                     if (change != 0)
                     {
                         deltaChange += change;
@@ -1234,14 +1234,14 @@ namespace Game.Bussiness
         {
             long deltaChange = 0;
             FifoSet<BattleEventParam> records;
-            if (dicEventListener[BattleDefine.BattleEvent.IncreaseHp].TryGetValue(targetId, out records))
+            if (dicEventListener[BattleDefine.Event.increase_hp].TryGetValue(targetId, out records))
             {
                 foreach (var ev in records.Items())
                 {
                     BattleEventIncreaseHpCallParam param = new BattleEventIncreaseHpCallParam();
                     param.relId = relId;
                     param.increaseHp = increaseHp;
-                    long change = ev.callBase(param, BattleDefine.BattleEvent.IncreaseHp);
+                    long change = ev.callBase(param, BattleDefine.Event.increase_hp);
                     if (change != 0)
                     {
                         deltaChange += change;
@@ -1266,14 +1266,14 @@ namespace Game.Bussiness
         {
             long deltaChange = 0;
             FifoSet<BattleEventParam> records;
-            if (dicEventListener[BattleDefine.BattleEvent.RealDmg].TryGetValue(relId, out records))
+            if (dicEventListener[BattleDefine.Event.real_dmg].TryGetValue(relId, out records))
             {
                 foreach (var ev in records.Items())
                 {
                     BattleEventRealDmgCallParam param = new BattleEventRealDmgCallParam();
                     param.relId = relId;
                     param.targetId = targetId;
-                    long change = ev.callBase(param, BattleDefine.BattleEvent.RealDmg);
+                    long change = ev.callBase(param, BattleDefine.Event.real_dmg);
                     if (change != 0)
                     {
                         deltaChange += change;
@@ -1291,7 +1291,7 @@ namespace Game.Bussiness
         public void OnRelSkill(int relId, int skillId, int centerGrid, GeometryEntitySkill skill, SkillRelTransInfo transInfo, int firstEntityId)
         {
             //注册事件时没有指定实体ID匹配所有
-            var node = eventListener.Get(BattleDefine.BattleEvent.Release).Items().First;
+            var node = eventListener.Get(BattleDefine.Event.rel_skill).Items().First;
             while (node != null)
             {
                 var ev = node.Value;
@@ -1322,14 +1322,14 @@ namespace Game.Bussiness
                 param.skillId = skillId;
                 param.transInfo = transInfo;
                 param.firstEntityId = firstEntityId;
-                ev.callBase(param, BattleDefine.BattleEvent.Release);
+                ev.callBase(param, BattleDefine.Event.rel_skill);
                 // The next node is read after the callback has run, so changes the callback makes
                 // to later nodes are seen by this walk.
                 node = node.Next;
             }
             //注册了实体ID(目前没用)
             FifoSet<BattleEventParam> records;
-            if (dicEventListener[BattleDefine.BattleEvent.Release].TryGetValue(relId,out records))
+            if (dicEventListener[BattleDefine.Event.rel_skill].TryGetValue(relId,out records))
             {
                 node = records.Items().First;
                 while (node != null)
@@ -1353,7 +1353,7 @@ namespace Game.Bussiness
                     param.skillId = skillId;
                     param.transInfo = transInfo;
                     param.firstEntityId = firstEntityId;
-                    ev.callBase(param, BattleDefine.BattleEvent.Release);
+                    ev.callBase(param, BattleDefine.Event.rel_skill);
                     node = node.Next;
                 }
             }
@@ -1365,7 +1365,7 @@ namespace Game.Bussiness
         public void OnTriggerSkill(int relId, int skillId)
         {
             FifoSet<BattleEventParam> records;
-            if (dicEventListener[BattleDefine.BattleEvent.TriggerSkill].TryGetValue(relId, out records))
+            if (dicEventListener[BattleDefine.Event.trigger_skill].TryGetValue(relId, out records))
             {
                 foreach (var ev in records.Items())
                 {
@@ -1377,7 +1377,7 @@ namespace Game.Bussiness
                     BattleEventTriggerSkillCallParam param = new BattleEventTriggerSkillCallParam();
                     param.relId = relId;
                     param.skillId = skillId;
-                    ev.callBase(param, BattleDefine.BattleEvent.TriggerSkill);
+                    ev.callBase(param, BattleDefine.Event.trigger_skill);
                 }
             }
         }
@@ -1389,7 +1389,7 @@ namespace Game.Bussiness
         public void OnBeSkillDmg(int skillId, int relId, int targetId, long dmgValue)
         {
             FifoSet<BattleEventParam> records;
-            if (dicEventListener[BattleDefine.BattleEvent.BeSkillDmg].TryGetValue(relId, out records))
+            if (dicEventListener[BattleDefine.Event.be_skill_dmg].TryGetValue(relId, out records))
             {
                 foreach (var ev in records.Items())
                 {
@@ -1402,7 +1402,7 @@ namespace Game.Bussiness
                     param.relId = relId;
                     param.skillId = skillId;
                     param.dmgValue = dmgValue;
-                    ev.callBase(param, BattleDefine.BattleEvent.BeSkillDmg);
+                    ev.callBase(param, BattleDefine.Event.be_skill_dmg);
                 }
             }
         }
@@ -1414,11 +1414,11 @@ namespace Game.Bussiness
         public long OnKillUnitGetSp(EntityData targetEntityData)
         {
             int deltaChange = 0;
-            foreach (var ev in eventListener.Get(BattleDefine.BattleEvent.KillUnitGetSp).Items())
+            foreach (var ev in eventListener.Get(BattleDefine.Event.kill_unit_get_sp).Items())
             {
                 BattleEventKillUnitGetSpCallParam param = new BattleEventKillUnitGetSpCallParam();
                 param.entityData = targetEntityData;
-                long change = ev.callBase(param, BattleDefine.BattleEvent.KillUnitGetSp);
+                long change = ev.callBase(param, BattleDefine.Event.kill_unit_get_sp);
                 if (change != 0)
                 {
                     // The long result is truncated to int before it is added.
@@ -1439,7 +1439,7 @@ namespace Game.Bussiness
         public void OnSkillKillUnit(int relId, int targetId, int skillId)
         {
             FifoSet<BattleEventParam> records;
-            if (dicEventListener[BattleDefine.BattleEvent.SkillKillUnit].TryGetValue(relId, out records))
+            if (dicEventListener[BattleDefine.Event.skill_kill_unit].TryGetValue(relId, out records))
             {
                 foreach (var ev in records.Items())
                 {
@@ -1451,7 +1451,7 @@ namespace Game.Bussiness
                     BattleEventSkillKillUnitCallParam param = new BattleEventSkillKillUnitCallParam();
                     param.relId = relId;
                     param.targetId = targetId;
-                    ev.callBase(param, BattleDefine.BattleEvent.SkillKillUnit);
+                    ev.callBase(param, BattleDefine.Event.skill_kill_unit);
                 }
             }
         }
@@ -1462,14 +1462,14 @@ namespace Game.Bussiness
         public void OnChangeKillNum(int baseId, int killNum)
         {
             FifoSet<BattleEventParam> records;
-            if (dicEventListener[BattleDefine.BattleEvent.ChangeKillNum].TryGetValue(baseId, out records))
+            if (dicEventListener[BattleDefine.Event.change_kill_num].TryGetValue(baseId, out records))
             {
                 foreach (var ev in records.Items())
                 {
                     BattleEventChangeKillNumCallParam param = new BattleEventChangeKillNumCallParam();
                     param.baseId = baseId;
                     param.killNum = killNum;
-                    ev.callBase(param, BattleDefine.BattleEvent.ChangeKillNum);
+                    ev.callBase(param, BattleDefine.Event.change_kill_num);
                 }
             }
         }
@@ -1481,7 +1481,7 @@ namespace Game.Bussiness
         public void OnBuffKillUnit(int relId, int targetId, int buffId)
         {
             FifoSet<BattleEventParam> records;
-            if (dicEventListener[BattleDefine.BattleEvent.BuffKillUnit].TryGetValue(relId, out records))
+            if (dicEventListener[BattleDefine.Event.buff_kill_unit].TryGetValue(relId, out records))
             {
                 foreach (var ev in records.Items())
                 {
@@ -1494,7 +1494,7 @@ namespace Game.Bussiness
                     BattleEventBuffKillUnitCallParam param = new BattleEventBuffKillUnitCallParam();
                     param.relId = relId;
                     param.targetId = targetId;
-                    ev.callBase(param, BattleDefine.BattleEvent.BuffKillUnit);
+                    ev.callBase(param, BattleDefine.Event.buff_kill_unit);
                 }
             }
         }
@@ -1506,7 +1506,7 @@ namespace Game.Bussiness
         public void OnKillUnit(int relId, int targetId, int groupIndex, int skillId)
         {
             //注册事件时没有指定实体ID匹配所有
-            foreach (var ev in eventListener.Get(BattleDefine.BattleEvent.KillUnit).Items())
+            foreach (var ev in eventListener.Get(BattleDefine.Event.kill_unit).Items())
             {
                 bool skillCheck = true;
                 if (ev.dicNotSkillID != null && skillId != 0 && ev.dicNotSkillID.Contains(skillId))
@@ -1523,11 +1523,11 @@ namespace Game.Bussiness
                 param.relId = relId;
                 param.targetId = targetId;
                 param.groupIndex = groupIndex;
-                ev.callBase(param, BattleDefine.BattleEvent.KillUnit);
+                ev.callBase(param, BattleDefine.Event.kill_unit);
             }
             //注册了实体ID(目前没用)
             FifoSet<BattleEventParam> records;
-            if (dicEventListener[BattleDefine.BattleEvent.KillUnit].TryGetValue(relId, out records))
+            if (dicEventListener[BattleDefine.Event.kill_unit].TryGetValue(relId, out records))
             {
                 foreach (var ev in records.Items())
                 {
@@ -1572,7 +1572,7 @@ namespace Game.Bussiness
                     param.targetId = realTargetID;
                     param.groupIndex = groupIndex;
                     param.targetPos = pos;
-                    ev.callBase(param, BattleDefine.BattleEvent.KillUnit);
+                    ev.callBase(param, BattleDefine.Event.kill_unit);
                 }
             }
         }
@@ -1581,14 +1581,14 @@ namespace Game.Bussiness
         public void OnAssistKillUnit(int relId, int targetId)
         {
             FifoSet<BattleEventParam> records;
-            if (dicEventListener[BattleDefine.BattleEvent.AssistKillUnit].TryGetValue(relId, out records))
+            if (dicEventListener[BattleDefine.Event.assist_kill_unit].TryGetValue(relId, out records))
             {
                 foreach (var ev in records.Items())
                 {
                     BattleEventKillUnitCallParam param = new BattleEventKillUnitCallParam();
                     param.relId = relId;
                     param.targetId = targetId;
-                    ev.callBase(param, BattleDefine.BattleEvent.AssistKillUnit);
+                    ev.callBase(param, BattleDefine.Event.assist_kill_unit);
                 }
             }
         }
@@ -1598,12 +1598,12 @@ namespace Game.Bussiness
         /// </summary>
         public void OnRoundStart(int round)
         {
-            FifoSet<BattleEventParam> records = eventListener.Get(BattleDefine.BattleEvent.RoundStart);
+            FifoSet<BattleEventParam> records = eventListener.Get(BattleDefine.Event.round_start);
             foreach (var ev in records.Items())
             {
                 BattleEventRoundStartCallParam param = new BattleEventRoundStartCallParam();
                 param.round = round;
-                ev.callBase(param, BattleDefine.BattleEvent.RoundStart);
+                ev.callBase(param, BattleDefine.Event.round_start);
             }
         }
 
@@ -1612,12 +1612,12 @@ namespace Game.Bussiness
         /// </summary>
         public void OnGateStart(int gateId)
         {
-            FifoSet<BattleEventParam> records = eventListener.Get(BattleDefine.BattleEvent.GateStart);
+            FifoSet<BattleEventParam> records = eventListener.Get(BattleDefine.Event.gate_start);
             foreach (var ev in records.Items())
             {
                 BattleEventGateStartCallParam param = new BattleEventGateStartCallParam();
                 param.gateId = gateId;
-                ev.callBase(param, BattleDefine.BattleEvent.GateStart);
+                ev.callBase(param, BattleDefine.Event.gate_start);
             }
         }
 
@@ -1626,12 +1626,12 @@ namespace Game.Bussiness
         /// </summary>
         public void OnSettleGate(int settleGateId)
         {
-            FifoSet<BattleEventParam> records = eventListener.Get(BattleDefine.BattleEvent.SettleGate);
+            FifoSet<BattleEventParam> records = eventListener.Get(BattleDefine.Event.settle_gate);
             foreach (var ev in records.Items())
             {
                 BattleEventGateStartCallParam param = new BattleEventGateStartCallParam();
                 param.gateId = settleGateId;
-                ev.callBase(param, BattleDefine.BattleEvent.SettleGate);
+                ev.callBase(param, BattleDefine.Event.settle_gate);
             }
         }
 
@@ -1645,7 +1645,7 @@ namespace Game.Bussiness
             finalDmgShow = BattleDefine.DmgShow.none;
             finalDmgScaleLevel = 0;
             FifoSet<BattleEventParam> records;
-            if (dicEventListener[BattleDefine.BattleEvent.AmplifySkillDmg].TryGetValue(relId, out records))
+            if (dicEventListener[BattleDefine.Event.amplify_skill_dmg].TryGetValue(relId, out records))
             {
                 // One param object is shared by all listeners in this loop. Values a callback
                 // writes to it, including dmgShow and dmgScaleLevel, stay visible to later
@@ -1665,7 +1665,7 @@ namespace Game.Bussiness
                         param.dmgValue = dmgValue;
                         param.skillId = skillId;
                         param.directRelId = directRelId;
-                        change = ev.callBase(param, BattleDefine.BattleEvent.AmplifySkillDmg);
+                        change = ev.callBase(param, BattleDefine.Event.amplify_skill_dmg);
                         dmgShow = (param.dmgShow != null) ? (BattleDefine.DmgShow)param.dmgShow : BattleDefine.DmgShow.none;
                         dmgScaleLevel = (param.dmgScaleLevel != null) ? (int)param.dmgScaleLevel : 0;
                     }
@@ -1703,7 +1703,7 @@ namespace Game.Bussiness
         {
             long deltaChange = 0;
             FifoSet<BattleEventParam> records;
-            if (dicEventListener[BattleDefine.BattleEvent.TotalAmplifyDmg].TryGetValue(relId, out records))
+            if (dicEventListener[BattleDefine.Event.total_amplify_dmg].TryGetValue(relId, out records))
             {
                 BattleEventTotalAmplifyDmgCallParam param = new BattleEventTotalAmplifyDmgCallParam();
                 foreach (var ev in records.Items())
@@ -1715,7 +1715,7 @@ namespace Game.Bussiness
                         param.targetId = targetId;
                         param.dmgValue = dmgValue;
                         param.skillId = skillId;
-                        change = ev.callBase(param, BattleDefine.BattleEvent.TotalAmplifyDmg);
+                        change = ev.callBase(param, BattleDefine.Event.total_amplify_dmg);
                     }
                     if (change != 0)
                     {
@@ -1733,7 +1733,7 @@ namespace Game.Bussiness
         public long OnSetEntityBaseAttr(string attr, int baseId, int attrValue)
         {
             long resultValue = attrValue;
-            FifoSet<BattleEventParam> records = eventListener.Get(BattleDefine.BattleEvent.SetEntityAttr);
+            FifoSet<BattleEventParam> records = eventListener.Get(BattleDefine.Event.set_entity_base_attr);
             // With no listeners, the input is returned unchanged without allocating a param.
             if (records.Count <= 0)
             {
@@ -1752,7 +1752,7 @@ namespace Game.Bussiness
                 param.srcValue = attrValue;
                 param.curValue = resultValue;
                 param.baseId = baseId;
-                resultValue = ev.callBase(param, BattleDefine.BattleEvent.SetEntityAttr);
+                resultValue = ev.callBase(param, BattleDefine.Event.set_entity_base_attr);
                 // Floored at 0 after each listener, so a negative intermediate value reaches the
                 // next listener as 0.
                 if (resultValue < 0)
@@ -1770,7 +1770,7 @@ namespace Game.Bussiness
         public long OnSetMonsterBaseAttr(string attr, int baseId, long attrValue, BattleDefine.UnitCategoryType unitCategoryType, int groupIndex, bool isHeroSummon)
         {
             long resultValue = attrValue;
-            FifoSet<BattleEventParam> records = eventListener.Get(BattleDefine.BattleEvent.SetMonsterBaseAttr);
+            FifoSet<BattleEventParam> records = eventListener.Get(BattleDefine.Event.set_monster_base_attr);
 
             foreach (var ev in records.Items())
             {
@@ -1783,7 +1783,7 @@ namespace Game.Bussiness
                 {
                     attr = attr, isHeroSummon = isHeroSummon, srcValue = attrValue, curValue = resultValue, baseId = baseId,
                     unitCategoryType = unitCategoryType, groupIndex = groupIndex
-                }, BattleDefine.BattleEvent.SetMonsterBaseAttr);
+                }, BattleDefine.Event.set_monster_base_attr);
             }
 
             return resultValue;
@@ -1795,7 +1795,7 @@ namespace Game.Bussiness
         /// </summary>
         public long OnSetMonsterExtraAttr(BattleDefine.UnitCategoryType unitCategoryType, int baseId, int groupIndex, bool isHeroSummon, EntityAttrDataInfo attrDict, AttrHpData attrHpData)
         {
-            var records = eventListener.Get(BattleDefine.BattleEvent.SetMonsterExtraAttr).Items();
+            var records = eventListener.Get(BattleDefine.Event.set_monster_extra_attr).Items();
 
             foreach (var ev in records)
             {
@@ -1803,7 +1803,7 @@ namespace Game.Bussiness
                 {
                     attr = ev.attr, isHeroSummon = isHeroSummon, baseId = baseId, unitCategoryType = unitCategoryType, groupIndex = groupIndex, 
                     attrDict = attrDict, attrHpData = attrHpData
-                }, BattleDefine.BattleEvent.SetMonsterExtraAttr);
+                }, BattleDefine.Event.set_monster_extra_attr);
             }
 
             return 1;
@@ -1816,7 +1816,7 @@ namespace Game.Bussiness
         public long OnSetMonsterTotalAttr(string attr, int baseId, long attrValue, BattleDefine.UnitCategoryType unitCategoryType, int groupIndex, bool isHeroSummon)
         {
             long resultValue = attrValue;
-            FifoSet<BattleEventParam> records = eventListener.Get(BattleDefine.BattleEvent.SetMonsterTotalAttr);
+            FifoSet<BattleEventParam> records = eventListener.Get(BattleDefine.Event.set_monster_total_attr);
             foreach (var ev in records.Items())
             {
                 if (ev.attr != null && ev.attr != attr)
@@ -1829,7 +1829,7 @@ namespace Game.Bussiness
                 {
                     isHeroSummon = isHeroSummon, srcValue = attrValue, curValue = resultValue, baseId = baseId,
                     unitCategoryType = unitCategoryType, groupIndex = groupIndex
-                }, BattleDefine.BattleEvent.SetMonsterTotalAttr);
+                }, BattleDefine.Event.set_monster_total_attr);
 
                 if (resultValue < 0)
                 {
@@ -1845,7 +1845,7 @@ namespace Game.Bussiness
         public void OnRelSkillComplete(int relId, int skillId, bool isResetCD)
         {
             //注册事件时没有指定实体ID匹配所有
-            var node = eventListener.Get(BattleDefine.BattleEvent.RelSkillComplete).Items().First;
+            var node = eventListener.Get(BattleDefine.Event.rel_skill_complete).Items().First;
             while (node != null)
             {
                 var ev = node.Value;
@@ -1882,12 +1882,12 @@ namespace Game.Bussiness
                 BattleEventRelSkillCompleteCallParam param = new BattleEventRelSkillCompleteCallParam();
                 param.relId = relId;
                 param.skillId = skillId;
-                ev.callBase(param, BattleDefine.BattleEvent.RelSkillComplete);
+                ev.callBase(param, BattleDefine.Event.rel_skill_complete);
                 node = node.Next;
             }
             //注册了实体ID(目前没用)
             FifoSet<BattleEventParam> records;
-            if (dicEventListener[BattleDefine.BattleEvent.RelSkillComplete].TryGetValue(relId, out records))
+            if (dicEventListener[BattleDefine.Event.rel_skill_complete].TryGetValue(relId, out records))
             {
                 node = records.Items().First;
                 while (node != null)
@@ -1915,7 +1915,7 @@ namespace Game.Bussiness
                     BattleEventRelSkillCompleteCallParam param = new BattleEventRelSkillCompleteCallParam();
                     param.relId = relId;
                     param.skillId = skillId;
-                    ev.callBase(param, BattleDefine.BattleEvent.RelSkillComplete);
+                    ev.callBase(param, BattleDefine.Event.rel_skill_complete);
                     node = node.Next;
                 }
             }
@@ -1927,7 +1927,7 @@ namespace Game.Bussiness
         /// </summary>
         public void OnUnitEnterGrid(int id, int baseId, int grid, int groupIndex)
         {
-            foreach (var ev in eventListener.Get(BattleDefine.BattleEvent.UnitEnterGrid).Items())
+            foreach (var ev in eventListener.Get(BattleDefine.Event.unit_enter_grid).Items())
             {
                 bool groupCheck = true;
                 if (ev.groupIndex != 0)
@@ -1945,7 +1945,7 @@ namespace Game.Bussiness
                 param.id = id;
                 param.baseId = baseId;
                 param.grid = grid;
-                ev.callBase(param, BattleDefine.BattleEvent.UnitEnterGrid);
+                ev.callBase(param, BattleDefine.Event.unit_enter_grid);
             }
         }
 
@@ -1955,7 +1955,7 @@ namespace Game.Bussiness
         /// </summary>
         public void OnUnitExitGrid(int id, int baseId, int grid, int nextGrid)
         {
-            foreach (var ev in eventListener.Get(BattleDefine.BattleEvent.UnitExitGrid).Items())
+            foreach (var ev in eventListener.Get(BattleDefine.Event.unit_exit_grid).Items())
             {
                 if (ev.listenGrids != null && !(ev.HasListenGrid(grid) && !ev.HasListenGrid(nextGrid)))
                 {
@@ -1966,7 +1966,7 @@ namespace Game.Bussiness
                 param.id = id;
                 param.baseId = baseId;
                 param.grid = grid;
-                ev.callBase(param, BattleDefine.BattleEvent.UnitExitGrid);
+                ev.callBase(param, BattleDefine.Event.unit_exit_grid);
             }
         }
 
@@ -1976,14 +1976,14 @@ namespace Game.Bussiness
         public void OnPreReadyDie(int relId, int targetId)
         {
             FifoSet<BattleEventParam> records;
-            if (dicEventListener[BattleDefine.BattleEvent.PreReadyDie].TryGetValue(targetId, out records))
+            if (dicEventListener[BattleDefine.Event.pre_ready_die].TryGetValue(targetId, out records))
             {
                 foreach (var ev in records.Items())
                 {
                     BattleEventPreReadyDieCallParam param = new BattleEventPreReadyDieCallParam();
                     param.relId = relId;
                     param.targetId = targetId;
-                    ev.callBase(param, BattleDefine.BattleEvent.PreReadyDie);
+                    ev.callBase(param, BattleDefine.Event.pre_ready_die);
                 }
             }
         }
@@ -1994,14 +1994,14 @@ namespace Game.Bussiness
         public void OnPreDie(int relId, int targetId)
         {
             FifoSet<BattleEventParam> records;
-            if (dicEventListener[BattleDefine.BattleEvent.PreDie].TryGetValue(targetId, out records))
+            if (dicEventListener[BattleDefine.Event.pre_die].TryGetValue(targetId, out records))
             {
                 foreach (var ev in records.Items())
                 {
                     BattleEventPreDieCallParam param = new BattleEventPreDieCallParam();
                     param.relId = relId;
                     param.targetId = targetId;
-                    ev.callBase(param, BattleDefine.BattleEvent.PreDie);
+                    ev.callBase(param, BattleDefine.Event.pre_die);
                 }
             }
         }
@@ -2013,7 +2013,7 @@ namespace Game.Bussiness
         public void OnSummonDisappear(int relId, int targetId, int baseId)
         {
             FifoSet<BattleEventParam> records;
-            if (dicEventListener[BattleDefine.BattleEvent.SummonNormalDisappear].TryGetValue(targetId, out records))
+            if (dicEventListener[BattleDefine.Event.summon_disappear].TryGetValue(targetId, out records))
             {
                 foreach (var ev in records.Items())
                 {
@@ -2021,11 +2021,11 @@ namespace Game.Bussiness
                     param.relId = relId;
                     param.targetId = targetId;
                     param.baseId = baseId;
-                    ev.callBase(param, BattleDefine.BattleEvent.SummonNormalDisappear);
+                    ev.callBase(param, BattleDefine.Event.summon_disappear);
                 }
             }
 
-            var node = eventListener.Get(BattleDefine.BattleEvent.SummonNormalDisappear).Items().First;
+            var node = eventListener.Get(BattleDefine.Event.summon_disappear).Items().First;
             while (node != null)
             {
                 var ev = node.Value;
@@ -2053,7 +2053,7 @@ namespace Game.Bussiness
                 param.relId = relId;
                 param.targetId = targetId;
                 param.baseId = baseId;
-                ev.callBase(param, BattleDefine.BattleEvent.SummonNormalDisappear);
+                ev.callBase(param, BattleDefine.Event.summon_disappear);
                 node = node.Next;
             }
         }
@@ -2064,7 +2064,7 @@ namespace Game.Bussiness
         /// </summary>
         public void OnCreateUnit(int id, int baseId, int groupIndex, BattleDefine.EntityType entityType, int grid)
         {
-            var node = eventListener.Get(BattleDefine.BattleEvent.CreateUnit).Items().First;
+            var node = eventListener.Get(BattleDefine.Event.create_unit).Items().First;
             while (node != null)
             {
                 var ev = node.Value;
@@ -2090,7 +2090,7 @@ namespace Game.Bussiness
                 param.groupIndex = groupIndex;
                 param.entityType = entityType;
                 param.grid = grid;
-                ev.callBase(param, BattleDefine.BattleEvent.CreateUnit);
+                ev.callBase(param, BattleDefine.Event.create_unit);
                 node = node.Next;
             }
         }
@@ -2110,7 +2110,7 @@ namespace Game.Bussiness
             }
 
             //注册事件时没有指定实体ID匹配所有
-            foreach (var ev in eventListener.Get(BattleDefine.BattleEvent.EntityBeHit).Items())
+            foreach (var ev in eventListener.Get(BattleDefine.Event.entity_be_atk).Items())
             {
                 bool realRamparCheck = true;
                 if (ev.isRealRampart)
@@ -2142,11 +2142,11 @@ namespace Game.Bussiness
                 param.factionDmgType = factionDmgType;
                 param.ballistic = ballistic;
                 param.directRelId = directRelId;
-                ev.callBase(param, BattleDefine.BattleEvent.EntityBeHit);
+                ev.callBase(param, BattleDefine.Event.entity_be_atk);
             }
             //注册了实体ID(目前没用)
             FifoSet<BattleEventParam> records;
-            if (dicEventListener[BattleDefine.BattleEvent.EntityBeHit].TryGetValue(targetId, out records))
+            if (dicEventListener[BattleDefine.Event.entity_be_atk].TryGetValue(targetId, out records))
             {
                 foreach (var ev in records.Items())
                 {
@@ -2207,7 +2207,7 @@ namespace Game.Bussiness
                     param.factionDmgType = factionDmgType;
                     param.ballistic = ballistic;
                     param.directRelId = directRelId;
-                    ev.callBase(param, BattleDefine.BattleEvent.EntityBeHit);
+                    ev.callBase(param, BattleDefine.Event.entity_be_atk);
                 }
             }
         }
@@ -2218,7 +2218,7 @@ namespace Game.Bussiness
         /// </summary>
         public void OnPlaceHero(int entityId, int baseId, int grid, int groupIndex, BattleDefine.HeroSource drawSource, int oldHeroId)
         {
-            foreach (var ev in eventListener.Get(BattleDefine.BattleEvent.PlaceHero).Items())
+            foreach (var ev in eventListener.Get(BattleDefine.Event.place_hero).Items())
             {
                 if (ev.groupIndex != 0 && ev.groupIndex != groupIndex)
                 {
@@ -2235,7 +2235,7 @@ namespace Game.Bussiness
                 param.groupIndex = groupIndex;
                 param.drawSource = drawSource;
                 param.oldBaseId = oldHeroId;
-                ev.callBase(param, BattleDefine.BattleEvent.PlaceHero);
+                ev.callBase(param, BattleDefine.Event.place_hero);
             }
         }
 
@@ -2246,7 +2246,7 @@ namespace Game.Bussiness
         public void OnStrategyBeHit(int atkId, int targetId)
         {
             FifoSet<BattleEventParam> records;
-            if (dicEventListener[BattleDefine.BattleEvent.StrategyBeHit].TryGetValue(targetId, out records))
+            if (dicEventListener[BattleDefine.Event.strategy_be_hit].TryGetValue(targetId, out records))
             {
                 foreach (var ev in records.Items())
                 {
@@ -2258,7 +2258,7 @@ namespace Game.Bussiness
                     BattleEventStrategyBeHitCallParam param = new BattleEventStrategyBeHitCallParam();
                     param.atkId = atkId;
                     param.targetId = targetId;
-                    ev.callBase(param, BattleDefine.BattleEvent.StrategyBeHit);
+                    ev.callBase(param, BattleDefine.Event.strategy_be_hit);
                 }
             }
         }
@@ -2268,7 +2268,7 @@ namespace Game.Bussiness
         /// </summary>
         public void OnPlaceStrategyUnit(int id, int grid)
         {
-            foreach (var ev in eventListener.Get(BattleDefine.BattleEvent.PlaceStrategyUnit).Items())
+            foreach (var ev in eventListener.Get(BattleDefine.Event.place_strategy_unit).Items())
             {
                 if (ev.listenGrids != null && !ev.HasListenGrid(grid))
                 {
@@ -2283,21 +2283,21 @@ namespace Game.Bussiness
                     BattleEventPlaceStrategyUnitCallParam param = new BattleEventPlaceStrategyUnitCallParam();
                     param.id = id;
                     param.grid = grid;
-                    ev.callBase(param, BattleDefine.BattleEvent.PlaceStrategyUnit);
+                    ev.callBase(param, BattleDefine.Event.place_strategy_unit);
                 }
                 else if (gridCheck && !idCheck && ev.id == id)
                 {
                     BattleEventPlaceStrategyUnitCallParam param = new BattleEventPlaceStrategyUnitCallParam();
                     param.id = id;
                     param.grid = grid;
-                    ev.callBase(param, BattleDefine.BattleEvent.PlaceStrategyUnit);
+                    ev.callBase(param, BattleDefine.Event.place_strategy_unit);
                 }
                 else if (idCheck && !gridCheck && ev.grid == grid)
                 {
                     BattleEventPlaceStrategyUnitCallParam param = new BattleEventPlaceStrategyUnitCallParam();
                     param.id = id;
                     param.grid = grid;
-                    ev.callBase(param, BattleDefine.BattleEvent.PlaceStrategyUnit);
+                    ev.callBase(param, BattleDefine.Event.place_strategy_unit);
                 }
             }
         }
@@ -2307,7 +2307,7 @@ namespace Game.Bussiness
         /// </summary>
         public void OnDeleteStrategyUnit(int id, int grid)
         {
-            foreach (var ev in eventListener.Get(BattleDefine.BattleEvent.DeleteStrategyUnit).Items())
+            foreach (var ev in eventListener.Get(BattleDefine.Event.delete_strategy_unit).Items())
             {
                 if (ev.listenGrids != null && !ev.HasListenGrid(grid))
                 {
@@ -2322,21 +2322,21 @@ namespace Game.Bussiness
                     BattleEventDeleteStrategyUnitCallParam param = new BattleEventDeleteStrategyUnitCallParam();
                     param.id = id;
                     param.grid = grid;
-                    ev.callBase(param, BattleDefine.BattleEvent.DeleteStrategyUnit);
+                    ev.callBase(param, BattleDefine.Event.delete_strategy_unit);
                 }
                 else if (gridCheck && !idCheck && ev.id == id)
                 {
                     BattleEventDeleteStrategyUnitCallParam param = new BattleEventDeleteStrategyUnitCallParam();
                     param.id = id;
                     param.grid = grid;
-                    ev.callBase(param, BattleDefine.BattleEvent.DeleteStrategyUnit);
+                    ev.callBase(param, BattleDefine.Event.delete_strategy_unit);
                 }
                 else if (idCheck && !gridCheck && ev.grid == grid)
                 {
                     BattleEventDeleteStrategyUnitCallParam param = new BattleEventDeleteStrategyUnitCallParam();
                     param.id = id;
                     param.grid = grid;
-                    ev.callBase(param, BattleDefine.BattleEvent.DeleteStrategyUnit);
+                    ev.callBase(param, BattleDefine.Event.delete_strategy_unit);
                 }
             }
         }
@@ -2347,7 +2347,7 @@ namespace Game.Bussiness
         /// </summary>
         public void OnRemoveHero(int entityId, int baseId, int step, int grid, int groupIndex)
         {
-            foreach (var ev in eventListener.Get(BattleDefine.BattleEvent.RemoveHero).Items())
+            foreach (var ev in eventListener.Get(BattleDefine.Event.remove_hero).Items())
             {
                 if (ev.listenGrids != null && !ev.HasListenGrid(grid))
                 {
@@ -2360,7 +2360,7 @@ namespace Game.Bussiness
                 param.step = step;
                 param.grid = grid;
                 param.groupIndex = groupIndex;
-                ev.callBase(param, BattleDefine.BattleEvent.RemoveHero);
+                ev.callBase(param, BattleDefine.Event.remove_hero);
             }
         }
 
@@ -2370,7 +2370,7 @@ namespace Game.Bussiness
         /// </summary>
         public void OnRemoveEntity(int id, int baseId, BattleDefine.EntityType entityType)
         {
-            foreach (var ev in eventListener.Get(BattleDefine.BattleEvent.RemoveEntity).Items())
+            foreach (var ev in eventListener.Get(BattleDefine.Event.remove_entity).Items())
             {
                 bool entitTypeCheck = (ev.entityType == BattleDefine.EntityType.none);
                 if (entitTypeCheck)
@@ -2379,7 +2379,7 @@ namespace Game.Bussiness
                     param.id = id;
                     param.baseId = baseId;
                     param.entityType = entityType;
-                    ev.callBase(param, BattleDefine.BattleEvent.RemoveEntity);
+                    ev.callBase(param, BattleDefine.Event.remove_entity);
                 }
                 else if (!entitTypeCheck)
                 {
@@ -2389,12 +2389,12 @@ namespace Game.Bussiness
                         param.id = id;
                         param.baseId = baseId;
                         param.entityType = entityType;
-                        ev.callBase(param, BattleDefine.BattleEvent.RemoveEntity);
+                        ev.callBase(param, BattleDefine.Event.remove_entity);
                     }
                 }
             }
             FifoSet<BattleEventParam> records;
-            if (dicEventListener[BattleDefine.BattleEvent.RemoveEntity].TryGetValue(baseId, out records))
+            if (dicEventListener[BattleDefine.Event.remove_entity].TryGetValue(baseId, out records))
             {
                 foreach (var ev in records.Items())
                 {
@@ -2405,7 +2405,7 @@ namespace Game.Bussiness
                         param.id = id;
                         param.baseId = baseId;
                         param.entityType = entityType;
-                        ev.callBase(param, BattleDefine.BattleEvent.RemoveEntity);
+                        ev.callBase(param, BattleDefine.Event.remove_entity);
                     }
                     else if (!entitTypeCheck)
                     {
@@ -2415,7 +2415,7 @@ namespace Game.Bussiness
                             param.id = id;
                             param.baseId = baseId;
                             param.entityType = entityType;
-                            ev.callBase(param, BattleDefine.BattleEvent.RemoveEntity);
+                            ev.callBase(param, BattleDefine.Event.remove_entity);
                         }
                     }
                 }
@@ -2429,13 +2429,13 @@ namespace Game.Bussiness
         public long OnChangeLevelInitLife(int value)
         {
             long resultValue = value;
-            foreach (var ev in eventListener.Get(BattleDefine.BattleEvent.ChangeLevelInitLife).Items())
+            foreach (var ev in eventListener.Get(BattleDefine.Event.change_level_init_life).Items())
             {
                 BattleEventChangeLevelInitLifeCallParam param = new BattleEventChangeLevelInitLifeCallParam();
                 param.srcValue = value;
                 param.curValue = resultValue;
 
-                long change = ev.callBase(param, BattleDefine.BattleEvent.ChangeLevelInitLife);
+                long change = ev.callBase(param, BattleDefine.Event.change_level_init_life);
                 if (change != 0)
                 {
                     resultValue = resultValue + change;
@@ -2455,7 +2455,7 @@ namespace Game.Bussiness
         public void OnSkillCritKill(int relId, int targetId, int skillId)
         {
             FifoSet<BattleEventParam> records;
-            if (dicEventListener[BattleDefine.BattleEvent.CritKill].TryGetValue(relId, out records))
+            if (dicEventListener[BattleDefine.Event.skill_crit_kill].TryGetValue(relId, out records))
             {
                 foreach (var ev in records.Items())
                 {
@@ -2468,7 +2468,7 @@ namespace Game.Bussiness
                     param.relId = relId;
                     param.targetId = targetId;
                     param.skillId = skillId;
-                    ev.callBase(param, BattleDefine.BattleEvent.CritKill);
+                    ev.callBase(param, BattleDefine.Event.skill_crit_kill);
                 }
             }
         }
@@ -2479,7 +2479,7 @@ namespace Game.Bussiness
         public void OnSkillCrit(int relId, int targetId, int skillId, int relFrame = 0, bool isTopAttack = false)
         {
             FifoSet<BattleEventParam> records;
-            if (dicEventListener[BattleDefine.BattleEvent.Crit].TryGetValue(relId, out records))
+            if (dicEventListener[BattleDefine.Event.skill_crit].TryGetValue(relId, out records))
             {
                 foreach (var ev in records.Items())
                 {
@@ -2506,7 +2506,7 @@ namespace Game.Bussiness
                     param.targetId = targetId;
                     param.skillId = skillId;
                     param.relFrame = relFrame;
-                    ev.callBase(param, BattleDefine.BattleEvent.Crit);
+                    ev.callBase(param, BattleDefine.Event.skill_crit);
                 }
             }
         }
@@ -2517,7 +2517,7 @@ namespace Game.Bussiness
         public void OnSkillAtkAfter(int relId, int targetId, int skillId)
         {
             FifoSet<BattleEventParam> records;
-            if (dicEventListener[BattleDefine.BattleEvent.AtkAfter].TryGetValue(relId, out records))
+            if (dicEventListener[BattleDefine.Event.skill_atk_after].TryGetValue(relId, out records))
             {
                 foreach (var ev in records.Items())
                 {
@@ -2530,7 +2530,7 @@ namespace Game.Bussiness
                     param.relId = relId;
                     param.targetId = targetId;
                     param.skillId = skillId;
-                    ev.callBase(param, BattleDefine.BattleEvent.AtkAfter);
+                    ev.callBase(param, BattleDefine.Event.skill_atk_after);
                 }
             }
         }
@@ -2541,7 +2541,7 @@ namespace Game.Bussiness
         public void OnSkillCritAfter(int relId, int targetId, int skillId)
         {
             FifoSet<BattleEventParam> records;
-            if (dicEventListener[BattleDefine.BattleEvent.CritAfter].TryGetValue(relId, out records))
+            if (dicEventListener[BattleDefine.Event.skill_crit_after].TryGetValue(relId, out records))
             {
                 foreach (var ev in records.Items())
                 {
@@ -2553,7 +2553,7 @@ namespace Game.Bussiness
                     param.relId = relId;
                     param.targetId = targetId;
                     param.skillId = skillId;
-                    ev.callBase(param, BattleDefine.BattleEvent.CritAfter);
+                    ev.callBase(param, BattleDefine.Event.skill_crit_after);
                 }
             }
         }
@@ -2564,7 +2564,7 @@ namespace Game.Bussiness
         public void OnDoSkillDmgCrit(int relId, int targetId, int skillId)
         {
             FifoSet<BattleEventParam> records;
-            if (dicEventListener[BattleDefine.BattleEvent.DoSkillDmgCrit].TryGetValue(targetId, out records))
+            if (dicEventListener[BattleDefine.Event.do_skill_dmg_crit].TryGetValue(targetId, out records))
             {
                 foreach (var ev in records.Items())
                 {
@@ -2574,7 +2574,7 @@ namespace Game.Bussiness
                     }
                     BattleEventDoSkillDmgCritCallParam param = new BattleEventDoSkillDmgCritCallParam();
                     param.targetId = targetId;
-                    ev.callBase(param, BattleDefine.BattleEvent.DoSkillDmgCrit);
+                    ev.callBase(param, BattleDefine.Event.do_skill_dmg_crit);
                 }
             }
         }
@@ -2589,7 +2589,7 @@ namespace Game.Bussiness
             finalDmgShow = BattleDefine.DmgShow.none;
             finalDmgScaleLevel = 0;
             FifoSet<BattleEventParam> records;
-            if (dicEventListener[BattleDefine.BattleEvent.ChangeHitDmg].TryGetValue(targetId, out records))
+            if (dicEventListener[BattleDefine.Event.change_hit_dmg].TryGetValue(targetId, out records))
             {
                 foreach (var ev in records.Items())
                 {
@@ -2605,11 +2605,11 @@ namespace Game.Bussiness
                     // A listener with hitType none accepts every hit type.
                     if (ev.hitType == BattleDefine.HitType.none)
                     {
-                        change = ev.callBase(param, BattleDefine.BattleEvent.ChangeHitDmg);
+                        change = ev.callBase(param, BattleDefine.Event.change_hit_dmg);
                     }
                     else if (ev.hitType == 0 && hitType == 0 && SkillUtils.IsMatchSkill(ev.skillId, hitParams.skillId))
                     {
-                        change = ev.callBase(param, BattleDefine.BattleEvent.ChangeHitDmg);
+                        change = ev.callBase(param, BattleDefine.Event.change_hit_dmg);
                     }
                     // The display values are read back even when the callback was not invoked. A
                     // fresh param per listener makes them default in that case.
@@ -2645,7 +2645,7 @@ namespace Game.Bussiness
         {
             bool isMiss = false;
             FifoSet<BattleEventParam> records;
-            if (dicEventListener[BattleDefine.BattleEvent.ChangeTotalHitDmg].TryGetValue(targetId, out records))
+            if (dicEventListener[BattleDefine.Event.change_total_hit_dmg].TryGetValue(targetId, out records))
             {
                 foreach (var ev in records.Items())
                 {
@@ -2654,7 +2654,7 @@ namespace Game.Bussiness
                     param.targetId = targetId;
                     param.dmgValue = resultValue;
                     param.heroDmgType = factionDmgType;
-                    isMiss = ev.callBase(param, BattleDefine.BattleEvent.ChangeHitDmg) == 1;
+                    isMiss = ev.callBase(param, BattleDefine.Event.change_hit_dmg) == 1;
                     if (isMiss)
                     {
                         break;
@@ -2683,7 +2683,7 @@ namespace Game.Bussiness
                 return deltaChange;
             }
 
-            var records = eventListener.Get(BattleDefine.BattleEvent.ShareDmg);
+            var records = eventListener.Get(BattleDefine.Event.share_dmg);
             // The first pass only counts. Example: three entries share id 8 and one belongs to the
             // target, so num is 2 and the second pass hands out index 1 and 2.
             int num = 0;
@@ -2709,7 +2709,7 @@ namespace Game.Bussiness
                 param.dmgValue = dmgValue;
                 param.index = index;
                 param.num = num;
-                long change = ev.callBase(param, BattleDefine.BattleEvent.ShareDmg);
+                long change = ev.callBase(param, BattleDefine.Event.share_dmg);
                 if (change != 0)
                 {
                     deltaChange += change;
@@ -2724,14 +2724,14 @@ namespace Game.Bussiness
         public void OnMoveDis(int targetId, int dis)
         {
             FifoSet<BattleEventParam> records;
-            if (dicEventListener[BattleDefine.BattleEvent.MoveDis].TryGetValue(targetId, out records))
+            if (dicEventListener[BattleDefine.Event.move_dis].TryGetValue(targetId, out records))
             {
                 foreach (var ev in records.Items())
                 {
                     BattleEventMoveDisCallParam param = new BattleEventMoveDisCallParam();
                     param.targetId = targetId;
                     param.dis = dis;
-                    ev.callBase(param, BattleDefine.BattleEvent.MoveDis);
+                    ev.callBase(param, BattleDefine.Event.move_dis);
                 }
             }
         }
@@ -2742,7 +2742,7 @@ namespace Game.Bussiness
         public void OnBuffOverlayChange(int relId, int buffId, int overlayNum)
         {
             FifoSet<BattleEventParam> records;
-            if (dicEventListener[BattleDefine.BattleEvent.BuffOverlayChange].TryGetValue(relId, out records))
+            if (dicEventListener[BattleDefine.Event.buff_overlay_change].TryGetValue(relId, out records))
             {
                 foreach (var ev in records.Items())
                 {
@@ -2754,7 +2754,7 @@ namespace Game.Bussiness
                     param.relId = relId;
                     param.buffId = buffId;
                     param.overlayNum = overlayNum;
-                    ev.callBase(param, BattleDefine.BattleEvent.BuffOverlayChange);
+                    ev.callBase(param, BattleDefine.Event.buff_overlay_change);
                 }
             }
         }
@@ -2764,7 +2764,7 @@ namespace Game.Bussiness
         /// </summary>
         public void OnChangeHeroStep(int heroUnionId, int groupIndex, int oldStep, int newStep, bool isPlace, BattleDefine.HeroSource drawSource = BattleDefine.HeroSource.Unknow)
         {
-            FifoSet<BattleEventParam> records = eventListener.Get(BattleDefine.BattleEvent.ChangeHeroStep);
+            FifoSet<BattleEventParam> records = eventListener.Get(BattleDefine.Event.change_hero_step);
             foreach (var ev in records.Items())
             {
                 BattleEventChangeHeroStepCallParam param = new BattleEventChangeHeroStepCallParam();
@@ -2774,7 +2774,7 @@ namespace Game.Bussiness
                 param.newStep = newStep;
                 param.isPlace = isPlace;
                 param.drawSource = drawSource;
-                ev.callBase(param, BattleDefine.BattleEvent.ChangeHeroStep);
+                ev.callBase(param, BattleDefine.Event.change_hero_step);
             }
         }
 
@@ -2785,7 +2785,7 @@ namespace Game.Bussiness
         public long OnUnitEnterRange(int entityId, int groupIndex)
         {
             int deltaChange = 0;
-            FifoSet<BattleEventParam> records = eventListener.Get(BattleDefine.BattleEvent.UnitEnterRange);
+            FifoSet<BattleEventParam> records = eventListener.Get(BattleDefine.Event.unit_enter_range);
             foreach (var ev in records.Items())
             {
                 if (ev.entityId == 0 || ev.entityId == entityId)
@@ -2793,7 +2793,7 @@ namespace Game.Bussiness
                     BattleEventUnitEnterRangeCallParam param = new BattleEventUnitEnterRangeCallParam();
                     param.id = entityId;
                     param.groupIndex = groupIndex;
-                    ev.callBase(param, BattleDefine.BattleEvent.UnitEnterRange);
+                    ev.callBase(param, BattleDefine.Event.unit_enter_range);
                 }
             }
             return deltaChange;
@@ -2805,13 +2805,13 @@ namespace Game.Bussiness
         public long OnUnitExitRange(int entityId, int groupIndex)
         {
             int deltaChange = 0;
-            FifoSet<BattleEventParam> records = eventListener.Get(BattleDefine.BattleEvent.UnitExitRange);
+            FifoSet<BattleEventParam> records = eventListener.Get(BattleDefine.Event.unit_exit_range);
             foreach (var ev in records.Items())
             {
                 BattleEventUnitExitRangeCallParam param = new BattleEventUnitExitRangeCallParam();
                 param.id = entityId;
                 param.groupIndex = groupIndex;
-                ev.callBase(param, BattleDefine.BattleEvent.UnitExitRange);
+                ev.callBase(param, BattleDefine.Event.unit_exit_range);
             }
             return deltaChange;
         }
@@ -2821,7 +2821,7 @@ namespace Game.Bussiness
         /// </summary>
         public void OnMergingGenUnit(int groupIndex, List<GenUnitElement> entitys)
         {
-            FifoSet<BattleEventParam> records = eventListener.Get(BattleDefine.BattleEvent.MergingGenUnit);
+            FifoSet<BattleEventParam> records = eventListener.Get(BattleDefine.Event.merging_gen_unit);
             foreach (var ev in records.Items())
             {
                 if (ev.groupIndex != groupIndex)
@@ -2829,7 +2829,7 @@ namespace Game.Bussiness
                     continue;
                 }
 
-                ev.callBase(new BattleEventMergingGenUnitCallParam() {entitys = entitys}, BattleDefine.BattleEvent.MergingGenUnit);
+                ev.callBase(new BattleEventMergingGenUnitCallParam() {entitys = entitys}, BattleDefine.Event.merging_gen_unit);
             }
         }
 
@@ -2838,7 +2838,7 @@ namespace Game.Bussiness
         /// </summary>
         public void OnQueueCreateUnit(int groupIndex, BattleBaseEntity entity)
         {
-            FifoSet<BattleEventParam> records = eventListener.Get(BattleDefine.BattleEvent.QueueCreateUnit);
+            FifoSet<BattleEventParam> records = eventListener.Get(BattleDefine.Event.queue_create_unit);
             foreach (var ev in records.Items())
             {
                 if (ev.groupIndex != groupIndex)
@@ -2846,13 +2846,13 @@ namespace Game.Bussiness
                     continue;
                 }
 
-                ev.callBase(new BattleEventQueueCreateUnitCallParam() {entity = entity}, BattleDefine.BattleEvent.QueueCreateUnit);
+                ev.callBase(new BattleEventQueueCreateUnitCallParam() {entity = entity}, BattleDefine.Event.queue_create_unit);
             }
         }
 
         public void OnBattleHeroChange(int entityId, int grid, int baseId, int groupIndex, BattleDefine.HeroChange heroChange, int oldStep, int newStep)
         {
-            FifoSet<BattleEventParam> records = eventListener.Get(BattleDefine.BattleEvent.HeroChange);
+            FifoSet<BattleEventParam> records = eventListener.Get(BattleDefine.Event.battle_hero_change);
             foreach (var ev in records.Items())
             {
                 BattleEventHeroChangeCallParam param = new BattleEventHeroChangeCallParam();
@@ -2863,13 +2863,13 @@ namespace Game.Bussiness
                 param.heroChange = heroChange;
                 param.oldStep = oldStep;
                 param.newStep = newStep;
-                ev.callBase(param, BattleDefine.BattleEvent.HeroChange);
+                ev.callBase(param, BattleDefine.Event.battle_hero_change);
             }
         }
         //两个卡牌交换位置
         public void OnExchangeGrid(int lastEntityId, int lastBaseId, int selectEntityId, int selectBaseId, int lastGrid, int selectGrid, int groupIndex)
         {
-            FifoSet<BattleEventParam> records = eventListener.Get(BattleDefine.BattleEvent.ExchangeGrid);
+            FifoSet<BattleEventParam> records = eventListener.Get(BattleDefine.Event.exchange_grid);
             foreach (var ev in records.Items())
             {
                 BattleEventExchangeGridCallParam param = new BattleEventExchangeGridCallParam();
@@ -2880,14 +2880,14 @@ namespace Game.Bussiness
                 param.lastBaseId = lastBaseId;
                 param.selectBaseId = selectBaseId;
                 param.groupIndex = groupIndex;
-                ev.callBase(param, BattleDefine.BattleEvent.ExchangeGrid);
+                ev.callBase(param, BattleDefine.Event.exchange_grid);
             }
         }
 
         //回合中卡牌进行融合的监听
         public void OnHeroMerge(int lastBaseId, int selectBaseId, int lastCareer, int selectCareer, int groupIndex, int selectEntityId =0)
         {
-            FifoSet<BattleEventParam> records = eventListener.Get(BattleDefine.BattleEvent.OnHeroMerge);
+            FifoSet<BattleEventParam> records = eventListener.Get(BattleDefine.Event.hero_merge);
             foreach(var ev in records.Items())
             {
                 BattleEventHeroMergeCallParam param = new BattleEventHeroMergeCallParam();
@@ -2897,20 +2897,20 @@ namespace Game.Bussiness
                 param.selectCareer = selectCareer;
                 param.groupIndex = groupIndex;
                 param.selectEntityId = selectEntityId;
-                ev.callBase(param, BattleDefine.BattleEvent.OnHeroMerge);
+                ev.callBase(param, BattleDefine.Event.hero_merge);
             }
         }
 
         //卡牌克隆监听
         public void OnHeroClone(int selectHeroId, int groupIndex)
         {
-            FifoSet<BattleEventParam> records = eventListener.Get(BattleDefine.BattleEvent.OnHeroClone);
+            FifoSet<BattleEventParam> records = eventListener.Get(BattleDefine.Event.hero_clone);
             foreach(var ev in records.Items())
             {
                 BattleEventHeroCloneCallParam param = new BattleEventHeroCloneCallParam();
                 param.selectHeroId = selectHeroId;
                 param.groupIndex = groupIndex;
-                ev.callBase(param, BattleDefine.BattleEvent.OnHeroClone);
+                ev.callBase(param, BattleDefine.Event.hero_clone);
             }
         }
 
@@ -2920,7 +2920,7 @@ namespace Game.Bussiness
         /// </summary>
         public void OnBaseLifeChange(int groupIndex, long value, long maxValue, long diff, bool isDie = false)
         {
-            FifoSet<BattleEventParam> records = eventListener.Get(BattleDefine.BattleEvent.BaseLifeChange);
+            FifoSet<BattleEventParam> records = eventListener.Get(BattleDefine.Event.base_life_change);
             foreach (var ev in records.Items())
             {
                 if (ev.groupIndex != groupIndex)
@@ -2934,7 +2934,7 @@ namespace Game.Bussiness
                 param.maxValue = maxValue;
                 param.diff = diff;
                 param.isDie = isDie;
-                ev.callBase(param, BattleDefine.BattleEvent.BaseLifeChange);
+                ev.callBase(param, BattleDefine.Event.base_life_change);
             }
         }
 
@@ -2943,7 +2943,7 @@ namespace Game.Bussiness
         /// </summary>
         public void OnBaseShieldChange(int groupIndex, long diff, long value=0)
         {
-            FifoSet<BattleEventParam> records = eventListener.Get(BattleDefine.BattleEvent.BaseShieldChange);
+            FifoSet<BattleEventParam> records = eventListener.Get(BattleDefine.Event.base_shield_change);
             foreach (var ev in records.Items())
             {
                 if (ev.groupIndex != groupIndex)
@@ -2955,7 +2955,7 @@ namespace Game.Bussiness
                 param.groupIndex = groupIndex;
                 param.diff = diff;
                 param.value = value;
-                ev.callBase(param, BattleDefine.BattleEvent.BaseShieldChange);
+                ev.callBase(param, BattleDefine.Event.base_shield_change);
             }
         }
 
@@ -2965,7 +2965,7 @@ namespace Game.Bussiness
         public long OnChangeReduceLevelHp(int groupIndex, int value)
         {
             long resultValue = value;
-            foreach (var ev in eventListener.Get(BattleDefine.BattleEvent.ChangeReduceLevelHp).Items())
+            foreach (var ev in eventListener.Get(BattleDefine.Event.change_reduce_level_hp).Items())
             {
                 if (ev.groupIndex != groupIndex)
                 {
@@ -2976,7 +2976,7 @@ namespace Game.Bussiness
                 param.srcValue = value;
                 param.curValue = resultValue;
 
-                long change = ev.callBase(param, BattleDefine.BattleEvent.ChangeReduceLevelHp);
+                long change = ev.callBase(param, BattleDefine.Event.change_reduce_level_hp);
                 if (change != 0)
                 {
                     resultValue = resultValue + change;
@@ -2997,7 +2997,7 @@ namespace Game.Bussiness
         public long OnChangeHeroPlaceSp(int groupIndex, int baseId, int value)
         {
             int resultValue = value;
-            foreach (var ev in eventListener.Get(BattleDefine.BattleEvent.ChangeHeroPlaceSp).Items())
+            foreach (var ev in eventListener.Get(BattleDefine.Event.change_hero_place_sp).Items())
             {
                 if (ev.groupIndex != groupIndex)
                 {
@@ -3009,7 +3009,7 @@ namespace Game.Bussiness
                 param.baseId = baseId;
                 param.curValue = resultValue;
 
-                long change = ev.callBase(param, BattleDefine.BattleEvent.ChangeHeroPlaceSp);
+                long change = ev.callBase(param, BattleDefine.Event.change_hero_place_sp);
                 if (change != 0)
                 {
                     resultValue = resultValue + (int)change;
@@ -3025,22 +3025,22 @@ namespace Game.Bussiness
 
         public void OnMonsterSpecTypeChange(BuffDefine.SpecType specType)
         {
-            FifoSet<BattleEventParam> records = eventListener.Get(BattleDefine.BattleEvent.MonsterSpecTypeChange);
+            FifoSet<BattleEventParam> records = eventListener.Get(BattleDefine.Event.monster_spec_type_change);
             foreach (var ev in records.Items())
             {
                 BattleEventMonsterSpecTypeChangeCallParam param = new BattleEventMonsterSpecTypeChangeCallParam();
                 param.specType = specType;
-                ev.callBase(param, BattleDefine.BattleEvent.MonsterSpecTypeChange);
+                ev.callBase(param, BattleDefine.Event.monster_spec_type_change);
             }
         }
 
         public void OnEnterDayShop()
         {
-            FifoSet<BattleEventParam> records = eventListener.Get(BattleDefine.BattleEvent.EnterDayShop);
+            FifoSet<BattleEventParam> records = eventListener.Get(BattleDefine.Event.enter_day_shop);
             foreach (var ev in records.Items())
             {
                 BattleEventEnterDayShopCallParam param = new BattleEventEnterDayShopCallParam();
-                ev.callBase(param, BattleDefine.BattleEvent.EnterDayShop);
+                ev.callBase(param, BattleDefine.Event.enter_day_shop);
             }
         }
 
@@ -3051,7 +3051,7 @@ namespace Game.Bussiness
         public bool CheckImmuneDmg(int atkId, int targetId, int skillId, int buffId, BattleDefine.HeroDmgType factionDmgType)
         {
             FifoSet<BattleEventParam> records;
-            if (dicEventListener[BattleDefine.BattleEvent.CheckImmuneDmg].TryGetValue(targetId, out records))
+            if (dicEventListener[BattleDefine.Event.immune_dmg].TryGetValue(targetId, out records))
             {
                 foreach (var ev in records.Items())
                 {
@@ -3066,7 +3066,7 @@ namespace Game.Bussiness
                     param.skillId = skillId;
                     param.buffId = buffId;
                     param.heroDmgType = factionDmgType;
-                    long change = ev.callBase(param, BattleDefine.BattleEvent.CheckImmuneDmg);
+                    long change = ev.callBase(param, BattleDefine.Event.immune_dmg);
                     if (change == 1)
                     {
                         return true;
@@ -3082,7 +3082,7 @@ namespace Game.Bussiness
         public bool CheckMissDmg(int atkId, int targetId, int skillId, int buffId, HeroEnum.Career relCareer)
         {
             FifoSet<BattleEventParam> records;
-            if (dicEventListener[BattleDefine.BattleEvent.CheckMissDmg].TryGetValue(targetId, out records))
+            if (dicEventListener[BattleDefine.Event.check_miss_dmg].TryGetValue(targetId, out records))
             {
                 foreach (var ev in records.Items())
                 {
@@ -3097,7 +3097,7 @@ namespace Game.Bussiness
                     param.targetId = targetId;
                     param.skillId = skillId;
                     param.buffId = buffId;
-                    long change = ev.callBase(param, BattleDefine.BattleEvent.CheckMissDmg);
+                    long change = ev.callBase(param, BattleDefine.Event.check_miss_dmg);
                     if (change == 1)
                     {
                         return true;
@@ -3113,14 +3113,14 @@ namespace Game.Bussiness
         public void OnRemoveBuff(int buffId, int entityId)
         {
             FifoSet<BattleEventParam> records;
-            if (dicEventListener[BattleDefine.BattleEvent.RemoveBuff].TryGetValue(entityId, out records))
+            if (dicEventListener[BattleDefine.Event.remove_buff].TryGetValue(entityId, out records))
             {
                 foreach (var ev in records.Items())
                 {
                     BattleEventRemoveBuffCallParam param = new BattleEventRemoveBuffCallParam();
                     param.buffId = buffId;
                     param.entityId = entityId;
-                    ev.callBase(param, BattleDefine.BattleEvent.RemoveBuff);
+                    ev.callBase(param, BattleDefine.Event.remove_buff);
                 }
             }
         }
@@ -3130,7 +3130,7 @@ namespace Game.Bussiness
         /// </summary>
         public void OnCreateBuff(int buffId,int entityId,int groupIndex)
         {
-            foreach(var ev in eventListener.Get(BattleDefine.BattleEvent.CreateBuff).Items())
+            foreach(var ev in eventListener.Get(BattleDefine.Event.add_buff).Items())
             {
                 if(ev.buffId != buffId)
                 {
@@ -3143,14 +3143,14 @@ namespace Game.Bussiness
                 BattleEventCreateBuffCallParam param = new BattleEventCreateBuffCallParam();
                 param.buffId = buffId;
                 param.entityId = entityId;
-                ev.callBase(param,BattleDefine.BattleEvent.CreateBuff);
+                ev.callBase(param,BattleDefine.Event.add_buff);
             }
         }
 
 
         public void OnTriggerAquamenBigSkill(int groupIndex)
         {
-            FifoSet<BattleEventParam> records = eventListener.Get(BattleDefine.BattleEvent.TriggerAquamenBigSkill);
+            FifoSet<BattleEventParam> records = eventListener.Get(BattleDefine.Event.trigger_aquaman_big_skill);
             foreach (var ev in records.Items())
             {
                 if (ev.groupIndex != 0 && ev.groupIndex != groupIndex)
@@ -3160,43 +3160,43 @@ namespace Game.Bussiness
 
                 BattleEventTriggerAquamanBigSkillCallParam param = new BattleEventTriggerAquamanBigSkillCallParam();
                 param.groupIndex = groupIndex;
-                ev.callBase(param, BattleDefine.BattleEvent.TriggerAquamenBigSkill);
+                ev.callBase(param, BattleDefine.Event.trigger_aquaman_big_skill);
             }
         }
 
         // 逻辑运行开始
         public void OnBeginRunLogic()
         {
-            FifoSet<BattleEventParam> records = eventListener.Get(BattleDefine.BattleEvent.BeginRunLogic);
+            FifoSet<BattleEventParam> records = eventListener.Get(BattleDefine.Event.begin_run_logic);
             foreach (var ev in records.Items())
             {
                 BattleEventBeginRunLogicCallParam param = new BattleEventBeginRunLogicCallParam();
-                ev.callBase(param, BattleDefine.BattleEvent.BeginRunLogic);
+                ev.callBase(param, BattleDefine.Event.begin_run_logic);
             }
         }
 
         //暗龙变化信号，目前来自黑帝
         public void OnDragonChange(int groupIndex)
         {
-            FifoSet<BattleEventParam> records = eventListener.Get(BattleDefine.BattleEvent.DragonChange);
+            FifoSet<BattleEventParam> records = eventListener.Get(BattleDefine.Event.dragon_change);
             foreach (var ev in records.Items())
             {
                 BattleEventDragonChangeCallParam param = new BattleEventDragonChangeCallParam();
                 param.groupIndex = groupIndex;
-                ev.callBase(param, BattleDefine.BattleEvent.DragonChange);
+                ev.callBase(param, BattleDefine.Event.dragon_change);
             }
         }
 
         public void OnChangeLine(int groupIndex, int originLineId, int newLineId)
         {
-            FifoSet<BattleEventParam> records = eventListener.Get(BattleDefine.BattleEvent.ChangeLine);
+            FifoSet<BattleEventParam> records = eventListener.Get(BattleDefine.Event.change_line);
             foreach (var ev in records.Items())
             {
                 BattleEventChangeLineCallParam param = new BattleEventChangeLineCallParam();
                 param.groupIndex = groupIndex;
                 param.originLineId = originLineId;
                 param.newLineId = newLineId;
-                ev.callBase(param, BattleDefine.BattleEvent.ChangeLine);
+                ev.callBase(param, BattleDefine.Event.change_line);
             }
         }
 
@@ -3206,7 +3206,7 @@ namespace Game.Bussiness
         public void OnPassiveExecute(int entityId, int passiveId)
         {
             FifoSet<BattleEventParam> records;
-            if (dicEventListener[BattleDefine.BattleEvent.PassiveExecut].TryGetValue(entityId, out records))
+            if (dicEventListener[BattleDefine.Event.execute_passive].TryGetValue(entityId, out records))
             {
                 foreach (var ev in records.Items())
                 {
@@ -3225,32 +3225,32 @@ namespace Game.Bussiness
                     BattleEventPassiveExecutCallParam param = new BattleEventPassiveExecutCallParam();
                     param.entityId = entityId;
                     param.passiveId = passiveId;
-                    ev.callBase(param, BattleDefine.BattleEvent.PassiveExecut);
+                    ev.callBase(param, BattleDefine.Event.execute_passive);
                 }
             }
         }
 
         public void OnOpenGrid(int grid, int groupIndex)
         {
-            FifoSet<BattleEventParam> records = eventListener.Get(BattleDefine.BattleEvent.OpenGrid);
+            FifoSet<BattleEventParam> records = eventListener.Get(BattleDefine.Event.open_grid);
             foreach (var ev in records.Items())
             {
                 BattleEventOpenGridCallParam param = new BattleEventOpenGridCallParam();
                 param.grid = grid;
                 param.groupIndex = groupIndex;
-                ev.callBase(param, BattleDefine.BattleEvent.OpenGrid);
+                ev.callBase(param, BattleDefine.Event.open_grid);
             }
         }
 
         public void OnHitBarrier(int grid, int groupIndex)
         {
-            FifoSet<BattleEventParam> records = eventListener.Get(BattleDefine.BattleEvent.HitBarrier);
+            FifoSet<BattleEventParam> records = eventListener.Get(BattleDefine.Event.hit_barrier);
             foreach (var ev in records.Items())
             {
                 BattleEventHitBarrierCallParam param = new BattleEventHitBarrierCallParam();
                 param.grid = grid;
                 param.groupIndex = groupIndex;
-                ev.callBase(param, BattleDefine.BattleEvent.HitBarrier);
+                ev.callBase(param, BattleDefine.Event.hit_barrier);
             }
         }
 
@@ -3260,7 +3260,7 @@ namespace Game.Bussiness
         public void OnMonsterTriggerMode(int targetId, List<int> buffIds, BattleDefine.MonsterTriggerMode mode)
         {
             FifoSet<BattleEventParam> records;
-            if (dicEventListener[BattleDefine.BattleEvent.MonsterTriggerMode].TryGetValue(targetId, out records))
+            if (dicEventListener[BattleDefine.Event.monster_trigger_mode].TryGetValue(targetId, out records))
             {
                 foreach (var ev in records.Items())
                 {
@@ -3271,21 +3271,21 @@ namespace Game.Bussiness
                     BattleEventMonsterTriggerModeCallParam param = new BattleEventMonsterTriggerModeCallParam();
                     param.targetId = targetId;
                     param.buffIds = buffIds;
-                    ev.callBase(param, BattleDefine.BattleEvent.MonsterTriggerMode);
+                    ev.callBase(param, BattleDefine.Event.monster_trigger_mode);
                 }
             }
         }
         //派发pvp召唤猪消息
         public void OnPvpSendPig(int round,int sendGroupIndex, int groupIndex)
         {
-            FifoSet<BattleEventParam> records = eventListener.Get(BattleDefine.BattleEvent.PvpSendPig);
+            FifoSet<BattleEventParam> records = eventListener.Get(BattleDefine.Event.pvp_send_pig);
             foreach (var ev in records.Items())
             {
                 BattleEventPvpSendPigCallParam param = new BattleEventPvpSendPigCallParam();
                 param.round = round;
                 param.sendGroupIndex = sendGroupIndex;
                 param.groupIndex = groupIndex;
-                ev.callBase(param, BattleDefine.BattleEvent.PvpSendPig);
+                ev.callBase(param, BattleDefine.Event.pvp_send_pig);
             }
         }
 
@@ -3294,7 +3294,7 @@ namespace Game.Bussiness
         /// </summary>
         public void OnUseRogue(int rogueId, int groupIndex)
         {
-            FifoSet<BattleEventParam> records = eventListener.Get(BattleDefine.BattleEvent.UseRogue);
+            FifoSet<BattleEventParam> records = eventListener.Get(BattleDefine.Event.use_rogue);
             foreach (var ev in records.Items())
             {
                 if(ev.groupIndex != groupIndex)
@@ -3304,7 +3304,7 @@ namespace Game.Bussiness
                 BattleEventUseRogueCallParam param = new BattleEventUseRogueCallParam();
                 param.groupIndex = groupIndex;
                 param.rogueId = rogueId;
-                ev.callBase(param, BattleDefine.BattleEvent.UseRogue);
+                ev.callBase(param, BattleDefine.Event.use_rogue);
             }
         }
 
@@ -3314,7 +3314,7 @@ namespace Game.Bussiness
         /// </summary>
         public long OnFixChangeLife(IEntityAble atkEntity, int groupIndex, long resultValue)
         {
-            FifoSet<BattleEventParam> records = eventListener.Get(BattleDefine.BattleEvent.FixChangeLife);
+            FifoSet<BattleEventParam> records = eventListener.Get(BattleDefine.Event.fix_change_life);
             long dis = 0;
             foreach (var ev in records.Items())
             {
@@ -3322,7 +3322,7 @@ namespace Game.Bussiness
                 {
                     continue;
                 }
-                long change = ev.callBase(new BattleEventFixChangeLifeCallParam() { atkEntity = atkEntity, groupIndex = groupIndex, resultValue = resultValue }, BattleDefine.BattleEvent.FixChangeLife);
+                long change = ev.callBase(new BattleEventFixChangeLifeCallParam() { atkEntity = atkEntity, groupIndex = groupIndex, resultValue = resultValue }, BattleDefine.Event.fix_change_life);
                 if (change != 0)
                 {
                     dis += change;
@@ -3337,7 +3337,7 @@ namespace Game.Bussiness
         /// </summary>
         public long OnFixChangeLifeEnd(IEntityAble atkEntity, int groupIndex, long resultValue)
         {
-            FifoSet<BattleEventParam> records = eventListener.Get(BattleDefine.BattleEvent.FixChangeLifeEnd);
+            FifoSet<BattleEventParam> records = eventListener.Get(BattleDefine.Event.fix_change_life_end);
             long dis = 0;
             foreach (var ev in records.Items())
             {
@@ -3345,7 +3345,7 @@ namespace Game.Bussiness
                 {
                     continue;
                 }
-                long change = ev.callBase(new BattleEventFixChangeLifeCallParam() { atkEntity = atkEntity, groupIndex = groupIndex, resultValue = resultValue }, BattleDefine.BattleEvent.FixChangeLifeEnd);
+                long change = ev.callBase(new BattleEventFixChangeLifeCallParam() { atkEntity = atkEntity, groupIndex = groupIndex, resultValue = resultValue }, BattleDefine.Event.fix_change_life_end);
                 if (change != 0)
                 {
                     dis = dis + change;
@@ -3362,7 +3362,7 @@ namespace Game.Bussiness
         /// </summary>
         public void OnRampartStrategyRel(int defenseId, int groupIndex,int triggerEnergy)
         {
-            FifoSet<BattleEventParam> records = eventListener.Get(BattleDefine.BattleEvent.RampartStrategyRel);
+            FifoSet<BattleEventParam> records = eventListener.Get(BattleDefine.Event.rampart_strategy_rel);
             foreach (var ev in records.Items())
             {
                 if (ev.groupIndex != 0 && ev.groupIndex != groupIndex)
@@ -3379,7 +3379,7 @@ namespace Game.Bussiness
                 param.defenseId = defenseId;
                 param.groupIndex = groupIndex;
                 param.triggerEnergy = triggerEnergy;
-                ev.callBase(param, BattleDefine.BattleEvent.RampartStrategyRel);
+                ev.callBase(param, BattleDefine.Event.rampart_strategy_rel);
             }
         }
 
@@ -3388,14 +3388,14 @@ namespace Game.Bussiness
         /// </summary>
         public bool OnInvincibleShieldCheck(IEntityAble targetEntity,int groupIndex)
         {
-            FifoSet<BattleEventParam> records = eventListener.Get(BattleDefine.BattleEvent.InvincibleShieldCheck);
+            FifoSet<BattleEventParam> records = eventListener.Get(BattleDefine.Event.invincible_shield_check);
             foreach (var ev in records.Items())
             {
                 if (ev.groupIndex != 0 && ev.groupIndex != groupIndex)
                 {
                     continue;
                 }
-                long change = ev.callBase(new BattleEventInvincibleShieldCheckCallParam() { targetEntity = targetEntity, groupIndex = groupIndex}, BattleDefine.BattleEvent.InvincibleShieldCheck);
+                long change = ev.callBase(new BattleEventInvincibleShieldCheckCallParam() { targetEntity = targetEntity, groupIndex = groupIndex}, BattleDefine.Event.invincible_shield_check);
                 if (change != 0)
                 {
                     return true;
@@ -3410,7 +3410,7 @@ namespace Game.Bussiness
         /// </summary>
         public int OnChangePassivePreProb(int passiveId, int groupIndex, int prob)
         {
-            Dictionary<int, FifoSet<BattleEventParam>> dic = dicEventListener[BattleDefine.BattleEvent.ChangePassivePreProb];
+            Dictionary<int, FifoSet<BattleEventParam>> dic = dicEventListener[BattleDefine.Event.change_passive_pre_prob];
             int changeProb = 0;
             FifoSet<BattleEventParam> records;
             if (dic.TryGetValue(passiveId, out records))
@@ -3422,7 +3422,7 @@ namespace Game.Bussiness
                         continue;
                     }
 
-                    long change = ev.callBase(new BattleEventChangePassivePreProbCallParam() { passiveId = passiveId, groupIndex = groupIndex, prob = prob }, BattleDefine.BattleEvent.ChangePassivePreProb);
+                    long change = ev.callBase(new BattleEventChangePassivePreProbCallParam() { passiveId = passiveId, groupIndex = groupIndex, prob = prob }, BattleDefine.Event.change_passive_pre_prob);
                     if (change != 0)
                     {
                         changeProb = (int)(changeProb + change);
@@ -3437,7 +3437,7 @@ namespace Game.Bussiness
         public void OnWallImmunityTrigger(int atkId,int targetId, int groupIndex)
         {
             // Broadcast to matching groups, with groupIndex 0 as a wildcard.
-            FifoSet<BattleEventParam> records = eventListener.Get(BattleDefine.BattleEvent.WallImmunityTrigger);
+            FifoSet<BattleEventParam> records = eventListener.Get(BattleDefine.Event.wall_immunity_trigger);
             foreach (var ev in records.Items())
             {
                 if (ev.groupIndex != 0 && ev.groupIndex != groupIndex)
@@ -3448,7 +3448,7 @@ namespace Game.Bussiness
                 BattleEventWallImmunityTriggerCallParam param = new BattleEventWallImmunityTriggerCallParam();
                 param.atkId = atkId;
                 param.targetId = targetId;
-                ev.callBase(param, BattleDefine.BattleEvent.WallImmunityTrigger);
+                ev.callBase(param, BattleDefine.Event.wall_immunity_trigger);
             }
         }
 
@@ -3457,7 +3457,7 @@ namespace Game.Bussiness
         /// </summary>
         public void OnVenomDevour(int groupIndex, int changeValue)
         {
-            FifoSet<BattleEventParam> records = eventListener.Get(BattleDefine.BattleEvent.VenomDevour);
+            FifoSet<BattleEventParam> records = eventListener.Get(BattleDefine.Event.venom_devour);
             foreach (var ev in records.Items())
             {
                 if (ev.groupIndex != 0 && ev.groupIndex != groupIndex)
@@ -3468,7 +3468,7 @@ namespace Game.Bussiness
                 BattleEventVenomDevourCallParam param = new BattleEventVenomDevourCallParam();
                 param.groupIndex = groupIndex;
                 param.changeValue = changeValue;
-                ev.callBase(param, BattleDefine.BattleEvent.VenomDevour);
+                ev.callBase(param, BattleDefine.Event.venom_devour);
             }
         }
     }

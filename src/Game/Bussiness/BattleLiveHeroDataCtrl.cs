@@ -128,11 +128,11 @@ namespace Game.Bussiness
         {
             eventIter1 = new BattleEventParam();
             eventIter1.callParam = OnChangeHeroStep;
-            battleEventCtrl.AddListener((int)BattleEvent.EVENT_CHANGE_HERO_STEP, eventIter1);
+            battleEventCtrl.AddListener((int)BattleDefine.Event.change_hero_step, eventIter1);
 
             eventIter2 = new BattleEventParam();
             eventIter2.callParam = OnRemoveHero;
-            battleEventCtrl.AddListener((int)BattleEvent.EVENT_REMOVE_HERO, eventIter2);
+            battleEventCtrl.AddListener((int)BattleDefine.Event.remove_hero, eventIter2);
 
             this.dicGroupIndexHeroData = new Dictionary<int, Dictionary<int, BattleLiveHeroElement>>()
             {
@@ -297,12 +297,12 @@ namespace Game.Bussiness
         {
             if (eventIter1 != null)
             {
-                battleEventCtrl.RemoveListener((int)BattleEvent.EVENT_CHANGE_HERO_STEP, eventIter1);
+                battleEventCtrl.RemoveListener((int)BattleDefine.Event.change_hero_step, eventIter1);
                 eventIter1 = null;
             }
             if (eventIter2 != null)
             {
-                battleEventCtrl.RemoveListener((int)BattleEvent.EVENT_REMOVE_HERO, eventIter2);
+                battleEventCtrl.RemoveListener((int)BattleDefine.Event.remove_hero, eventIter2);
                 eventIter2 = null;
             }
             this.dicGroupIndexHeroData = new Dictionary<int, Dictionary<int, BattleLiveHeroElement>>()

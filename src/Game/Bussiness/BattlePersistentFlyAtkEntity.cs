@@ -43,7 +43,7 @@ namespace Game.Bussiness
         {
             if (eventParam != null)
             {
-                battleEventCtrl.RemoveListener(BattleDefine.BattleEventType.lifeChange, eventParam);
+                battleEventCtrl.RemoveListener(BattleDefine.Event.base_life_change, eventParam);
                 eventParam = null;
             }
             base.__delete();
@@ -120,9 +120,7 @@ namespace Game.Bussiness
             eventParam.callParam = OnLifeChangeEvent;
             //监听血量变化事件
             lifePercent = currentEntityData.lifePercent;
-            // The listener goes on lifeChange_forward but __delete removes it from lifeChange, so
-            // the two registrations differ.
-            battleEventCtrl.AddListener(BattleDefine.BattleEventType.lifeChange_forward, eventParam);
+            battleEventCtrl.AddListener(BattleDefine.Event.base_life_change, eventParam);
             needUpdateChangeRotate = GetBool(BattleDefine.SKILL_PARAM_KEY.fly_isChangeRotationForward);
 
             // targetForwardAngle holds the facing set by InitRotate; forwardAngle then restarts at

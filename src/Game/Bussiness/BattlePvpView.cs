@@ -4,9 +4,9 @@ using UnityEngine;
 using UnityEngine.UI;
 using Game.BussinessData;
 using Game.Logic;
-using TimeTools = Game.Logic.TimeTools;
+using TimeTools = Game.Bussiness.TimeTools;
 using Utils = Game.Logic.Utils;
-using BaseUtils = Game.Logic.BaseUtils;
+using BaseUtils = Game.Bussiness.BaseUtils;
 
 namespace Game.Bussiness
 {

@@ -347,7 +347,7 @@ namespace Game.Bussiness
             else if (mode == "国王扣血")
             {
                 int currRound = ConfigUtils.GetParamInt(param, "round");
-                List<int> reduceHpList = BattleData.data_chess_const[207].GetArrayArrayInt()[0];
+                List<int> reduceHpList = DT.BattleData.data_chess_const[207].GetArrayArrayInt()[0];
                 int reduceHp = 0;
                 // Rounds are one-based; past the end of the table the last entry repeats, e.g.
                 // with 3 entries round 5 uses the third.

@@ -55,7 +55,7 @@ namespace Game.Bussiness
                     this.isRampartStrategyRel = true;
                     // A linked strategy id overrides triggerEnergy with the value from the defense
                     // table.
-                    triggerEnergy = DefenseData.data_get_defense_base[rampartStrategyId].weapon_skin_trigger_energy;
+                    triggerEnergy = DT.DefenseData.data_get_defense_base[rampartStrategyId].weapon_skin_trigger_energy;
                 }
 
                 healPercent = GetInt("回血百分比");

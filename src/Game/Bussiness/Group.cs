@@ -41,12 +41,12 @@ namespace Game.Bussiness
             enterEventParam = new BattleEventParam();
             enterEventParam.groupIndex = groupIndex;
             enterEventParam.callParam = OnUnitEnterRange;
-            battleEventCtrl.AddListener((int)BattleDefine.EventType.unit_enter_range, enterEventParam);
+            battleEventCtrl.AddListener((int)BattleDefine.Event.unit_enter_range, enterEventParam);
             //--------------------------监听单位离开指定动态范围内事件---------------------
             exitEventParam = new BattleEventParam();
             exitEventParam.groupIndex = groupIndex;
             exitEventParam.callParam = OnUnitExitRange;
-            battleEventCtrl.AddListener((int)BattleDefine.EventType.unit_exit_range, exitEventParam);
+            battleEventCtrl.AddListener((int)BattleDefine.Event.unit_exit_range, exitEventParam);
         }
 
         protected override void OnUpdate(int delta)
@@ -186,12 +186,12 @@ namespace Game.Bussiness
         {
             if (enterEventParam != null)
             {
-                battleEventCtrl.RemoveListener((int)BattleDefine.EventType.unit_enter_range, enterEventParam);
+                battleEventCtrl.RemoveListener((int)BattleDefine.Event.unit_enter_range, enterEventParam);
                 enterEventParam = null;
             }
             if (exitEventParam != null)
             {
-                battleEventCtrl.RemoveListener((int)BattleDefine.EventType.unit_exit_range, exitEventParam);
+                battleEventCtrl.RemoveListener((int)BattleDefine.Event.unit_exit_range, exitEventParam);
                 exitEventParam = null;
             }
 
@@ -223,7 +223,7 @@ namespace Game.Bussiness
             eventParam = new BattleEventParam();
             eventParam.groupIndex = bindEntity.entityData.groupIndex;
             eventParam.callParam = OnUnitEnterRange;
-            battleEventCtrl.AddListener((int)BattleDefine.EventType.unit_enter_range, eventParam);
+            battleEventCtrl.AddListener((int)BattleDefine.Event.unit_enter_range, eventParam);
         }
         protected override void OnUpdate(int delta)
         {
@@ -287,7 +287,7 @@ namespace Game.Bussiness
         {
             if (eventParam != null)
             {
-                battleEventCtrl.RemoveListener((int)BattleDefine.EventType.unit_enter_range, eventParam);
+                battleEventCtrl.RemoveListener((int)BattleDefine.Event.unit_enter_range, eventParam);
                 eventParam = null;
             }
         }
@@ -358,13 +358,13 @@ namespace Game.Bussiness
             enterEventParam = new BattleEventParam();
             enterEventParam.groupIndex = groupIndex;
             enterEventParam.callParam = OnUnitEnterRange;
-            battleEventCtrl.AddListener((int)BattleDefine.EventType.unit_enter_range, enterEventParam);
+            battleEventCtrl.AddListener((int)BattleDefine.Event.unit_enter_range, enterEventParam);
 
             //--------------------------监听单位离开指定的格子事件---------------------
             exitEventParam = new BattleEventParam();
             exitEventParam.groupIndex = groupIndex;
             exitEventParam.callParam = OnUnitExitRange;
-            battleEventCtrl.AddListener((int)BattleDefine.EventType.unit_exit_range, exitEventParam);
+            battleEventCtrl.AddListener((int)BattleDefine.Event.unit_exit_range, exitEventParam);
 
             //-----------------------初始化目标-----------------------------
             var list = new List<BattleBaseEntity>();
@@ -405,7 +405,7 @@ namespace Game.Bussiness
             {
                 var param = new BattleEventUnitEnterRangeCallParam();
                 param.id = entity.entityData.id;
-                OnUnitEnterRange(param, (int)BattleDefine.EventType.unit_enter_range);
+                OnUnitEnterRange(param, (int)BattleDefine.Event.unit_enter_range);
             }
         }
 
@@ -505,12 +505,12 @@ namespace Game.Bussiness
         {
             if (enterEventParam != null)
             {
-                battleEventCtrl.RemoveListener((int)BattleDefine.EventType.unit_enter_range, enterEventParam);
+                battleEventCtrl.RemoveListener((int)BattleDefine.Event.unit_enter_range, enterEventParam);
                 enterEventParam = null;
             }
             if (exitEventParam != null)
             {
-                battleEventCtrl.RemoveListener((int)BattleDefine.EventType.unit_exit_range, exitEventParam);
+                battleEventCtrl.RemoveListener((int)BattleDefine.Event.unit_exit_range, exitEventParam);
                 exitEventParam = null;
             }
 
@@ -550,13 +550,13 @@ namespace Game.Bussiness
             // The set starts empty. Until the first update fills it, no grid event can match.
             enterEventParam.listenGrids = listenGrids;
             enterEventParam.callParam = OnUnitEnterGrid;
-            battleEventCtrl.AddListener((int)BattleDefine.EventType.unit_enter_grid, enterEventParam);
+            battleEventCtrl.AddListener((int)BattleDefine.Event.unit_enter_grid, enterEventParam);
 
             //--------------------------监听单位离开指定的格子事件---------------------
             exitEventParam = new BattleEventParam();
             exitEventParam.listenGrids = listenGrids;
             exitEventParam.callParam = OnUnitExitGird;
-            battleEventCtrl.AddListener((int)BattleDefine.EventType.unit_exit_grid, exitEventParam);
+            battleEventCtrl.AddListener((int)BattleDefine.Event.unit_exit_grid, exitEventParam);
         }
 
         protected override bool OnExecute()
@@ -716,12 +716,12 @@ namespace Game.Bussiness
         {
             if (enterEventParam != null)
             {
-                battleEventCtrl.RemoveListener((int)BattleDefine.EventType.unit_enter_grid, enterEventParam);
+                battleEventCtrl.RemoveListener((int)BattleDefine.Event.unit_enter_grid, enterEventParam);
                 enterEventParam = null;
             }
             if (exitEventParam != null)
             {
-                battleEventCtrl.RemoveListener((int)BattleDefine.EventType.unit_exit_grid, exitEventParam);
+                battleEventCtrl.RemoveListener((int)BattleDefine.Event.unit_exit_grid, exitEventParam);
                 exitEventParam = null;
             }
 

@@ -27,11 +27,11 @@ namespace Game.Bussiness
             totalLevelSp = 0;
             finalTotalLevelSp = 0;
             int levelId = battleProxy.levelId;
-            LevelInfo levelConf = LevelData.data_level_data[levelId];
+            LevelInfo levelConf = DT.LevelData.data_level_data[levelId];
             // A level total of 0 falls back to the shared constant entry 99, taking its first int.
             if (levelConf.total_sp == 0)
             {
-                totalLevelSp = BattleData.data_chess_const[99].GetArrayInt()[0];
+                totalLevelSp = DT.BattleData.data_chess_const[99].GetArrayInt()[0];
             }
             else
             {

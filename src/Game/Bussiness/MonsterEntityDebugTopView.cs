@@ -9,8 +9,6 @@ namespace Game.Bussiness
     using Unity.Mathematics;
     using UnityEngine;
     using UnityEngine.UI;
-    using BindField = BindFieldAttribute;
-    using Bind = BindAttribute;
 
     /// <summary>
     /// Debug overhead view for a monster: shows current hp as plain text in the desc node, and only

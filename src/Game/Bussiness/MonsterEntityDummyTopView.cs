@@ -8,8 +8,6 @@ namespace Game.Bussiness
     using Unity.Mathematics;
     using UnityEngine;
     using UnityEngine.UI;
-    using BindField = BindFieldAttribute;
-    using Bind = BindAttribute;
 
     /// <summary>
     /// Placeholder view with no object of its own: show, hide and blood calls do nothing, and only

@@ -10,8 +10,6 @@ namespace Game.Bussiness
     using Unity.Mathematics;
     using UnityEngine;
     using UnityEngine.UI;
-    using BindField = BindFieldAttribute;
-    using Bind = BindAttribute;
 
     /// <summary>
     /// Elite overhead view: a hp bar cut into ten segments with a delayed trailing bar, an "xN"

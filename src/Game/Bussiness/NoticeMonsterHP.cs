@@ -22,7 +22,7 @@ namespace Game.Bussiness
                 listenGrids = GetGrids(),
                 callParam = OnExitEvent
             };
-            AddEvent(BattleDefine.eBattleEventDefine.BE_UnitExitGrid, param);
+            AddEvent(BattleDefine.Event.unit_exit_grid, param);
         }
         protected long OnExitEvent(BattleEventCallParam _param, int eventType)
         {

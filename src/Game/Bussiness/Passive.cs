@@ -110,14 +110,14 @@ namespace Game.Bussiness
             AssertExUtils.IsNotNull(config, "被动不存在[被动ID:{0},entity baseId[{1}]]", passiveId, baseId);
 
             // 克隆
-            condParam = CloneUtils.DeepCloneManual<Dictionary<string, DynamicValueInfo>>(config.condition);
-            preConds = CloneUtils.DeepCloneManual<PassivePreConditionInfo>(config.pre_condition);
+            condParam = CloneUtils.DeepCloneManual(config.condition);
+            preConds = CloneUtils.DeepCloneManual(config.pre_condition);
 
             // Actions, condition and pre-conditions are deep-cloned, so per-instance changes (gem
             // bonus, stacking, param-driven probabilities) never change the shared config.
             foreach (Dictionary<string, DynamicValueInfo> a in config.actions)
             {
-                this.actions.Add(CloneUtils.DeepCloneManual<Dictionary<string, DynamicValueInfo>>(a));
+                this.actions.Add(CloneUtils.DeepCloneManual(a));
             }
             maxExecuteNum = config.max_num;
 

@@ -772,7 +772,7 @@ namespace Game.Bussiness
                 return true;
             }
             SkillInfo skillInfo;
-            if (!SkillData.data_skill_base.TryGetValue(skillId, out skillInfo))
+            if (!DT.SkillData.data_skill_base.TryGetValue(skillId, out skillInfo))
                 return true;
 
             var skillType = preParam.GetParamString("忽略技能类型");

@@ -309,7 +309,7 @@ namespace Game.Bussiness
                         isEqual = true;
                         foreach (int skillId in heroInfo.pvp_skills)
                         {
-                            SkillInfo skillData = SkillData.data_skill_base[skillId];
+                            SkillInfo skillData = DT.SkillData.data_skill_base[skillId];
                             // Only skills with rel_type 0 that are not skill_type 1 are listened
                             // for, so normal-attack switch skills cannot trigger it.
                             if( skillData.rel_type == 0 &&  skillData.skill_type != 1)//普通攻击switch不触发
@@ -2048,7 +2048,7 @@ namespace Game.Bussiness
                 var careerType = HeroEnum.ConfigCareerName[GetString("职业")];
                 if (param != null)
                 {
-                    if (HeroData.data_get_base[param.baseId].career != careerType)
+                    if (DT.HeroData.data_get_base[param.baseId].career != careerType)
                     {
                         return 0;
                     }

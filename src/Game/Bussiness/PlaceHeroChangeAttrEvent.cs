@@ -102,7 +102,7 @@ namespace Game.Bussiness
             {
                 // The dictionary indexer throws when rogueId has no entry, so the null check below
                 // only covers a stored null.
-                RogueInfo rogueInfo = RogueData.data_hero_rogue_id_to_data[rogueId];
+                RogueInfo rogueInfo = DT.RogueData.data_hero_rogue_id_to_data[rogueId];
                 if (rogueInfo != null)
                 {
                     dicHero[rogueInfo.hero_id] = true;

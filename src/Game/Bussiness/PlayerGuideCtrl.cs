@@ -136,7 +136,7 @@ namespace Game.Bussiness
                 groupIndex = (int) BattleDefine.EntityGroup.monster,
             };
             Facade.GetCtrl<BattleEventCtrl>().AddListener(
-                (int)BattleDefine.BattleEventType.BET_BEFORE_QUEUE_CREATE_UNIT, 
+                (int)BattleDefine.Event.queue_create_unit, 
                 param);
             
             // 基地被扣血
@@ -146,7 +146,7 @@ namespace Game.Bussiness
                 groupIndex = (int) BattleDefine.EntityGroup.monster,
             };
             Facade.GetCtrl<BattleEventCtrl>().AddListener(
-                (int)BattleDefine.BattleEventType.BET_BEFORE_REDUCE_LEVEL_HP, 
+                (int)BattleDefine.Event.change_reduce_level_hp, 
                 param2);
         }
         

@@ -21,7 +21,7 @@ namespace Game.Bussiness
                 callParam = OnEntityBeAtk
             };
             // This checks HP on every hit to the bound entity instead of on execute.
-            AddEvent(BattleDefine.EventPriority.entity_be_atk, param );
+            AddEvent(BattleDefine.Event.entity_be_atk, param );
         }
 
         protected long OnEntityBeAtk(BattleEventCallParam _param,int eventType)

@@ -37,7 +37,7 @@ namespace Game.Bussiness
                 // can read it later.
                 param["defenseId"] = GetInt("城防ID");
                 isRampartStrategyRel = true;
-                triggerEnergy = DefenseData.data_get_defense_base[ConfigUtils.GetParamInt(param, "defenseId")].weapon_skin_trigger_energy;
+                triggerEnergy = DT.DefenseData.data_get_defense_base[ConfigUtils.GetParamInt(param, "defenseId")].weapon_skin_trigger_energy;
             }
 
             int defenseId = ConfigUtils.GetParamInt(param, "defenseId");

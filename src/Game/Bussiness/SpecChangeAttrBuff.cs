@@ -38,10 +38,10 @@ namespace Game.Bussiness
                 callParam = OnEvent,
             };
             if (isBaseAttr) {
-                battleEventCtrl.AddListener(BattleDefine.EventPriority.entity_rel, eventParam);
+                battleEventCtrl.AddListener(BattleDefine.Event.rel_skill, eventParam);
             }
             else {
-                battleEventCtrl.AddListener(BattleDefine.EventPriority.after_released, eventParam);
+                battleEventCtrl.AddListener(BattleDefine.Event.rel_skill_complete, eventParam);
             }
 
             listenSkillList = new PrimitiveFifoMap<int, int>();
@@ -121,7 +121,7 @@ namespace Game.Bussiness
             }
 
             var skillId = 0;
-            if (eventType == BattleDefine.EventPriority.entity_rel)
+            if (eventType == BattleDefine.Event.rel_skill)
             {
                 skillId = ((BattleEventRelSkillCallParam)_param).skillId;
             }
@@ -278,10 +278,10 @@ namespace Game.Bussiness
             if (eventParam != null)
             {
                 if (isBaseAttr) {
-                    battleEventCtrl.RemoveListener(BattleDefine.EventPriority.entity_rel, eventParam);
+                    battleEventCtrl.RemoveListener(BattleDefine.Event.rel_skill, eventParam);
                 }
                 else {
-                    battleEventCtrl.RemoveListener(BattleDefine.EventPriority.after_released, eventParam);
+                    battleEventCtrl.RemoveListener(BattleDefine.Event.rel_skill_complete, eventParam);
                 }
                 eventParam = null;
             }
