@@ -1,4 +1,3 @@
-using Cross;
 using Game.Logic;
 using LuaInterface;
 

@@ -24,9 +24,9 @@ using Spine;
 using Spine.Unity;
 
 [CustomLuaClass]
-public class CustomUnityUtils
+public static class CustomUnityUtils
 {
-    public int Version = 1001;
+    public static int Version = 1001;
 
     /// <summary>
     /// These layer numbers are resolved once, when the class is first used. A layer name missing
@@ -88,7 +88,7 @@ public class CustomUnityUtils
     {
         return GameObject.Find(name);
     }
-    public static GameObject FindNodeGameObject(Transform transform, string name)
+    public static GameObject FindNodeGameObject(this Transform transform, string name)
     {
         Transform _trans = transform.Find(name);
         if (_trans != null) return _trans.gameObject;
@@ -115,7 +115,7 @@ public class CustomUnityUtils
     /// <summary>
     /// Recursively sets the layer on the object and all its descendants, active or not.
     /// </summary>
-    public static void ChangeLayers(GameObject gameObject, int targetLayer)
+    public static void ChangeLayers(this GameObject gameObject, int targetLayer)
     {
         gameObject.layer = targetLayer;
         Transform objTransform = gameObject.transform;
@@ -212,7 +212,7 @@ public class CustomUnityUtils
             animator.Play(animName);
         }
     }
-    public static void CrossFadeInFixedTime(GameObject gameObject, Animator animator, string animName, float blendTime)
+    public static void CrossFadeInFixedTime(this GameObject gameObject, Animator animator, string animName, float blendTime)
     {
         if (gameObject != null && gameObject.activeSelf)
         {
@@ -224,7 +224,7 @@ public class CustomUnityUtils
     /// Parenting uses worldPositionStays = true, and then ToLuaShortcut.Normalized runs on the
     /// transform.
     /// </summary>
-    public static void SetParentNormalized(Transform transform, Transform parent)
+    public static void SetParentNormalized(this Transform transform, Transform parent)
     {
         transform.SetParent(parent);
         ToLuaShortcut.Normalized(transform);
@@ -234,7 +234,7 @@ public class CustomUnityUtils
         transform.SetParent(parent, worldPositionStays);
         ToLuaShortcut.Normalized(transform);
     }
-    public static void SetParentNormalizedLayer(Transform transform, Transform parent, int targetLayer)
+    public static void SetParentNormalizedLayer(this Transform transform, Transform parent, int targetLayer)
     {
         transform.SetParent(parent);
         ToLuaShortcut.Normalized(transform);
@@ -245,7 +245,7 @@ public class CustomUnityUtils
     /// Resets rotation and scale after parenting, so the final local values are the given ones
     /// whatever the parent's transform.
     /// </summary>
-    public static void SetParentNormalizedPosition(Transform transform, Transform parent, float x, float y, float z)
+    public static void SetParentNormalizedPosition(this Transform transform, Transform parent, float x, float y, float z)
     {
         transform.SetParent(parent);
         SetLocalEulerAngles(transform, 0, 0, 0);
@@ -262,14 +262,14 @@ public class CustomUnityUtils
         SetLocalScale(transform, 1, 1, 1);
         SetAnchoredPosition((RectTransform)transform, x, y);
     }
-    public static void SetParentNormalizedScale(Transform transform, Transform parent, float scaleX, float scaleY, float scaleZ)
+    public static void SetParentNormalizedScale(this Transform transform, Transform parent, float scaleX, float scaleY, float scaleZ)
     {
         transform.SetParent(parent);
         SetLocalEulerAngles(transform, 0, 0, 0);
         SetLocalScale(transform, scaleX, scaleY, scaleZ);
         SetLocalPosition(transform, 0, 0, 0);
     }
-    public static void SetParentNormalizedLayerAndScale(Transform transform, Transform parent, int targetLayer, float scaleX, float scaleY, float scaleZ)
+    public static void SetParentNormalizedLayerAndScale(this Transform transform, Transform parent, int targetLayer, float scaleX, float scaleY, float scaleZ)
     {
         transform.SetParent(parent);
         SetLocalEulerAngles(transform, 0, 0, 0);
@@ -277,7 +277,7 @@ public class CustomUnityUtils
         SetLocalPosition(transform, 0, 0, 0);
         ChangeLayers(transform.gameObject, targetLayer);
     }
-    public static void SetParentNormalizedPositionAndScale(Transform transform, Transform parent, float x, float y, float z, float scaleX, float scaleY, float scaleZ)
+    public static void SetParentNormalizedPositionAndScale(this Transform transform, Transform parent, float x, float y, float z, float scaleX, float scaleY, float scaleZ)
     {
         transform.SetParent(parent);
         SetLocalEulerAngles(transform, 0, 0, 0);
@@ -288,7 +288,7 @@ public class CustomUnityUtils
     /// <summary>
     /// Components are stored as given, without normalising. Script must pass a unit quaternion.
     /// </summary>
-    public static void SetRotation(Transform transform, float x, float y, float z, float w)
+    public static void SetRotation(this Transform transform, float x, float y, float z, float w)
     {
         setQuaternion(x, y, z, w);
         transform.rotation = quaternion;
@@ -298,22 +298,22 @@ public class CustomUnityUtils
         setVector3_1(x, y, z);
         transform.forward = vector3_1;
     }
-    public static void SetPosition(Transform transform, float x, float y, float z)
+    public static void SetPosition(this Transform transform, float x, float y, float z)
     {
         setVector3_1(x, y, z);
         transform.position = vector3_1;
     }
-    public static void SetLocalPosition(Transform transform, float x, float y, float z)
+    public static void SetLocalPosition(this Transform transform, float x, float y, float z)
     {
         setVector3_1(x, y, z);
         transform.localPosition = vector3_1;
     }
-    public static void SetLocalPositionX(Transform transform, float x)
+    public static void SetLocalPositionX(this Transform transform, float x)
     {
         setVector3_1(x, transform.localPosition.y, transform.localPosition.z);
         transform.localPosition = vector3_1;
     }
-    public static void SetLocalPositionY(Transform transform, float y)
+    public static void SetLocalPositionY(this Transform transform, float y)
     {
         setVector3_1(transform.localPosition.x, y, transform.localPosition.z);
         transform.localPosition = vector3_1;
@@ -341,7 +341,7 @@ public class CustomUnityUtils
     /// <summary>
     /// A null transform is ignored here, unlike the other setters, which throw.
     /// </summary>
-    public static void SetLocalScale(Transform transform, float x, float y, float z)
+    public static void SetLocalScale(this Transform transform, float x, float y, float z)
     {
         if (transform == null) return;
         setVector3_1(x, y, z);
@@ -362,7 +362,7 @@ public class CustomUnityUtils
         setVector3_1(scale.x, scale.y * -1, scale.z);
         transform.localScale = vector3_1;
     }
-    public static void SetLocalScaleSingle(Transform transform, float value)
+    public static void SetLocalScaleSingle(this Transform transform, float value)
     {
         setVector3_1(value, value, value);
         transform.localScale = vector3_1;
@@ -389,12 +389,12 @@ public class CustomUnityUtils
         setVector3_1(value, value, value);
         transform.localEulerAngles = vector3_1;
     }
-    public static void SetEulerAngles(Transform transform, float x, float y, float z)
+    public static void SetEulerAngles(this Transform transform, float x, float y, float z)
     {
         setVector3_1(x, y, z);
         transform.eulerAngles = vector3_1;
     }
-    public static void SetLocalEulerAngles(Transform transform, float x, float y, float z)
+    public static void SetLocalEulerAngles(this Transform transform, float x, float y, float z)
     {
         setVector3_1(x, y, z);
         transform.localEulerAngles = vector3_1;
@@ -402,12 +402,12 @@ public class CustomUnityUtils
     /// <summary>
     /// z is always set to 0.
     /// </summary>
-    public static void SetAnchoredPosition(RectTransform transform, float x, float y)
+    public static void SetAnchoredPosition(this RectTransform transform, float x, float y)
     {
         setVector3_1(x, y, 0);
         transform.anchoredPosition3D = vector3_1;
     }
-    public static void SetAnchoredPositionX(RectTransform transform, float x)
+    public static void SetAnchoredPositionX(this RectTransform transform, float x)
     {
         // Reads the 3D anchored position as a Vector2 and keeps only x and y, because z is reset
         // to 0.
@@ -415,7 +415,7 @@ public class CustomUnityUtils
         setVector3_1(x, anchoredPos.y, 0);
         transform.anchoredPosition3D = vector3_1;
     }
-    public static void SetAnchoredPositionY(RectTransform transform, float y)
+    public static void SetAnchoredPositionY(this RectTransform transform, float y)
     {
         Vector2 anchoredPos = transform.anchoredPosition3D;
         setVector3_1(anchoredPos.x, y, 0);
@@ -426,18 +426,18 @@ public class CustomUnityUtils
         setVector2(x, y);
         transform.pivot = vector2;
     }
-    public static void SetSizeDelta(RectTransform transform, float x, float y)
+    public static void SetSizeDelta(this RectTransform transform, float x, float y)
     {
         setVector2(x, y);
         transform.sizeDelta = vector2;
     }
-    public static void SetSizeDeltaWidth(RectTransform transform, float x)
+    public static void SetSizeDeltaWidth(this RectTransform transform, float x)
     {
         Vector2 size = transform.sizeDelta;
         setVector2(x, size.y);
         transform.sizeDelta = vector2;
     }
-    public static void SetSizeDeltaHeight(RectTransform transform, float y)
+    public static void SetSizeDeltaHeight(this RectTransform transform, float y)
     {
         Vector2 size = transform.sizeDelta;
         setVector2(size.x, y);
@@ -485,12 +485,12 @@ public class CustomUnityUtils
         outline.OutlineColor = color;
     }
 
-    public static void SetObjLocalPosition(GameObject gameObject, float x, float y, float z)
+    public static void SetObjLocalPosition(this GameObject gameObject, float x, float y, float z)
     {
         setVector3_1(x, y, z);
         gameObject.transform.localPosition = vector3_1;
     }
-    public static void SetObjLocalScale(GameObject gameObject, float x, float y, float z)
+    public static void SetObjLocalScale(this GameObject gameObject, float x, float y, float z)
     {
         setVector3_1(x, y, z);
         gameObject.transform.localScale = vector3_1;
@@ -507,7 +507,7 @@ public class CustomUnityUtils
         setVector3_1(scale.x, scale.y * -1, scale.z);
         gameObject.transform.localScale = vector3_1;
     }
-    public static void SetObjLocalEulerAngles(GameObject gameObject, float x, float y, float z)
+    public static void SetObjLocalEulerAngles(this GameObject gameObject, float x, float y, float z)
     {
         setVector3_1(x, y, z);
         gameObject.transform.localEulerAngles = vector3_1;
@@ -605,7 +605,7 @@ public class CustomUnityUtils
     }
     #endregion
 
-    public static AssetAutoReleaser GetAssetAutoReleaserComponent(GameObject gameObject)
+    public static AssetAutoReleaser GetAssetAutoReleaserComponent(this GameObject gameObject)
     {
         return gameObject.GetComponent<AssetAutoReleaser>();
     }
@@ -641,12 +641,12 @@ public class CustomUnityUtils
     {
         return transform.GetComponent<LineRenderer>();
     }
-    public static LineRenderer GetLineRendererGameObject(GameObject gameObject)
+    public static LineRenderer GetLineRendererGameObject(this GameObject gameObject)
     {
         return gameObject.GetComponent<LineRenderer>();
     }
 
-    public static Mesh GetSharedMesh(GameObject gameObject)
+    public static Mesh GetSharedMesh(this GameObject gameObject)
     {
         return gameObject.GetComponent<MeshFilter>().sharedMesh;
     }
@@ -655,7 +655,7 @@ public class CustomUnityUtils
     {
         return transform.GetComponent<Text>();
     }
-    public static Slider GetSliderComponent(Transform transform)
+    public static Slider GetSliderComponent(this Transform transform)
     {
         return transform.GetComponent<Slider>();
     }
@@ -663,11 +663,11 @@ public class CustomUnityUtils
     {
         return transform.GetComponent<RawImage>();
     }
-    public static RectTransform GetRectTransformComponent(Transform transform)
+    public static RectTransform GetRectTransformComponent(this Transform transform)
     {
         return transform.GetComponent<RectTransform>();
     }
-    public static Button GetButtonComponent(Transform transform)
+    public static Button GetButtonComponent(this Transform transform)
     {
         return transform.GetComponent<Button>();
     }
@@ -695,19 +695,19 @@ public class CustomUnityUtils
     {
         return transform.GetComponent<TransitionButton>();
     }
-    public static SpriteRenderer GetSpriteRendererComponent(Transform transform)
+    public static SpriteRenderer GetSpriteRendererComponent(this Transform transform)
     {
         return transform.GetComponent<SpriteRenderer>();
     }
-    public static Animator GetAnimatorComponent(Transform transform)
+    public static Animator GetAnimatorComponent(this Transform transform)
     {
         return transform.GetComponent<Animator>();
     }
-    public static CanvasGroup GetCanvasGroupComponent(Transform transform)
+    public static CanvasGroup GetCanvasGroupComponent(this Transform transform)
     {
         return transform.GetComponent<CanvasGroup>();
     }
-    public static Canvas GetCanvasComponent(Transform transform)
+    public static Canvas GetCanvasComponent(this Transform transform)
     {
         return transform.GetComponent<Canvas>();
     }
@@ -716,7 +716,7 @@ public class CustomUnityUtils
         return transform.GetComponent<MeshRenderer>();
     }
 
-    public static Slider GetNodeSliderComponent(Transform transform, string name)
+    public static Slider GetNodeSliderComponent(this Transform transform, string name)
     {
         return transform.Find(name)?.GetComponent<Slider>();
     }
@@ -724,19 +724,19 @@ public class CustomUnityUtils
     {
         return transform.Find(name)?.GetComponent<RawImage>();
     }
-    public static Canvas GetNodeCanvasComponent(Transform transform, string name)
+    public static Canvas GetNodeCanvasComponent(this Transform transform, string name)
     {
         Transform _trans = transform.Find(name);
         if (_trans != null) return _trans.GetComponent<Canvas>();
         return null;
     }
-    public static CanvasGroup GetNodeCanvasGroupComponent(Transform transform, string name)
+    public static CanvasGroup GetNodeCanvasGroupComponent(this Transform transform, string name)
     {
         Transform _trans = transform.Find(name);
         if (_trans != null) return _trans.GetComponent<CanvasGroup>();
         return null;
     }
-    public static Animator GetNodeAnimatorComponent(Transform transform, string name)
+    public static Animator GetNodeAnimatorComponent(this Transform transform, string name)
     {
         Transform _trans = transform.Find(name);
         if (_trans != null) return _trans.GetComponent<Animator>();
@@ -748,7 +748,7 @@ public class CustomUnityUtils
         if (_trans != null) return _trans.GetComponent<CircleImage>();
         return null;
     }
-    public static Button GetNodeButtonComponent(Transform transform, string name)
+    public static Button GetNodeButtonComponent(this Transform transform, string name)
     {
         Transform _trans = transform.Find(name);
         if (_trans != null) return _trans.GetComponent<Button>();
@@ -760,25 +760,25 @@ public class CustomUnityUtils
         if (_trans != null) return _trans.GetComponent<ScrollRect>();
         return null;
     }
-    public static Image GetNodeImageComponent(Transform transform, string name)
+    public static Image GetNodeImageComponent(this Transform transform, string name)
     {
         Transform _trans = transform.Find(name);
         if (_trans != null) return _trans.GetComponent<Image>();
         return null;
     }
-    public static Text GetNodeTextComponent(Transform transform, string name)
+    public static Text GetNodeTextComponent(this Transform transform, string name)
     {
         Transform _trans = transform.Find(name);
         if (_trans != null) return _trans.GetComponent<Text>();
         return null;
     }
-    public static OutlineEx GetNodeOutlineExComponent(Transform transform, string name)
+    public static OutlineEx GetNodeOutlineExComponent(this Transform transform, string name)
     {
         Transform _trans = transform.Find(name);
         if (_trans != null) return _trans.GetComponent<OutlineEx>();
         return null;
     }
-    public static InputField GetNodeInputFieldComponent(Transform transform, string name)
+    public static InputField GetNodeInputFieldComponent(this Transform transform, string name)
     {
         Transform _trans = transform.Find(name);
         if (_trans != null) return _trans.GetComponent<InputField>();
@@ -812,7 +812,7 @@ public class CustomUnityUtils
     /// <summary>
     /// Covers every particle system below the object, including inactive ones.
     /// </summary>
-    public static void SetParticleSystemUseUnscaledTime(GameObject gameObject, bool flag)
+    public static void SetParticleSystemUseUnscaledTime(this GameObject gameObject, bool flag)
     {
         ParticleSystem[] particleSystems = gameObject.GetComponentsInChildren<ParticleSystem>(true);
         foreach (ParticleSystem p in particleSystems)
@@ -851,14 +851,14 @@ public class CustomUnityUtils
         }
         return anim;
     }
-    public static Text FindTextComponent(Transform transform, string name)
+    public static Text FindTextComponent(this Transform transform, string name)
     {
         Transform _trans = transform.Find(name);
         if (_trans != null)
             return _trans.GetComponent<Text>();
         return null;
     }
-    public static SpriteRenderer FindSpriteRendererComponent(Transform transform, string name)
+    public static SpriteRenderer FindSpriteRendererComponent(this Transform transform, string name)
     {
         Transform _trans = transform.Find(name);
         if (_trans != null)
@@ -875,7 +875,7 @@ public class CustomUnityUtils
     /// <summary>
     /// Find is not null-checked, so a missing child throws before the component check.
     /// </summary>
-    public static void SetTextMesh(Transform transform, string name, string text)
+    public static void SetTextMesh(this Transform transform, string name, string text)
     {
         TextMesh textMesh = transform.Find(name).GetComponent<TextMesh>();
         if (textMesh)
@@ -1084,7 +1084,7 @@ public class CustomUnityUtils
     {
         return transform.GetComponent<EventTrigger>();
     }
-    public static UnitEffectInfo GetUnitEffectInfo(GameObject gameObject)
+    public static UnitEffectInfo GetUnitEffectInfo(this GameObject gameObject)
     {
         return gameObject.GetComponent<UnitEffectInfo>();
     }
@@ -1093,7 +1093,7 @@ public class CustomUnityUtils
     {
         return gameObject.AddComponent<AudioSource>();
     }
-    public static RectTransform AddRectTransformComponent(GameObject gameObject)
+    public static RectTransform AddRectTransformComponent(this GameObject gameObject)
     {
         return gameObject.AddComponent<RectTransform>();
     }
@@ -1575,10 +1575,9 @@ public class CustomUnityUtils
     }
 
     /// <summary>
-    /// Converts bytes to kilobytes. The int cast overflows above about 2 TB. This is an instance
-    /// method, so script needs an object to call it.
+    /// Converts bytes to kilobytes. The int cast overflows above about 2 TB.
     /// </summary>
-    public int GetTotalMemory(bool force)
+    public static int GetTotalMemory(bool force)
     {
         return (int)(GC.GetTotalMemory(force) / 1024L);
     }

@@ -1,6 +1,7 @@
 using System.Collections.Generic;
 using Game.Logic;
 using UnityEngine;
+using Game.Bussiness;
 
 /// <summary>
 /// Pool of effect GameObjects per key. Entries idle in the queue for more than 45 seconds are

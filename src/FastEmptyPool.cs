@@ -1,5 +1,6 @@
 using System.Collections.Generic;
 using UnityEngine;
+using Game.Bussiness;
 
 /// <summary>
 /// Pool of plain GameObjects per key, with no expiry. Items pushed in the current frame cannot be

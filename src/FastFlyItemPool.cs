@@ -1,5 +1,6 @@
 using System.Collections.Generic;
 using UnityEngine;
+using Game.Bussiness;
 
 /// <summary>
 /// Pool of BaseView items per key. Views are hidden and reset on push and destroyed on clear.

@@ -358,7 +358,7 @@ public class Game_Logic_SceneMgrWrap
         {
             o = LuaInterface.ToLua.ToObject(L, 1);
             Game.Logic.SceneMgr obj = (Game.Logic.SceneMgr)o;
-            Game.Logic.PathFinder ret = obj.PathFinder;
+            Game.Logic.Finder ret = obj.PathFinder;
             LuaInterface.ToLua.PushSealed(L, ret);
             return 1;
         }

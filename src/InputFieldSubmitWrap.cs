@@ -14,7 +14,7 @@ public partial class InputFieldSubmitWrap
 		L.BeginClass(typeof(InputFieldSubmit), typeof(UnityEngine.MonoBehaviour));
 		L.RegFunction("__eq", op_Equality);
 		L.RegFunction("__tostring", LuaInterface.ToLua.op_ToString);
-		L.RegVar("onSubmit", get_onSubmit, set_onSubmit);
+		L.RegVar("onSubmit", get_onSubmit, null);
 		L.EndClass();
 	}
 

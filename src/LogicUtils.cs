@@ -10,7 +10,6 @@ using Spine;
 using Spine.Unity;
 using UnityEngine;
 using UnityEngine.UI;
-using DOTweenExtension;
 using LuaInterface;
 using Object = UnityEngine.Object;
 

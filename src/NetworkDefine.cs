@@ -1,6 +1,5 @@
 using UnityEngine;
 using Game.Logic;
-using Cross;
 
 public class NetworkDefine
 {

@@ -10,11 +10,11 @@ public partial class SceneMirrorWrap
 		// __eq routes through UnityEngine.Object so destroyed mirrors compare equal to nil.
 		L.RegFunction("__eq", op_Equality);
 		L.RegFunction("__tostring", LuaInterface.ToLua.op_ToString);
-		L.RegVar("mirrorPlane", get_mirrorPlane, set_mirrorPlane);
-		L.RegVar("mainCamera", get_mainCamera, set_mainCamera);
-		L.RegVar("estimateViewFrustum", get_estimateViewFrustum, set_estimateViewFrustum);
-		L.RegVar("setNearClipPlane", get_setNearClipPlane, set_setNearClipPlane);
-		L.RegVar("nearClipDistanceOffset", get_nearClipDistanceOffset, set_nearClipDistanceOffset);
+		L.RegVar("mirrorPlane", get_mirrorPlane, null);
+		L.RegVar("mainCamera", get_mainCamera, null);
+		L.RegVar("estimateViewFrustum", get_estimateViewFrustum, null);
+		L.RegVar("setNearClipPlane", get_setNearClipPlane, null);
+		L.RegVar("nearClipDistanceOffset", get_nearClipDistanceOffset, null);
 		L.EndClass();
 	}
 

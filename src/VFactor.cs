@@ -164,6 +164,11 @@ public class VFactor
         return MulSingleNumber(f, value);
     }
 
+    public static VFactor operator /(VFactor f, int value)
+    {
+        return new VFactor(f.nom, f.den * value);
+    }
+
     public override string ToString()
     {
         return string.Format("{0}/{1}", nom, den);

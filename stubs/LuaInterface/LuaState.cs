@@ -172,6 +172,10 @@ return H
             RegFunction("__sub", EventSub);
             EndClass();
 
+            // print goes to the engine's log, as ToLua's print does, not to the native stdout.
+            PushFunction(Print);
+            Lua.SetGlobal("print");
+
             if (LuaPath != null)
             {
                 string dir = LuaPath.Replace('\\', '/');
@@ -534,6 +538,19 @@ return H
             return 1;
         }
 
+        static int Print(IntPtr l)
+        {
+            Lua lua = LuaOf(l);
+            StringBuilder sb = new StringBuilder();
+            for (int i = 1, n = lua.GetTop(); i <= n; i++)
+            {
+                if (i > 1) sb.Append('\t');
+                sb.Append(lua.ToString(i, true));
+            }
+            UnityEngine.Debug.Log(sb.ToString());
+            return 0;
+        }
+
         int EventAdd(IntPtr l) => EventChange(l, EventOp.Add);
 
         int EventSub(IntPtr l) => EventChange(l, EventOp.Sub);
@@ -686,6 +703,9 @@ return H
 
         // The C# object a userdata of this state holds, by its index in the object list.
         public T GetObject<T>(int udata) where T : class => udata > 0 && udata < objects.Count ? objects[udata] as T : null;
+
+        /// <summary>How many C# objects Lua holds now.</summary>
+        public int ObjectCount => objects.Count - 1 - freeSlots.Count;
 
         public void Collect()
         {

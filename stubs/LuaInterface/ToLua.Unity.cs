@@ -110,6 +110,10 @@ namespace LuaInterface
 
         public static TextAsset CheckTextAsset(IntPtr L, int stackPos) => (TextAsset)CheckObject(L, stackPos, typeof(TextAsset));
 
+        public static Mesh CheckMesh(IntPtr L, int stackPos) => (Mesh)CheckObject(L, stackPos, typeof(Mesh));
+
+        public static Animator CheckAnimator(IntPtr L, int stackPos) => (Animator)CheckObject(L, stackPos, typeof(Animator));
+
         public static void PushGameObject(IntPtr L, GameObject o) => Push(L, o);
 
         public static void PushRectTransform(IntPtr L, RectTransform o) => Push(L, o);

@@ -3,5 +3,10 @@ namespace UnityEngine
 {
     public class AnimatorControllerParameter
     {
+        public int nameHash { get; set; }
+        public UnityEngine.AnimatorControllerParameterType type { get; set; }
+        public float defaultFloat { get; set; }
+        public int defaultInt { get; set; }
+        public bool defaultBool { get; set; }
     }
 }

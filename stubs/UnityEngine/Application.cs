@@ -13,6 +13,15 @@ namespace UnityEngine
 
         public delegate void LogCallback(string condition, string stackTrace, LogType type);
 
+        /// <summary>Raised for every message Debug logs (the host may watch it for exceptions).</summary>
+        public static event LogCallback logMessageReceived;
+
+        internal static void CallLogCallback(string condition, string stackTrace, LogType type)
+        {
+            var handler = logMessageReceived;
+            if (handler != null) handler(condition, stackTrace, type);
+        }
+
         public static RuntimePlatform platform
         {
             get
@@ -29,6 +38,14 @@ namespace UnityEngine
         public static string dataPath { get { return Environment.CurrentDirectory.Replace('\\', '/'); } }
 
         public static string streamingAssetsPath { get { return dataPath + "/StreamingAssets"; } }
+
+        /// <summary>A writable folder kept between runs: PersistentData under the data path.</summary>
+        public static string persistentDataPath { get { return dataPath + "/PersistentData"; } }
+
+        /// <summary>Set by Quit; the host stops running frames once it is true.</summary>
+        public static bool isQuitRequested { get; private set; }
+
+        public static void Quit() { isQuitRequested = true; }
 
         public static void OpenURL(string url) { Debug.Log("Application.OpenURL: " + url); }
     }

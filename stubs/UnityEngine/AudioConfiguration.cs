@@ -3,5 +3,10 @@ namespace UnityEngine
 {
     public struct AudioConfiguration
     {
+        public int numRealVoices { get; set; }
+        public int numVirtualVoices { get; set; }
+        public UnityEngine.AudioSpeakerMode speakerMode { get; set; }
+        public int dspBufferSize { get; set; }
+        public int sampleRate { get; set; }
     }
 }

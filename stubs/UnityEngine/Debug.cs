@@ -9,6 +9,7 @@ namespace UnityEngine
         {
             if (type == LogType.Log) Console.Out.WriteLine(message);
             else Console.Error.WriteLine(type + ": " + message);
+            Application.CallLogCallback(message, "", type);
         }
 
         private static string Text(object message) { return message == null ? "Null" : message.ToString(); }

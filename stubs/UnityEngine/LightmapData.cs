@@ -3,5 +3,8 @@ namespace UnityEngine
 {
     public sealed class LightmapData
     {
+        public UnityEngine.Texture2D lightmapColor { get; set; }
+        public UnityEngine.Texture2D lightmapDir { get; set; }
+        public UnityEngine.Texture2D shadowMask { get; set; }
     }
 }

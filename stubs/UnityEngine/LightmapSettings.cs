@@ -3,5 +3,8 @@ namespace UnityEngine
 {
     public sealed class LightmapSettings : Object
     {
+        public static UnityEngine.LightmapsMode lightmapsMode { get; set; }
+        public static UnityEngine.LightProbes lightProbes { get; set; }
+        public static UnityEngine.LightmapData[] lightmaps { get; set; }
     }
 }

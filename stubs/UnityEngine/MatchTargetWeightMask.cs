@@ -3,5 +3,8 @@ namespace UnityEngine
 {
     public struct MatchTargetWeightMask
     {
+        public float rotationWeight { get; set; }
+        public MatchTargetWeightMask(UnityEngine.Vector3 positionXYZWeight, float rotationWeight) { this.positionXYZWeight = positionXYZWeight; this.rotationWeight = rotationWeight; }
+        public UnityEngine.Vector3 positionXYZWeight { get; set; }
     }
 }

@@ -3,5 +3,9 @@ namespace UnityEngine
 {
     public struct ParticleCollisionEvent
     {
+        public UnityEngine.Vector3 intersection { get; set; }
+        public UnityEngine.Vector3 normal { get; set; }
+        public UnityEngine.Vector3 velocity { get; set; }
+        public UnityEngine.Component colliderComponent { get; set; }
     }
 }

@@ -3,5 +3,12 @@ namespace UnityEngine
 {
     public class PhysicMaterial : Object
     {
+        public float dynamicFriction { get; set; }
+        public float staticFriction { get; set; }
+        public UnityEngine.PhysicMaterialCombine frictionCombine { get; set; }
+        public UnityEngine.PhysicMaterialCombine bounceCombine { get; set; }
+        public float bounciness { get; set; }
+        public PhysicMaterial() { }
+        public PhysicMaterial(string name) { this.name = name; }
     }
 }

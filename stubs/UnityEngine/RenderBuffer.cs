@@ -3,5 +3,6 @@ namespace UnityEngine
 {
     public struct RenderBuffer
     {
+        public System.IntPtr GetNativeRenderBufferPtr() { return default; }
     }
 }

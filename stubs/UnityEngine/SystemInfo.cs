@@ -10,5 +10,12 @@ namespace UnityEngine
         {
             get { return (int)(GC.GetGCMemoryInfo().TotalAvailableMemoryBytes / (1024 * 1024)); }
         }
+
+        public static string operatingSystem { get { return Environment.OSVersion.VersionString; } }
+
+        public static string deviceModel { get { return Environment.MachineName; } }
+
+        /// <summary>The host's name and user, the same on every run of this machine.</summary>
+        public static string deviceUniqueIdentifier { get { return Environment.MachineName + "-" + Environment.UserName; } }
     }
 }

@@ -4,6 +4,7 @@ using UnityEngine;
 using Xunit;
 
 // The engine stand-in's frame: messages in Unity's order, coroutines and Destroy, driven by PlayerLoop.Step.
+[Collection("Frame")]
 public class UnityFrameTests
 {
     private class Probe : MonoBehaviour

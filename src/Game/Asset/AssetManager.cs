@@ -50,6 +50,17 @@ namespace Game.Asset
             Answer(() => callback(obj));
         }
 
+        /// <summary>Makes gameObject hold the asset of path until it is destroyed.</summary>
+        public static void AddAssetAutoReleaser(GameObject gameObject, string path)
+        {
+            AssetAutoReleaser releaser = gameObject.GetComponent<AssetAutoReleaser>();
+            if (releaser == null)
+            {
+                releaser = gameObject.AddComponent<AssetAutoReleaser>();
+            }
+            releaser.Add(path);
+        }
+
         /// <summary>The object of that name and type in the asset of path, loaded on first use.</summary>
         public static object GetSubObject(Type type, string path, string name)
         {

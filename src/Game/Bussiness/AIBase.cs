@@ -201,7 +201,7 @@ namespace Game.Bussiness
         /// Setting the flag also detaches this AI from its entity, so the entity stops returning it
         /// from GetAI; the manager still drops it from its own list later.
         /// </summary>
-        public void SetRemove(bool flag)
+        public void SetRemove(bool flag = true)
         {
             isRemove = flag;
             if (flag)

@@ -23,7 +23,7 @@ namespace Game.Bussiness
             int grid = bindEntity.entityData.groupIndex;
             if (battlePvpProxy.IsMe(grid))
             {
-                this.battleFacade.NotifyEvent("ShowAddUnlockGridNum", bindEntity.GetRenderPos(), 0);
+                battleFacade.NotifyEvent("ShowAddUnlockGridNum", bindEntity.GetRenderPos(), 0);
             }
             
             return true;

@@ -466,7 +466,7 @@ namespace Game.Bussiness
                 return;
             }
             // Accumulated time is in ms. Example: 125000 becomes 125 seconds elapsed.
-            int secondedTime = this.battleLockStepCtrl.GetAccumulatedTime() / 1000;
+            int secondedTime = battleLockStepCtrl.GetAccumulatedTime() / 1000;
 
             this.lblElapseTime.text = TimeTools.GetBattleMinuteSecondTime(secondedTime);
         }

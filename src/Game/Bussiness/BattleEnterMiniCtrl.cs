@@ -133,7 +133,7 @@ namespace Game.Bussiness
             BattleDefine.isInitIntergate = false;
             BattleDefine.isInitScene = false;
             Facade.GetProxy<LoginProxy>().ResetBackgroudCheckTime();
-            MonsterEntityTopContainer.Initialize(BattleDefine.entityCamera);
+            MonsterEntityTopContainer.Initialize(BattleDefine.entityCamera, 113);
             // Resets any slow-motion or pause left over from an earlier scene, so simulation
             // frames run at normal speed.
             Time.timeScale = 1;

@@ -106,6 +106,8 @@ namespace Game.Bussiness
             this.BindProxy<BackpackProxy>(this);
 
             this.BindProxy<TaskProxy>(this);
+
+            this.BindProxy<EasterEggActivityProxy>(this);
         }
 
         public void Initialize()

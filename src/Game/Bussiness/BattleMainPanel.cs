@@ -9,7 +9,6 @@ using Game.Logic;
 using Game.BussinessData;
 using static Game.BussinessData.DT;
 using Spine.Unity;
-using Spine.Unity.AttachmentTools;
 using LuaInterface;
 using Unity.Mathematics;
 using UnityEngine.Events;

@@ -101,16 +101,16 @@ namespace Game.Bussiness
 			WxGameHelper.SetPrefsInt("debugManualGenUnitId", id);
 			WxGameHelper.SetPrefsInt("debugManualGenUnitLevel", level);
 
-			var groupIndex = this.battlePvpProxy.groupIndex;
+			var groupIndex = battlePvpProxy.groupIndex;
 			var msg = new CreateOppositeUnitFrameAction
             {
                 groupIndex = groupIndex,
                 baseId = id,
                 level = level,
-                round = this.battlePvpProxy.round,
-                gateId = this.battlePvpProxy.curGateId,
+                round = battlePvpProxy.round,
+                gateId = battlePvpProxy.curGateId,
                 // 特别注意，这里生成怪物的路线消息时，后续有各种变化
-                lineId = this.battlePvpProxy.GetChangeLine(groupIndex), 
+                lineId = battlePvpProxy.GetChangeLine(groupIndex), 
                 // 怪物索引还要考虑回合中炸弹怪
                 gridIndex = 1,
                 // 生成只是可能会用到关卡传送，因此不需要传送特效
@@ -122,9 +122,9 @@ namespace Game.Bussiness
 			if (unitData.unit_category_type == BattleDefine.UnitCategoryType.boss)
 			{
 				List<int> originalLineList;
-				msg.lineId = this.battlePvpProxy.SetBossLine(groupIndex, 45, id, 0, out originalLineList);
+				msg.lineId = battlePvpProxy.SetBossLine(groupIndex, 45, id, 0, out originalLineList);
 			}
-			var entity = this.battlePvpCtrl.GetManualGenUnit().CreateUnit(msg);
+			var entity = battlePvpCtrl.GetManualGenUnit().CreateUnit(msg);
 			return entity;
 		}
 
@@ -160,10 +160,10 @@ namespace Game.Bussiness
                 return;
 			}
 			entity.InitPos(posX, BattleDefine.offsetY, posZ);
-			var grid = this.battleLevelProxy.PosToGrid(posX, posZ);
+			var grid = battleLevelProxy.PosToGrid(posX, posZ);
 			var groupIndex = entity.entityData.groupIndex;
 			List<int> pathList;
-			var lineId = this.battlePvpProxy.SetSpecLine(groupIndex, grid, entity.GetEntityData().baseId, entity.GetEntityData().tempRouteIndex, false, out pathList);
+			var lineId = battlePvpProxy.SetSpecLine(groupIndex, grid, entity.GetEntityData().baseId, entity.GetEntityData().tempRouteIndex, false, out pathList);
 			if (pathList != null)
 			{
 				entity.SetState(BattleDefine.EntityState.disable_move);
@@ -193,11 +193,11 @@ namespace Game.Bussiness
 		private void OnStopMonsterMoveClicked()
 		{
 			var list = new List<BattleBaseEntity>();
-			foreach(var kv in this.battleEntityProxy.GetEntitySubList(BattleDefine.EntityType.monster, this.battlePvpProxy.pkGroupIndex).Items())
+			foreach(var kv in battleEntityProxy.GetEntitySubList(BattleDefine.EntityType.monster, battlePvpProxy.pkGroupIndex).Items())
 			{
 				list.Add(kv.Value);
 			}
-			foreach(var kv in this.battleEntityProxy.GetEntitySubList(BattleDefine.EntityType.monster, this.battlePvpProxy.groupIndex).Items())
+			foreach(var kv in battleEntityProxy.GetEntitySubList(BattleDefine.EntityType.monster, battlePvpProxy.groupIndex).Items())
 			{
 				list.Add(kv.Value);
 			}

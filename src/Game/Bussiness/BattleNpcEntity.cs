@@ -936,7 +936,7 @@ namespace Game.Bussiness
 		/// </summary>
 		public void DieOffset(int grid, int nodeIndex)
 		{
-			GetAI(AiDefine.AIType.move).SetRemove(true);
+			GetAI((int)AIDefine.NameToId.MoveAutoAi).SetRemove(true);
 
 			var configGate = battleLevelProxy.GetGate(currentEntityData.gateId);
 			BattleDefine.GridOffsetDir dir = BattleDefine.GridOffsetDir.none;
@@ -963,7 +963,7 @@ namespace Game.Bussiness
 				nodeIndex = currentEntityData.lineNodeIndex
 			};
 
-			AIBase.Create(AiDefine.AIType.move, this, param);
+			AIBase.Create(AIDefine.NameToId.MoveAutoAi, this, param);
 
 			this.SetState(BattleDefine.EntityState.target_node_grid, new TargetNodeGridParam()
 			{

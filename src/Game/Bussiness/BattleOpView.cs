@@ -830,10 +830,10 @@ namespace Game.Bussiness
             }
             // During the guide, the guide is fed the placed-hero count on every refresh, not only
             // when it changes.
-            if (this.playerBattleGuideCtrl.IsInGuiding())
+            if (playerBattleGuideCtrl.IsInGuiding())
             {
                 var placeHeroCount = MultiPlayerOp.Instance.GetPlaceHeroCount(battlePvpProxy.groupIndex);
-                this.playerGuideEventCtrl.Trigger("BattleTimeChanged", placeHeroCount);
+                playerGuideEventCtrl.Trigger("BattleTimeChanged", placeHeroCount);
             }
         }
 
@@ -863,7 +863,7 @@ namespace Game.Bussiness
                 return false;
             }
 
-            int groupIndex = this.battlePvpProxy.groupIndex;
+            int groupIndex = battlePvpProxy.groupIndex;
             List<int> placeGridList = battleLevelProxy.GetAvailablePlaceGrid(groupIndex);
 
             if (placeGridList.Count <= 0)
@@ -891,7 +891,7 @@ namespace Game.Bussiness
         private void OnPlaceClicked()
         {
             // Placing is refused until a settle gate id is assigned.
-            if (this.battlePvpProxy.settleGateId == 0)
+            if (battlePvpProxy.settleGateId == 0)
             {
                 PrintUtils.Log("Place failed battlePvpProxy.settleGateId == 0");
                 return;
@@ -971,9 +971,9 @@ namespace Game.Bussiness
 
                     // The buy guide starts only on the exact placement that reaches the threshold,
                     // not on later ones.
-                    if (placeHeroCount == buyRogueNeedPlaceCount && this.playerBattleGuideCtrl.IsInGuiding())
+                    if (placeHeroCount == buyRogueNeedPlaceCount && playerBattleGuideCtrl.IsInGuiding())
                     {
-                        this.playerBattleGuideCtrl.StartBuyRogueGuide();
+                        playerBattleGuideCtrl.StartBuyRogueGuide();
                     }
                 }
                 // Past the threshold any running unlock progress tween is dropped.
@@ -1187,9 +1187,9 @@ namespace Game.Bussiness
                 return;
             }
             this.isCanBuyRogue = true;
-            if (this.playerBattleGuideCtrl.IsInGuiding())
+            if (playerBattleGuideCtrl.IsInGuiding())
             {
-                this.playerGuideEventCtrl.Trigger("BattleBuyRogueDone", groupIndex);
+                playerGuideEventCtrl.Trigger("BattleBuyRogueDone", groupIndex);
             }
         }
         private void SetBuyRogueText()
@@ -1354,7 +1354,7 @@ namespace Game.Bussiness
         // 点击开启格子汇总按钮上方指示
         private void ShowOpenGridInfo()
         {
-            this.NotifyEvent(EventName.ShowRoleStrategyView, this.battlePvpProxy.groupIndex);
+            this.NotifyEvent(EventName.ShowRoleStrategyView, battlePvpProxy.groupIndex);
             // This shows the all-done tip when full and the progress tip otherwise, after
             // notifying the strategy view.
             if (MultiPlayerOp.Instance.IsOpenGridFull(battlePvpProxy.groupIndex))
@@ -1421,9 +1421,9 @@ namespace Game.Bussiness
             //随机位置
             List<int> placeGridList = battleLevelProxy.GetAvailablePlaceGrid(groupIndex);
             int grid = 0;
-            if (this.playerBattleGuideCtrl.IsInGuiding())
+            if (playerBattleGuideCtrl.IsInGuiding())
             {
-                grid = this.playerGuideCtrl.GetNextAppointGrid();
+                grid = playerGuideCtrl.GetNextAppointGrid();
                 if (grid != 0)
                 {
                     PrintUtils.LogColorFormat("新手引导指定了格子[grid.{0}]", grid);
@@ -1440,9 +1440,9 @@ namespace Game.Bussiness
             if (grid != 0)
             {
                 var heroId = 0;
-                if (this.playerBattleGuideCtrl.IsInGuiding())
+                if (playerBattleGuideCtrl.IsInGuiding())
                 {
-                    heroId = this.playerGuideCtrl.GetNextAppointHero();
+                    heroId = playerGuideCtrl.GetNextAppointHero();
                     if (heroId == 0)
                     {
                         PrintUtils.LogColor("注意，新手上阵英雄指定队列已空，将随机上阵英雄");
@@ -1665,7 +1665,7 @@ namespace Game.Bussiness
 
                 // This is only a request. The result comes back through OnPlaceHeroFinish, which
                 // charges the coins and clears the ready flag.
-                this.battleCtrl.PlaceHeroById(heroId, grid, BattleDefine.EnterDir.none, groupIndex, 0, protectEnterFlag);
+                battleCtrl.PlaceHeroById(heroId, grid, BattleDefine.EnterDir.none, groupIndex, 0, protectEnterFlag);
                 this.isReadyPlaceHero = false;
             }
             else
@@ -1822,7 +1822,7 @@ namespace Game.Bussiness
 
         private void UpdateRampartSkillItems()
         {
-            var groupIndex = this.battlePvpProxy.groupIndex;
+            var groupIndex = battlePvpProxy.groupIndex;
             foreach (var item in this.rampartSkillItems)
             {
                 ToLuaShortcut.SetSmartActive(item.obj, false);
@@ -1972,7 +1972,7 @@ namespace Game.Bussiness
                 }
             }
 
-            var entity = this.battleChessProxy.GetRoleStrategyEntity(groupIndex);
+            var entity = battleChessProxy.GetRoleStrategyEntity(groupIndex);
             // The node follows the role strategy entity's screen position, converted into
             // rampart_node local space.
             var screenSpace = BattleDefine.entityCamera.WorldToScreenPoint(entity.GetRenderPos());
@@ -2049,8 +2049,8 @@ namespace Game.Bussiness
 
             // Use is sent as a frame action. The local state changes only when the result comes
             // back.
-            var frameActionData = BattleFrameActionData.GetUseStrategy(rampartSkillData.defenseId, this.battlePvpProxy.groupIndex);
-            this.battlePvpProxy.SendMyHeroOp(frameActionData);
+            var frameActionData = BattleFrameActionData.GetUseStrategy(rampartSkillData.defenseId, battlePvpProxy.groupIndex);
+            battlePvpProxy.SendMyHeroOp(frameActionData);
             battleReportCtrl.BuildReportRobotData(BattleDefine.RobotReportActionType.defense
             , rampartSkillData.defenseId, BattleDefine.RobotReportDataType[1]);
         }
@@ -2215,7 +2215,7 @@ namespace Game.Bussiness
             }
             var mountId = data.id;
             var frameActionData = BattleFrameActionData.GetUseMount(battlePvpProxy.groupIndex, mountId);
-            this.battlePvpProxy.SendMyHeroOp(frameActionData);
+            battlePvpProxy.SendMyHeroOp(frameActionData);
             battleReportCtrl.BuildReportRobotData(BattleDefine.RobotReportActionType.mount
             , mountId, BattleDefine.RobotReportDataType[1]);
         }
@@ -2339,7 +2339,7 @@ namespace Game.Bussiness
                 }
                 else
                 {
-                    if (this.battlePvpProxy.IsPlaySound(groupIndex, mountConfig.shout_sound_id))
+                    if (battlePvpProxy.IsPlaySound(groupIndex, mountConfig.shout_sound_id))
                     {
                         CSSoundManager.Instance.PlaySkill(mountConfig.shout_sound_id);
                     }

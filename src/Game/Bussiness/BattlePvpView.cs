@@ -1090,7 +1090,7 @@ namespace Game.Bussiness
 
         private void OnGiveUpClick()
         {
-            this.battlePvpCtrl.ShowBattleGiveUpView();
+            battlePvpCtrl.ShowBattleGiveUpView();
         }
 
         private void OnHideFlyTextClicked()
@@ -1160,8 +1160,8 @@ namespace Game.Bussiness
 
         private void SetRoleInfo()
         {
-            var selfInfo = this.battlePvpProxy.GetRoleInfo(battlePvpProxy.accountId);
-            var info = this.battlePvpProxy.GetRoleInfo(battlePvpProxy.pkAccountId);
+            var selfInfo = battlePvpProxy.GetRoleInfo(battlePvpProxy.accountId);
+            var info = battlePvpProxy.GetRoleInfo(battlePvpProxy.pkAccountId);
             lblEnemyRoleName.text = info.name;
         }
 
@@ -1328,7 +1328,7 @@ namespace Game.Bussiness
 				
 				rogueItem.lblName.text = aryRogueData.name;
 				
-				var battleInfoDesc = this.battleRogueCtrl.GetDisposeRogueBattleInfoDesc(aryRogueData);
+				var battleInfoDesc = battleRogueCtrl.GetDisposeRogueBattleInfoDesc(aryRogueData);
 				rogueItem.lblDesc.text = battleInfoDesc;
 
                 rogueItem.transform.localScale = Vector3.one;
@@ -1688,7 +1688,7 @@ namespace Game.Bussiness
                 if (DT.UnitData.data_unit_data.TryGetValue(monsterId, out var unitInfo))
                 {
                     attack += unitInfo.phy_atk;
-                    var gate = this.battleLevelProxy.GetGate(gateId);
+                    var gate = battleLevelProxy.GetGate(gateId);
                     // Casting to int truncates after the gate's physical factor is applied.
                     attack = (int)(attack * gate.phyFactor);
                     //增加怪物属性加成buff

@@ -7,7 +7,6 @@ using SoundEffectInfo = Game.BussinessData.SoundData.SoundEffectInfo;
 using Game.Asset;
 using Game.Logic;
 using LuaInterface;
-using UnityEngine.Networking;
 
 namespace Game.Bussiness
 {

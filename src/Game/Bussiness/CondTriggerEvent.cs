@@ -873,7 +873,7 @@ namespace Game.Bussiness
 
             if (this.isCountRogueEarning)
             {
-                this.battleRogueCtrl.UpdateRogueEventEarning(rogueId, new Dictionary<string, object>()
+                battleRogueCtrl.UpdateRogueEventEarning(rogueId, new Dictionary<string, object>()
                 {
                     {"prefix", ""}, 
                     {"countValue", GetRemainNum()}, 

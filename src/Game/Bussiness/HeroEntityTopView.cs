@@ -244,6 +244,16 @@ namespace Game.Bussiness
             this.offsetY = offsetY;
         }
 
+        public override void SetFlyTextOffsetY(float offsetY)
+        {
+            flyTextOffsetY = offsetY;
+        }
+
+        public override void SetEnableBlood(bool flag)
+        {
+            isEnableBlood = flag;
+        }
+
         public override Vector3 GetFlyTextPos()
         {
             Vector3 pos = GetUIPos();

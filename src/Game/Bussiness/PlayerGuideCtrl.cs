@@ -3,7 +3,6 @@ using Game.BussinessData;
 using Game.Logic;
 using LuaInterface;
 using UniRx;
-using UniRx.Triggers;
 using UnityEngine;
 
 namespace Game.Bussiness

@@ -269,7 +269,7 @@ namespace Game.Bussiness
             if (isNotAdd)
                 return;
             // The unit is restored only while a battle is running.
-            if (this.battleProxy.isBattle)
+            if (battleProxy.isBattle)
             {
                 OnMoveComplete();
             }

@@ -90,7 +90,7 @@ namespace Game.Bussiness
 			if (!DebugUtils.IS_DEBUG) { return; }
 			if (!this.helpOpenGridNode.gameObject.activeSelf)
 			{ return; }
-			var groupIndex = this.battlePvpProxy.groupIndex;
+			var groupIndex = battlePvpProxy.groupIndex;
 
 			// All items from the last pass go back to the pool hidden, so a rebuild reuses objects
 			// instead of piling new ones up.
@@ -101,9 +101,9 @@ namespace Game.Bussiness
 			}
 			this.itemList.Clear();
 
-            PrintUtils.LogError("self.BattleLevelProxy.selfCanOpenGridNum:" + this.battleLevelProxy.selfCanOpenGridNum);
+            PrintUtils.LogError("self.BattleLevelProxy.selfCanOpenGridNum:" + battleLevelProxy.selfCanOpenGridNum);
 			// With no cell left to open, the view stays empty after recycling.
-			if (this.battleLevelProxy.selfCanOpenGridNum <= 0)
+			if (battleLevelProxy.selfCanOpenGridNum <= 0)
 			{
 				return;
 			}
@@ -114,7 +114,7 @@ namespace Game.Bussiness
 			foreach(var gridIndex in gridList)
 			{
 				var item = this.GetItem();
-				var gridPos = this.battleLevelProxy.GetGridPosByVint3(gridIndex);
+				var gridPos = battleLevelProxy.GetGridPosByVint3(gridIndex);
 				// Converts the grid's world position to screen space through the battle camera,
 				// then to the node's local space through the UI camera, so labels sit over their
 				// cells.
@@ -123,26 +123,26 @@ namespace Game.Bussiness
                 RectTransformUtility.ScreenPointToLocalPointInRectangle(this.helpOpenGridNode, screenPos, CameraUtils.GetUICamera(), out anchoredPos);
 
 				item.transform.SetAnchoredPosition(anchoredPos.x, anchoredPos.y);
-				var isBarrier = this.battleChessProxy.GetBarrierStrategyEntityByGrid(gridIndex, groupIndex) != null;
+				var isBarrier = battleChessProxy.GetBarrierStrategyEntityByGrid(gridIndex, groupIndex) != null;
 				var isLock = !isBarrier;
 				// A barrier cell always counts; a locked cell counts only if a path would run
 				// through it.
-				if (isBarrier || (isLock && this.battlePvpProxy.HasPath(groupIndex, gridIndex)))
+				if (isBarrier || (isLock && battlePvpProxy.HasPath(groupIndex, gridIndex)))
 				{
 					if (isBarrier)
 					{
 						// Preview fields make RefreshMonsterLine work out paths as if this one
 						// cell were opened; only one of them is set per cell.
-						this.battleLevelProxy.previewDestoryBarrierGrid = gridIndex;
+						battleLevelProxy.previewDestoryBarrierGrid = gridIndex;
 					}
 					else if (isLock)
 					{
-						this.battleLevelProxy.previewUnlockGrid = gridIndex;
+						battleLevelProxy.previewUnlockGrid = gridIndex;
 					}
-					this.battleLevelProxy.RefreshMonsterLine(groupIndex);
+					battleLevelProxy.RefreshMonsterLine(groupIndex);
 					var gridLineTotalNum = 0;
 					List<int> lastShowLineIds;
-					if (this.battleLevelProxy.dicGroupIndexlastShowLineIds.TryGetValue(groupIndex, out lastShowLineIds))
+					if (battleLevelProxy.dicGroupIndexlastShowLineIds.TryGetValue(groupIndex, out lastShowLineIds))
 					{
 						// One list is shared by all GetShowLine calls for this cell.
 						List<VInt3> gridList1 = new List<VInt3>();
@@ -150,7 +150,7 @@ namespace Game.Bussiness
 						{
 							List<int> relevanceShowLine;
 							List<List<int>> modifyRelevanceShowLine;
-							relevanceShowLine = this.battlePvpProxy.GetShowLine(groupIndex, showLineId, false, out modifyRelevanceShowLine, gridList1);
+							relevanceShowLine = battlePvpProxy.GetShowLine(groupIndex, showLineId, false, out modifyRelevanceShowLine, gridList1);
 							gridLineTotalNum += relevanceShowLine.Count;
 						}
 						item.lblLineGridNum.text = gridLineTotalNum.ToString();
@@ -167,8 +167,8 @@ namespace Game.Bussiness
 			}
 
 			// Both previews are reset after the loop, or they would leak into later path work.
-			this.battleLevelProxy.previewDestoryBarrierGrid = 0;
-			this.battleLevelProxy.previewUnlockGrid = 0;
+			battleLevelProxy.previewDestoryBarrierGrid = 0;
+			battleLevelProxy.previewUnlockGrid = 0;
 
 			this.helpOpenGridNode.SetSmartActive(true);
 		}

@@ -14,7 +14,10 @@ namespace Game.Logic
             public V Value;
         }
 
-        private readonly LinkedList<Node> list = new LinkedList<Node>();
+        /// <summary>The ordered entries, oldest first, as Items() hands them out.</summary>
+        public class MyNodeCollection : LinkedList<Node> { }
+
+        private readonly MyNodeCollection list = new MyNodeCollection();
         private readonly Dictionary<K, LinkedListNode<Node>> dict = new Dictionary<K, LinkedListNode<Node>>();
 
         public int Count
@@ -22,7 +25,7 @@ namespace Game.Logic
             get { return list.Count; }
         }
 
-        public LinkedList<Node> Items()
+        public MyNodeCollection Items()
         {
             return list;
         }
@@ -67,6 +70,18 @@ namespace Game.Logic
             if (list.First == null) return default(V);
             Node node = list.First.Value;
             list.RemoveFirst();
+            dict.Remove(node.Key);
+            return node.Value;
+        }
+
+        /// <summary>
+        /// Removes the newest entry and returns its value; default when empty.
+        /// </summary>
+        public V PopBack()
+        {
+            if (list.Last == null) return default(V);
+            Node node = list.Last.Value;
+            list.RemoveLast();
             dict.Remove(node.Key);
             return node.Value;
         }

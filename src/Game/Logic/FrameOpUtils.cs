@@ -1,7 +1,6 @@
 using Game.Bussiness;
 using LuaInterface;
 using UnityEngine;
-using F32 = FixedPoint.F32;
 
 namespace Game.Logic
 {

@@ -1,8 +1,6 @@
 using Game.Asset;
 using UnityEngine;
-using F32 = FixedPoint.F32;
 using UnityEngine.Profiling;
-using Debug = Debugger.Debug;
 
 namespace Game.Logic
 {

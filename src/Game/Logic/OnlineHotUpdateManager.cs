@@ -89,7 +89,7 @@ namespace Game.Logic
                 CustomUnityUtils.DestroyImmediate(go);
             }
             LuaSvrManager.GetInstance().Destroy();
-            Game.Bussiness.FastEmptyPool.Instance.ClearAll();
+            FastEmptyPool.Instance.ClearAll();
             HeroEntityTopContainer.ClearAll();
             MonsterEntityTopContainer.ClearAll();
             AnimationManager.ClearAll();

@@ -23,5 +23,9 @@ namespace UnityEngine.EventSystems
         public int pointerId { get; set; } = -1;
 
         public Vector2 position { get; set; }
+
+        public Vector2 delta { get; set; }
+
+        public Vector2 scrollDelta { get; set; }
     }
 }

@@ -8,5 +8,6 @@ namespace UnityEngine.UI
         public enum LineType { SingleLine = 0, MultiLineSubmit = 1, MultiLineNewline = 2 }
         public class OnChangeEvent : UnityEngine.Events.UnityEvent<string> { }
         public class SubmitEvent : UnityEngine.Events.UnityEvent<string> { }
+        public SubmitEvent onEndEdit { get; set; } = new SubmitEvent();
     }
 }

@@ -1,0 +1,20 @@
+// Stand-in for Unity's Unity.Collections.NativeArray<T>: a fixed-length array of values.
+namespace Unity.Collections
+{
+    public struct NativeArray<T> where T : struct
+    {
+        private T[] m_Items;
+
+        public NativeArray(T[] items) { m_Items = (T[])items.Clone(); }
+
+        public int Length { get { return m_Items == null ? 0 : m_Items.Length; } }
+
+        public T this[int index]
+        {
+            get { return m_Items[index]; }
+            set { m_Items[index] = value; }
+        }
+
+        public T[] ToArray() { return m_Items == null ? new T[0] : (T[])m_Items.Clone(); }
+    }
+}

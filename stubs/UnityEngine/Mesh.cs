@@ -1,0 +1,82 @@
+// Stand-in for Unity's UnityEngine.Mesh: holds the values the Lua wraps set and read, and the vertex
+// data (positions, uvs, colours, normals, triangles per submesh) that mesh builders write into it.
+using System.Collections.Generic;
+
+namespace UnityEngine
+{
+    public class Mesh : Object
+    {
+        readonly List<int[]> m_SubMeshes = new List<int[]> { new int[0] };
+
+        public Vector3[] vertices { get; set; } = new Vector3[0];
+        public Vector2[] uv { get; set; } = new Vector2[0];
+        public Vector3[] normals { get; set; } = new Vector3[0];
+        public Color[] colors { get; set; } = new Color[0];
+        public Color32[] colors32 { get; set; } = new Color32[0];
+        public Bounds bounds { get; set; }
+        public int vertexCount { get { return vertices.Length; } }
+
+        public int subMeshCount
+        {
+            get { return m_SubMeshes.Count; }
+            set
+            {
+                while (m_SubMeshes.Count < value) m_SubMeshes.Add(new int[0]);
+                if (value >= 0 && m_SubMeshes.Count > value) m_SubMeshes.RemoveRange(value, m_SubMeshes.Count - value);
+            }
+        }
+
+        /// <summary>The triangles of every submesh, one after another; setting it makes a single submesh.</summary>
+        public int[] triangles
+        {
+            get
+            {
+                List<int> all = new List<int>();
+                foreach (int[] t in m_SubMeshes) all.AddRange(t);
+                return all.ToArray();
+            }
+            set
+            {
+                m_SubMeshes.Clear();
+                m_SubMeshes.Add(value ?? new int[0]);
+            }
+        }
+
+        public void SetTriangles(int[] triangles, int submesh)
+        {
+            if (submesh >= m_SubMeshes.Count) subMeshCount = submesh + 1;
+            m_SubMeshes[submesh] = triangles ?? new int[0];
+        }
+
+        public int[] GetTriangles(int submesh)
+        {
+            return (int[])m_SubMeshes[submesh].Clone();
+        }
+
+        /// <summary>Empties the vertex data and triangles.</summary>
+        public void Clear()
+        {
+            vertices = new Vector3[0];
+            uv = new Vector2[0];
+            normals = new Vector3[0];
+            colors = new Color[0];
+            colors32 = new Color32[0];
+            m_SubMeshes.Clear();
+            m_SubMeshes.Add(new int[0]);
+            bounds = new Bounds(Vector3.zero, Vector3.zero);
+        }
+
+        /// <summary>Sets bounds to the box around the vertices.</summary>
+        public void RecalculateBounds()
+        {
+            if (vertices.Length == 0) { bounds = new Bounds(Vector3.zero, Vector3.zero); return; }
+            Vector3 min = vertices[0], max = vertices[0];
+            foreach (Vector3 v in vertices)
+            {
+                min = Vector3.Min(min, v);
+                max = Vector3.Max(max, v);
+            }
+            bounds = new Bounds((min + max) * 0.5f, max - min);
+        }
+    }
+}

@@ -1,0 +1,7 @@
+// Stand-in for Unity's UnityEngine.Rendering.RendererListParams: holds the values the Lua wraps set and read.
+namespace UnityEngine.Rendering
+{
+    public struct RendererListParams
+    {
+    }
+}

@@ -1,0 +1,7 @@
+// Stand-in for Unity's UnityEngine.Rendering.Universal.RenderPassEvent: holds the values the Lua wraps set and read.
+namespace UnityEngine.Rendering.Universal
+{
+    public enum RenderPassEvent
+    {
+    }
+}

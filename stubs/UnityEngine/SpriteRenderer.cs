@@ -1,0 +1,14 @@
+// Stand-in for Unity's UnityEngine.SpriteRenderer: draws a sprite; here it only holds its values.
+namespace UnityEngine
+{
+    public class SpriteRenderer : Renderer
+    {
+        public Sprite sprite { get; set; }
+        public Color color { get; set; } = Color.white;
+        public bool flipX { get; set; }
+        public bool flipY { get; set; }
+        public Vector2 size { get; set; }
+        public SpriteDrawMode drawMode { get; set; }
+        public SpriteMaskInteraction maskInteraction { get; set; }
+    }
+}

@@ -1,0 +1,14 @@
+// Stand-in for Unity's UnityEngine.Texture: holds the values the Lua wraps set and read.
+namespace UnityEngine
+{
+    public class Texture : Object
+    {
+
+        public virtual int width { get; set; }
+        public virtual int height { get; set; }
+        public FilterMode filterMode { get; set; } = FilterMode.Bilinear;
+        public TextureWrapMode wrapMode { get; set; } = TextureWrapMode.Repeat;
+        public int anisoLevel { get; set; } = 1;
+        public float mipMapBias { get; set; }
+    }
+}
