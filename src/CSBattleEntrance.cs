@@ -522,7 +522,7 @@ public class CSBattleEntrance
         // The list comes from a pool and must go back through Release; keep it out of any field
         // that outlives this call.
         List<BattleHeroEntity> entitys = FindHeroEntityPool.Get();
-        this.battleEntityProxy.GetHeroListByGroupIndex<BattleHeroEntity>(BattleDefine.GROUP_ONE, entitys);
+        this.battleEntityProxy.GetHeroListByGroupIndex<BattleHeroEntity>(BattleDefine.GroupIndex.player_1, entitys);
         foreach (BattleHeroEntity entity in entitys)
         {
             entity.DisableAllSkills();
@@ -603,9 +603,9 @@ public class CSBattleEntrance
         // FifoMap is being enumerated.
         List<BattleBaseEntity> entityList = new List<BattleBaseEntity>();
         FifoMap<int, BattleBaseEntity> m_dictEntitySelf =
-                this.battleEntityProxy.GetEntitySubList(BattleDefine.EntityType.monster, BattleDefine.GROUP_ONE);
+                this.battleEntityProxy.GetEntitySubList(BattleDefine.EntityType.monster, BattleDefine.GroupIndex.player_1);
         FifoMap<int, BattleBaseEntity> m_dictEntityEnemy =
-                this.battleEntityProxy.GetEntitySubList(BattleDefine.EntityType.monster, BattleDefine.GROUP_TWO);
+                this.battleEntityProxy.GetEntitySubList(BattleDefine.EntityType.monster, BattleDefine.GroupIndex.player_2);
         foreach (FifoMap<int, BattleBaseEntity>.Node item in m_dictEntitySelf.Items())
         {
             entityList.Add(item.Value);

@@ -12,7 +12,6 @@ using LuaInterface;
 using Game.Asset;
 using DG.Tweening;
 using UnityEngine;
-using UnityEngine.Assertions;
 using UnityEngine.UI;
 using UnityEngine.Rendering;
 using UnityEngine.EventSystems;
@@ -245,7 +244,7 @@ public static class CustomUnityUtils
     /// Resets rotation and scale after parenting, so the final local values are the given ones
     /// whatever the parent's transform.
     /// </summary>
-    public static void SetParentNormalizedPosition(this Transform transform, Transform parent, float x, float y, float z)
+    public static void SetParentNormalizedPosition(this Transform transform, Transform parent, float x = 0, float y = 0, float z = 0)
     {
         transform.SetParent(parent);
         SetLocalEulerAngles(transform, 0, 0, 0);
@@ -262,7 +261,7 @@ public static class CustomUnityUtils
         SetLocalScale(transform, 1, 1, 1);
         SetAnchoredPosition((RectTransform)transform, x, y);
     }
-    public static void SetParentNormalizedScale(this Transform transform, Transform parent, float scaleX, float scaleY, float scaleZ)
+    public static void SetParentNormalizedScale(this Transform transform, Transform parent, float scaleX, float scaleY, float scaleZ = 1)
     {
         transform.SetParent(parent);
         SetLocalEulerAngles(transform, 0, 0, 0);
@@ -288,7 +287,7 @@ public static class CustomUnityUtils
     /// <summary>
     /// Components are stored as given, without normalising. Script must pass a unit quaternion.
     /// </summary>
-    public static void SetRotation(this Transform transform, float x, float y, float z, float w)
+    public static void SetRotation(this Transform transform, float x, float y, float z, float w = 1)
     {
         setQuaternion(x, y, z, w);
         transform.rotation = quaternion;
@@ -459,7 +458,7 @@ public static class CustomUnityUtils
         SetAnchorMax(transform, x2, y2);
     }
 
-    public static void SetSpriteRendererColor(SpriteRenderer render, float r, float g, float b, float a)
+    public static void SetSpriteRendererColor(this SpriteRenderer render, float r, float g, float b, float a)
     {
         setColor(r, g, b, a);
         render.color = color;
@@ -1445,7 +1444,7 @@ public static class CustomUnityUtils
     /// <summary>
     /// Battle version for SkeletonAnimation. It also passes a scale on to the binding.
     /// </summary>
-    public static void SetBattleSpineEquip(SkeletonAnimation skeletonAnimation, TextAsset atlasDataStatic, Material mat, Texture skin, string bindingName, string slotName, float scale)
+    public static void SetBattleSpineEquip(SkeletonAnimation skeletonAnimation, TextAsset atlasDataStatic, Material mat, Texture skin, string bindingName, string slotName, float scale = 1)
     {
         mat.mainTexture = skin;
         SpineAtlasAsset atlasData = SpineAtlasAsset.CreateRuntimeInstance(atlasDataStatic, new Material[1] { mat }, false, null);
@@ -1843,7 +1842,7 @@ public static class CustomUnityUtils
     /// <summary>
     /// Lists the animation names in the order they appear in the skeleton data.
     /// </summary>
-    public static string[] GetSpineAnimationNames(SkeletonAnimation skeletonAnimation)
+    public static string[] GetSpineAnimationNames(this SkeletonAnimation skeletonAnimation)
     {
         Spine.Animation[] anims = skeletonAnimation.state.Data.SkeletonData.Animations.ToArray();
         string[] animNames = new string[anims.Length];
@@ -1933,7 +1932,7 @@ public static class CustomUnityUtils
     /// <summary>
     /// Sets the slot alpha to 1 or 0. Any name that FindSlot does not return throws.
     /// </summary>
-    public static void SetSlotShow(Skeleton skeleton, string[] names, bool isShow)
+    public static void SetSlotShow(this Skeleton skeleton, string[] names, bool isShow)
     {
         int length = names.Length;
         for (int i = 0; i < length; i++)
@@ -1942,7 +1941,7 @@ public static class CustomUnityUtils
             slot.A = (byte)(isShow ? 1 : 0);
         }
     }
-    public static void SetSlotShowSingle(Skeleton skeleton, string name, bool isShow)
+    public static void SetSlotShowSingle(this Skeleton skeleton, string name, bool isShow)
     {
         Slot slot = skeleton.FindSlot(name);
         slot.A = (byte)(isShow ? 1 : 0);

@@ -1,8 +1,57 @@
-// The host's part: what Unity does for the first scene. Filled in by the start issue.
+// The host's part: what Unity does for the first scene. It makes the scene objects the game looks up (the
+// canvas container with its base canvas, the main and UI cameras), puts the first-scene behaviour on the
+// GameObject "GameStart" and runs frames of 1/30 s until the entry script sets its global Done, the game
+// quits, or MaxFrames have run. Exit code 0 on a clean end; 1 when an exception (a Lua error among them)
+// left a frame or the script never finished.
+using System;
+using Game.Logic;
+using UnityEngine;
+
 public static class Program
 {
+    const int MaxFrames = 600;
+
     public static int Main(string[] args)
     {
-        return 0;
+        bool failed = false;
+        Application.LogCallback onLog = (condition, stackTrace, type) =>
+        {
+            if (type == LogType.Exception) failed = true;
+        };
+        Application.logMessageReceived += onLog;
+        try
+        {
+            var canvas = new GameObject("CanvasContainer", typeof(RectTransform), typeof(Canvas));
+            ((RectTransform)canvas.transform).sizeDelta = new Vector2(Screen.width, Screen.height);
+            new GameObject("BaseCanvas", typeof(RectTransform), typeof(Canvas)).transform.SetParent(canvas.transform, false);
+            new GameObject("MainCamera", typeof(Camera)).tag = "MainCamera";
+            new GameObject("UICamera", typeof(Camera));
+            new GameObject("GameStart").AddComponent<GameStart>();
+
+            int frames = 0;
+            while (!failed && !ScriptDone() && !Application.isQuitRequested && frames < MaxFrames)
+            {
+                PlayerLoop.Step(1 / 30f);
+                frames++;
+            }
+            if (failed) return 1;
+            if (!ScriptDone() && !Application.isQuitRequested)
+            {
+                Console.Error.WriteLine("main.lua did not finish within " + MaxFrames + " frames");
+                return 1;
+            }
+            Console.WriteLine("start: done after " + frames + " frames");
+            return 0;
+        }
+        finally
+        {
+            Application.logMessageReceived -= onLog;
+        }
+    }
+
+    static bool ScriptDone()
+    {
+        var luaState = GameContext.GetInstance().LuaState;
+        return luaState != null && luaState["Done"] is bool done && done;
     }
 }

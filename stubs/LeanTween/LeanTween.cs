@@ -120,14 +120,15 @@ public partial class LeanTween : MonoBehaviour
         return TweenFloat(t.gameObject, () => t.anchoredPosition.y, y => { Vector2 p = t.anchoredPosition; p.y = y; t.anchoredPosition = p; }, to, time);
     }
 
-    public static LTDescr scale(Transform t, Vector3 to, float time)
+    /// <summary>Scales uniformly: every axis of localScale goes to the same value.</summary>
+    public static LTDescr scale(Transform t, float to, float time)
     {
-        return TweenVector(t, () => t.localScale, v => t.localScale = v, to, time);
+        return TweenVector(t, () => t.localScale, v => t.localScale = v, new Vector3(to, to, to), time);
     }
 
     public static LTDescr scaleto(Transform t, Vector3 to, float time)
     {
-        return scale(t, to, time);
+        return TweenVector(t, () => t.localScale, v => t.localScale = v, to, time);
     }
 
     public static LTDescr scaleX(Transform t, float to, float time)

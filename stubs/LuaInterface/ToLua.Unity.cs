@@ -112,6 +112,12 @@ namespace LuaInterface
 
         public static Mesh CheckMesh(IntPtr L, int stackPos) => (Mesh)CheckObject(L, stackPos, typeof(Mesh));
 
+        public static Material CheckMaterial(IntPtr L, int stackPos) => (Material)CheckObject(L, stackPos, typeof(Material));
+
+        public static Shader CheckShader(IntPtr L, int stackPos) => (Shader)CheckObject(L, stackPos, typeof(Shader));
+
+        public static Texture CheckTexture(IntPtr L, int stackPos) => (Texture)CheckObject(L, stackPos, typeof(Texture));
+
         public static Animator CheckAnimator(IntPtr L, int stackPos) => (Animator)CheckObject(L, stackPos, typeof(Animator));
 
         public static void PushGameObject(IntPtr L, GameObject o) => Push(L, o);

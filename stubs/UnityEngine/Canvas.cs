@@ -3,5 +3,6 @@ namespace UnityEngine
 {
     public sealed class Canvas : Behaviour
     {
+        public delegate void WillRenderCanvases();
     }
 }

@@ -3,6 +3,7 @@ namespace UnityEngine
 {
     public class Display
     {
+        public delegate void DisplaysUpdatedDelegate();
         public static Display main { get; } = new Display();
         public static Display[] displays { get; } = { main };
 

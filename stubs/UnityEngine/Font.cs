@@ -5,6 +5,7 @@ namespace UnityEngine
 {
     public class Font : Object
     {
+        public delegate void FontTextureRebuildCallback();
         public Material material { get; set; }
         public CharacterInfo[] characterInfo { get; set; } = new CharacterInfo[0];
         public int fontSize { get; set; }

@@ -17,6 +17,10 @@ namespace UnityEngine
 
         public int value { get { return m_Mask; } set { m_Mask = value; } }
 
+        public static implicit operator int(LayerMask mask) { return mask.m_Mask; }
+
+        public static implicit operator LayerMask(int intVal) { return new LayerMask { m_Mask = intVal }; }
+
         /// <summary>-1 for an empty name or when all 32 layers are taken.</summary>
         public static int NameToLayer(string layerName)
         {

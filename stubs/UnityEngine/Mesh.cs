@@ -4,7 +4,7 @@ using System.Collections.Generic;
 
 namespace UnityEngine
 {
-    public class Mesh : Object
+    public partial class Mesh : Object
     {
         readonly List<int[]> m_SubMeshes = new List<int[]> { new int[0] };
 
@@ -40,6 +40,58 @@ namespace UnityEngine
                 m_SubMeshes.Clear();
                 m_SubMeshes.Add(value ?? new int[0]);
             }
+        }
+
+        public Vector4[] tangents { get; set; } = new Vector4[0];
+
+        public void SetVertices(List<Vector3> inVertices) { vertices = inVertices.ToArray(); }
+
+        public void SetVertices(Unity.Collections.NativeArray<Vector3> inVertices) { vertices = inVertices.ToArray(); }
+
+        public void SetTriangles(ushort[] triangles, int submesh, bool calculateBounds)
+        {
+            var t = new int[triangles.Length];
+            for (int i = 0; i < t.Length; i++) t[i] = triangles[i];
+            SetTriangles(t, submesh);
+            if (calculateBounds) RecalculateBounds();
+        }
+
+        /// <summary>Sends the mesh to the GPU; there is none here, and the data stays readable.</summary>
+        public void UploadMeshData(bool markNoLongerReadable) { }
+
+        /// <summary>Sets each vertex normal to the normalized sum of the normals of the triangles using it.</summary>
+        public void RecalculateNormals()
+        {
+            var v = vertices; var t = triangles; var n = new Vector3[v.Length];
+            for (int i = 0; i + 2 < t.Length; i += 3)
+            {
+                Vector3 face = Vector3.Cross(v[t[i + 1]] - v[t[i]], v[t[i + 2]] - v[t[i]]);
+                n[t[i]] += face; n[t[i + 1]] += face; n[t[i + 2]] += face;
+            }
+            for (int i = 0; i < n.Length; i++) n[i] = n[i].normalized;
+            normals = n;
+        }
+
+        /// <summary>Appends the meshes, moved by their transforms, into this one: one submesh, or one per mesh.</summary>
+        public void CombineMeshes(CombineInstance[] combine, bool mergeSubMeshes, bool useMatrices)
+        {
+            var verts = new List<Vector3>(); var uvs = new List<Vector2>(); var tangentList = new List<Vector4>();
+            var subs = new List<int[]>(); var merged = new List<int>();
+            foreach (var c in combine)
+            {
+                if (c.mesh == null) continue;
+                int start = verts.Count;
+                foreach (var v in c.mesh.vertices) verts.Add(useMatrices ? c.transform.MultiplyPoint3x4(v) : v);
+                uvs.AddRange(c.mesh.uv);
+                tangentList.AddRange(c.mesh.tangents);
+                var t = c.mesh.GetTriangles(c.subMeshIndex);
+                for (int i = 0; i < t.Length; i++) t[i] += start;
+                if (mergeSubMeshes) merged.AddRange(t); else subs.Add(t);
+            }
+            vertices = verts.ToArray(); uv = uvs.ToArray(); tangents = tangentList.ToArray();
+            if (mergeSubMeshes) triangles = merged.ToArray();
+            else { subMeshCount = subs.Count; for (int i = 0; i < subs.Count; i++) SetTriangles(subs[i], i); }
+            RecalculateBounds();
         }
 
         public void SetTriangles(int[] triangles, int submesh)

@@ -4,6 +4,7 @@ namespace UnityEngine
     public class ParticleSystemRenderer : Renderer
     {
         public Material trailMaterial { get; set; }
+        public SpriteMaskInteraction maskInteraction { get; set; }
         public Mesh mesh { get; set; }
         public ParticleSystemRenderSpace alignment { get; set; }
         public ParticleSystemSortMode sortMode { get; set; }

@@ -7,6 +7,7 @@ namespace UnityEngine
 {
     public sealed class RectTransform : Transform
     {
+        public delegate void ReapplyDrivenProperties(RectTransform driven);
         private Vector2 m_AnchorMin = new Vector2(0.5f, 0.5f);
         private Vector2 m_AnchorMax = new Vector2(0.5f, 0.5f);
         private Vector2 m_Pivot = new Vector2(0.5f, 0.5f);

@@ -3,5 +3,9 @@ namespace UnityEngine
 {
     public enum SpriteMaskInteraction
     {
+
+        None = 0,
+        VisibleInsideMask = 1,
+        VisibleOutsideMask = 2
     }
 }

@@ -26,9 +26,15 @@ namespace Game.Tests
             Game_Logic_LogWrap.Register(lua);
             Game_Logic_SceneMgrWrap.Register(lua);
             Game_Logic_DataCollectorWrap.Register(lua);
+            Game_Logic_LoadTaskWrap.Register(lua);
             lua.EndModule();
             lua.EndModule();
             CSSleepManagerWrap.Register(lua);
+            ItemSizeGroupWrap.Register(lua);
+            GaussianBlurWrap.Register(lua);
+            RadialBlurEffectWrap.Register(lua);
+            UIDynamicRawImageWrap.Register(lua);
+            TopEffectRenderPassWrap.Register(lua);
             lua.EndModule();
         }
 
@@ -43,14 +49,13 @@ namespace Game.Tests
             Assert.Equal("http://h/a/b.txt", r[1]);
         }
 
-        [Fact]
-        public void WebRequestReturnsBodyOfLocalListener()
+        static HttpListener StartListener(out int port)
         {
             var probe = new TcpListener(IPAddress.Loopback, 0);
             probe.Start();
-            int port = ((IPEndPoint)probe.LocalEndpoint).Port;
+            port = ((IPEndPoint)probe.LocalEndpoint).Port;
             probe.Stop();
-            using var listener = new HttpListener();
+            var listener = new HttpListener();
             listener.Prefixes.Add("http://127.0.0.1:" + port + "/");
             listener.Start();
             listener.GetContextAsync().ContinueWith(t =>
@@ -59,6 +64,22 @@ namespace Game.Tests
                 t.Result.Response.OutputStream.Write(body, 0, body.Length);
                 t.Result.Response.Close();
             });
+            return listener;
+        }
+
+        void StepUntil(Func<bool> done)
+        {
+            for (int i = 0; i < 500 && !done(); i++)
+            {
+                Thread.Sleep(10);
+                PlayerLoop.Step(0.01f);
+            }
+        }
+
+        [Fact]
+        public void WebRequestReturnsBodyOfLocalListener()
+        {
+            using var listener = StartListener(out int port);
 
             string got = null;
             var info = new WebRequestInfo { url = "http://127.0.0.1:" + port + "/version.txt", timeout = 5 };
@@ -66,12 +87,61 @@ namespace Game.Tests
             info.onError = (i, error) => got = "error: " + error;
             lua["info"] = info;
             lua.DoString("Game.Logic.WebRequest.New(info, Game.Logic.GameContext.GetInstance():GetVersionAsset('version.txt')):Download()");
-            for (int i = 0; i < 500 && got == null; i++)
-            {
-                Thread.Sleep(10);
-                PlayerLoop.Step(0.01f);
-            }
+            StepUntil(() => got != null);
             Assert.Equal("hello from /version.txt", got);
+        }
+
+        [Fact]
+        public void LoadTaskFetchesFromLocalListener()
+        {
+            using var listener = StartListener(out int port);
+            lua.DoString("Game.Logic.LoadTask.New('http://127.0.0.1:" + port + "/a/b.txt', function(t) done = t end, function(e) done = e end)");
+            StepUntil(() => lua["done"] != null);
+            var task = Assert.IsType<LoadTask>(lua["done"]);
+            Assert.Equal("hello from /a/b.txt", task.www.downloadHandler.text);
+        }
+
+        [Fact]
+        public void RenderAndListClassesFromLua()
+        {
+            var raw = new GameObject("raw").AddComponent<UnityEngine.UI.RawImage>();
+            var blur = new GameObject("blur").AddComponent<GaussianBlur>();
+            blur.rawImage = raw;
+            var fx = new GameObject("fx").AddComponent<RadialBlurEffect>();
+            fx.shader = new Shader();
+            var img = new GameObject("img").AddComponent<UIDynamicRawImage>();
+            lua["blur"] = blur;
+            lua["fx"] = fx;
+            lua["img"] = img;
+            lua["evt"] = default(UnityEngine.Rendering.Universal.RenderPassEvent);
+            lua["rt"] = new UnityEngine.Rendering.RTHandle();
+            object[] r = lua.DoString(@"
+                local g = ItemSizeGroup.New(0, 10)
+                g:SetItemCount(5)
+                local grow = g:SetItemSize(1, 30)
+                blur.DownSampleNum = 3
+                blur.alpha = 0.5
+                blur:BeginBlur()
+                local pass = TopEffectRenderPass.New('top', evt, 1, nil)
+                pass:Setup(rt, 1, false, 1)
+                local set = pass.m_TopEffectTexture == rt
+                pass:Dispose()
+                calls = 0
+                img:SimpleSetImage('icons/old', false, function() calls = calls + 1 end)
+                img:SimpleSetImage('icons/new', false, function() calls = calls + 1 end)
+                return grow, g.mGroupSize, g:GetItemStartPos(3), g:GetItemIndexByPos(35), g:GetItemIndexByPos(75),
+                    fx._Material, fx._Material, set, pass.m_TopEffectTexture");
+            Assert.Equal(new object[] { 20.0, 70.0, 50.0, 1.0, -1.0 }, new object[] { Convert.ToDouble(r[0]), Convert.ToDouble(r[1]), Convert.ToDouble(r[2]), Convert.ToDouble(r[3]), Convert.ToDouble(r[4]) });
+            Assert.Equal(Screen.width >> 3, raw.texture.width);
+            Assert.Equal(0.5f, raw.color.a);
+            Assert.Same(fx.shader, Assert.IsType<Material>(r[5]).shader);
+            Assert.Same(r[5], r[6]);
+            Assert.Equal(true, r[7]);
+            Assert.Null(r[8]);
+            StepUntil(() => Convert.ToDouble(lua["calls"]) > 0);
+            PlayerLoop.Step(0.01f);
+            Assert.Equal(1.0, Convert.ToDouble(lua["calls"]));
+            Assert.Equal("icons/new", img.currentPath);
         }
 
         [Fact]

@@ -10,6 +10,8 @@ namespace Game.Asset
     {
         public string path;
         public UnityEngine.Object mainObject;
+        /// <summary>The bundle the asset was read from; null for an asset loaded through Resources.</summary>
+        public UnityEngine.AssetBundle assetBundle;
         public readonly List<UnityEngine.Object> subObjects = new List<UnityEngine.Object>();
         public int referenceCount;
     }

@@ -121,7 +121,7 @@ namespace Game.Bussiness
                         battleHeroSpecialAttributeCtrl.DoSpecialAttributeAction(p, specialAttr);
                     }
 
-                    if (way == (int)BattleDefine.SpecialAttributeType.addUnitBuff)
+                    if (way == (int)BattleHeroSpecialAttributeCtrl.HandlesEnum.addSummonHeroUnitBuff)
                     {
                         // For addUnitBuff and addUnitPassive, target holds buff or passive ids
                         // that are created on each summon. A null target would throw here.
@@ -130,7 +130,7 @@ namespace Game.Bussiness
                             BuffBase.Create(target, entity, null);
                         }
                     }
-                    else if (way == (int)BattleDefine.SpecialAttributeType.addUnitPassive)
+                    else if (way == (int)BattleHeroSpecialAttributeCtrl.HandlesEnum.addSummonHeroUnitPassive)
                     {
                         foreach (var target in specialAttr.target)
                         {

@@ -137,14 +137,14 @@ namespace Game.Bussiness
                     }
                     // The summons loop creates the buffs or passives from the target list directly
                     // for add_buff and add_passive.
-                    if (way == (int)BattleHeroSpecialAttributeCtrl.AttrWay.add_buff)
+                    if (way == (int)BattleHeroSpecialAttributeCtrl.HandlesEnum.addSummonHeroUnitBuff)
                     {
                         foreach (var buffId in tempSpec.target)
                         {
                             BuffBase.Create(buffId, summon);
                         }
                     }
-                    else if (way == (int)BattleHeroSpecialAttributeCtrl.AttrWay.add_passive)
+                    else if (way == (int)BattleHeroSpecialAttributeCtrl.HandlesEnum.addSummonHeroUnitPassive)
                     {
                         foreach (var passiveId in tempSpec.target)
                         {

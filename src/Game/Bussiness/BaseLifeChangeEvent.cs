@@ -897,7 +897,7 @@ namespace Game.Bussiness
             // Knockback is rolled per hit only while a shield is up and an attacker exists.
             if (param.atkEntity != null && jumpPerMil != 0 && curShield > 0 &&
                 BattleHelper.ProbPerMilValue(jumpPerMil))
-                BuffBase.Create(jumpBuffId, param.atkEntity, null, false);
+                BuffBase.Create(jumpBuffId, (BattleBaseEntity)param.atkEntity, null, false);
 
 
             // 存在护盾

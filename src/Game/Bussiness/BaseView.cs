@@ -117,7 +117,7 @@ namespace Game.Bussiness
 			}
 
 			//判断类型
-			AssertExUtils.IsTrue(this.viewType != UIDefine.ViewType.Undefined,
+			AssertExUtils.IsTrue(this.viewType != UIDefine.ViewType.None,
 				"View/Window[{0}]请在__init方法里调用SetViewType方法", this.name);
 
 			// Control views have no module. Any BindEvent or BindLastingEvent on them fails the
@@ -836,7 +836,7 @@ namespace Game.Bussiness
 			
 			// The extension is built with this view as its argument. It receives every create,
 			// show, repeat show, hide and delete step that this view runs.
-			var element = ClassUtils.CreateInstance<T>(typeof(T), this);
+			var element = ClassUtils.CreateInstance<T>(typeof(T), new object[] { this });
 			this.extendViewList.Add(element);
 			return element;
 		}

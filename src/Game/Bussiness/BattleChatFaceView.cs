@@ -158,9 +158,9 @@ namespace Game.Bussiness
 
         public override void OnBindEvent()
         {
-            BindEvent<int, int>(ShowFace);
+            BindEvent(new Action<int, int>(ShowFace));
 
-            BindEvent<LuaTable>(ShowBattleChatMsg);
+            BindEvent(new Action<LuaTable>(ShowBattleChatMsg));
         }
 
         public override void OnCreate()

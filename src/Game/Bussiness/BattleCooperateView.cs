@@ -1,3 +1,4 @@
+using System;
 using System.Collections.Generic;
 using UnityEngine;
 using UnityEngine.UI;
@@ -141,10 +142,10 @@ namespace Game.Bussiness
         public override void OnBindEvent()
         {
             BindEvent(RefreshLife);
-            BindEvent<int>(OnRoundStart);
-            BindEvent<int>(RefreshRoundCountDown);
-            BindEvent<bool>(ChangeServerFrameTipsActive);
-            BindEvent<bool, long>(UpdateMonsterSpeedUpTipsNode);
+            BindEvent(new Action<int>(OnRoundStart));
+            BindEvent(new Action<int>(RefreshRoundCountDown));
+            BindEvent(new Action<bool>(ChangeServerFrameTipsActive));
+            BindEvent(new Action<bool, long>(UpdateMonsterSpeedUpTipsNode));
             BindEvent(ShowTempalteCoopBuff);
             // Both red-point sources write to the same dot, so the last event to fire sets the
             // scale. Scale x 0 hides the dot without deactivating it.
@@ -192,7 +193,7 @@ namespace Game.Bussiness
             else  //常规关区
             {
                 int floor;
-                if (DungeonData.data_get_cooperate_level.TryGetValue(battleProxy.levelId, out floor))
+                if (DT.DungeonData.data_get_cooperate_level.TryGetValue(battleProxy.levelId, out floor))
                 {
                     Facade.GetProxy<CooperateProxy>().SetCoopFloorText(floor, lblFloor);
                 }
@@ -227,7 +228,7 @@ namespace Game.Bussiness
                 return;
             BattleDefine.CooperateLifeNodeTransform.SetSmartActive(false);
 
-            ViewManager.Instance.HideView("ChatWin");
+            ViewManager.Instance.HideView("ChatWin", false);
             ViewManager.Instance.CloseView("InfoView");
             // The effect loader is created lazily by the speed-up warning and is released here, so
             // the next show can create a fresh one.
@@ -370,7 +371,7 @@ namespace Game.Bussiness
                 if (buffId != 0)
                 {
                     // The indexer throws if the event id is missing from the config table.
-                    LevelEventInfo cfgData = LevelEventData.data_event_data[buffId];
+                    LevelEventInfo cfgData = DT.LevelEventData.data_event_data[buffId];
                     SetSprite(item.icon, string.Format("Textures/Icon/Single/coop_buff_icon/{0}.png", cfgData.icon), null, false, false, 0);
                     item.transform.SetSmartActive(true);
                 }
@@ -393,7 +394,7 @@ namespace Game.Bussiness
                 ScEventInfo coopEvent = coopEventList.Count > i ? coopEventList[i] : null;
                 if (coopEvent != null)
                 {
-                    LevelEventInfo cfgData = LevelEventData.data_event_data[coopEvent.event_id];
+                    LevelEventInfo cfgData = DT.LevelEventData.data_event_data[coopEvent.event_id];
                     SetSprite(item.icon, string.Format("Textures/Icon/Single/coop_buff_icon/{0}.png", cfgData.icon), null, false, false, 0);
                     item.transform.SetSmartActive(true);
                 }

@@ -250,7 +250,7 @@ namespace Game.Bussiness
                 {
                     int score = WeeklyChallengeData.data_get_const["kill_boss_settle_battle_item_num"].GetArrayInt()[0];
                     battleProxy.SetWeekChallengeScore(score);
-                    NotifyEvent(nameof(BattleEvent.UpdateWeekChallengeScore), 0, score);
+                    NotifyEvent("UpdateWeekChallengeScore", 0, score);
                     //击杀boss直接胜利
                     battlePvpProxy.SetBattleResult(BattleDefine.BattleResult.win, false);
                 }
@@ -285,7 +285,7 @@ namespace Game.Bussiness
                         if (battlePvpProxy.IsMe(groupIndex))
                         {
                             //我方自动解锁格子
-                            NotifyEvent(nameof(BattleEvent.OnUnlockGridChange), 0);
+                            NotifyEvent("OnUnlockGridChange", 0);
                         }
                         //解锁格子时，重新计算路线，即路线发生变化
                         if (battleProxy.IsPvp() || battleProxy.IsSingle())
@@ -334,7 +334,7 @@ namespace Game.Bussiness
                         if (battlePvpProxy.IsMe(groupIndex))
                         {
                             //我方自动解锁格子
-                            NotifyEvent(nameof(BattleEvent.OnUnlockGridChange), 0);
+                            NotifyEvent("OnUnlockGridChange", 0);
                         }
                         //解锁格子时，重新计算路线，即路线发生变化
                         if (battleProxy.IsPvp() || battleProxy.IsSingle())
@@ -661,7 +661,7 @@ namespace Game.Bussiness
                 #endregion
                 if (BattleDefine.isHeroSkillPreview)
                 {
-                    NotifyEvent(nameof(BattleEvent.CreateCoinItem), entity.curGrid, entity.GetRenderPos());
+                    NotifyEvent("CreateCoinItem", entity.curGrid, entity.GetRenderPos());
                 }
                 //怪物头顶类型表现
                 battleMonsterSpecTypeCtrl.OnMonsterDie(entity);
@@ -1633,7 +1633,7 @@ namespace Game.Bussiness
             {
                 return;
             }
-            NotifyEvent(nameof(BattleEvent.CancelOperate));
+            NotifyEvent("CancelOperate");
             MapClick.Instance.CancelOperate();
         }
 

@@ -428,7 +428,7 @@ namespace Game.Bussiness
                     if (battleChessProxy.IsVaildHero(entity.entityData.id) == false) continue;
                     if (entity.entityData.baseId != key.Value) continue;
                 }
-                battleFrameActionCtrl.AddAssignChangeHero(battlePvpProxy.groupIndex, entity.entityData.id, entity.entityData.baseId, step);
+                battleFrameActionCtrl.AddAssignChangeHero(battlePvpProxy.groupIndex, entity.entityData.id, entity.entityData.baseId, step, 0, 0, 0, 0, false);
             }
             FindHeroEntityPool.Release(heroList);
         }
@@ -442,13 +442,13 @@ namespace Game.Bussiness
             int baseId = 0;
             if (int.TryParse(inputText, out baseId))
             {
-                if (HeroData.data_get_base.TryGetValue(baseId, out HeroInfo heroInfo))
+                if (DT.HeroData.data_get_base.TryGetValue(baseId, out HeroInfo heroInfo))
                 {
                     return baseId;
                 }
             }
            
-            foreach (KeyValuePair<int, HeroInfo> heroInfo in HeroData.data_get_base)
+            foreach (KeyValuePair<int, HeroInfo> heroInfo in DT.HeroData.data_get_base)
             {
                 if (heroInfo.Value.name == inputText)
                 {

@@ -846,6 +846,8 @@ namespace Game.Bussiness
             ///<summary>远程玩家分组</summary>
             public const int player_2 = 2;
         }
+        ///<summary>无分组（不是有效的分组）</summary>
+        public const int GROUP_ZERO = 0;
         /// <summary>
         /// Starts at 1, so 0 matches no member.
         /// </summary>
@@ -1186,7 +1188,9 @@ namespace Game.Bussiness
             up = 1,
             down = 2,
             left = 3,
-            right = 4
+            right = 4,
+            fix1 = 5, //合作模式1号位固定朝向
+            fix2 = 6, //合作模式2号位固定朝向
         }
         /// <summary>
         /// Starts at 1; right comes before left here, the reverse of Dir.
@@ -1238,6 +1242,7 @@ namespace Game.Bussiness
         /// </summary>
         public enum GridType
         {
+            none = -1,
             normal = 0,
             highland = 1,
             portal = 2,

@@ -64,7 +64,7 @@ public class BattleEffectCtrl : Controller
         }
     }
    
-    public void PlayHitEffect(int atkEntityId, int targetEntityId, int effectAssetId, int boneType, bool isBreakBone, int lastTime = 0, int hitAudioId = 0)
+    public void PlayHitEffect(int atkEntityId, int targetEntityId, int effectAssetId, int boneType = 0, bool isBreakBone = false, int lastTime = 0, int hitAudioId = 0)
     {
         if (battleProfilerCtrl.notPlayHitEffect)
         {

@@ -351,7 +351,7 @@ namespace Game.Bussiness
                 // StopCheckEnterBattle removes this timer.
                 int waitTime = BaseUtils.IsWeb() ? 10 : 5;
                 checkEnterBattleTimer = TimerManager.Instance.AddTimer(1, waitTime, OnCheckEnterBattle);
-                if ((data.type == (int)BattleDefine.BattleType.cooperate || data.type == (int)BattleDefine.BattleType.easter_egg) && BaseUtils.IsIPhonePlayer())
+                if ((data.type == (int)BattleDefine.BattleType.cooperate || data.type == (int)BattleDefine.BattleType.EasterEgg) && BaseUtils.IsIPhonePlayer())
                 {
                     WxGameHelper.SetFrameRate(30);
                 }
@@ -920,11 +920,11 @@ namespace Game.Bussiness
                     int[] heroEvents = null;
                     foreach (var info in temp.spec_attr)
                     {
-                        if (info.way == (int)BattleDefine.ConvertOp.create_event)
+                        if (info.way == (int)BattleHeroSpecialAttributeCtrl.HandlesEnum.setHeroEvent)
                         {
                             heroEvents = info.target;
                         }
-                        else if (info.way == (int)BattleDefine.ConvertOp.try_active_skill)
+                        else if (info.way == (int)BattleHeroSpecialAttributeCtrl.HandlesEnum.initialGetRogue)
                         {
                             foreach (var skillId in info.target)
                             {
@@ -983,7 +983,7 @@ namespace Game.Bussiness
                     // 处理额外的事件
                     foreach (var info in temp.spec_attr)
                     {
-                        if (info.way == (int)BattleDefine.ConvertOp.create_add_event)
+                        if (info.way == (int)BattleHeroSpecialAttributeCtrl.HandlesEnum.addHeroEvent)
                         {
                             foreach (var eventId in info.target)
                             {
@@ -1251,11 +1251,11 @@ namespace Game.Bussiness
                 strategyEntity.entityData.group = item.group;
                 var config = (StrategyUnitInfo)strategyEntity.GetConfig();
                 int entitySubType = config.strategy_type;
-                bool isRoleStrategy = entitySubType == (int)BattleDefine.BattleStrategyType.role;
-                bool isRampart = entitySubType == (int)BattleDefine.BattleStrategyType.rampart;
-                bool isBarrier = entitySubType == (int)BattleDefine.BattleStrategyType.barrier;
-                bool isEffectGround = entitySubType == (int)BattleDefine.BattleStrategyType.effectGround;
-                bool isSceneObject = entitySubType == (int)BattleDefine.BattleStrategyType.sceneObject;
+                bool isRoleStrategy = entitySubType == (int)BattleDefine.enum_strategy_type.role;
+                bool isRampart = entitySubType == (int)BattleDefine.enum_strategy_type.rampart;
+                bool isBarrier = entitySubType == (int)BattleDefine.enum_strategy_type.barrier;
+                bool isEffectGround = entitySubType == (int)BattleDefine.enum_strategy_type.effect_ground;
+                bool isSceneObject = entitySubType == (int)BattleDefine.enum_strategy_type.scene_object;
                 //区分位置是玩家策略
                 if (isRoleStrategy)
                 {
@@ -1304,7 +1304,7 @@ namespace Game.Bussiness
                 if (existSceneConfig)
                 {
                     //城墙策略实例
-                    if (entitySubType == (int)BattleDefine.BattleStrategyType.gate)
+                    if (entitySubType == (int)BattleDefine.enum_strategy_type.rampart)
                     {
                         if (sceneConfig.strategy_id.Length != 0)
                         {

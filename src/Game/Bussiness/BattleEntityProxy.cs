@@ -642,12 +642,12 @@ namespace Game.Bussiness
             entity.DisableRemove(false);
         }
 
-        public void RemoveEntity(BattleBaseEntity entity, bool destroyImmediate, bool isNotSp = false)
+        public void RemoveEntity(BattleBaseEntity entity, bool destroyImmediate = true, bool isNotSp = false)
         {
             RemoveEntityById(entity.entityData.id, destroyImmediate, isNotSp);
         }
 
-        public void RemoveEntityById(int entityId, bool destroyImmediate, bool isNotSp = false)
+        public void RemoveEntityById(int entityId, bool destroyImmediate = true, bool isNotSp = false)
         {
             var entity = entityList.Get(entityId);
             if (entity == null)

@@ -57,7 +57,7 @@ namespace Game.Bussiness
             imgItem.SetSmartActive(type == 2);
             // Type 1 shows the sp image and type 2 the item image. The item sprite is only set
             // when a config is given.
-            if(itemConfig != null) SetSprite(imgItem, UtilsPath.GetItemPath(itemConfig.icon), setNativeSize:false);
+            if(itemConfig != null) SetSprite(imgItem, UtilsPath.GetItemPath(itemConfig.icon), nativeSize:false);
         }
 
         public void ShowFlyEffect(CSLeanBase anim)

@@ -3484,7 +3484,7 @@ namespace Game.Bussiness
             RogueInfo info = this.battleRogueCtrl.GetRogueConfig(rogueId);
             var selectIndex = args.selectIndex;
             var aryWaitSelect = this.battleRogueCtrl.dicGroupIndexSelectRogueIdList[groupIndex];
-            if (type == UseRogueType.select)
+            if (type == UseRogueType.normal)
             {
                 if (selectIndex != 0 && selectIndex != aryWaitSelect.Count + 1)
                 {
@@ -3504,7 +3504,7 @@ namespace Game.Bussiness
                     {
                         PrintUtils.LogErrorFormat("肉鸽超过上限了还在收到帧操作[肉鸽ID:{0}][当前数量:{1}]", rogueId, rogueData.num);
                     }
-                    if (type == UseRogueType.select || type == UseRogueType.refresh)
+                    if (type == UseRogueType.normal || type == UseRogueType.multiple)
                     {
                         NotifyEvent("SelectRogueSuccess", rogueId, groupIndex, type, false);
                         this.battleRogueCtrl.isWaitSelectRogue = false;
@@ -3928,7 +3928,7 @@ namespace Game.Bussiness
         /**
          * 增加recall_hero帧操作，下一帧操作
          */
-        public void AddRecallHero(int unionId, int grid, int groupIndex, bool isSell, bool notShowEffect = false, bool isRightRow = false)
+        public void AddRecallHero(int unionId, int grid, int groupIndex, bool isSell = false, bool notShowEffect = false, bool isRightRow = false)
         {
             RecallHeroFrameAction data = BattleFrameActionData.GetRecallHeroData(unionId, grid, groupIndex, isSell, notShowEffect, isRightRow);
             AddLocalFrameAction(BattleDefine.logicFrame + 1, data);

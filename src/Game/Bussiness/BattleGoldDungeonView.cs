@@ -4,6 +4,7 @@ using DG.Tweening;
 using UnityEngine;
 using UnityEngine.UI;
 using Game.Bussiness;
+using Game.BussinessData;
 using static Game.BussinessData.DT;
 using Game.Logic;
 
@@ -121,11 +122,11 @@ namespace Game.Bussiness
 
         public override void OnBindEvent()
         {
-            BindEvent<int>(RefreshRound);
+            BindEvent(new Action<int>(RefreshRound));
             BindEvent(RefreshLife);
-            BindEvent<int>(RefreshRoundCountDown);
-            BindEvent<bool>(ShowBossBlood);
-            BindEvent<float, float>(RefreshBossHp);
+            BindEvent(new Action<int>(RefreshRoundCountDown));
+            BindEvent(new Action<bool>(ShowBossBlood));
+            BindEvent(new Action<float, float>(RefreshBossHp));
         }
 
         public override void OnShow(object args)
@@ -155,7 +156,7 @@ namespace Game.Bussiness
             bossNode.SetSmartActive(false);
             btnSpeedup.SetSmartActive(Facade.GetProxy<ChargeProxy>().IsOpenSpeed2X());
 
-            bool flag = DungeonData.data_coin_dungeon_by_level.TryGetValue(battleProxy.levelId, out var data);
+            bool flag = DT.DungeonData.data_coin_dungeon_by_level.TryGetValue(battleProxy.levelId, out var data);
             // If this assert does not stop execution, data is the default and data.id below would
             // fail when the level is missing from the table.
             AssertExUtils.IsTrue(flag, "无法通过[{0}]找到DungeonData.data_coin_dungeon_by_level", battleProxy.levelId);

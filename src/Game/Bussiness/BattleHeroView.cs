@@ -1,3 +1,4 @@
+using System;
 using System.Collections.Generic;
 using Game.BussinessData;
 using UnityEngine;
@@ -97,10 +98,10 @@ namespace Game.Bussiness {
             btnRandomChangeHero.GetButtonComponent().SetClick(this.OnPlayRandomChangeSkill);
         }
         public override void OnBindEvent() {
-            this.BindEvent<System.Int32>(this.ShowHeroView);
+            this.BindEvent(new Action<System.Int32>(this.ShowHeroView));
             this.BindEvent(this.HideHeroView);
-            this.BindEvent<System.Int32>(this.RefreshRound);
-            this.BindEvent<int>(this.ShowRoleStrategyView);
+            this.BindEvent(new Action<System.Int32>(this.RefreshRound));
+            this.BindEvent(new Action<int>(this.ShowRoleStrategyView));
         }
         public override void OnCreate() { }
         public override void OnShow(object args) {
@@ -168,7 +169,7 @@ namespace Game.Bussiness {
             if(battlePvpProxy.IsMe(groupIndex)){
                 BattleRoleStrategyEntity roleStrategyEntity=battleChessProxy.GetRoleStrategyEntity(groupIndex);
                 if(roleStrategyEntity!=null){
-                    BattleRoleStrategyData roleStrategyData=roleStrategyEntity.entityData;
+                    EntityData roleStrategyData=roleStrategyEntity.entityData;
                     Dictionary<string,object>echoData=battleHeroEchoAttributeCtrl.GetSkillRandomChangeHeroElem(groupIndex);
                     if(echoData!=null){
                         int changeTimes=ConfigUtils.GetParamInt(echoData,"changeTimes",0);

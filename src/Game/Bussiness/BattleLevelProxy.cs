@@ -1889,7 +1889,7 @@ namespace Game.Bussiness
                 int offsetY = BattleDefine.offsetY;
                 curGridAttr.pos = new VInt3(gridPos.x, offsetY, gridPos.z);
 
-                if (curGridAttr.placeType == PlaceType.normal)
+                if (curGridAttr.placeType == PlaceType.floor)
                 {
                     curGridAttr.height = 0;
                 }
@@ -2451,7 +2451,7 @@ namespace Game.Bussiness
             {
                 return true;
             }
-            if (placeType == PlaceType.normal && gridInfo.placeType != PlaceType.normal) return false; // 类型不满足
+            if (placeType == PlaceType.floor && gridInfo.placeType != PlaceType.floor) return false; // 类型不满足
             if (placeType == PlaceType.highland)
             {
                 if (gridInfo.placeType != PlaceType.highland || gridInfo.isLock) return false;//并非高度可以放，或者格子被锁定
@@ -2560,7 +2560,7 @@ namespace Game.Bussiness
             var gridType = gridInfo.type;
             // A cell is walkable when its canWalk flag is set or when its placement type is normal
             // or highland. Co-op then excludes highland cells.
-            var ok = gridInfo.canWalk || placeType == PlaceType.normal || placeType == PlaceType.highland;
+            var ok = gridInfo.canWalk || placeType == PlaceType.floor || placeType == PlaceType.highland;
             if (battleProxy.IsCooperate() && ok)
             {
                 //如果是高地，但是合作的特殊格子就不能走了

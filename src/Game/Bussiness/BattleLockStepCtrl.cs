@@ -140,7 +140,7 @@ namespace Game.Bussiness
 				}
 
 				//这是当前应该执行的逻辑帧lerp时间
-				battleClientTime = battleClientFrame * BattleDefine.LOGIC_FRAME_TIME;
+				battleClientTime = battleClientFrame * BattleDefine.frameLen;
 
 				if (!isInSimulate)
 				{
@@ -149,7 +149,7 @@ namespace Game.Bussiness
 					// 30 it runs at double speed, and above 30 it jumps straight to the server
 					// time.
 					int f = battleClientFrame - BattleDefine.logicFrame;
-					battleClientTime = battleClientFrame * BattleDefine.LOGIC_FRAME_TIME;
+					battleClientTime = battleClientFrame * BattleDefine.frameLen;
 					if (battlePvpProxy.isFastForward)
 					{
 						currentAdditionTime = battleClientTime; // 逻辑快进
@@ -399,7 +399,7 @@ namespace Game.Bussiness
 
 				{
 					///==========================================帧时间累计======================  2
-					nextFrameTime += BattleDefine.LOGIC_FRAME_TIME;
+					nextFrameTime += BattleDefine.frameLen;
 					BattleDefine.logicFrame++;
 					execLogicFrame++;
 
@@ -447,7 +447,7 @@ namespace Game.Bussiness
 						var each = item.Value;
 						if (BattleDefine.logicFrame > each.frame)
 						{
-							each.UpdateLogic(BattleDefine.LOGIC_FRAME_TIME);
+							each.UpdateLogic(BattleDefine.frameLen);
 						}
 
 						if (each.IsRemove())
@@ -464,7 +464,7 @@ namespace Game.Bussiness
 						var buff = node.Value.Value;
 						if (BattleDefine.logicFrame > buff.frame)
 						{
-							buff.UpdateLogic(BattleDefine.LOGIC_FRAME_TIME);
+							buff.UpdateLogic(BattleDefine.frameLen);
 						}
 
 						if (buff.IsRemove())
@@ -480,7 +480,7 @@ namespace Game.Bussiness
 						var passive = node.Value.Value;
 						if (BattleDefine.logicFrame > passive.frame)
 						{
-							passive.UpdateLogic(BattleDefine.LOGIC_FRAME_TIME);
+							passive.UpdateLogic(BattleDefine.frameLen);
 						}
 
 						if (passive.IsRemove())
@@ -491,7 +491,7 @@ namespace Game.Bussiness
 					BattlePerformanceProfiler.Statistics("Passive UpdateLogic[{0}]");
 
 					///==========================================更新ai逻辑=====================  9
-					AIManager.Instance.UpdateLogic(BattleDefine.LOGIC_FRAME_TIME);
+					AIManager.Instance.UpdateLogic(BattleDefine.frameLen);
 					BattlePerformanceProfiler.Statistics("AI UpdateLogic[{0}]");
 
 					///==========================================更新技能=====================  10
@@ -507,7 +507,7 @@ namespace Game.Bussiness
 						{
 							if (BattleDefine.logicFrame > startTime)
 							{
-								int skillDeltaTime = BattleDefine.LOGIC_FRAME_TIME;
+								int skillDeltaTime = BattleDefine.frameLen;
 								// playSpeed is in thousandths. For example, 1500 with a 66 frame
 								// time gives 99. Zero means normal speed.
 								if (btree.input != null && btree.input.playSpeed != 0)
@@ -535,7 +535,7 @@ namespace Game.Bussiness
 						{
 							if (BattleDefine.logicFrame > entity.frame && entity.isValid)
 							{
-								entity.UpdateLogic(BattleDefine.LOGIC_FRAME_TIME);
+								entity.UpdateLogic(BattleDefine.frameLen);
 							}
 						}
 					}
@@ -556,33 +556,33 @@ namespace Game.Bussiness
 						{
 							if (BattleDefine.logicFrame > entity.frame && entity.isValid)
 							{
-								entity.UpdateLogic(BattleDefine.LOGIC_FRAME_TIME);
+								entity.UpdateLogic(BattleDefine.frameLen);
 							}
 						}
 					}
 					BattlePerformanceProfiler.Statistics("AtkEntity UpdateLogic[{0}]");
 					///==========================================角色移动格子更新================  6
-					BattleDefine.mainPanel.UpdateLogic(BattleDefine.LOGIC_FRAME_TIME);
+					BattleDefine.mainPanel.UpdateLogic(BattleDefine.frameLen);
 
-					battlePvpProxy.UpdateLogic(BattleDefine.LOGIC_FRAME_TIME);
-					battlePvpCtrl.UpdateRounds(BattleDefine.LOGIC_FRAME_TIME);
+					battlePvpProxy.UpdateLogic(BattleDefine.frameLen);
+					battlePvpCtrl.UpdateRounds(BattleDefine.frameLen);
 
 					///==========================================更新实体逻辑=====================  11
 					battleEntityProxy.UpdateSkillLogic();		// 17.9.25 新增技能逻辑更新用于执行状态技能的逻辑
 
 
 					//中步执行技能，应该在事件更新完之后
-					battleFrameOpCtrl.UpdateLogic(BattleDefine.LOGIC_FRAME_TIME);
+					battleFrameOpCtrl.UpdateLogic(BattleDefine.frameLen);
 					BattlePerformanceProfiler.Statistics("Other Update[{0}]");
 
 					///==========================================AI逻辑中下游逻辑==================  12
-					battleAiCtrl.Update(BattleDefine.LOGIC_FRAME_TIME);
-					battleReportCtrl.Update(BattleDefine.LOGIC_FRAME_TIME);
-					battleTemplateCtrl.Update(BattleDefine.LOGIC_FRAME_TIME);
+					battleAiCtrl.Update(BattleDefine.frameLen);
+					battleReportCtrl.Update(BattleDefine.frameLen);
+					battleTemplateCtrl.Update(BattleDefine.frameLen);
 
 					if(BattleDefine.isHeroSkillPreview)
 					{
-						battleHeroSkillPreviewCtrl.UpdateLogic(BattleDefine.LOGIC_FRAME_TIME);
+						battleHeroSkillPreviewCtrl.UpdateLogic(BattleDefine.frameLen);
 					}
 
 					BattlePerformanceProfiler.Statistics("AI Control[{0}]");
@@ -595,7 +595,7 @@ namespace Game.Bussiness
 
 					///==========================================清理怪物路径确认缓存===========  15
 					battleMonsterGridCtrl.ClearFrame();
-					BattleLockStepTimerManager.Instance.Update(BattleDefine.LOGIC_FRAME_TIME);
+					BattleLockStepTimerManager.Instance.Update(BattleDefine.frameLen);
 
 					///-==============完成处理===========================================================  16
 					battleEntityProxy.OnCompleteClean();
@@ -645,7 +645,7 @@ namespace Game.Bussiness
 		public int GetFrameTime()
 		{
 			// This is the start time of the frame that last executed.
-			return nextFrameTime - BattleDefine.LOGIC_FRAME_TIME;
+			return nextFrameTime - BattleDefine.frameLen;
 		}
 
 		public int GetNextFrameTime()

@@ -101,7 +101,7 @@ namespace Game.Bussiness
             this.data = sortData;
 
             // The wave number shown is the row index as given, so the first row reads 0.
-            lblGate.text = string.Format("第<size=22> {0} </size>波".TI18N(), index);
+            lblGate.text = string.Format(T.TI18N("第<size=22> {0} </size>波"), index);
             var i = 0;
             foreach (var item in this.data)
             {
@@ -110,12 +110,12 @@ namespace Game.Bussiness
                 // alone.
                 if (item.totalStar == 0)
                 {
-                    heroItem.lblDesc.text = item.dmgCount.ToNumberOfBattleThousandEnd();
+                    heroItem.lblDesc.text = StringUtils.ToNumberOfBattleThousandEnd(item.dmgCount);
                 }
                 else
                 {
                     heroItem.lblDesc.text =
-                        $"{item.dmgCount.ToNumberOfBattleThousandEnd()}<color=#ff6868>({item.totalStar}星)</color>";
+                        $"{StringUtils.ToNumberOfBattleThousandEnd(item.dmgCount)}<color=#ff6868>({item.totalStar}星)</color>";
                 }
 
                 // Throws if baseId has no entry in the hero table.

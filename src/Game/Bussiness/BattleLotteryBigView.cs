@@ -1,7 +1,9 @@
+using System;
 using System.Collections.Generic;
 using UnityEngine;
 using DG.Tweening;
 using UnityEngine.UI;
+using UnityEngine.Rendering.Universal;
 using UnityEngine.Events;
 using Game.Logic;
 using Game.BussinessData;
@@ -207,7 +209,7 @@ namespace Game.Bussiness
 
         public override void OnBindEvent()
         {
-            BindEvent<BattleLotteryInfo, List<BigLotteryRogueElement>, List<BigLotteryCategroyElement>>(ShowBigLottery);
+            BindEvent(new Action<BattleLotteryInfo, List<BigLotteryRogueElement>, List<BigLotteryCategroyElement>>(ShowBigLottery));
         }
 
         public override void OnCreate()
@@ -530,7 +532,7 @@ namespace Game.Bussiness
                 PrintUtils.LogErrorFormat("SetHeroIcon: image is null for heroBaseId[{0}]", heroBaseId);
                 return;
             }
-            if (HeroData.data_get_base.TryGetValue(heroBaseId, out var heroConfig))
+            if (DT.HeroData.data_get_base.TryGetValue(heroBaseId, out var heroConfig))
             {
                 SetSprite(image, string.Format("Textures/Icon/Single/hero_half_draw/{0}.png", heroConfig.icon));
             }
@@ -665,7 +667,7 @@ namespace Game.Bussiness
                         if(rogueInfo.hero_id != 0 || dispose)
                         {
                             HeroInfo info;
-                            HeroData.data_get_base.TryGetValue(rogueInfo.hero_id, out info);
+                            DT.HeroData.data_get_base.TryGetValue(rogueInfo.hero_id, out info);
                             SetSprite(item.imgIcon, string.Format("Textures/Icon/Single/hero_half_draw/{0}.png", info.icon));
                         }
                         else
@@ -856,7 +858,7 @@ namespace Game.Bussiness
             ShowFinalRewardEffect(true);
             // Shrinks the time window used by OnMaskClicked, so a second tap after a skip can
             // close sooner than the full 3400 ms.
-            currentAnimTime = BattleData.data_chess_const[112].GetArrayInt()[0];
+            currentAnimTime = DT.BattleData.data_chess_const[112].GetArrayInt()[0];
         }
 
         private void ShowCloseLotteryViewAnim()

@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using UnityEngine;
 using UnityEngine.UI;
+using UnityEngine.Rendering.Universal;
 using Game.BussinessData;
 using static Game.BussinessData.DT;
 using Game.Logic;
@@ -249,7 +250,7 @@ namespace Game.Bussiness
 
 		public override void OnBindEvent()
 		{
-			BindEvent<BattleLotteryInfo, List<BigLotteryRogueElement>, List<BigLotteryCategroyElement>>(this.ShowSmallLottery);
+			BindEvent(new Action<BattleLotteryInfo, List<BigLotteryRogueElement>, List<BigLotteryCategroyElement>>(this.ShowSmallLottery));
 		}
 
 		public override void OnCreate()
@@ -516,12 +517,12 @@ namespace Game.Bussiness
 
 				CSDelayTween t9 = new CSDelayTween(times[i][1]);
 				CSActiveTween t10 = new CSActiveTween(item.rollNode, true);
-				CSPlayAnimatorTween t11 = new CSPlayAnimatorTween(item.rollAnimator, "lottery_node_roll_node");
+				CSPlayAnimatorTween t11Roll = new CSPlayAnimatorTween(item.rollAnimator, "lottery_node_roll_node");
 				CSSequenceTween o4 = new CSSequenceTween(new CSLeanBase[]
 				{
 					t9,
 					t10,
-					t11
+					t11Roll
 				});
 				List<CSLeanBase> o = new List<CSLeanBase>();
 				o.Add(o2);
@@ -623,7 +624,7 @@ namespace Game.Bussiness
 				return;
 			}
 
-			if (HeroData.data_get_base.TryGetValue(heroBaseId, out var heroConfig) && heroConfig != null)
+			if (DT.HeroData.data_get_base.TryGetValue(heroBaseId, out var heroConfig) && heroConfig != null)
 			{
 				SetSprite(image, string.Format("Textures/Icon/Single/hero_half_draw/{0}.png", heroConfig.icon));
 			}
@@ -780,7 +781,7 @@ namespace Game.Bussiness
 					bool isHeroRogue = rogueInfo.tag == 2;
 					if ((rogueInfo.hero_id != 0) || isHeroRogue)
 					{
-						HeroData.data_get_base.TryGetValue(rogueInfo.hero_id, out var table);
+						DT.HeroData.data_get_base.TryGetValue(rogueInfo.hero_id, out var table);
 						SetSprite(rogueItem.imgIcon, string.Format("Textures/Icon/Single/hero_half_draw/{0}.png", table.icon));
 					}
 					else
@@ -987,7 +988,7 @@ namespace Game.Bussiness
 			ShowFinalRewardEffect(true);
 			// The window the next tap is measured against now comes from config instead of the
 			// 3400 ms full animation.
-			currentAnimTime = BattleData.data_chess_const[112].GetArrayInt()[0];
+			currentAnimTime = DT.BattleData.data_chess_const[112].GetArrayInt()[0];
 		}
 
 		/// <summary>

@@ -33,12 +33,12 @@ namespace Game.Bussiness
         /// maxCollectCount - 1, so the next coin flies the whole batch. For example, with 10, the
         /// tenth coin sends all ten.
         /// </summary>
-        private int maxCollectCount = MainuiData.data_const[5].GetArrayInt()[0];
+        private int maxCollectCount = DT.MainuiData.data_const[5].GetArrayInt()[0];
         /// <summary>
         /// When constant row 6 is 1, a collect request sends every cached coin, whatever grid it
         /// names.
         /// </summary>
-        private bool isCollectAll = MainuiData.data_const[6].GetArrayInt()[0] == 1;
+        private bool isCollectAll = DT.MainuiData.data_const[6].GetArrayInt()[0] == 1;
 
         public BattleMainMiniPanel()
         {
@@ -89,12 +89,12 @@ namespace Game.Bussiness
         {
             this.BindEvent(this.PvpBattleClick);
             this.BindEvent(this.EnterComplete);
-            this.BindEvent<int, Vector3>(this.CreateCoinItem);
+            this.BindEvent(new Action<int, Vector3>(this.CreateCoinItem));
             this.BindEvent(this.CollectAllMopUpCoin);
-            this.BindEvent<int>(this.CollectMainUICoin);
+            this.BindEvent(new Action<int>(this.CollectMainUICoin));
             this.BindEvent(this.PreCreateTransitionMonster);
             this.BindEvent(this.IncreasePreCreateMonsterCount);
-            this.BindEvent<Dictionary<string, object>>(this.IsPreCreateMonsterCompleted);
+            this.BindEvent(new Action<Dictionary<string, object>>(this.IsPreCreateMonsterCompleted));
         }
 
         protected override void OnCreate()
@@ -321,7 +321,7 @@ namespace Game.Bussiness
             float halfHeightIn2x = 400 * Define.SCREEN_HEIGHT / Define.SCREEN_WIDTH / 2.2222223f;
             float halfWidthIn2x = 400 * Define.SCREEN_HEIGHT / Define.SCREEN_WIDTH / 2.2222223f;
             var index = 0;
-            foreach(var keyValue in MainuiData.data_transition_monster)
+            foreach(var keyValue in DT.MainuiData.data_transition_monster)
             {
                 var transition_monster = keyValue.Value;
                 var left_bottom = TransformPoint(transition_monster.pos_x, transition_monster.pos_y + halfHeightIn2x);
@@ -352,14 +352,14 @@ namespace Game.Bussiness
         {
             preCreateMonsterCount++;
             var count = preCreateMonsterCount;
-            var maxCount = MainuiData.data_transition_monster.Count;
+            var maxCount = DT.MainuiData.data_transition_monster.Count;
         }
 
         private void IsPreCreateMonsterCompleted(Dictionary<string, object> param)
         {
             // The result goes back through the dictionary's "status" entry. It is true once as
             // many monsters were reported as the table holds.
-            param["status"] = preCreateMonsterCount >= MainuiData.data_transition_monster.Count;
+            param["status"] = preCreateMonsterCount >= DT.MainuiData.data_transition_monster.Count;
         }
 
         private void OnAdaptAnomalousScreen()

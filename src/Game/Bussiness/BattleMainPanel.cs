@@ -240,7 +240,7 @@ namespace Game.Bussiness
             if (BattleDefine.isFlyTextSpecLayer)
             {
                 BattleDefine.flyTextParent.GetComponent<Canvas>().enabled = false;
-                Logic.Utils.ChangeLayersRecursively(BattleDefine.flyTextParent, "CustomLayer3");
+                BaseUtils.ChangeLayersRecursively(BattleDefine.flyTextParent, "CustomLayer3");
             }
             // The atlas reference is raised so its sprites stay loaded while
             // BattleDefine.CommonUITex holds them.
@@ -452,10 +452,10 @@ namespace Game.Bussiness
         {
             BindEvent(PvpBattleClick);
             BindEvent(EnterComplete);
-            BindEvent<int>(ShowHpReduceEffect);
+            BindEvent(new Action<int>(ShowHpReduceEffect));
             BindEvent(ShowEmenyHalfHpReduceEffect);
-            BindEvent<BattleDefine.AtkPreviewType, BattleHeroEntity, int, int, int>(ShowAtkRange);
-            BindEvent<RangeInfo, int>(ShowAtkRangeByRange);
+            BindEvent(new Action<BattleDefine.AtkPreviewType, BattleHeroEntity, int, int, int>(ShowAtkRange));
+            BindEvent(new Action<RangeInfo, int>(ShowAtkRangeByRange));
             BindEvent(CloseHeroAtkRangePreview);
             BindEvent(ClearShakeAnim);
             BindEvent(ShakePrepareView);
@@ -545,7 +545,7 @@ namespace Game.Bussiness
         void PvpBattleClick()
         {
             battleCtrl.CancelOperate();
-            Logic.CameraUtils.SetFlyTextOffsetY(-38.593758f);
+            CameraUtils.SetFlyTextOffsetY(-38.593758f);
             BaseView.battleProxy.isBeginBattle = true;
             Facade.GetCtrl<PlayerGuideEventCtrl>().Trigger("BattleEnter", BaseView.battleProxy.levelId, (int)BaseView.battleProxy.battleType);
             // When watching a battle, the run node (hero replacement, props, faces, damage count)
@@ -728,7 +728,7 @@ namespace Game.Bussiness
             }
             else
             {
-                heroInfo = HeroData.data_get_base[heroBaseId];
+                heroInfo = DT.HeroData.data_get_base[heroBaseId];
                 rangeInfo = heroInfo.geometry_range;
             }
 

@@ -5,6 +5,7 @@ using UnityEngine.EventSystems;
 using UnityEngine.UI;
 using Game.Bussiness;
 using Game.Logic;
+using static Game.BussinessData.DT;
 
 namespace Game.Bussiness
 {
@@ -46,7 +47,7 @@ namespace Game.Bussiness
 
 		public override void OnBindEvent()
 		{
-			this.BindEvent<int, int>(OnClickGenUnit);
+			this.BindEvent(new Action<int, int>(OnClickGenUnit));
 		}
 
 		public override void OnCreate()
@@ -172,7 +173,7 @@ namespace Game.Bussiness
 			{
 				entity.ClearState(BattleDefine.EntityState.disable_move);
 			}
-			var ai = entity.GetAI(BattleDefine.EntityAi.moveAutoAi) as MoveAutoAi;
+			var ai = entity.GetAI((int)AIDefine.NameToId.MoveAutoAi) as MoveAutoAi;
 			if (ai != null)
 			{
 				ai.ChangeAILine(lineId, grid, pathList != null, BattleDefine.MoveRouteLineType.Target);

@@ -1,7 +1,5 @@
 using UnityEngine;
 using UnityEngine.UI;
-using CustomUnityUtils = global::CustomUnityUtils;
-using ToLuaShortcut   = global::ToLuaShortcut;
 
 
 namespace Game.Bussiness

@@ -423,35 +423,35 @@ namespace Game.Bussiness
 
         public override void OnBindEvent()
         {
-            this.BindEvent<int, int, int>(EventName.OnPlaceHeroFinish, this.OnPlaceHeroFinish);
-            this.BindEvent<int>(EventName.OnOpenGridSuccess, this.OnOpenGridSuccess);
-            this.BindEvent<int, int, BattleDefine.UseRogueType, bool>(EventName.SelectRogueSuccess, this.SelectRogueSuccess);
-            this.BindEvent(EventName.ShowOpenGridInfo, this.ShowOpenGridInfo);
-            this.BindEvent<bool>(EventName.SetOpViewVisible, this.SetOpViewVisible);
-            this.BindEvent(EventName.ShowOpenGridText, this.ShowOpenGridText);
-            this.BindEvent(EventName.ShowSpTextAnim, this.ShowSpTextAnim);
-            this.BindEvent<bool>(EventName.SetOpenGridCountNodeVisible, this.SetOpenGridCountNodeVisible);
-            this.BindEvent<int>(BattleEventName.ShowObtainSpText, this.ShowObtainSpText);
-            this.BindEvent(BattleEventName.ClearFlyingText, this.ClearFlyingText);
-            this.BindEvent<string>(ModuleEventName.ShowGuideDialogAnim, this.ShowGuideDialogAnim);
-            this.BindEvent<bool>(ModuleEventName.SetSpNodeVisible, this.SetSpNodeVisible);
-            this.BindEvent<bool>(ModuleEventName.SetBuyRogueNodeVisible, this.SetBuyRogueNodeVisible);
-            this.BindEvent<bool>(ModuleEventName.SetPlaceHeroNodeVisible, this.SetPlaceHeroNodeVisible);
-            this.BindEvent(EventName.OnBeginRunLogic, this.OnBeginRunLogic);
-            this.BindEvent(EventName.RefreshOpView, this.RefreshOpView);
-            this.BindEvent(EventName.UpdateRampartSkillItems, this.UpdateRampartSkillItems);
-            this.BindEvent(EventName.UpdateMountNode, this.UpdateMountNode);
-            this.BindEvent<int, int>(EventName.OnUseMountSkillSuccess, this.OnUseMountSkillSuccess);
-            this.BindEvent(EventName.SetBuyRogueText, this.SetBuyRogueText);
-            this.BindEvent<int, Vector3, bool, int, bool>(EventName.LightTowerCreate, this.ShowRampartUIEffect);
-            this.BindEvent<int, int>(EventName.LightTowerDestroy, HideRampartUIEffect);
-            this.BindEvent<int, string, int, int>(EventName.PlayRampartUIEffectAction, this.PlayRampartUIEffectAction);
-            this.BindEvent(EventName.ResetOpView, this.ResetOpView);
+            this.BindEvent(new Action<int, int, int>(this.OnPlaceHeroFinish));
+            this.BindEvent(new Action<int>(this.OnOpenGridSuccess));
+            this.BindEvent(new Action<int, int, BattleDefine.UseRogueType, bool>(this.SelectRogueSuccess));
+            this.BindEvent(new Action(this.ShowOpenGridInfo));
+            this.BindEvent(new Action<bool>(this.SetOpViewVisible));
+            this.BindEvent(new Action(this.ShowOpenGridText));
+            this.BindEvent(new Action(this.ShowSpTextAnim));
+            this.BindEvent(new Action<bool>(this.SetOpenGridCountNodeVisible));
+            this.BindEvent(new Action<int>(this.ShowObtainSpText));
+            this.BindEvent(new Action(this.ClearFlyingText));
+            this.BindEvent(new Action<string>(this.ShowGuideDialogAnim));
+            this.BindEvent(new Action<bool>(this.SetSpNodeVisible));
+            this.BindEvent(new Action<bool>(this.SetBuyRogueNodeVisible));
+            this.BindEvent(new Action<bool>(this.SetPlaceHeroNodeVisible));
+            this.BindEvent(new Action(this.OnBeginRunLogic));
+            this.BindEvent(new Action(this.RefreshOpView));
+            this.BindEvent(new Action(this.UpdateRampartSkillItems));
+            this.BindEvent(new Action(this.UpdateMountNode));
+            this.BindEvent(new Action<int, int>(this.OnUseMountSkillSuccess));
+            this.BindEvent(new Action(this.SetBuyRogueText));
+            this.BindEvent(new Action<int, Vector3, bool, int, bool>(this.ShowRampartUIEffect));
+            this.BindEvent(new Action<int, int>(HideRampartUIEffect));
+            this.BindEvent(new Action<int, string, int, int>(this.PlayRampartUIEffectAction));
+            this.BindEvent(new Action(this.ResetOpView));
         }
 
         public override void OnBindLastingEvent()
         {
-            this.BindLastingEvent<bool>(ModuleEventName.SetPlaceRogueEffectVisible, SetPlaceRogueEffectVisible);
+            this.BindLastingEvent(new Action<bool>(SetPlaceRogueEffectVisible));
         }
         public override void OnCreate()
         {
@@ -999,7 +999,7 @@ namespace Game.Bussiness
             if (grid != 0)
             {
                 this.ShowOpenGridText();
-                NotifyEvent(EventName.ShowOpenGridFlyItem, grid);
+                NotifyEvent("ShowOpenGridFlyItem", grid);
             }
         }
 
@@ -1354,7 +1354,7 @@ namespace Game.Bussiness
         // 点击开启格子汇总按钮上方指示
         private void ShowOpenGridInfo()
         {
-            this.NotifyEvent(EventName.ShowRoleStrategyView, battlePvpProxy.groupIndex);
+            this.NotifyEvent("ShowRoleStrategyView", battlePvpProxy.groupIndex);
             // This shows the all-done tip when full and the progress tip otherwise, after
             // notifying the strategy view.
             if (MultiPlayerOp.Instance.IsOpenGridFull(battlePvpProxy.groupIndex))
@@ -1594,7 +1594,7 @@ namespace Game.Bussiness
                         foreach (var kv1 in battleLiveHeroDataCtrl.GetGroupIndexHeroData(groupIndex))
                         {
                             BattleLiveHeroElement heroItem = kv1.Value;
-                            if (DT.HeroData.data_get_base[heroItem.baseId].career == (int)HeroCareer.Warrior)
+                            if (DT.HeroData.data_get_base[heroItem.baseId].career == (int)HeroEnum.Career.warrior)
                             {
                                 audaciousGeneralFlag = true;
                                 audaciousGeneralNum += heroItem.heroCount;
@@ -1610,7 +1610,7 @@ namespace Game.Bussiness
 
                             foreach (var item in tempList)
                             {
-                                if (battleProxy.GetRoleAttr(item).config.career == (int)HeroCareer.Warrior)
+                                if (battleProxy.GetRoleAttr(item).config.career == (int)HeroEnum.Career.warrior)
                                 {
                                     randomHeroList.Add(item);
                                 }
@@ -1629,7 +1629,7 @@ namespace Game.Bussiness
                         foreach (var kv1 in battleLiveHeroDataCtrl.GetGroupIndexHeroData(groupIndex))
                         {
                             BattleLiveHeroElement heroItem = kv1.Value;
-                            if (DT.HeroData.data_get_base[heroItem.baseId].career == (int)HeroCareer.Archer)
+                            if (DT.HeroData.data_get_base[heroItem.baseId].career == (int)HeroEnum.Career.archer)
                             {
                                 archerFlag = true;
                                 archerNum += heroItem.heroCount;
@@ -1643,7 +1643,7 @@ namespace Game.Bussiness
 
                             foreach (var item in tempList)
                             {
-                                if (battleProxy.GetRoleAttr(item).config.career == (int)HeroCareer.Archer)
+                                if (battleProxy.GetRoleAttr(item).config.career == (int)HeroEnum.Career.archer)
                                 {
                                     randomHeroList.Add(item);
                                 }

@@ -1,6 +1,7 @@
 using System;
 using UnityEngine;
 using UnityEngine.UI;
+using Game.BussinessData;
 using static Game.BussinessData.DT;
 
 namespace Game.Bussiness
@@ -85,7 +86,7 @@ namespace Game.Bussiness
 				else if (battleProxy.IsSingleGoldDungeon())
 				{
 					// An unknown level id leaves the label with its previous text.
-					if (DungeonData.data_coin_dungeon_by_level.TryGetValue(battleProxy.levelId, out var levelConfig))
+					if (DT.DungeonData.data_coin_dungeon_by_level.TryGetValue(battleProxy.levelId, out var levelConfig))
 					{
 						this.lblLevel.text = string.Format(T.TI18N("第{0}层"), levelConfig.id);
 					}

@@ -116,10 +116,10 @@ namespace Game.Bussiness
         {
             BindEvent(CancelOperate);
             BindEvent(OverBattle);
-            BindEvent<int>(ReadyPlaceHero);
-            BindEvent<int, int, PointerEventData>(DragPlaceHero);
-            BindEvent<long>(EnterSellOutMode);
-            BindEvent<int>(ChangeAllowExchangeNum);
+            BindEvent(new Action<int>(ReadyPlaceHero));
+            BindEvent(new Action<int, int, PointerEventData>(DragPlaceHero));
+            BindEvent(new Action<long>(EnterSellOutMode));
+            BindEvent(new Action<int>(ChangeAllowExchangeNum));
         }
         public override void OnCreate()
         {
@@ -1157,7 +1157,7 @@ namespace Game.Bussiness
         private bool CanPlaceGrid(BattleDefine.PlaceType placeType, int grid)
         {
             //往英雄高地上放置是可以的，超时强制放置
-            Dictionary<int, HighlandGridInfo> dicUnlock = battleLevelProxy.dicGroupIndexUnlockGrid[battlePvpProxy.groupIndex];
+            Dictionary<int, bool> dicUnlock = battleLevelProxy.dicGroupIndexUnlockGrid[battlePvpProxy.groupIndex];
             if (!dicUnlock.ContainsKey(grid))
             {
                 return false;

@@ -582,8 +582,8 @@ namespace Game.Bussiness
                 };
 
                 // Group indexes are 1-based, while role_infos is 0-based.
-                ScArenaPkEnterInfo selfRoleInfo = battleProxy.enterData.role_infos[battlePvpProxy.groupIndex - 1];
-                ScArenaPkEnterInfo enemyRoleInfo = battleProxy.enterData.role_infos[battlePvpProxy.pkGroupIndex - 1];
+                ScArenaRoleInfo selfRoleInfo = battleProxy.enterData.role_infos[battlePvpProxy.groupIndex - 1];
+                ScArenaRoleInfo enemyRoleInfo = battleProxy.enterData.role_infos[battlePvpProxy.pkGroupIndex - 1];
                 imgPvpSelfPlayer.SetSpriteSameAtlas("battle_prepare_22", false);
                 imgPvpEnemyPlayer.SetSpriteSameAtlas("battle_prepare_22", false);
                 for (int i = 0; i < battleProxy.enterRoleList.Count; i++)

@@ -151,8 +151,8 @@ namespace Game.Bussiness
 
         public Dictionary<int, int> changeLineFrame = new Dictionary<int, int>
         {
-            [BattleDefine.SPLayer.Self] = 0,
-            [BattleDefine.SPLayer.Opposite] = 0
+            [BattleDefine.GroupIndex.player_1] = 0,
+            [BattleDefine.GroupIndex.player_2] = 0
         };
 
         private Dictionary<int, int> dicSaveSpecLine = new Dictionary<int, int>();
@@ -239,8 +239,8 @@ namespace Game.Bussiness
         
         public Dictionary<int, Dictionary<int, int>> dicGroupIndexHeroControlTime = new Dictionary<int, Dictionary<int, int>>
         {
-            [BattleDefine.SPLayer.Self] = new Dictionary<int, int>(),
-            [BattleDefine.SPLayer.Opposite] = new Dictionary<int, int>()
+            [BattleDefine.GroupIndex.player_1] = new Dictionary<int, int>(),
+            [BattleDefine.GroupIndex.player_2] = new Dictionary<int, int>()
         };
 
         /// <summary>
@@ -380,16 +380,16 @@ namespace Game.Bussiness
 
         public Dictionary<int, Dictionary<int, int>> dicCreatingBaseIdUnitNum = new Dictionary<int, Dictionary<int, int>>
         {
-            [BattleDefine.SPLayer.Self] = new Dictionary<int, int>(),
-            [BattleDefine.SPLayer.Opposite] = new Dictionary<int, int>()
+            [BattleDefine.GroupIndex.player_1] = new Dictionary<int, int>(),
+            [BattleDefine.GroupIndex.player_2] = new Dictionary<int, int>()
         };
         
         private bool isCalCreatingBaseIdUnitNum = false;
 
         public Dictionary<int, Dictionary<int, bool>> dicGroupIndexBDCareer = new Dictionary<int, Dictionary<int, bool>>()
         {
-            [BattleDefine.SPLayer.Self] = new Dictionary<int, bool>(),
-            [BattleDefine.SPLayer.Opposite] = new Dictionary<int, bool>()
+            [BattleDefine.GroupIndex.player_1] = new Dictionary<int, bool>(),
+            [BattleDefine.GroupIndex.player_2] = new Dictionary<int, bool>()
         };
 
         public int useOldTreasureBearSkillTimes = 0;
@@ -590,14 +590,14 @@ namespace Game.Bussiness
             dicAngelPossessId = new Dictionary<int, int>();
             dicGroupIndexMonsterExtraGrids = new Dictionary<int, Dictionary<int, FifoMap<int, BattleBaseEntity>>>()
             {
-                [BattleDefine.SPLayer.Self] = new Dictionary<int, FifoMap<int, BattleBaseEntity>>(),
-                [BattleDefine.SPLayer.Opposite] = new Dictionary<int, FifoMap<int, BattleBaseEntity>>()
+                [BattleDefine.GroupIndex.player_1] = new Dictionary<int, FifoMap<int, BattleBaseEntity>>(),
+                [BattleDefine.GroupIndex.player_2] = new Dictionary<int, FifoMap<int, BattleBaseEntity>>()
             };
             arySingleMissionVoiceTag.Clear();
             dicGroupIndexHeroControlTime = new Dictionary<int, Dictionary<int, int>>
             {
-                [BattleDefine.SPLayer.Self] = new Dictionary<int, int>(),
-                [BattleDefine.SPLayer.Opposite] = new Dictionary<int, int>()
+                [BattleDefine.GroupIndex.player_1] = new Dictionary<int, int>(),
+                [BattleDefine.GroupIndex.player_2] = new Dictionary<int, int>()
             };
             battleStopFrame = new Dictionary<int, int>
             {
@@ -1895,11 +1895,11 @@ namespace Game.Bussiness
                 {
                     if (roleInfo.is_self == 1)
                     {
-                        roleInfo.index = BattleDefine.SPLayer.Opposite;
+                        roleInfo.index = BattleDefine.GroupIndex.player_2;
                     }
                     else
                     {
-                        roleInfo.index = BattleDefine.SPLayer.Self;
+                        roleInfo.index = BattleDefine.GroupIndex.player_1;
                     }
                 }
             }
@@ -2698,7 +2698,7 @@ namespace Game.Bussiness
         public void UpdateLogic(int delta)
         {
             CheckRoundMaxTime(delta);
-            for (int index = BattleDefine.SPLayer.Self; index <= BattleDefine.SPLayer.Opposite; index++)
+            for (int index = BattleDefine.GroupIndex.player_1; index <= BattleDefine.GroupIndex.player_2; index++)
             {
                 foreach (var info in dicGroupIndexRampartSkillDatas[index])
                 {
@@ -2829,8 +2829,8 @@ namespace Game.Bussiness
             battleLevelProxy.dicGroupIndexlastShowLineIds =
                 new Dictionary<int, List<int>>() { { 0, new List<int>() }, { 1, new List<int>() } };
 
-            battleLevelProxy.RefreshMonsterLine(BattleDefine.SPLayer.Self);
-            battleLevelProxy.RefreshMonsterLine(BattleDefine.SPLayer.Opposite);
+            battleLevelProxy.RefreshMonsterLine(BattleDefine.GroupIndex.player_1);
+            battleLevelProxy.RefreshMonsterLine(BattleDefine.GroupIndex.player_2);
 
             if (battleProxy.IsCooperate())
             {
@@ -2859,12 +2859,12 @@ namespace Game.Bussiness
             if (isSettle)
             {
                 battleEventCtrl.OnSettleGate(settleGateId);
-                battleResultProxy.SaveHeroDmgDataOnGate(BattleDefine.SPLayer.Self, settleGateId);
+                battleResultProxy.SaveHeroDmgDataOnGate(BattleDefine.GroupIndex.player_1, settleGateId);
                 if (battleProxy.IsPvp() || battleProxy.IsCooperate())
                 {
-                    battleResultProxy.SaveHeroDmgDataOnGate(BattleDefine.SPLayer.Opposite, settleGateId);
+                    battleResultProxy.SaveHeroDmgDataOnGate(BattleDefine.GroupIndex.player_2, settleGateId);
 
-                    if (battleProxy.IsEasterEggCooperate() && settleGateId == battleLevelProxy.maxSettleGateId && groupIndex == BattleDefine.SPLayer.Self)
+                    if (battleProxy.IsEasterEggCooperate() && settleGateId == battleLevelProxy.maxSettleGateId && groupIndex == BattleDefine.GroupIndex.player_1)
                     {
                         Facade.GetProxy<EasterEggActivityProxy>().Send16598();
                     }
@@ -3124,7 +3124,7 @@ namespace Game.Bussiness
             int max = routeConfig.max;
             Dictionary<int, DynamicValueInfo> tail = routeConfig.tail;
             Dictionary<int, int> headGrids = routeConfig.headGrids ?? this.battleLevelProxy.enterGrids;
-            int pkGroupIndex = groupIndex == BattleDefine.SPLayer.Self ? BattleDefine.SPLayer.Opposite :BattleDefine.SPLayer.Self;
+            int pkGroupIndex = groupIndex == BattleDefine.GroupIndex.player_1 ? BattleDefine.GroupIndex.player_2 :BattleDefine.GroupIndex.player_1;
             for (int i = min; i <= max; i++)
             {
                 int oldHeadGrid = headGrids[i];
@@ -3174,7 +3174,7 @@ namespace Game.Bussiness
             if (battleProxy.battleType == BattleDefine.BattleType.cooperate ||
                 battleProxy.battleType == BattleDefine.BattleType.single)
             {
-                var pkGroupIndex = groupIndex == BattleDefine.SPLayer.Self ? BattleDefine.SPLayer.Opposite : BattleDefine.SPLayer.Self;
+                var pkGroupIndex = groupIndex == BattleDefine.GroupIndex.player_1 ? BattleDefine.GroupIndex.player_2 : BattleDefine.GroupIndex.player_1;
                 dicGroupIndexChangeLine.dicLines[pkGroupIndex][i] = newLineId;
             }
         }
@@ -3432,7 +3432,7 @@ namespace Game.Bussiness
                 int defineNumber = i + 1;
                 if (battleProxy.IsCooperate())
                 {
-                    defineNumber = groupIndex == BattleDefine.SPLayer.Self
+                    defineNumber = groupIndex == BattleDefine.GroupIndex.player_1
                         ? defineNumber
                         : defineNumber + 7;
                 }
@@ -3981,16 +3981,16 @@ namespace Game.Bussiness
                 foreach (int spec in specNameToRelate)
                 {
                     object selfResult;
-                    int selfValue = specAttr[BattleDefine.SPLayer.Self].TryGetValue(spec, out selfResult) ? (int)selfResult : 0;
+                    int selfValue = specAttr[BattleDefine.GroupIndex.player_1].TryGetValue(spec, out selfResult) ? (int)selfResult : 0;
                     object oppResult;
-                    int oppValue = specAttr[BattleDefine.SPLayer.Opposite].TryGetValue(spec, out oppResult) ? (int)oppResult : 0;
+                    int oppValue = specAttr[BattleDefine.GroupIndex.player_2].TryGetValue(spec, out oppResult) ? (int)oppResult : 0;
 
                     int targetValue = math.max(selfValue, oppValue);
 
                     if (targetValue != 0)
                     {
-                        specAttr[BattleDefine.SPLayer.Self][spec] = targetValue;
-                        specAttr[BattleDefine.SPLayer.Opposite][spec] = targetValue;
+                        specAttr[BattleDefine.GroupIndex.player_1][spec] = targetValue;
+                        specAttr[BattleDefine.GroupIndex.player_2][spec] = targetValue;
                     }
                 }
             }
@@ -4011,7 +4011,7 @@ namespace Game.Bussiness
         {
             robotCanStrength = false;
             //pk队伍
-            int targetGroupIndex = BattleDefine.SPLayer.Opposite;
+            int targetGroupIndex = BattleDefine.GroupIndex.player_2;
             List<BattleHeroEntity> heros = FindHeroEntityPool.Get();
             battleEntityProxy.GetHeroListByGroupIndex(targetGroupIndex, heros);
             foreach (BattleHeroEntity entity in heros)
@@ -4439,7 +4439,7 @@ namespace Game.Bussiness
         }
         public void CopChangeRampartLife(long value)
         {
-            if (groupIndex == BattleDefine.SPLayer.Self)
+            if (groupIndex == BattleDefine.GroupIndex.player_1)
             {
                 var oldSelfShield = GetSelfShield();
                 ChangeSelfLife(value);
@@ -4449,7 +4449,7 @@ namespace Game.Bussiness
                 // shield absorbs the hit as usual.
                 ChangeEnemyLife(value, oldSelfShield <= 0 && oldSelfShield != newSelfShield);
             }
-            else if(groupIndex == BattleDefine.SPLayer.Opposite)
+            else if(groupIndex == BattleDefine.GroupIndex.player_2)
             {
                 var oldEnemyShield = GetEnemyShield();
                 ChangeEnemyLife(value);

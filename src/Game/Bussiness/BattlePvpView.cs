@@ -480,22 +480,22 @@ namespace Game.Bussiness
 
         public override void OnBindEvent()
         {
-            this.BindEvent<int>(this.OnRoundStart);
-            this.BindEvent<int, int>(this.RefreshGate);
+            this.BindEvent(new Action<int>(this.OnRoundStart));
+            this.BindEvent(new Action<int, int>(this.RefreshGate));
             this.BindEvent(this.RefreshLife);
-            this.BindEvent<int>(this.OnPvpClearMonsterEarly);
-            this.BindEvent<LuaDirection>(this.StartDragCamera);
-            this.BindEvent<LuaDirection>(this.EndDragCamera);
-            this.BindEvent<Vector3Cls>(this.GetPvpEnemyLifePos);
+            this.BindEvent(new Action<int>(this.OnPvpClearMonsterEarly));
+            this.BindEvent(new Action<LuaDirection>(this.StartDragCamera));
+            this.BindEvent(new Action<LuaDirection>(this.EndDragCamera));
+            this.BindEvent(new Action<Vector3Cls>(this.GetPvpEnemyLifePos));
             this.BindEvent(this.AdjustPvpTipsNodePosition);
             this.BindEvent(this.OnPvpBeReady);
-            this.BindEvent<string>(this.SetForceNextRoundText);
-            this.BindEvent<bool>(this.SetForceNextRoundVisible);
-            this.BindEvent<bool, long>(this.UpdateMonsterSpeedUpTipsNode);
+            this.BindEvent(new Action<string>(this.SetForceNextRoundText));
+            this.BindEvent(new Action<bool>(this.SetForceNextRoundVisible));
+            this.BindEvent(new Action<bool, long>(this.UpdateMonsterSpeedUpTipsNode));
         }
         public override void OnBindLastingEvent()
         {
-            this.BindLastingEvent<int>(SwitchNodeLayer);
+            this.BindLastingEvent(new Action<int>(SwitchNodeLayer));
         }
 
         public override void OnCreate()
@@ -1192,16 +1192,16 @@ namespace Game.Bussiness
             float allLifePercentage = lifePercentage + shieldPercentage;
             if (allLifePercentage >= 1)
             {
-                this.sliEnemyShield.transform.CustomSetAnchoredPosition(0, 0);
-                this.sliTdEnemyShield.transform.CustomSetAnchoredPosition(0, 0);
+                ((RectTransform)this.sliEnemyShield.transform).SetAnchoredPosition(0, 0);
+                ((RectTransform)this.sliTdEnemyShield.transform).SetAnchoredPosition(0, 0);
             }
             else
             {
                 // Shifts the shield bar left by the empty share of the bar, so the shield sits
                 // right after the life. For example, width 400 with life 0.5 and shield 0.2 gives
                 // -400 × 0.3 = -120. A total of 1 or more pins it at 0.
-                this.sliEnemyShield.transform.CustomSetAnchoredPosition(-enemyLifeNodeWidth * (1 - allLifePercentage), 0);
-                this.sliTdEnemyShield.transform.CustomSetAnchoredPosition(-tdEnemyLifeNodeWidth * (1 - allLifePercentage), 0);
+                ((RectTransform)this.sliEnemyShield.transform).SetAnchoredPosition(-enemyLifeNodeWidth * (1 - allLifePercentage), 0);
+                ((RectTransform)this.sliTdEnemyShield.transform).SetAnchoredPosition(-tdEnemyLifeNodeWidth * (1 - allLifePercentage), 0);
             }
 
             long shield = battlePvpProxy.GetEnemyShield();
@@ -1581,9 +1581,9 @@ namespace Game.Bussiness
         {
             pigTipsNode.position = pigIconNode.position;
             // Places the tips at the icon, then offsets them by their own width and 71 units down.
-            pigTipsNode.CustomSetAnchoredPosition(pigTipsNode.sizeDelta.x, pigTipsNode.anchoredPosition.y - 71);
+            pigTipsNode.SetAnchoredPosition(pigTipsNode.sizeDelta.x, pigTipsNode.anchoredPosition.y - 71);
             lizardTipsNode.position = lizardIconNode.position;
-            lizardTipsNode.CustomSetAnchoredPosition(lizardTipsNode.sizeDelta.x, lizardTipsNode.anchoredPosition.y - 71);
+            lizardTipsNode.SetAnchoredPosition(lizardTipsNode.sizeDelta.x, lizardTipsNode.anchoredPosition.y - 71);
         }
 
         private void ShowTipsAnim()
@@ -1592,7 +1592,7 @@ namespace Game.Bussiness
             var iconNode = battleProxy.IsCrossPvp() ? lizardIconNode : pigIconNode;
             // The tips start one width to the right, slide in to 0, stay for chess const 104, then
             // slide out. After that the icon appears and entity tip icons are restored.
-            tipsNode.CustomSetAnchoredPosition(tipsNode.sizeDelta.x, tipsNode.anchoredPosition.y);
+            tipsNode.SetAnchoredPosition(tipsNode.sizeDelta.x, tipsNode.anchoredPosition.y);
             tipsNode.SetSmartActive(true);
             var cSMoveAnchorXTween = new CSMoveAnchorXTween(tipsNode, 0, 0.2f);
             if (showTipsAnim != null)

@@ -178,8 +178,8 @@ namespace Game.Bussiness
         {
             //region custom code start
             BindEvent(RefreshLife);
-            BindEvent<int>(RefreshRoundCountDown);
-            BindEvent<bool, long>(UpdateMonsterSpeedUpTipsNode);
+            BindEvent(new Action<int>(RefreshRoundCountDown));
+            BindEvent(new Action<bool, long>(UpdateMonsterSpeedUpTipsNode));
             //region custom code end
         }
 
@@ -291,7 +291,7 @@ namespace Game.Bussiness
             List<int> ids = new List<int>();
             // Only the first level event in the range 82001 to 82999 is taken, and it always fills
             // slot 0.
-            MLevelConfig config = battleProxy.config;
+            LevelInfo config = battleProxy.config;
             for (int i = 0; i < config.event_list.Count; i++)
             {
                 int eventId = config.event_list[i];

@@ -250,13 +250,13 @@ namespace Game.Bussiness
 
         public override void OnBindEvent()//需要绑定Lua和BaseView的监听事件，需要自己处理绑定的问题
         {
-            this.BindEvent<Int32, Int32>(this.RefreshGate);
+            this.BindEvent(new Action<Int32, Int32>(this.RefreshGate));
             this.BindEvent(this.RefreshLife);
-            this.BindEvent<Int32>(this.RefreshRoundCountDown);
-            this.BindEvent<BattleNpcEntity>(this.OnCreateWeekChallengeBoss);
-            this.BindEvent<Boolean, Int64>(this.UpdateMonsterSpeedUpTipsNode);
-            this.BindEvent<Vector3, Int32>(this.UpdateWeekChallengeTotem);
-            this.BindEvent<Int32, Int32>(this.UpdateWeekChallengeScore);
+            this.BindEvent(new Action<Int32>(this.RefreshRoundCountDown));
+            this.BindEvent(new Action<BattleNpcEntity>(this.OnCreateWeekChallengeBoss));
+            this.BindEvent(new Action<Boolean, Int64>(this.UpdateMonsterSpeedUpTipsNode));
+            this.BindEvent(new Action<Vector3, Int32>(this.UpdateWeekChallengeTotem));
+            this.BindEvent(new Action<Int32, Int32>(this.UpdateWeekChallengeScore));
         }
 
         public override void OnShow(System.Object args)
@@ -383,7 +383,7 @@ namespace Game.Bussiness
         {
             // Score changes are only shown while the battle result is Win; in any other state the
             // label keeps its last value.
-            if (BaseViewExtend.battlePvpProxy.result != BattleDefine.BattleResult.Win)
+            if (BaseViewExtend.battlePvpProxy.result != BattleDefine.BattleResult.win)
                 return;
             // A nonzero setValue overrides the accumulated delta. A zero setValue can't set the
             // score to 0; that reset happens only in OnShow.
@@ -448,7 +448,7 @@ namespace Game.Bussiness
             {
                 foreach (var eventId in levelInfo.event_list)
                 {
-                    var eventInfo = LevelEventData.data_event_data[eventId];
+                    var eventInfo = DT.LevelEventData.data_event_data[eventId];
                     var condition = ConfigUtils.GetParamString(eventInfo.param, "条件");
                     if (eventInfo.event_type == "放置英雄-添加Buff" || eventInfo.event_type == "放置英雄-修改属性")
                     {
@@ -468,7 +468,7 @@ namespace Game.Bussiness
                 if (buffConditionalIds.Count > i)
                 {
                     int eventId = buffConditionalIds[i];
-                    LevelEventInfo eventInfo = LevelEventData.data_event_data[eventId];
+                    LevelEventInfo eventInfo = DT.LevelEventData.data_event_data[eventId];
                     SetSprite(eachItem.imgIcon, string.Format("Textures/Icon/Single/coop_buff_icon/{0}.png", eventInfo.icon));
                     eachItem.eventConfig = eventInfo;
                     eachItem.eventDesc = BaseViewExtend.dungeonProxy.GetLevelEventDesc(eventId);

@@ -398,33 +398,33 @@ namespace Game.Bussiness
             if (bindEntity != null)
             {
                 bool immune = false;
-                if (damageType == (int)BuffDefine.DmgType.knockup)
+                if (damageType == (int)BattleDefine.HitDmgType.knockup)
                 {
                     immune = bindEntity.GetTotalAttr(BattleDefine.Attr.immune_knockup) > 0;
                 }
-                else if(damageType == (int)BuffDefine.DmgType.freeze)
+                else if(damageType == (int)BattleDefine.HitDmgType.freeze)
                 {
                     immune = bindEntity.GetTotalAttr(BattleDefine.Attr.immune_freeze) > 0;
                 }
-                else if (damageType == (int)BuffDefine.DmgType.burn)
+                else if (damageType == (int)BattleDefine.HitDmgType.burn)
                 {
                     immune = bindEntity.GetTotalAttr(BattleDefine.Attr.immune_burn) > 0;
                 }
-                else if (damageType == (int)BuffDefine.DmgType.paralyze)
+                else if (damageType == (int)BattleDefine.HitDmgType.paralyze)
                 {
                     immune = bindEntity.GetTotalAttr(BattleDefine.Attr.immune_paralyze) > 0;
                 }
-                else if (damageType == (int)BuffDefine.DmgType.poison)
+                else if (damageType == (int)BattleDefine.HitDmgType.poison)
                 {
                     immune = bindEntity.GetTotalAttr(BattleDefine.Attr.immune_poison) > 0;
                 }
-                else if (damageType == (int)BuffDefine.DmgType.knockback)
+                else if (damageType == (int)BattleDefine.HitDmgType.knockback)
                 {
                     immune = bindEntity.GetTotalAttr(BattleDefine.Attr.immune_knockback) > 0;
                 }
                 // The dizziness check replaces, rather than combines with, the immunity found from
                 // dmg_type.
-                if (config.buff_type == (int)BuffDefine.BuffType.dizziness)
+                if (config.buff_type == 11) //DizzinessStateBuff
                 {
                     immune = bindEntity.GetTotalAttr(BattleDefine.Attr.immune_dizziness) > 0;
                 }
@@ -471,7 +471,7 @@ namespace Game.Bussiness
 		    //自动战斗的车辆中Buff控制放在车头或车厢
 		    if (battleProxy.IsSingleGoldDungeon() && !ConfigUtils.GetParamBool(param, "isCarAdd"))
 		    {
-			    if (config.spec_type == (int)BuffDefine.SpecType.slow || config.spec_type == (int)BuffDefine.SpecType.accelerate)
+			    if (config.spec_type == (int)BuffDefine.SpecType.slowDown || config.spec_type == (int)BuffDefine.SpecType.accelerate)
 			    {
 				    BattleNpcEntity npcEntity = ((BattleNpcEntity)bindEntity);
 				    int tempRouteIndex = npcEntity.GetEntityData().tempRouteIndex;
@@ -544,7 +544,7 @@ namespace Game.Bussiness
                     oldBuff.RemoveEntityBuff();
                     oldBuff = null;
                 }
-                else if (overlayType == (int)BuffDefine.Overlay.repeat)
+                else if (overlayType == (int)BuffDefine.Overlay.keep)
                 {
                     // 不覆盖
                     bRet = true;
@@ -580,7 +580,7 @@ namespace Game.Bussiness
                     bRet = true;
                     
                 }
-                else if (overlayType == (int)BuffDefine.Overlay.time)
+                else if (overlayType == (int)BuffDefine.Overlay.overlay_time)
                 {
                     // 累加持续时间
                     oldBuff.lastTime += oldBuff.config.last_time;
@@ -632,7 +632,7 @@ namespace Game.Bussiness
                 if (overlayType == (int)BuffDefine.Overlay.overlay)
                 {
 
-                    if (config.buff_type == (int)BuffDefine.BuffType.dot)
+                    if (config.buff_type == 1) //DmgEntityBuff
                     {
                         // 发生异常持续时间不再更新，异常的持续时间更新应该是无法发生
                         // 所有不需要初始化，这里执行效果
@@ -1469,7 +1469,7 @@ namespace Game.Bussiness
             }
 
             effect = new UnitEffect(this.groupIndex);
-            if (config.buff_type == (int)BuffDefine.BuffType.hp)
+            if (config.buff_type == 1) //DmgEntityBuff
             {
                 effect.SetEffectType(EffectDefine.EffectType.hit);
             }
@@ -1813,7 +1813,7 @@ namespace Game.Bussiness
 				    }
                 }
             }
-            else if ((overlayType == BuffDefine.Overlay.reset || overlayType == BuffDefine.Overlay.repeat))
+            else if ((overlayType == BuffDefine.Overlay.reset || overlayType == BuffDefine.Overlay.keep))
             {
                 BuffBase removeSignBuff = bindEntity.GetBuffById(removeSign);
                 if (removeSignBuff != null)
@@ -2192,7 +2192,7 @@ namespace Game.Bussiness
         /// </summary>
         public bool IsConfigFrozen()
         {
-            return config.buff_type == (int)BuffDefine.BuffType.freeze;
+            return config.buff_type == 13; //FrozenStateBuff
         }
 
         /// <summary>
@@ -2200,7 +2200,7 @@ namespace Game.Bussiness
         /// </summary>
         public bool IsConfigDizziness()
         {
-            return config.buff_type == (int)BuffDefine.BuffType.dizziness;
+            return config.buff_type == 11; //DizzinessStateBuff
         }
 
         /// <summary>
@@ -2208,7 +2208,7 @@ namespace Game.Bussiness
         /// </summary>
         public bool IsConfigDiaup()
         {
-            return config.buff_type == (int)BuffDefine.BuffType.disup;
+            return config.buff_type == 44; //LevitateStateBuff
         }
 
         /// <summary>
@@ -2216,7 +2216,7 @@ namespace Game.Bussiness
         /// </summary>
         public bool IsConfigKnockback()
         {
-            return config.buff_type == (int)BuffDefine.BuffType.tr_abnormal &&
+            return config.buff_type == 113 && //JumpBuff
                    GetString("类型") == "击退";
         }
 
@@ -2230,7 +2230,7 @@ namespace Game.Bussiness
 
         public bool IsConfigPoison()
         {
-            return config.spec_type == (int)BuffDefine.SpecType.poison && config.buff_type == (int)BuffDefine.BuffType.hp;
+            return config.spec_type == (int)BuffDefine.SpecType.poison && config.buff_type == 1; //DmgEntityBuff
         }
 
         /// <summary>

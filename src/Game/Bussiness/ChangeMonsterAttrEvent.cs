@@ -54,28 +54,28 @@ namespace Game.Bussiness
                 var eventParams = new BattleEventParam();
                 eventParams.attr = attrEventType;
                 eventParams.callParam = OnTotalEvent;
-                AddEvent(BattleDefine.SkillActionType.BASE_ATTR, eventParams);
+                AddEvent(BattleDefine.Event.set_monster_total_attr, eventParams);
             }
             else if (type == "额外")
             {
                 var eventParams = new BattleEventParam();
                 eventParams.attr = attrEventType;
                 eventParams.callParam = OnExtraEvent;
-                AddEvent(BattleDefine.SkillActionType.BASE_ATTR_EXTRA, eventParams);
+                AddEvent(BattleDefine.Event.set_monster_extra_attr, eventParams);
             }
             else
             {
                 var eventParams = new BattleEventParam();
                 eventParams.attr = attrEventType;
                 eventParams.callParam = OnEvent;
-                AddEvent(BattleDefine.SkillActionType.SET_ENTITY_BASE_ATTR, eventParams);
+                AddEvent(BattleDefine.Event.set_monster_base_attr, eventParams);
             }
 
             if (GetString("条件") == "合成")
             {
                 var eventParams = new BattleEventParam();
                 eventParams.callParam = OnHeroMergeEvent;
-                AddEvent(BattleDefine.SkillActionType.HERO_MERGER, eventParams);
+                AddEvent(BattleDefine.Event.hero_merge, eventParams);
 
                 mergerCount = 0;
                 mergerChangeValue = 0;

@@ -25,7 +25,7 @@ namespace Game.Bussiness
             AssertExUtils.IsTrue(eventParams.attr != null || stringAttr == "全部", "[修改基础属性]不存在属性映射[属性:{0}]", stringAttr);
 
             eventParams.callParam = OnEvent;
-            AddEvent(BattleDefine.SkillActionType.SET_PK_HERO_BASE_ATTR, eventParams);
+            AddEvent(BattleDefine.Event.set_entity_base_attr, eventParams);
         }
 
         /// <summary>

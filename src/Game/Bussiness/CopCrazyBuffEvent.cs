@@ -37,7 +37,7 @@ namespace Game.Bussiness
             {
                 // The millisecond delay becomes whole frames, rounded down, so a delay shorter
                 // than one frame fires at the wave start.
-                dicGateWaitFrame.Add(idTimeTmp[0], IntMath.DivideFloor(idTimeTmp[1], BattleDefine.LOGIC_FRAME_TIME));
+                dicGateWaitFrame.Add(idTimeTmp[0], IntMath.DivideFloor(idTimeTmp[1], BattleDefine.frameLen));
             }
         }
 
@@ -64,7 +64,7 @@ namespace Game.Bussiness
                     {
                         // Frames left become milliseconds, so the countdown tip shows only in the
                         // last 60 seconds.
-                        int buttlerTime = (addFrame - BattleDefine.logicFrame) * BattleDefine.LOGIC_FRAME_TIME;
+                        int buttlerTime = (addFrame - BattleDefine.logicFrame) * BattleDefine.frameLen;
                         if (buttlerTime <= 60000)
                         {
                             battleFacade.NotifyEvent("UpdateMonsterSpeedUpTipsNode", true, (long)buttlerTime);

@@ -357,7 +357,7 @@ namespace Game.Bussiness
             RemoveLoader();
             if (effect == null)
             {
-                Game.Logic.PrintUtils.LogColor("毒液报错修复");
+                PrintUtils.LogColor("毒液报错修复");
                 return;
             }
             SetEffect(effect);

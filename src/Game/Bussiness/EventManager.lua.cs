@@ -152,7 +152,7 @@ namespace Game.Bussiness
 		public void InitEvent(int eventId, Dictionary<string, object> param)
 		{
 			this.eventId = eventId;
-			this.config = LevelEventData.data_event_data[eventId];
+			this.config = DT.LevelEventData.data_event_data[eventId];
 			this.param = param;
 			configParam = this.config.param;
 			this.groupIndex = ConfigUtils.GetParamInt(param, "groupIndex");
@@ -177,7 +177,7 @@ namespace Game.Bussiness
 			if (ConfigUtils.GetParamBool(param, "isRampartStrategyRel"))
 			{
 				isRampartStrategyRel = true;
-				var defenseInfo = DefenseData.data_get_defense_base[defenseId];
+				var defenseInfo = DT.DefenseData.data_get_defense_base[defenseId];
 				triggerEnergy = defenseInfo.weapon_skin_trigger_energy;
 			}
 		}
@@ -686,7 +686,7 @@ namespace Game.Bussiness
 		public static EventBase Create(int eventId, Dictionary<string, object> param = null)
 		{
 			param = param ?? new Dictionary<string, object>();
-			if (!LevelEventData.data_event_data.TryGetValue(eventId, out var eventConf))
+			if (!DT.LevelEventData.data_event_data.TryGetValue(eventId, out var eventConf))
 			{
 				var grid = ConfigUtils.GetParamInt(param, "grid");
 				PrintUtils.LogErrorFormat("场景事件不存在[关卡id:{0}][格子:{1}][事件id:{2}]", battleProxy.levelId, grid, eventId);

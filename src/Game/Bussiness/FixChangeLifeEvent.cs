@@ -291,14 +291,14 @@ namespace Game.Bussiness
                     if (battleProxy.IsCooperate())
                     {
                         battleProxy.ChangeExistSp(beHitAddSp);
-                        BattleUtils.ShowGetSp(param.atkEntity, beHitAddSp);
+                        BattleUtils.ShowGetSp((BattleBaseEntity)param.atkEntity, beHitAddSp);
                         var otherGroupIndex = battleEntityProxy.GetOppositeGroupIndex(groupIndex);
                         battleAiCtrl.ChangeSp(otherGroupIndex, beHitAddSp);
                     }
                     else if (groupIndex == battlePvpProxy.groupIndex)
                     {
                         battleProxy.ChangeExistSp(beHitAddSp);
-                        BattleUtils.ShowGetSp(param.atkEntity, beHitAddSp);
+                        BattleUtils.ShowGetSp((BattleBaseEntity)param.atkEntity, beHitAddSp);
                     }
                 }
             }

@@ -39,11 +39,11 @@ namespace Game.Bussiness
             PoolKey poolKey;
             string text;
             bool isDontCreate = false;
-            if (textType == BattleDefine.FlyingText.hp)
+            if (textType == BattleDefine.FlyingText.blood)
             {
                 // Only hp text can be marked as not created; any scale above dontScale sets the
                 // flag for hp text.
-                isDontCreate = flyTextScale > BattleDefine.FlyingTextScale.dontScale;
+                isDontCreate = flyTextScale > BattleDefine.FlyingTextScale.normal;
             }
 
             float x = posBase.x + offsetX;
@@ -147,7 +147,7 @@ namespace Game.Bussiness
                 {
                     // Damage with no special display type only uses the scale pool when a scale is
                     // requested; both pools go to the same base manager.
-                    if (flyTextScale == BattleDefine.FlyingTextScale.dontScale)
+                    if (flyTextScale == BattleDefine.FlyingTextScale.normal)
                     {
                         poolKey = PoolKey.base_item;
                     }

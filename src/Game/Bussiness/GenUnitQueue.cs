@@ -169,13 +169,13 @@ namespace Game.Bussiness
             pvpRandLineId = new List<int> { 2, 3, 4, 5, 6 };
             // The config row reads [kills per send, kills to end round, optional return interval].
             // The interval defaults to 600 when the row has only two entries.
-            List<int> configNum = battleProxy.IsCrossPvp() ? BattleData.data_chess_const[231].GetArrayArrayInt()[0] : BattleData.data_chess_const[211].GetArrayArrayInt()[0];
+            List<int> configNum = battleProxy.IsCrossPvp() ? DT.BattleData.data_chess_const[231].GetArrayArrayInt()[0] : DT.BattleData.data_chess_const[211].GetArrayArrayInt()[0];
             killSendLimit = configNum[0];
             killToNextLimit = configNum[1];
             pvpInterval = (configNum.Count >= 3) ? configNum[2] : 600;
             List<ScBaseExtraAttr> extra_args = battleProxy.enterData.extra_args;
 
-            List<List<float>> allFixHp = BattleData.data_chess_const[212].GetArrayArrayArrayFloat()[0];
+            List<List<float>> allFixHp = DT.BattleData.data_chess_const[212].GetArrayArrayArrayFloat()[0];
             if (battleProxy.IsPvp())
             {
                 long openDay = 0;
@@ -184,12 +184,12 @@ namespace Game.Bussiness
                 if (battleProxy.IsCrossPvp())
                 {
                     openDay = extra_args[0].val;
-                    arenaHp = ArenaCrossData.data_get_open_day_k;
+                    arenaHp = DT.ArenaCrossData.data_get_open_day_k;
                 }
                 else
                 {
                     openDay = extra_args[0].val;
-                    arenaHp = ArenaData.data_get_open_day_k;
+                    arenaHp = DT.ArenaData.data_get_open_day_k;
                 }
                 PrintUtils.LogColorFormat("openDay {0}", openDay);
                 // Picks the first health table whose open-day range contains the day. If none
@@ -226,7 +226,7 @@ namespace Game.Bussiness
             if (battleProxy.IsCrossPvp())
             {
                 long openDay = extra_args[1].val;
-                foreach (ArenaHpFixInfo item in ArenaCrossData.data_get_rage_ping_pong_fix_hp)
+                foreach (ArenaHpFixInfo item in DT.ArenaCrossData.data_get_rage_ping_pong_fix_hp)
                 {
                     if (openDay >= item.open_day_min && openDay <= item.open_day_max)
                     {
@@ -235,7 +235,7 @@ namespace Game.Bussiness
                     }
                 }
                 long level = extra_args[0].val;
-                foreach (ArenaMainLevelInfo item in ArenaCrossData.data_get_main_level)
+                foreach (ArenaMainLevelInfo item in DT.ArenaCrossData.data_get_main_level)
                 {
                     if (level >= item.times_min && level <= item.times_max)
                     {
@@ -1360,7 +1360,7 @@ namespace Game.Bussiness
                                 }
                                 int searchId = BattleHelper.ProbPctValue(maxMinPer) ? minIndex : maxIndex;
                                 HeroInfo heroCharacterInfo;
-                                if (HeroData.data_get_base.TryGetValue(searchId, out heroCharacterInfo))
+                                if (DT.HeroData.data_get_base.TryGetValue(searchId, out heroCharacterInfo))
                                 {
                                     if (dicCrossPvpCareerMonsterId.ContainsKey(heroCharacterInfo.career))
                                     {
@@ -1371,7 +1371,7 @@ namespace Game.Bussiness
                             else
                             {
                                 HeroInfo heroCharacterInfo;
-                                if (maxIndex != 0 && HeroData.data_get_base.TryGetValue(maxIndex, out heroCharacterInfo))
+                                if (maxIndex != 0 && DT.HeroData.data_get_base.TryGetValue(maxIndex, out heroCharacterInfo))
                                 {
                                     if (dicCrossPvpCareerMonsterId.ContainsKey(heroCharacterInfo.career))
                                     {

@@ -43,7 +43,7 @@ namespace Game.Bussiness
             element.logicType = logicType;
             element.placeType = placeType;
             element.param = param;
-            element.pos = pos.Copytab();
+            element.pos = CloneUtils.Copytab(pos);
             element.height = height;
             if (customParam != null)
             {
@@ -87,7 +87,7 @@ namespace Game.Bussiness
             inst.baseId = baseId;
             if (entityIds != null)
             {
-                inst.entityIds = ((List<int>)entityIds).Copytab();
+                inst.entityIds = CloneUtils.Copytab((List<int>)entityIds);
             }
             return inst;
         }

@@ -423,7 +423,7 @@ namespace Game.Bussiness
             var entity = battleEntityProxy.GetEntity(id);
             if (entity == null)
                 return 0;
-            if (targetEntityGroup != BattleDefine.EntityGroup.none && entity.entityData.group != targetEntityGroup)
+            if (targetEntityGroup != BattleDefine.EntityGroup.ignore && entity.entityData.group != targetEntityGroup)
                 return 0;
 
             // Outside cooperate battles, only units with the same groupIndex count.

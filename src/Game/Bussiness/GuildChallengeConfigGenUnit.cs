@@ -1,5 +1,6 @@
 using System.Collections.Generic;
 using Game.BussinessData;
+using Game.Logic;
 using UnityEngine;
 
 namespace Game.Bussiness

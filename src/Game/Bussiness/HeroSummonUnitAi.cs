@@ -176,7 +176,7 @@ namespace Game.Bussiness
                 MoveAutoAi moveAi = (MoveAutoAi) bindEntity.GetAI(1001);
                 if (moveAi != null)
                 {
-                    moveAi.ChangeAILine(routeIndex.Value, bindEntity.curGrid);
+                    moveAi.ChangeAILine(routeIndex.Value, bindEntity.curGrid, true);
                 }
                 else
                 {

@@ -362,7 +362,7 @@ namespace Game.Bussiness
 			int groupIndex = param.groupIndex;
 			int buffId = param.buffId;
 			int heroId = ((HeroEntityData)bindEntity.entityData).baseId;
-			battleFrameActionCtrl.AddAssignChangeHero(groupIndex,unionId,heroId,fixOverStep,buffId);
+			battleFrameActionCtrl.AddAssignChangeHero(groupIndex,unionId,heroId,fixOverStep,buffId, 0, 0, 0, false);
 			// AI 1012 is removed and AI 1005 created so the unit switches behaviour after the
 			// change.
 			var relSkillAi = bindEntity.GetAI(1012);

@@ -98,7 +98,7 @@ namespace Game.Bussiness
                 {
                     ShowImmuneEffect();
                     AddExecNum();
-                    return (int)BattleDefine.BoolBaseType.True;
+                    return (int)OptResult.True;
                 }
                 else
                 {
@@ -109,7 +109,7 @@ namespace Game.Bussiness
                     {
                         ShowImmuneEffect();
                         AddExecNum();
-                        return (int)BattleDefine.BoolBaseType.True;
+                        return (int)OptResult.True;
                     }
                 } 
             }
@@ -126,11 +126,11 @@ namespace Game.Bussiness
                 // blocked.
                 if (prob != 0)
                 {
-                    return BattleHelper.ProbPctValue(prob) ? (int)BattleDefine.BoolBaseType.True : (int)BattleDefine.BoolBaseType.False;
+                    return BattleHelper.ProbPctValue(prob) ? (int)OptResult.True : (int)OptResult.False;
                 }
-                return (int)BattleDefine.BoolBaseType.True;
+                return (int)OptResult.True;
             }
-            return (int)BattleDefine.BoolBaseType.False;
+            return (int)OptResult.False;
         }
 
         /// <summary>

@@ -77,7 +77,7 @@ public class LineMove : MoveBase
                 // Integer division; because addDist < dist here, len is always 0.
                 int len = addDist / dist;
                 float value = startScale * (1 - len) + endScale * len + (1 - Mathf.Abs((len - 0.5f) * 2)) * heightChangeScale;
-                bindEntity.SetScale((int) (value * 1000));
+                bindEntity.SetScale((int) (value * 1000), null);
             }
         }
         else
@@ -88,7 +88,7 @@ public class LineMove : MoveBase
             bindEntity.UpdateRange();
             if (isChangeScale)
             {
-                bindEntity.SetScale((int) (endScale * 1000));
+                bindEntity.SetScale((int) (endScale * 1000), null);
             }
 
             complete = true;

@@ -352,7 +352,7 @@ namespace Game.Bussiness
             if (gridAttr.addType == BattleDefine.GridAddType.none)
             {
                 List<TextValueItem> critValList = new List<TextValueItem>();
-                FifoMap<int, EventBase>.Node[] events = battleEntityProxy.eventList.Items();
+                var events = battleEntityProxy.eventList.Items();
                 foreach (FifoMap<int, EventBase>.Node node in events)
                 {
                     EventBase curEvent = node.Value;

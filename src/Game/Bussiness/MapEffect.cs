@@ -274,7 +274,7 @@ namespace Game.Bussiness
         }
 
         //实体死亡特效
-        public void ShowDieEffectEx(int groupIndex, Transform transform, Action<object> callback, bool isShowGoldOre)
+        public void ShowDieEffectEx(int groupIndex, Transform transform, Action<object> callback = null, bool isShowGoldOre = false)
         {
             Transform mapEffectNode = MultiPlayer.Instance.GetMapEffectNode(groupIndex);
             int layer = MultiPlayer.Instance.TranslateLayer(KvData.Layer.customLayer3, groupIndex);
@@ -650,7 +650,7 @@ namespace Game.Bussiness
 
             foreach (BattleHeroAttr roleAttr in battleProxy.enterRoleAttr.Values)
             {
-                HeroInfo data = HeroData.data_get_base[roleAttr.baseId];
+                HeroInfo data = DT.HeroData.data_get_base[roleAttr.baseId];
                 iconHeroList.Add(data.icon);
             }
             int count = iconHeroList.Count;

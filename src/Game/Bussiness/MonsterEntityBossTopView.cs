@@ -354,7 +354,7 @@ namespace Game.Bussiness
             dialogueNode.SetSmartActive(true);
             dialogueNode.SetAnchoredPosition(-50, -130);
 
-            PlayerGuideDialogueInfo data = PlayerGuideData.data_get_dialogue[textId];
+            PlayerGuideDialogueInfo data = DT.PlayerGuideData.data_get_dialogue[textId];
             dialogueText.text = data.text;
 
             // The previous sequence is stopped first. Otherwise its timer would hide the new text

@@ -136,7 +136,7 @@ namespace Game.Bussiness {
             // Floating text sits the first value of battle constant 105 above the health bar
             // offset.
             flyTextOffsetY = config.hp_offset + battleConfigProxy.Get_BattleData_data_const(105).GetArrayInt()[0];
-            isBoss = entity.IsBoss();
+            isBoss = FindEntityUtils.IsBoss(entity);
             // While set, LessMaxHpShow does nothing, so a freshly bound unit keeps its bar visible
             // even at full health.
             isLastShow = true;

@@ -75,21 +75,21 @@ namespace Game.Bussiness
 
             // The 106 table is read first so that a mode other than PVP or single tower falls back
             // to it; maxOpenGridCount always equals the length of the list in use.
-            List<int> perOpenNeedGridCountList = BattleData.data_chess_const[106].GetArrayArrayInt()[0];
+            List<int> perOpenNeedGridCountList = DT.BattleData.data_chess_const[106].GetArrayArrayInt()[0];
 
             if (battleProxy.IsPvp())
             {
-                perOpenNeedGridCountList = BattleData.data_chess_const[205].GetArrayArrayInt()[0];
+                perOpenNeedGridCountList = DT.BattleData.data_chess_const[205].GetArrayArrayInt()[0];
                 maxOpenGridCount = perOpenNeedGridCountList.Count;
             }
             else if (battleProxy.IsSingleTower())
             {
-                perOpenNeedGridCountList = BattleData.data_chess_const[803].GetArrayArrayInt()[0];
+                perOpenNeedGridCountList = DT.BattleData.data_chess_const[803].GetArrayArrayInt()[0];
                 maxOpenGridCount = perOpenNeedGridCountList.Count;
             }
             else
             {
-                maxOpenGridCount = BattleData.data_chess_const[106].GetArrayArrayInt()[0].Count;
+                maxOpenGridCount = DT.BattleData.data_chess_const[106].GetArrayArrayInt()[0].Count;
             }
 
             dicRemianOpenGridCount.Clear();
@@ -309,12 +309,12 @@ namespace Game.Bussiness
 
             if (battleProxy.IsCooperate() && BattleDefine.isSyncOpenGrid)
             {
-                OpenGridFrameAction frame = BattleFrameActionData.GetOpenGridData(unlockGrid, strategyID, groupIndex);
+                OpenGridFrameAction frame = BattleFrameActionData.GetOpenGridData(unlockGrid, strategyID, groupIndex, false);
                 battlePvpProxy.SendMyCommonOp(frame);
             }
             else
             {
-                battleFrameActionCtrl.AddOpenGrid(unlockGrid, strategyID, groupIndex);
+                battleFrameActionCtrl.AddOpenGrid(unlockGrid, strategyID, groupIndex, false);
             }
             return true;
         }
@@ -472,7 +472,7 @@ namespace Game.Bussiness
 
             int strategyID = 0;
 
-            battleFrameActionCtrl.AddOpenGrid(unlockGrid, strategyID, groupIndex);
+            battleFrameActionCtrl.AddOpenGrid(unlockGrid, strategyID, groupIndex, false);
         }
 
         /// <summary>
@@ -594,10 +594,10 @@ namespace Game.Bussiness
         /// </summary>
         public RogueInfo GetRogueConfig(int rogueId)
         {
-            bool isExists = RogueData.data_rogue_data.TryGetValue(rogueId, out RogueInfo rogue);
+            bool isExists = DT.RogueData.data_rogue_data.TryGetValue(rogueId, out RogueInfo rogue);
             if (!isExists)
             {
-                isExists = RogueData.data_hero_rogue_id_to_data.TryGetValue(rogueId, out rogue);
+                isExists = DT.RogueData.data_hero_rogue_id_to_data.TryGetValue(rogueId, out rogue);
             }
             AssertExUtils.IsTrue(isExists, "肉鸽配置不存在[rogueId.%s]", rogueId);
             return rogue;

@@ -139,7 +139,7 @@ namespace Game.Bussiness
             }
 
             // Once the battle has a result, no revival is attempted.
-            if (battleProxy.resultData != null || battlePvpProxy.result != BattleReuslt.Invalid)
+            if (battleProxy.resultData != null || battlePvpProxy.result != BattleDefine.BattleResult.none)
             {
                 return 0;
             }
@@ -302,7 +302,7 @@ namespace Game.Bussiness
                 {
                     foreach (var skill in heroEntity.GetSkills())
                     {
-                        if (skill.GetBaseConfig().rel_type == (int)BattleDefine.HeroSkillReel.NormalSkill)
+                        if (skill.GetBaseConfig().rel_type == (int)BattleDefine.SkillRelType.initiative)
                         {
                             if (skill.coolingTime > 0)
                             {
@@ -392,7 +392,7 @@ namespace Game.Bussiness
                     {
                         foreach (var skill in heroEntity.GetSkills())
                         {
-                            if (skill.GetBaseConfig().rel_type == (int)BattleDefine.HeroSkillReel.NormalSkill)
+                            if (skill.GetBaseConfig().rel_type == (int)BattleDefine.SkillRelType.initiative)
                             {
                                 if (skill.coolingTime > 0)
                                 {
@@ -554,10 +554,10 @@ namespace Game.Bussiness
                             int gain = BattleHelper.CalPctValue(immuneDmgCount, reviveAgainPer);
                             if (battleProxy.IsSingleTower())
                             {
-                                int dr = ConfigUtils.GetParamInt(battleTowerCtrl.towerInheritData, (int)BattleDefine.TowerInheritConst.USE_DAMAGE_IMMUNITY_TIMES, 0);
+                                int dr = ConfigUtils.GetParamInt(battleTowerCtrl.towerInheritData, 100003, 0);
                                 // In single-tower mode the granted immunity is added to the
                                 // immunity-use count carried over in the tower inherit data.
-                                battleTowerCtrl.SetTowerInheritData((int)BattleDefine.TowerInheritConst.USE_DAMAGE_IMMUNITY_TIMES, gain + dr);
+                                battleTowerCtrl.SetTowerInheritData(100003, gain + dr);
                             }
                             battleHeroEchoAttributeCtrl.ChangeSpecAttr(1034, groupIndex, gain);
 
@@ -591,8 +591,8 @@ namespace Game.Bussiness
                         {
                             if (battleProxy.IsSingleTower())
                             {
-                                int dr = ConfigUtils.GetParamInt(battleTowerCtrl.towerInheritData, (int)BattleDefine.TowerInheritConst.USE_DAMAGE_IMMUNITY_TIMES, 0);
-                                battleTowerCtrl.SetTowerInheritData((int)BattleDefine.TowerInheritConst.USE_DAMAGE_IMMUNITY_TIMES, immuneDmgCount + dr);
+                                int dr = ConfigUtils.GetParamInt(battleTowerCtrl.towerInheritData, 100003, 0);
+                                battleTowerCtrl.SetTowerInheritData(100003, immuneDmgCount + dr);
                             }
                             battleHeroEchoAttributeCtrl.ChangeSpecAttr(1034, groupIndex, immuneDmgCount);
 
@@ -693,7 +693,7 @@ namespace Game.Bussiness
                 return 0;
             }
             // Only a change to step 4 triggers the skill.
-            if (param.newStep == (int)BattleDefine.HeroStep.step4 && !addStar4)
+            if (param.newStep == 4 && !addStar4)
             {
                 addStar4 = true;
             }

@@ -115,7 +115,7 @@ namespace Game.Bussiness
             if (heroBaseId == 0)
                 return;
             var forward = battlePvpProxy.groupIndex == 1 ? 1 : -1;
-            var heroInfo = HeroData.data_get_base[heroBaseId];
+            var heroInfo = DT.HeroData.data_get_base[heroBaseId];
             var gridPos = battleLevelProxy.GetGridPosByXYZ(curGrid);
             var rangeInfo = heroInfo.geometry_range;
             foreach (var ra in ranges)

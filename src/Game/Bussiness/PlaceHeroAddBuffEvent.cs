@@ -178,11 +178,11 @@ namespace Game.Bussiness
                             {
                                 foreach (int buffId in this.buffIds)
                                 {
-                                    Dictionary<string, object> buffParam = new Dictionary<string, object>()
+                                    Dictionary<string, object> createParam = new Dictionary<string, object>()
                                     {
                                         { "targetId", fieldHeroEntity.entityData.id }
                                     };
-                                    BuffBase.Create(buffId, fieldHeroEntity, buffParam);
+                                    BuffBase.Create(buffId, fieldHeroEntity, createParam);
                                 }
                             }
                         }

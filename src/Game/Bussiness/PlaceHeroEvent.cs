@@ -33,9 +33,9 @@ namespace Game.Bussiness
             {
                 // "对方" is the other side from the local player's group. Any team direction other
                 // than Left maps to Left.
-                groupIntdex = battlePvpProxy.groupIndex == (int)BattleDefine.TeamDirection.Left
-                    ? (int)BattleDefine.TeamDirection.Right
-                    : (int)BattleDefine.TeamDirection.Left;
+                groupIntdex = battlePvpProxy.groupIndex == BattleDefine.GroupIndex.player_1
+                    ? BattleDefine.GroupIndex.player_2
+                    : BattleDefine.GroupIndex.player_1;
             }
 
             // In rogue mode the hero comes from the rogue config. A hero_id of 0 means the hero is
@@ -105,12 +105,12 @@ namespace Game.Bussiness
                 action.grid = grid;
                 action.isPlaceBattleing = true; // 放置标记为战斗中放置
                 action.step = star;
-                action.drawSource = (int)BattleDefine.DrawSource.UnknownSource; // 战斗中放置，视为非抽上来的，同BattlePlaceHeroAction
+                action.drawSource = (int)BattleDefine.HeroSource.Unknow; // 战斗中放置，视为非抽上来的，同BattlePlaceHeroAction
                 // Only the "抽取" type counts the hero as a free draw. Otherwise it is treated as a
                 // non-drawn placement.
                 if (TryGetString("类型") == "抽取")
                 {
-                    action.drawSource = (int)BattleDefine.DrawSource.DrawFree;
+                    action.drawSource = (int)BattleDefine.HeroSource.Draw;
                 }
                 action.buffId = GetInt("BUFFID", 0);
                 action.buffId2 = GetInt("BUFFID2", 0);

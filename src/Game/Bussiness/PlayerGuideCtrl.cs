@@ -132,7 +132,7 @@ namespace Game.Bussiness
             BattleEventParam param = new BattleEventParam()
             {
                 callParam = OnQueueCreateUnit,
-                groupIndex = (int) BattleDefine.EntityGroup.monster,
+                groupIndex = BattleDefine.GroupIndex.player_1,
             };
             Facade.GetCtrl<BattleEventCtrl>().AddListener(
                 (int)BattleDefine.Event.queue_create_unit, 
@@ -142,7 +142,7 @@ namespace Game.Bussiness
             BattleEventParam param2 = new BattleEventParam()
             {
                 callParam = OnReduceLevelHp,
-                groupIndex = (int) BattleDefine.EntityGroup.monster,
+                groupIndex = BattleDefine.GroupIndex.player_1,
             };
             Facade.GetCtrl<BattleEventCtrl>().AddListener(
                 (int)BattleDefine.Event.change_reduce_level_hp, 
@@ -178,7 +178,7 @@ namespace Game.Bussiness
             // Current HP is set together with max HP so the unit spawns at full scaled health.
             entity.SetAttr(BattleDefine.Attr.max_hp, newHp);
             entity.SetAttr(BattleDefine.Attr.hp, newHp);
-            return (long) BattleDefine.WarResult.ok;
+            return (long) OptResult.Success;
         }
         
         private long OnReduceLevelHp(BattleEventCallParam _param, int eventType)
@@ -236,10 +236,10 @@ namespace Game.Bussiness
                 }
                 FindHeroEntityPool.Release(heroList);
             };
-            SetMonsterFunc((int) BattleDefine.GROUP_INDEX.BLUE);
-            SetMonsterFunc((int) BattleDefine.GROUP_INDEX.RED);
-            SetHeroFunc((int) BattleDefine.GROUP_INDEX.BLUE);
-            SetHeroFunc((int) BattleDefine.GROUP_INDEX.RED);
+            SetMonsterFunc(BattleDefine.GroupIndex.player_1);
+            SetMonsterFunc(BattleDefine.GroupIndex.player_2);
+            SetHeroFunc(BattleDefine.GroupIndex.player_1);
+            SetHeroFunc(BattleDefine.GroupIndex.player_2);
         }
     }
 }

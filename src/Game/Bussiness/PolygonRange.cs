@@ -1,4 +1,5 @@
 using Game.Asset;
+using Game.BussinessData;
 using System;
 using UnityEngine;
 

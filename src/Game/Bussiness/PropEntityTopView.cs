@@ -1,6 +1,7 @@
 using UnityEngine;
 using System;
 using UnityEngine.UI;
+using Game.Logic;
 
 namespace Game.Bussiness
 {

@@ -172,7 +172,7 @@ namespace Game.Bussiness
             info.round = round;
             info.gateId = gateId;
             info.entityType = BattleDefine.EntityType.monster;
-            info.isFly = unitData.walk_type == (int)BattleDefine.MoveType.fly;
+            info.isFly = unitData.walk_type == (int)BattleDefine.WalkType.fly;
             info.config = unitData;
             info.lineNodeIndex = lineNodeIndex;
             // A zero factor in config means no scaling, so it falls back to 1.
@@ -305,7 +305,7 @@ namespace Game.Bussiness
             int resultLineIndex = battlePvpProxy.GetChangeLine(info.groupIndex, info.tempRouteIndex);
             if (resultLineIndex != info.routeIndex)
             {
-                AIBase buffAI = entity.GetAI((int)BattleDefine.AI_TYPE.act_move_auto);
+                AIBase buffAI = entity.GetAI((int)AIDefine.NameToId.MoveAutoAi);
                 if (buffAI != null)
                 {
                     ((MoveAutoAi)buffAI).ChangeAILine(resultLineIndex, grid, true, 1);

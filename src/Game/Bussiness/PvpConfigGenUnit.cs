@@ -298,7 +298,7 @@ namespace Game.Bussiness
             info.round = round;
             info.gateId = gateId;
             info.entityType = BattleDefine.EntityType.monster;
-            info.isFly = unitData.walk_type == (int)BattleDefine.MoveType.fly;
+            info.isFly = unitData.walk_type == (int)BattleDefine.WalkType.fly;
             info.config = unitData;
             info.lineNodeIndex = lineNodeIndex;
             info.hpFactor = gate.hpFactor != 0 ? gate.hpFactor : 1f;

@@ -111,11 +111,11 @@ namespace Game.Bussiness
             info.id = battleEntityProxy.GetEntityUniqueId(groupIndex);
             info.baseId = baseId;
             info.rotateSpeed = unitData.rotate_speed;
-            info.group = isHeroSummon ? BattleDefine.EntityGroup.self : BattleDefine.EntityGroup.enemy;
+            info.group = isHeroSummon ? BattleDefine.EntityGroup.friend : BattleDefine.EntityGroup.enemy;
             info.round = round;
             info.gateId = gate.gateId;
             info.entityType = entityType;
-            info.isFly = unitData.walk_type == (int)BattleDefine.MoveType.fly;
+            info.isFly = unitData.walk_type == (int)BattleDefine.WalkType.fly;
             info.config = unitData;
             info.groupIndex = groupIndex;
             // A lineId of -1 falls back to route 1.
@@ -302,14 +302,14 @@ namespace Game.Bussiness
                     for (int i = parentEntity.entityData.specialAttr.Count - 1; i >= 0; i--)
                     {
                         ScSpecAttr attrConfig = parentEntity.entityData.specialAttr[i];
-                        if (attrConfig.way == (int)BattleDefine.SpecialEffWay.summonBuff)
+                        if (attrConfig.way == (int)BattleHeroSpecialAttributeCtrl.HandlesEnum.addSummonHeroUnitBuff)
                         {
                             foreach (var buffIndex in attrConfig.target)
                             {
                                 BuffBase.Create(buffIndex, entity);
                             }
                         }
-                        else if(attrConfig.way == (int)BattleDefine.SpecialEffWay.summonPassive)
+                        else if(attrConfig.way == (int)BattleHeroSpecialAttributeCtrl.HandlesEnum.addSummonHeroUnitPassive)
                         {
                             foreach (var passiveIndex in attrConfig.target)
                             {

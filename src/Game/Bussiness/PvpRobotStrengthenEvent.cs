@@ -29,7 +29,7 @@ namespace Game.Bussiness
             AddEvent((int)BattleDefine.Event.pvp_send_pig, pvpSendPigEventParam);
             placeHeroEventParam = new BattleEventParam()
             {
-                groupIndex = (int)BattleDefine.TeamDirection.Right,
+                groupIndex = BattleDefine.GroupIndex.player_2,
                 callParam = OnPlaceHeroEvent
             };
             AddEvent((int)BattleDefine.Event.place_hero, placeHeroEventParam);
@@ -54,7 +54,7 @@ namespace Game.Bussiness
             {
                 isRunning = false;
                 fixValue = 0;
-                int groupIndex = (int)BattleDefine.TeamDirection.Right;
+                int groupIndex = BattleDefine.GroupIndex.player_2;
                 // A list taken from FindHeroEntityPool must be released after use, as it is below.
                 List<BattleHeroEntity> heroList = FindHeroEntityPool.Get();
                 battleEntityProxy.GetHeroListByGroupIndex<BattleHeroEntity>(groupIndex, heroList);

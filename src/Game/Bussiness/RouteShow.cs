@@ -78,7 +78,7 @@ namespace Game.Bussiness
             gameObject =  AssetMgrProxy.Instance.CloneGameObject(routeEffect, false);
             BaseUtils.ChangeLayers(gameObject, KvData.Layer.customLayer1);
             // The speed is read in world units per second from the first value of const entry 2.
-            moveSpeed = LevelData.data_const[2].GetArrayInt()[0];
+            moveSpeed = DT.LevelData.data_const[2].GetArrayInt()[0];
             var routeMoveObject = new RouteMoveObject();
             routeMoveObject.transform = gameObject.transform;
             routeMoveObject.waitTime = 0;

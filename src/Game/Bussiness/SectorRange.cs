@@ -1,4 +1,5 @@
 using Game.Asset;
+using Game.BussinessData;
 using UnityEngine;
 
 namespace Game.Bussiness{

@@ -343,7 +343,7 @@ namespace Game.Bussiness
 			else if(field == "最终伤害随机浮动")
 			{
 				WeightMinMaxElement specAttrElement =  new WeightMinMaxElement(){min = GetInt("最小值"), max = GetInt("最大值")};
-				int key = (int)RogueEchoAttributeType.最终伤害随机浮动;
+				int key = BattleHeroEchoAttributeCtrl.dicSpecSign.finalDmgRandom;
 				battleHeroEchoAttributeCtrl.SetSpecAttr(key, specAttrElement, groupIndex);
 			}
 			else if(field == "爆伤随机浮动")
@@ -353,12 +353,12 @@ namespace Game.Bussiness
 				arg["min"] = GetInt("最小值");
 				arg["max"] = GetInt("最大值");
 				arg["career"] = career;
-				int key = (int)RogueEchoAttributeType.爆伤随机浮动;
+				int key = BattleHeroEchoAttributeCtrl.dicSpecSign.critDmgRandom;
 				battleHeroEchoAttributeCtrl.SetSpecAttr(key, arg, groupIndex);
 			}
 			else if(field == "boss老虎机权重")
 			{
-				int key = (int)RogueEchoAttributeType.boss老虎机权重;
+				int key = BattleHeroEchoAttributeCtrl.dicSpecSign.bossLotteryWeight;
 				// The existing value is read but not used; the new dictionary replaces it with
 				// only this id's value.
 				battleHeroEchoAttributeCtrl.dicGroupIndexSpecAttr[groupIndex].TryGetValue(key, out Object exist);
@@ -381,7 +381,7 @@ namespace Game.Bussiness
 					// configured.
 					if(extraBuffIds != null)
 					{
-						int key = (int)RogueEchoAttributeType.免费上阵英雄;
+						int key = BattleHeroEchoAttributeCtrl.dicSpecSign.freePlaceHeroExtraBuffIdData;
 						Dictionary<string, Object> arg = new Dictionary<string,object>();
 						arg["num"] = num;
 						arg["buffIds"] = extraBuffIds;
@@ -404,7 +404,7 @@ namespace Game.Bussiness
 				arg["buffIds"] = GetIntList("BUFFID");
 				arg["star2Prob"] = GetInt("二星概率");
 				arg["heroPos"] = GetInt("必定位置英雄");
-				int key = (int)RogueEchoAttributeType.爵士猫免费上阵英雄;
+				int key = BattleHeroEchoAttributeCtrl.dicSpecSign.freePlaceHeroExtraOldTresData;
 				battleHeroEchoAttributeCtrl.SetSpecAttr(key, arg, groupIndex);
 				if(battlePvpProxy.IsMe(groupIndex))
 				{
@@ -419,7 +419,7 @@ namespace Game.Bussiness
 				int prob = GetInt("概率");
 				extra["prob"] = prob;
 				extra["dmgPerMil"] = value;
-				int key = (int)RogueEchoAttributeType.四星英雄暴击概率追加伤害;
+				int key = BattleHeroEchoAttributeCtrl.dicSpecSign.probCriticalHitBonus;
 				battleHeroEchoAttributeCtrl.SetSpecAttr(key, extra, groupIndex);
 			}
 			else if(field == "4星英雄概率追加伤害")
@@ -429,7 +429,7 @@ namespace Game.Bussiness
 				int prob = GetInt("概率");
 				extra["prob"] = prob;
 				extra["dmgPerMil"] = value;
-				int key = (int)RogueEchoAttributeType.四星英雄概率追加伤害;
+				int key = BattleHeroEchoAttributeCtrl.dicSpecSign.probHitBonus;
 				battleHeroEchoAttributeCtrl.SetSpecAttr(key, extra, groupIndex);
 			}
 			else if(field == "友军额外添加BUFF")
@@ -442,7 +442,7 @@ namespace Game.Bussiness
 				int baseId = GetInt("目标英雄ID");
 				Dictionary<string, int> extra = new Dictionary<string, int>();
 				extra["fixBaseId"] = baseId;
-				int key = (int)RogueEchoAttributeType.修正钢铁汪;
+				int key = BattleHeroEchoAttributeCtrl.dicSpecSign.fixDog;
 				battleHeroEchoAttributeCtrl.SetSpecAttr(key, extra, groupIndex);
 			}
 			else if(field == "修正皮肤钢铁汪")
@@ -454,7 +454,7 @@ namespace Game.Bussiness
 				extra["prob"] = prob;
 				extra["step"] = step;
 				extra["baseId"] = baseId;
-				int key = (int)RogueEchoAttributeType.修正皮肤钢铁汪;
+				int key = BattleHeroEchoAttributeCtrl.dicSpecSign.fixSkinDog;
 				battleHeroEchoAttributeCtrl.SetSpecAttr(key, extra, groupIndex);
 			}
 			else if(field == "合成龙魂概率")
@@ -467,7 +467,7 @@ namespace Game.Bussiness
 				extra["value"] = value;
 				extra["valueMax"] = valueMax;
 				extra["curValue"] = 0;
-				int key = (int)RogueEchoAttributeType.合成龙魂概率;
+				int key = BattleHeroEchoAttributeCtrl.dicSpecSign.fixDragonProb;
 				battleHeroEchoAttributeCtrl.SetSpecAttr(key, extra, groupIndex);
 			}
 			else if(field == "修改蜘蛛特性")
@@ -481,7 +481,7 @@ namespace Game.Bussiness
 				{
 					dicEventArg[e.id] = e.list;
 				}
-				int key = (int)RogueEchoAttributeType.修改蜘蛛特性;
+				int key = BattleHeroEchoAttributeCtrl.dicSpecSign.fixSpiderEvent;
 				battleHeroEchoAttributeCtrl.SetSpecAttr(key, dicEvent, groupIndex);
 
 				battleAiCtrl.ChangeHeroFixNum(groupIndex, 30038, 4);
@@ -491,7 +491,7 @@ namespace Game.Bussiness
 				int value = GetInt("修改星级");
 				Dictionary<string, int> extra = new Dictionary<string, int>();
 				extra["value"] = value;
-				int key = (int)RogueEchoAttributeType.修改风法大招星级;
+				int key = BattleHeroEchoAttributeCtrl.dicSpecSign.fixTornadoEvent;
 				battleHeroEchoAttributeCtrl.SetSpecAttr(key, extra, groupIndex);
 			}
 			else if(field == "风法大招扩散毒")
@@ -516,7 +516,7 @@ namespace Game.Bussiness
 				Dictionary<string, Object> arg = new Dictionary<string,Object>();
 				arg["value"] = GetInt("数值");
 				arg["reduceValue"] = GetInt("减少值");
-				int key = (int)RogueEchoAttributeType.召唤物暴毙减CD;
+				int key = BattleHeroEchoAttributeCtrl.dicSpecSign.summonDieCD;
 				battleHeroEchoAttributeCtrl.SetSpecAttr(key, arg, groupIndex);
 			}
 			else if(field == "毒系叠毒")
@@ -525,7 +525,7 @@ namespace Game.Bussiness
 				arg["value"] = GetInt("初始层数");
 				arg["addOneProb"] = GetInt("加1概率");
 				arg["career"] = HeroEnum.ConfigCareerName[GetString("职业")];
-				int key = (int)RogueEchoAttributeType.毒系叠毒;
+				int key = BattleHeroEchoAttributeCtrl.dicSpecSign.poisonOver;
 				battleHeroEchoAttributeCtrl.SetSpecAttr(key, arg, groupIndex);
 			}
 			else if(field == "毒伤概率翻倍")
@@ -540,7 +540,7 @@ namespace Game.Bussiness
 					arg["probList"] = list;
 				}
 				((List<int>) arg["probList"]).Add(GetInt("概率"));
-				int key = (int)RogueEchoAttributeType.毒伤概率翻倍;
+				int key = BattleHeroEchoAttributeCtrl.dicSpecSign.poisonDoubleDmgProb;
 				battleHeroEchoAttributeCtrl.SetSpecAttr(key, arg, groupIndex);
 			}
 			else if(field == "下次毒伤增伤")
@@ -549,7 +549,7 @@ namespace Game.Bussiness
 				Dictionary<string, Object> arg = new Dictionary<string,Object>();
 				// The configured number is scaled by fixValue.
 				arg["value"] = num * fixValue;
-				int key = (int)RogueEchoAttributeType.下次毒伤增伤;
+				int key = BattleHeroEchoAttributeCtrl.dicSpecSign.nextPoisonDmgIncrease;
 				battleHeroEchoAttributeCtrl.SetSpecAttr(key, arg, groupIndex);
 			}
 			else if(field == "炎龙杀怪出怪")
@@ -557,7 +557,7 @@ namespace Game.Bussiness
 				int num = GetInt("数值");
 				Dictionary<string, Object> arg = new Dictionary<string,Object>();
 				arg["value"] = num;
-				int key = (int)RogueEchoAttributeType.炎龙杀怪出怪;
+				int key = BattleHeroEchoAttributeCtrl.dicSpecSign.weekChallengeKill;
 				battleHeroEchoAttributeCtrl.SetSpecAttr(key, arg, groupIndex);
 			}
 			else if(field == "BD塔出怪")
@@ -565,7 +565,7 @@ namespace Game.Bussiness
 				int num = GetInt("数值");
 				Dictionary<string, Object> arg = new Dictionary<string,Object>();
 				arg["value"] = num;
-				int key = (int)RogueEchoAttributeType.BD塔出怪;
+				int key = BattleHeroEchoAttributeCtrl.dicSpecSign.towerChallengeKill;
 				battleHeroEchoAttributeCtrl.SetSpecAttr(key, arg, groupIndex);
 			}
 			else if(field == "修改城墙属性")
@@ -575,19 +575,19 @@ namespace Game.Bussiness
 				string field2 = GetString("属性");
 				if(field2 == "城墙减伤千分比")
 				{
-					value = (int) RogueEchoAttributeType.修改城墙属性_减伤千分比;
+					value = 4149;
 				}
 				else if(field2 == "城墙概率免疫远程飞行攻击")
 				{
-					value = (int) RogueEchoAttributeType.修改城墙属性_概率免疫远程飞行攻击;
+					value = 4153;
 				}
 				else if(field2 == "城墙概率无敌")
 				{
-					value = (int) RogueEchoAttributeType.修改城墙属性_概率无敌;
+					value = 4154;
 				}
 				else if(field2 == "城墙反击千分比")
 				{
-					value = (int) RogueEchoAttributeType.修改城墙属性_反击概率;
+					value = 4023;
 				}
 				// An unmatched "属性" leaves value at 0.
 				battleHeroEchoAttributeCtrl.ChangeRampartAttr(value,num,groupIndex);
@@ -613,7 +613,7 @@ namespace Game.Bussiness
 				Dictionary<string, Object> arg = new Dictionary<string,Object>();
 				arg["prob"] = GetInt("概率");
 				arg["beatBack"] = GetInt("反击千分比");
-				int key =(int)RogueEchoAttributeType.城墙概率反击;
+				int key =BattleHeroEchoAttributeCtrl.dicSpecSign.rampartProbBeatBack;
 				battleHeroEchoAttributeCtrl.SetSpecAttr(key, arg, groupIndex);
 			}
 			else if(field == "修改肉鸽权重")
@@ -694,12 +694,12 @@ namespace Game.Bussiness
 						return OptResult.True;
 					}
 				}
-				int key = (int)RogueEchoAttributeType.精灵皮肤特殊参数;
+				int key = BattleHeroEchoAttributeCtrl.dicSpecSign.randomChangeHeroElem;
 				battleHeroEchoAttributeCtrl.SetSpecAttr(key, arg, groupIndex);
 			}
 			else if(field == "穿透次数修改伤害")
 			{
-				int key = (int)RogueEchoAttributeType.穿透次数修改伤害;
+				int key = BattleHeroEchoAttributeCtrl.dicSpecSign.changePenetrateNum;
 				battleHeroEchoAttributeCtrl.ChangeSpecAttr(key, groupIndex, GetInt("伤害倍率千分比"));
 				// This mode returns True, unlike the fall-through modes, which return Ignore.
 				return OptResult.True;
@@ -715,7 +715,7 @@ namespace Game.Bussiness
 				Dictionary<string, Object> arg = new Dictionary<string,Object>();
 				arg["newWay"] = GetString("修改方式");
 				arg["prob"] = GetInt("概率");
-				int key = (int)RogueEchoAttributeType.修改毒液大招;
+				int key = BattleHeroEchoAttributeCtrl.dicSpecSign.fixVenomEvent;
 				battleHeroEchoAttributeCtrl.SetSpecAttr(key, arg, groupIndex);
 			}
 			else if(field == "佩戴图腾")
@@ -730,7 +730,7 @@ namespace Game.Bussiness
 				List<int> events = GetIntList("事件");
 				arg["events"] = events;
 				battleRogueCtrl.AddOldTreasureRogueRefreshNum(1);
-				int key = (int)RogueEchoAttributeType.神奇电视肉鸽事件;
+				int key = BattleHeroEchoAttributeCtrl.dicSpecSign.magicalTvChooseRogueEvents;
 				battleHeroEchoAttributeCtrl.SetSpecAttr(key, arg, groupIndex);
 			}
 			else if(field == "修改哥斯拉大招")
@@ -738,21 +738,21 @@ namespace Game.Bussiness
 				Dictionary<string, Object> arg = new Dictionary<string,Object>();
 				arg["prob"] = GetInt("概率");
 				arg["extraStep"] = GetInt("段数倍数");
-				int key = (int)RogueEchoAttributeType.修改哥斯拉大招;
+				int key = BattleHeroEchoAttributeCtrl.dicSpecSign.fixGodzillaEvent;
 				battleHeroEchoAttributeCtrl.SetSpecAttr(key, arg, groupIndex);
 			}
 			else if(field == "辅助充当哥斯拉")
 			{
 				Dictionary<string, Object> arg = new Dictionary<string,Object>();
 				arg["limit"] = GetInt("数值");
-				int key = (int)RogueEchoAttributeType.修改哥斯拉生效后续数量;
+				int key = BattleHeroEchoAttributeCtrl.dicSpecSign.supportToGodzilla;
 				battleHeroEchoAttributeCtrl.SetSpecAttr(key, arg, groupIndex);
 			}
 			else if(field == "最高星哥斯拉")
 			{
 				Dictionary<string, Object> arg = new Dictionary<string,Object>();
 				arg["fixPerList"] = GetIntList("加成修正");
-				int key = (int)RogueEchoAttributeType.最高星哥斯拉;
+				int key = BattleHeroEchoAttributeCtrl.dicSpecSign.fixPerGodzilla;
 				battleHeroEchoAttributeCtrl.SetSpecAttr(key, arg, groupIndex);
 			}
 			else if(field == "任意4星合成")
@@ -760,14 +760,14 @@ namespace Game.Bussiness
 				Dictionary<string, Object> arg = new Dictionary<string,Object>();
 				arg["count"] = GetInt("数值");
 				arg["buffIds"] = GetIntList("BUFFID");
-				int key = (int)RogueEchoAttributeType.任意4星合成;
+				int key = BattleHeroEchoAttributeCtrl.dicSpecSign.maxStarMerge;
 				battleHeroEchoAttributeCtrl.SetSpecAttr(key, arg, groupIndex);
 			}
 			else if(field == "BD4选1")
 			{
 				Dictionary<string, Object> arg = new Dictionary<string,Object>();
 				arg["count"] = GetInt("数值");
-				int key = (int)RogueEchoAttributeType.BD4选1;
+				int key = BattleHeroEchoAttributeCtrl.dicSpecSign.bdFourToOne;
 				battleHeroEchoAttributeCtrl.SetSpecAttr(key, arg, groupIndex);
 			}
 			return OptResult.Ignore;

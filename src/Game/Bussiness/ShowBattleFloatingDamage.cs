@@ -96,8 +96,8 @@ namespace Game.Bussiness
         
         public override void OnBindEvent()
         {
-            BindEvent<int, List<TextValueItem>>(ShowCritGridTips);
-            BindEvent<bool>(SetShowRampartTips);
+            BindEvent(new Action<int, List<TextValueItem>>(ShowCritGridTips));
+            BindEvent(new Action<bool>(SetShowRampartTips));
         }
 
         public override void OnCreate()
@@ -199,7 +199,7 @@ namespace Game.Bussiness
                     // Anything whose text is not exactly this key is treated as attack speed.
                     if (data.Text == "暴击")
                     {
-                        item.lblAttrName.text = "台上英雄暴击率".TI18N();
+                        item.lblAttrName.text = T.TI18N("台上英雄暴击率");
                         // Crit is sent in tenths of a percent and integer division drops the
                         // remainder: 155 shows "+15%".
                         item.lblAttrValue.text = string.Format("+{0}%", data.Value / 10);
@@ -207,7 +207,7 @@ namespace Game.Bussiness
                     }
                     else
                     {
-                        item.lblAttrName.text = "台上英雄攻速".TI18N();
+                        item.lblAttrName.text = T.TI18N("台上英雄攻速");
                         item.lblAttrValue.text = string.Format("+{0}%", data.Value);
                         isContentSkillSpeed = true;
                     }
@@ -221,15 +221,15 @@ namespace Game.Bussiness
             // attack-speed name.
             if (isContentCrit && isContentSkillSpeed)
             {
-                lblGridName.text = "暴击/攻速台子".TI18N();
+                lblGridName.text = T.TI18N("暴击/攻速台子");
             }
             else if (isContentCrit)
             {
-                lblGridName.text = "暴击台子".TI18N();
+                lblGridName.text = T.TI18N("暴击台子");
             }
             else
             {
-                lblGridName.text = "攻速台子".TI18N();
+                lblGridName.text = T.TI18N("攻速台子");
             }
             
             // 选中物体显示的行数
@@ -261,7 +261,7 @@ namespace Game.Bussiness
             rampartAttrItems[0].lblValue.text = rampartReduceDamageValue.ToString();
             int reduceDamageValue = battlePvpProxy.GetRampartReduceDamageValue();
             long selfShield = battlePvpProxy.GetSelfShield();
-            int immuneTimes = battleHeroEchoAttributeCtrl.GetSpecAttr(AttributeType.RampartImmune, battlePvpProxy.groupIndex);
+            int immuneTimes = battleHeroEchoAttributeCtrl.GetSpecAttr(1034, battlePvpProxy.groupIndex);
             // The wall button only appears when at least one of the three values is non-zero.
             btnRampart.SetSmartActive(reduceDamageValue != 0 ||selfShield != 0 || immuneTimes != 0);
             rampartReduceDamageValue = reduceDamageValue;
@@ -273,17 +273,17 @@ namespace Game.Bussiness
                 long value = 0;
                 if (i == 1)
                 {
-                    item.lblName.text = "城墙受到伤害减少".TI18N();
+                    item.lblName.text = T.TI18N("城墙受到伤害减少");
                     value = reduceDamageValue;
                 }
                 else if (i == 2)
                 {
-                    item.lblName.text = "城墙护盾值".TI18N();
+                    item.lblName.text = T.TI18N("城墙护盾值");
                     value = selfShield;
                 }
                 else if (i == 3)
                 {
-                    item.lblName.text = "城墙免疫伤害次数".TI18N();
+                    item.lblName.text = T.TI18N("城墙免疫伤害次数");
                     value = immuneTimes;
                 }
                 // Zero values hide their row and shrink both the panel and its list by 45 each, so
@@ -335,7 +335,7 @@ namespace Game.Bussiness
             // and immunity are read live.
             rampartAttrItems[0].lblValue.text = rampartReduceDamageValue.ToString();
             rampartAttrItems[1].lblValue.text = battlePvpProxy.GetSelfShield().ToString();
-            rampartAttrItems[2].lblValue.text = battleHeroEchoAttributeCtrl.GetSpecAttr(AttributeType.RampartImmune, battlePvpProxy.groupIndex).ToString();
+            rampartAttrItems[2].lblValue.text = battleHeroEchoAttributeCtrl.GetSpecAttr(1034, battlePvpProxy.groupIndex).ToString();
         }
 
         private class CritGridTipItem

@@ -453,7 +453,7 @@ namespace Game.Bussiness
         private AudioSource AddNewPlayer(AudioClip clip, float settingVolume, float settingPitch, bool isLoop)
         {
             // audioOn is read here but does not change what this method does.
-            bool isPlay = settingCtrl.data.audioOn;
+            bool isPlay = settingCtrl.data.audioOn == 1;
 
             // New sources are parented to the main camera at its origin so they follow the
             // listener. They start playing immediately.

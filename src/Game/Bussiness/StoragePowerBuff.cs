@@ -32,7 +32,7 @@ namespace Game.Bussiness
             //覆盖技能
             if(skillId != 0 && skillLv != 0)
             {
-                if (battleConfigProxy.Get_SkillData_data_skill_base(skillId).rel_type != BattleDefine.SkillRelType.initiative)
+                if (battleConfigProxy.Get_SkillData_data_skill_base(skillId).rel_type != (int)BattleDefine.SkillRelType.initiative)
                 {
                     // Only active skills can be overridden; returning false keeps the buff alive.
                     return false;

@@ -43,7 +43,7 @@ namespace Game.Bussiness
 
             // Config row 77 is read as an int array: index 1 sets both the line width and the
             // tween argument, index 2 sets the horizontal texture tiling.
-            var data = BattleData.data_const[77].GetArrayInt();
+            var data = DT.BattleData.data_const[77].GetArrayInt();
             lineRender.startWidth = data[1];
             lineRender.endWidth = data[1];
             lineMat.SetTextureScale("_MainTex", new Vector2(data[2], 1));

@@ -1,6 +1,7 @@
 using System;
 using UnityEngine;
 using UnityEngine.UI;
+using Game.Logic;
 
 namespace Game.Bussiness
 {

@@ -130,7 +130,7 @@ namespace Game.Bussiness
         /// Negative input is clamped to 0; hours are discarded, so 3725 shows as "2:05", or "02:05"
         /// with needFrontZero. warnTime has no effect here.
         /// </summary>
-        public static string GetBattleMinuteSecondTime(long lessTime, bool needFrontZero, long warnTime)
+        public static string GetBattleMinuteSecondTime(long lessTime, bool needFrontZero = true, long warnTime = 0)
         {
             if (lessTime < 0)
             {

@@ -76,7 +76,7 @@ namespace Game.Bussiness
             }
 
             // 设置释放状态
-            if (src.entityData.entityType != EntityType.HERO && !AIBase.HasRelSkillAi(src))
+            if (src.entityData.entityType != EntityType.hero && !AIBase.HasRelSkillAi(src))
             {
                 // Non-hero casters need a skill AI so the armed skill can actually be cast.
                 AIBase.Create((int)AiType.SKILL, src);

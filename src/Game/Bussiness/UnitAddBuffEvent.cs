@@ -27,12 +27,12 @@ namespace Game.Bussiness
             }
             AssertExUtils.IsTrue(buffIds != null, "(单位增加Buff)事件,不存在(BuffId)参数[{0}]", eventId);
 
-            BattleEventParam param = new BattleEventParam()
+            BattleEventParam eventParam = new BattleEventParam()
             {
                 callParam = OnEvent,
                 baseId = GetInt("单位ID")
             };
-            AddEvent(BattleDefine.Event.create_unit, param);
+            AddEvent(BattleDefine.Event.create_unit, eventParam);
             // Units already on the field are buffed at awake without any condition check.
             if (GetString("场上") == "是")
             {

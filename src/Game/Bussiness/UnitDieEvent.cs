@@ -85,9 +85,9 @@ namespace Game.Bussiness
 
                 if (includeHero)
                 {
-                    AddEvent(BattleDefine.SkillActionType.MONSTER_DIE, new BattleEventParam() {  callParam = OnMonsterDieEventCallBack, entityType = BattleDefine.EntityType.none });
-                    AddEvent(BattleDefine.SkillActionType.SKILL_END, new BattleEventParam() { callParam = OnSkillEndCallBack });
-                    AddEvent(BattleDefine.SkillActionType.SKILL_START, new BattleEventParam() { callParam = OnSkillStartCallBack });
+                    AddEvent(BattleDefine.Event.remove_entity, new BattleEventParam() {  callParam = OnMonsterDieEventCallBack, entityType = BattleDefine.EntityType.none });
+                    AddEvent(BattleDefine.Event.rel_skill_complete, new BattleEventParam() { callParam = OnSkillEndCallBack });
+                    AddEvent(BattleDefine.Event.rel_skill, new BattleEventParam() { callParam = OnSkillStartCallBack });
                 }
             }
         }
@@ -287,9 +287,9 @@ namespace Game.Bussiness
         private void ResetHeroBigSkillByCallBack(BattleEventRelSkillCompleteCallParam param)
         {
             //触发
-            foreach (var skill in BattleDefine.dicControllerHeroBigSkillId)
+            foreach (var bigSkill in BattleDefine.dicControllerHeroBigSkillId)
             {
-                if (skill.Value == param.skillId)
+                if (bigSkill.Value == param.skillId)
                 {
                     isBeingBigSkill = false;
                     break;

@@ -8,7 +8,7 @@ namespace Game.Bussiness
         {
             var eventParams = new BattleEventParam();
             eventParams.callParam = OnEvent;
-            AddEvent(BattleDefine.SkillActionType.ADD_UNIT, eventParams);
+            AddEvent(BattleDefine.Event.create_unit, eventParams);
         }
 
         /// <summary>

@@ -131,7 +131,7 @@ namespace Game.Bussiness{
 
 		public override void OnBindEvent()
 		{
-			this.BindEvent<int>(this.ShowFetterHeroView);
+			this.BindEvent(new Action<int>(this.ShowFetterHeroView));
 		}
 
 		public override void OnCreate()
@@ -233,13 +233,13 @@ namespace Game.Bussiness{
 				if (selfGridAttr.placeEntityId != 0)
 				{
 					var attr = battleChessProxy.GetHeroAttr(selfGridAttr.placeEntityId);
-					this.heroStaticData = HeroData.data_get_base[attr.baseData.base_id];
+					this.heroStaticData = DT.HeroData.data_get_base[attr.baseData.base_id];
 					this.unionId = selfGridAttr.placeEntityId;
 				}
 				else if(enemyGridAttr.placeEntityId != 0)
 				{
 					var attr = battleChessProxy.GetHeroAttr(enemyGridAttr.placeEntityId);
-					this.heroStaticData = HeroData.data_get_base[attr.baseData.base_id];
+					this.heroStaticData = DT.HeroData.data_get_base[attr.baseData.base_id];
 					this.unionId = enemyGridAttr.placeEntityId;
 				}
 			}

@@ -1,4 +1,7 @@
 using System;
+using UnityEngine;
+using UnityEngine.Rendering;
+using UnityEngine.Rendering.Universal;
 
 namespace Game.Logic
 {
@@ -21,6 +24,24 @@ namespace Game.Logic
         public static long GetTimeInMicrosecond()
         {
             return (DateTime.UtcNow.Ticks - DateTime.UnixEpoch.Ticks) / 10;
+        }
+
+        /// <summary>A copy of prefab under parent, named name.</summary>
+        public static GameObject Instantiate(string name, GameObject prefab, GameObject parent)
+        {
+            GameObject obj = UnityEngine.Object.Instantiate(prefab, parent != null ? parent.transform : null, false);
+            obj.name = name;
+            return obj;
+        }
+
+        /// <summary>Renders the scene at scale of the screen's resolution while isOpen, else at full size.</summary>
+        public static void SetScaleMode(bool isOpen, float scale)
+        {
+            var pipeline = GraphicsSettings.currentRenderPipeline as UniversalRenderPipelineAsset;
+            if (pipeline != null)
+            {
+                pipeline.renderScale = isOpen ? scale : 1f;
+            }
         }
     }
 }

@@ -6,6 +6,8 @@ namespace UnityEngine.Rendering.Universal
         public class RenderingFeatures
         {
         }
+        /// <summary>The renderer's features; not public in URP either.</summary>
+        protected System.Collections.Generic.List<ScriptableRendererFeature> rendererFeatures { get; } = new System.Collections.Generic.List<ScriptableRendererFeature>();
         public void Dispose() { }
         public void ConfigureCameraTarget(global::UnityEngine.Rendering.RTHandle arg0, global::UnityEngine.Rendering.RTHandle arg1) { }
         public void Setup(global::UnityEngine.Rendering.ScriptableRenderContext arg0, ref global::UnityEngine.Rendering.Universal.RenderingData arg1) { }

@@ -1,0 +1,22 @@
+// Stand-in for LeanTween's UI alpha tweens (canvas group, image and text alpha), in the same
+// LeanTween class as the other tweens.
+using UnityEngine;
+
+public partial class LeanTween
+{
+    public static LTDescr alphaCanvas(CanvasGroup canvasGroup, float to, float time)
+    {
+        return TweenFloat(canvasGroup.gameObject, () => canvasGroup.alpha, a => canvasGroup.alpha = a, to, time);
+    }
+
+    public static LTDescr alphaImage(UnityEngine.UI.Image image, float to, float time)
+    {
+        return TweenFloat(image.gameObject, () => image.color.a, a => { Color c = image.color; c.a = a; image.color = c; }, to, time);
+    }
+
+    public static LTDescr textAlpha(UnityEngine.UI.Text text, float to, float time)
+    {
+        return TweenFloat(text.gameObject, () => text.color.a, a => { Color c = text.color; c.a = a; text.color = c; }, to, time);
+    }
+
+}

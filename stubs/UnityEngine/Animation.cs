@@ -1,0 +1,16 @@
+// Stand-in for Unity's UnityEngine.Animation (the legacy animation component): plays clips by name;
+// there are no clips to run here, so it keeps which one was asked for.
+namespace UnityEngine
+{
+    public class Animation : Behaviour
+    {
+        public AnimationClip clip { get; set; }
+        public bool playAutomatically { get; set; } = true;
+        public bool isPlaying { get { return currentClipName != null; } }
+        public string currentClipName { get; private set; }
+
+        public bool Play() { currentClipName = clip != null ? clip.name : null; return clip != null; }
+        public bool Play(string animation) { currentClipName = animation; return true; }
+        public void Stop() { currentClipName = null; }
+    }
+}

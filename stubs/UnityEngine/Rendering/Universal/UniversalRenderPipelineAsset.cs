@@ -1,0 +1,12 @@
+// Stand-in for Unity's UnityEngine.Rendering.Universal.UniversalRenderPipelineAsset: the URP settings
+// asset; its values are only held.
+namespace UnityEngine.Rendering.Universal
+{
+    public class UniversalRenderPipelineAsset : RenderPipelineAsset
+    {
+        public float renderScale { get; set; } = 1f;
+        public int msaaSampleCount { get; set; } = 1;
+        public bool supportsHDR { get; set; } = true;
+        public ScriptableRenderer scriptableRenderer { get; set; }
+    }
+}

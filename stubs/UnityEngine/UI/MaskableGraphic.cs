@@ -1,0 +1,8 @@
+// Stand-in for Unity's UnityEngine.UI.MaskableGraphic: a Graphic that a mask may clip; holds whether it can be.
+namespace UnityEngine.UI
+{
+    public abstract class MaskableGraphic : Graphic
+    {
+        public bool maskable { get; set; } = true;
+    }
+}

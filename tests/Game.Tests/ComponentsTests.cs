@@ -1,0 +1,101 @@
+using System;
+using System.Collections.Generic;
+using System.Reflection;
+using ElteVex.FlyText;
+using FaceAnim;
+using UnityEngine;
+using Xunit;
+
+// The engine-side components at src/ root driven through their own code, frames stepped by PlayerLoop.Step.
+[Collection("Frame")]
+public class ComponentsTests
+{
+    [Fact]
+    public void MoveTweenMovesTransformToTargetOverFramesAndCallsBackOnce()
+    {
+        var target = new GameObject("mover").transform;
+        target.position = Vector3.zero;
+        var tween = new CSMoveTween(target, new Vector3(4, 2, 0), 0.5f);
+        tween.SetTimeScale(true);
+        int completed = 0;
+        tween.SetComplete(_ => completed++);
+        tween.Play();
+
+        PlayerLoop.Step(0.25f);
+        Assert.True(target.position.x > 0f && target.position.x < 4f);
+        Assert.Equal(0, completed);
+
+        for (int i = 0; i < 4; i++) PlayerLoop.Step(0.25f);
+        Assert.Equal(new Vector3(4, 2, 0), target.position);
+        Assert.Equal(1, completed);
+    }
+
+    [Fact]
+    public void SimpleDecryptTwiceGivesBackTheInput()
+    {
+        byte[] input = { 0x89, 0x50, 0x4E, 0x47, 1, 2, 3, 250, 0 };
+        byte[] data = (byte[])input.Clone();
+
+        EncryptImageUtils.SimpleDecrypt(data, "k3y");
+        Assert.NotEqual(input, data);
+        EncryptImageUtils.SimpleDecrypt(data, "k3y");
+        Assert.Equal(input, data);
+    }
+
+    static CharacterInfo Glyph(char c, int width)
+    {
+        return new CharacterInfo { index = c, minX = 0, maxX = width, minY = 0, maxY = 10, glyphWidth = width, glyphHeight = 10 };
+    }
+
+    [Fact]
+    public void FlyTextBuilderPacksTheGlyphsOfANumberIntoTheMesh()
+    {
+        var fontMaterial = new Material((Shader)null);
+        var font = new Font("digits") { material = fontMaterial, characterInfo = new[] { Glyph('1', 6), Glyph('2', 8), Glyph('3', 8) } };
+
+        var camera = new GameObject("cam").AddComponent<Camera>();
+        camera.transform.position = new Vector3(0, 0, -10);
+        var root = new GameObject("flytext");
+        var manager = root.AddComponent<FlyTextManager>();
+        manager.font = font;
+        manager.hudSettings = new List<FlyTextSetting> { new FlyTextSetting() };
+        FlyTextBuilder.InitManager(root.transform, camera, camera);
+
+        FlyTextBuilder.AddCommonFlyText(manager, "312", 0, 0, 0, 0, 1, 0, 0.5f, 0);
+        PlayerLoop.Step(0.01f);
+
+        // Slot i + 1 holds glyph i of the font, so "312" packs the uv slots 3, 1, 2 into the first bytes.
+        Vector4[] charSet = fontMaterial.GetVectorArray("charSet");
+        Assert.NotNull(charSet);
+        Vector4 packed = Array.Find(charSet, v => v != Vector4.zero);
+        Assert.Equal(new byte[] { 3, 1, 2, 0 }, BitConverter.GetBytes(packed.x));
+        Assert.Equal(0f, packed.y);
+        Assert.Equal(0f, packed.z);
+    }
+
+    [Fact]
+    public void FaceAnimPlayerShowsTheFrameItsTimeSelects()
+    {
+        var first = new Texture2D(4, 4) { name = "first" };
+        var second = new Texture2D(4, 4) { name = "second" };
+        var part = new FacePartAnim();
+        part.frame_list.Add(new Frame { duration = 0.1f, tex = first, tile_x = 0, tile_y = 0 });
+        part.frame_list.Add(new Frame { duration = 0.1f, tex = second, tile_x = 1, tile_y = 1 });
+        var anim = ScriptableObject.CreateInstance<FaceAnimAsset>();
+        anim.part_anim_list.Add(part);
+        anim.is_loop = true;
+        anim.UpdateLength();
+
+        var player = new FaceAnimPlayer(new Texture2D(8, 8), new RenderTexture(8, 8, 0), anim, null, 0);
+        var material = (Material)typeof(FaceAnimPlayer).GetField("drawMaterial", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(player);
+        Assert.Same(first, material.mainTexture);
+
+        player.Update(0.15f);
+        Assert.Same(second, material.mainTexture);
+        Assert.Equal(new Vector2(0.5f, 0.5f), material.mainTextureOffset);
+
+        // A loop wraps: 0.15 + 0.1 is 0.05 into the next round, the first frame again.
+        player.Update(0.1f);
+        Assert.Same(first, material.mainTexture);
+    }
+}

@@ -1,0 +1,38 @@
+using System;
+using System.IO;
+using Xunit;
+
+// Runs the start as `dotnet run --project start` does: the scene, GameStart, lua/main.lua, frames until Done.
+[Collection("Frame")]
+public class StartTests
+{
+    [Fact]
+    public void StartRunsMainLuaThroughTheWraps()
+    {
+        var output = new StringWriter();
+        TextWriter console = Console.Out;
+        Console.SetOut(output);
+        int exitCode;
+        try
+        {
+            exitCode = Program.Main(new string[0]);
+        }
+        finally
+        {
+            Console.SetOut(console);
+        }
+        string printed = output.ToString();
+
+        Assert.True(exitCode == 0, printed);
+        // A C# object made by Lua through its wrap, written and read back.
+        Assert.Contains("VerticesAnimationAsset.New():\thero_1001\t24", printed);
+        // Instance methods of the game's context called from Lua, their results handed back.
+        Assert.Contains("GameContext:GetRemoteUrl():\tsound/bgm/3.mp3", printed);
+        Assert.Contains("GameContext scene objects found:\ttrue\ttrue\ttrue", printed);
+        // A C# exception in a wrap surfaces in Lua as an error with its message.
+        Assert.Contains("Spine.Skeleton.New(nil):\tfalse\t", printed);
+        Assert.Contains("data cannot be null", printed);
+        // Lua's Update stepped by the frames until the script set Done.
+        Assert.Contains("Update: 3 frames, 0.100 s", printed);
+    }
+}
