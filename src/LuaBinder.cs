@@ -10,9 +10,11 @@ public static class LuaBinder
 	{
 		L.BeginModule(null);
 			CSBattleDefineWrap.Register(L);
+			CSModelShaderManagerWrap.Register(L);
 			ColorCorrectionCurvesWrap.Register(L);
 			DelayLateUpdateWrap.Register(L);
 			DepthFogDataWrap.Register(L);
+			GaussianBlurWrap.Register(L);
 			GcloudVoiceComponentWrap.Register(L);
 			ItemSizeGroupWrap.Register(L);
 			LHorizontalScrollRectWrap.Register(L);
@@ -23,9 +25,12 @@ public static class LuaBinder
 			LoopListViewItemWrap.Register(L);
 			RadialBlurEffectWrap.Register(L);
 			RecordManagerWrap.Register(L);
+			SceneMirrorWrap.Register(L);
 			TWrap.Register(L);
 			TopEffectRenderObjectsSettingsWrap.Register(L);
 			TopEffectRenderPassWrap.Register(L);
+			UIDynamicImageWrap.Register(L);
+			UIDynamicRawImageWrap.Register(L);
 			VerticesAllAnimationAssetWrap.Register(L);
 			VerticesAnimationAssetWrap.Register(L);
 			L.BeginModule("DG");
@@ -42,6 +47,8 @@ public static class LuaBinder
 					Game_Logic_LoadTaskWrap.Register(L);
 					Game_Logic_LogWrap.Register(L);
 					Game_Logic_LuaHotswapCheckProcessorWrap.Register(L);
+					Game_Logic_WebRequestWrap.Register(L);
+					Game_Logic_WebSocketWrap.Register(L);
 				L.EndModule();
 			L.EndModule();
 			L.BeginModule("Mopsicus");
@@ -57,6 +64,8 @@ public static class LuaBinder
 					Spine_Unity_BlendModeMaterialsWrap.Register(L);
 					Spine_Unity_MeshGeneratorWrap.Register(L);
 					Spine_Unity_SkeletonDataAssetWrap.Register(L);
+					Spine_Unity_SpineAtlasAssetWrap.Register(L);
+					Spine_Unity_UpdateModeWrap.Register(L);
 					L.BeginModule("BlendModeMaterials");
 						Spine_Unity_BlendModeMaterials_ReplacementMaterialWrap.Register(L);
 					L.EndModule();

@@ -31,6 +31,8 @@ namespace Spine
         public float u, v, u2, v2;
         public float offsetX, offsetY;
         public int originalWidth, originalHeight;
+        public int OriginalWidth { get { return originalWidth; } }
+        public int OriginalHeight { get { return originalHeight; } }
         public int index = -1;
         public bool rotate;
 

@@ -12,5 +12,8 @@ namespace UnityEngine
         public bool Play() { currentClipName = clip != null ? clip.name : null; return clip != null; }
         public bool Play(string animation) { currentClipName = animation; return true; }
         public void Stop() { currentClipName = null; }
+
+        /// <summary>The clip of that name: here only the component's own clip can be one.</summary>
+        public AnimationClip GetClip(string name) { return clip != null && clip.name == name ? clip : null; }
     }
 }

@@ -16,6 +16,11 @@ namespace UnityEngine
 
         public void Play(string stateName, int layer, float normalizedTime) { currentStateName = stateName; }
 
+        /// <summary>The state hash last asked for by Play(int).</summary>
+        public int currentStateNameHash { get; private set; }
+
+        public void Play(int stateNameHash) { currentStateNameHash = stateNameHash; }
+
         public void CrossFadeInFixedTime(string stateName, float fixedTransitionDuration) { currentStateName = stateName; }
 
         public void CrossFade(string stateName, float normalizedTransitionDuration) { currentStateName = stateName; }

@@ -422,10 +422,10 @@ namespace Game.Bussiness
                     effectId = effectId,
                     callback = (obj) =>
                     {
-                        if (!obj.IsUnityNull())
+                        if (!BaseUtils.IsUnityNull(obj))
                         {
                             obj.transform.SetParentNormalizedPosition(topEffectNode, pos.x, pos.y, pos.z);
-                            obj.AddEffectSortingOrder(-30);
+                            UIUtils.AddEffectSortingOrder(obj, -30);
                             obj.SetActive(effectActive);
                         }
                     },

@@ -120,7 +120,7 @@ namespace Game.Bussiness
             };
 			var unitData = UnitData.data_unit_data[id];
 			// Bosses get a line from SetBossLine in place of the usual change line.
-			if (unitData.unit_category_type == BattleDefine.UnitCategoryType.boss)
+			if (unitData.unit_category_type == (int)BattleDefine.UnitCategoryType.boss)
 			{
 				List<int> originalLineList;
 				msg.lineId = battlePvpProxy.SetBossLine(groupIndex, 45, id, 0, out originalLineList);

@@ -292,7 +292,7 @@ namespace Game.Bussiness
             // Only the first level event in the range 82001 to 82999 is taken, and it always fills
             // slot 0.
             LevelInfo config = battleProxy.config;
-            for (int i = 0; i < config.event_list.Count; i++)
+            for (int i = 0; i < config.event_list.Length; i++)
             {
                 int eventId = config.event_list[i];
                 if (eventId > 82000 && eventId < 83000)

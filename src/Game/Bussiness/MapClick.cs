@@ -409,7 +409,7 @@ namespace Game.Bussiness
                 }
             }
 
-            if (gridAttr.addType == BattleDefine.GridAddType.place_hero || gridAttr.addType == BattleDefine.GridAddType.highland_hero)
+            if (gridAttr.addType == BattleDefine.GridAddType.block_role || gridAttr.addType == BattleDefine.GridAddType.highland_hero)
             {
                 // Mode 1 shows the hero view and attack range; mode 2 opens the fetter view, in
                 // debug builds only.
@@ -658,7 +658,7 @@ namespace Game.Bussiness
         /// </summary>
         public bool FilterPlaceType(BattleDefine.GridAddType addType)
         {
-            if (addType == BattleDefine.GridAddType.place_hero)
+            if (addType == BattleDefine.GridAddType.block_role)
             {
                 return false;
             }

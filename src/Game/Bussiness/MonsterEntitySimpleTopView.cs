@@ -149,17 +149,17 @@ namespace Game.Bussiness
             int offsetX = 0;
             switch (config.unit_category_type)
             {
-                case BattleDefine.UnitCategory.Normal:
+                case (int)BattleDefine.UnitCategoryType.small_monster:
                     scale = 1.2f;
                     ratio = 18;
                     offsetX = -20;
                     break;
-                case BattleDefine.UnitCategory.Elite:
+                case (int)BattleDefine.UnitCategoryType.elite:
                     scale = 1.2f;
                     ratio = 18;
                     offsetX = -20;
                     break;
-                case BattleDefine.UnitCategory.Boss:
+                case (int)BattleDefine.UnitCategoryType.boss:
                     scale = 1.6f;
                     ratio = 8;
                     offsetX = 2;
@@ -197,8 +197,8 @@ namespace Game.Bussiness
 
         public override void SetEnableBlood(bool flag)
         {
-            // Guild units ignore this, so their bar can't be disabled.
-            if (this.config.unit_category_type == BattleDefine.UnitCategory.Guild)
+            // Boss units (category 4) ignore this, as in MonsterEntityTopView, so their bar can't be disabled.
+            if (this.config.unit_category_type == (int)BattleDefine.UnitCategoryType.boss)
             {
                 return;
             }

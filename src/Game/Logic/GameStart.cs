@@ -20,6 +20,7 @@ namespace Game.Logic
             LuaState luaState = new LuaState();
             ctx.LuaState = luaState;
             LuaBinder.Bind(luaState);
+            DelegateFactoryWrapper.Register();
             luaState.DoFile("main.lua");
             luaUpdate = luaState.GetFunction("Update");
         }

@@ -12,5 +12,29 @@ namespace UnityEngine.UI
         public virtual bool raycastTarget { get; set; } = true;
         public virtual Texture mainTexture { get { return m_Material == null ? null : m_Material.mainTexture; } }
         public RectTransform rectTransform { get { return transform as RectTransform; } }
+
+        // The game's own Graphic reads and sets the opacity of its colour as alpha.
+        public float alpha { get { return color.a; } set { Color c = color; c.a = value; color = c; } }
+
+        /// <summary>True after a change until the canvas rebuilds the mesh (nothing rebuilds it here).</summary>
+        public bool isDirty { get; private set; }
+
+        public virtual void SetAllDirty() { isDirty = true; }
+
+        public virtual void SetVerticesDirty() { isDirty = true; }
+
+        /// <summary>Fills vh with the graphic's mesh: by default one quad over its rectangle in its colour.</summary>
+        protected virtual void OnPopulateMesh(VertexHelper vh)
+        {
+            vh.Clear();
+            Rect r = rectTransform != null ? rectTransform.rect : new Rect(0, 0, 0, 0);
+            Color32 c = color;
+            vh.AddVert(new Vector3(r.xMin, r.yMin), c, new Vector2(0, 0));
+            vh.AddVert(new Vector3(r.xMin, r.yMax), c, new Vector2(0, 1));
+            vh.AddVert(new Vector3(r.xMax, r.yMax), c, new Vector2(1, 1));
+            vh.AddVert(new Vector3(r.xMax, r.yMin), c, new Vector2(1, 0));
+            vh.AddTriangle(0, 1, 2);
+            vh.AddTriangle(2, 3, 0);
+        }
     }
 }

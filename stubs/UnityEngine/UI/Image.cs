@@ -5,6 +5,11 @@ namespace UnityEngine.UI
     {
         public Sprite sprite { get; set; }
 
+        float m_FillAmount = 1f;
+
+        /// <summary>How much of a filled image shows, 0..1.</summary>
+        public float fillAmount { get { return m_FillAmount; } set { m_FillAmount = Mathf.Clamp01(value); } }
+
         // The game's own Image also keeps the keys its sprite was loaded by and, by name, the sprites of
         // that atlas it has shown.
         readonly System.Collections.Generic.Dictionary<string, Sprite> m_MultipleSprites = new System.Collections.Generic.Dictionary<string, Sprite>();

@@ -4,5 +4,8 @@ namespace UnityEngine.UI
     public abstract class MaskableGraphic : Graphic
     {
         public bool maskable { get; set; } = true;
+
+        // The game's own UI graphics (Image, Text) can be shown greyed out; the flag is held.
+        public bool grey { get; set; }
     }
 }

@@ -3,5 +3,6 @@ namespace UnityEngine.UI
 {
     public class Selectable : UnityEngine.EventSystems.UIBehaviour
     {
+        public bool interactable { get; set; } = true;
     }
 }
