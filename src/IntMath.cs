@@ -18,7 +18,7 @@ public static class IntMath
         return a / b;
     }
 
-    public static int DivideFloor(int a, int b)
+    public static int DivideFloor(this int a, int b)
     {
         int q = a / b;
         if ((a % b != 0) && ((a < 0) != (b < 0))) q--;

@@ -190,6 +190,24 @@ public class VInt3
         return result;
     }
 
+    /// <summary>
+    /// Takes this vector as an offset in a local frame (x right, y up, z forward) that looks along
+    /// forward and stands at origin, and returns the world position as a new vector.
+    /// </summary>
+    public VInt3 Transform(VInt3 forward, VInt3 origin)
+    {
+        VInt3 f = new VInt3(forward).Normalize();
+        VInt3 r = Cross(up, f).Normalize();
+        VInt3 u = Cross(f, r).Normalize();
+        VInt3 result = new VInt3(
+            origin.x + (int)IntMath.Divide((long)r.x * x + (long)u.x * y + (long)f.x * z, Precision),
+            origin.y + (int)IntMath.Divide((long)r.y * x + (long)u.y * y + (long)f.y * z, Precision),
+            origin.z + (int)IntMath.Divide((long)r.z * x + (long)u.z * y + (long)f.z * z, Precision));
+        Push(r);
+        Push(u);
+        return result;
+    }
+
     public static VInt3 Add(VInt3 a, VInt3 b, VInt3 result)
     {
         result.x = a.x + b.x;

@@ -99,11 +99,11 @@ namespace Game.Bussiness
                         {
                             continue;
                         }
-                        if (way == (int)BattleHeroSpecialAttributeCtrl.AttrWay.ChangeAngelValue)
+                        if (way == (int)BattleHeroSpecialAttributeCtrl.HandlesEnum.ChangeAngelValue)
                         {
                             (buff as AttrChangeBuff).ChangeAngelValue(value);
                         }
-                        else if (way == (int)BattleHeroSpecialAttributeCtrl.AttrWay.change_boss_angel_extra_value)
+                        else if (way == (int)BattleHeroSpecialAttributeCtrl.HandlesEnum.change_boss_angel_extra_value)
                         {
                             (buff as AttrChangeBuff).ChangeAngelExtraValue(value);
                         }

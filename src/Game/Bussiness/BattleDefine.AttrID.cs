@@ -4,7 +4,7 @@ namespace Game.Bussiness
     {
         /// <summary>
         /// Echo attribute ids (ScBaseAttr.name) that BattleLiveHeroDataCtrl maps to strategy
-        /// attributes and per-mil fix rates.
+        /// attributes and per-mil fix rates. Declared in the order BattleLiveHeroDataCtrl lists them.
         /// </summary>
         public static class AttrID
         {
@@ -19,19 +19,20 @@ namespace Game.Bussiness
             public const int BOSS_DMG_INCREASE = 4136;
             public const int ATK_FULL_HP_CRIT = 4165;
             // The tree holds no ids for these; values must be matched to the config tables' ids.
-            public const int BATTLE_BAIT_PASS_ATK = 0;
-            public const int PVP_CROSS_HERO_DMG_DECREASE = 1;
-            public const int PVP_ARENA_HERO_DMG_DECREASE = 2;
-            public const int ARMOR = 3;
-            public const int MAGIC_ARMOR = 4;
-            public const int TENACITY = 5;
-            public const int HALO = 6;
-            public const int HP_RECOVER = 7;
-            public const int ATK_MICES_CLIP_HP = 8;
-            public const int BREAK_SMASH_OPP_MAX_HP = 9;
-            public const int BALDES_STAGE_COIN = 10;
-            public const int MAX_HP_COUNT_SHORTEN = 11;
-            public const int BALDES_STAGE_HP = 12;
+            // (Each takes its place in the declaration order, so none is 0.)
+            public const int BATTLE_BAIT_PASS_ATK = 4;
+            public const int PVP_CROSS_HERO_DMG_DECREASE = 7;
+            public const int PVP_ARENA_HERO_DMG_DECREASE = 8;
+            public const int ARMOR = 9;
+            public const int MAGIC_ARMOR = 10;
+            public const int TENACITY = 11;
+            public const int HALO = 12;
+            public const int HP_RECOVER = 13;
+            public const int ATK_MICES_CLIP_HP = 14;
+            public const int BREAK_SMASH_OPP_MAX_HP = 15;
+            public const int BALDES_STAGE_COIN = 16;
+            public const int MAX_HP_COUNT_SHORTEN = 17;
+            public const int BALDES_STAGE_HP = 18;
         }
     }
 }

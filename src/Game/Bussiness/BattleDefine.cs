@@ -398,6 +398,7 @@ namespace Game.Bussiness
             public const int MAX_COUNT = 136;
         }
 
+        public const int DEF_SCALE = 1000; // per-mille scale: BuffValueCal.PctValue takes "数值" as a per-mille value
         //==动作===============
         public class Anim
         {
@@ -644,6 +645,7 @@ namespace Game.Bussiness
         /// </summary>
         public class Attr
         {
+            public const int per_mil_hp = 0, per_mil_sheild = 1, no_atk = 2; // Echo/gem attribute ids. The tree holds no ids for these; values must be matched to the config tables' ids.
 
             /// <summary>
             /// Ids are not contiguous; 6 and 20 are skipped, and ids must match the keys in KvData.
@@ -1315,6 +1317,7 @@ namespace Game.Bussiness
             fire = 10,
             fireCrit = 11,
             killNumber = 12,
+            common, // The tree holds no ids for these; values must be matched to the config tables' ids.
         }
 
         public enum HeroDmgType

@@ -1566,7 +1566,7 @@ namespace Game.Bussiness
                 if (BaseUtils.IsWindowsPlayer())
                 {
                     RecordManager.GetInstance().RemoveRecording();
-                    RecordManager.GetInstance().AddCamera(BattleDefine.entityCamera);
+                    RecordManager.GetInstance().AddCamera(new[] { BattleDefine.entityCamera });
                     RecordManager.GetInstance().StartRecording();
                 }
             };

@@ -111,7 +111,7 @@ namespace Game.Bussiness
             int zOffset = ConfigUtils.GetParamInt(entityData.skill.GetBaseConfig().extra_param, "偏移Z");
 			if (zOffset != 0)
 			{
-				targetPos = targetPos.Copytab();
+				targetPos = CloneUtils.Copytab(targetPos);
 				targetPos.z += zOffset;
 			}
 
@@ -491,7 +491,7 @@ namespace Game.Bussiness
 				levitateFinalSpeed = (int)GetBaseAttr(BattleDefine.Attr.move_speed);
 				isLevitate = true;
 
-				VInt3 tmpTargetPos = pos.Copytab();
+				VInt3 tmpTargetPos = CloneUtils.Copytab(pos);
 				tmpTargetPos.z += levitateDistance;
 				InitAttr("base_move_speed", levitateSpeed);
 				// Mode 8 first rises by levitateDistance at levitateSpeed. OnMoveComplete then
@@ -1529,7 +1529,7 @@ namespace Game.Bussiness
 			{
 				if (entityData.skill.skillId == 12803)
 				{
-					entityData.skill.SetBeginPos(currentEntityData.targetPos.Copytab());
+					entityData.skill.SetBeginPos(CloneUtils.Copytab(currentEntityData.targetPos));
 				}
 				VInt3 tmpTargetPos = entityData.targetPos;
 				if (entityData.skill.skillId == 40300)
@@ -2005,7 +2005,7 @@ namespace Game.Bussiness
 					if (aryEntityId.Count > 0)
 					{
 						tmpSkill.SetCanRel(true);
-						tmpSkill.SetBeginPos(targetEntity.GetHeadPos().Copytab());
+						tmpSkill.SetBeginPos(CloneUtils.Copytab(targetEntity.GetHeadPos()));
 						tmpSkill.SetDeriveEntity(this);
 						tmpSkill.Release(aryEntityId, null);
 						((BattleNpcEntity) targetEntity).venomLastDevourFrame = BattleDefine.logicFrame;

@@ -111,7 +111,7 @@ namespace Game.Bussiness
                 round = battlePvpProxy.round,
                 gateId = battlePvpProxy.curGateId,
                 // 特别注意，这里生成怪物的路线消息时，后续有各种变化
-                lineId = battlePvpProxy.GetChangeLine(groupIndex), 
+                lineId = battlePvpProxy.GetChangeLine(groupIndex, 4), // line 4, as BattleFrameActionCtrl.ManualCreateMonster
                 // 怪物索引还要考虑回合中炸弹怪
                 gridIndex = 1,
                 // 生成只是可能会用到关卡传送，因此不需要传送特效

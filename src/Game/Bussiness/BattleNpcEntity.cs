@@ -2536,9 +2536,9 @@ namespace Game.Bussiness
 			SortSkills();
 
 			//寻敌AI
-			if (GetAI(AiDefine.AIType.findEntity) == null)
+			if (GetAI((int)AIDefine.NameToId.findEntity) == null)
 			{
-				AIBase.Create(AiDefine.AIType.findEntity, this);
+				AIBase.Create(AIDefine.NameToId.findEntity, this);
 			}
 
 			isAddAtkRampart = true;

@@ -906,7 +906,7 @@ namespace Game.Bussiness
                 {
                     int poisonEntityId = ConfigUtils.GetParamInt(param, "entityId");
                     BattleBaseEntity entity = battleEntityProxy.GetEntity(poisonEntityId);
-                    if (entity.IsHero() && ((BattleHeroEntity)entity).GetConfigData().career == (int)HeroCareer.poisoner)
+                    if (entity.IsHero() && ((BattleHeroEntity)entity).GetConfigData().career == (int)HeroEnum.Career.warlock)
                     {
                         Dictionary<string, object> dicEchoData = battleHeroEchoAttributeCtrl.GetPoisonOver(entity.entityData.groupIndex);
                         if (dicEchoData != null)

@@ -69,7 +69,7 @@ namespace Game.Bussiness
                 // runs.
                 var fieldHeroNum = curHeroElement.heroCount;
                 var heroList = FindHeroEntityPool.Get();
-                battleEntityProxy.GetHeroListByGroupIndex(groupIndex, heroList, includeSummon: true);
+                battleEntityProxy.GetHeroListByGroupIndex(groupIndex, heroList, needVirtualHero: true);
                 var supportCfg = battleHeroEchoAttributeCtrl.GetSupportToGodzilla(groupIndex);
                 int num2 = 0;
                 // Support heroes count as extra heroes, up to the configured limit.
@@ -329,7 +329,7 @@ namespace Game.Bussiness
                         addNum = newNum;
                     }
                     var fieldHeroList = FindHeroEntityPool.Get();
-                    battleEntityProxy.GetHeroListByGroupIndex(groupIndex, fieldHeroList, includeSummon: true);
+                    battleEntityProxy.GetHeroListByGroupIndex(groupIndex, fieldHeroList, needVirtualHero: true);
                     foreach (var hero in fieldHeroList)
                     {
                         // The hero that triggered the event is skipped here and given the full

@@ -125,7 +125,7 @@ namespace Game.Bussiness
             if (bindEntity.IsState(BattleDefine.EntityState.rel_skill) && !ConfigUtils.ExistsParam(configParam, "不打断技能"))
             {
                 int stateSkillId = bindEntity.GetStateInt(BattleDefine.EntityState.rel_skill);
-                BattleSkillBase skill = bindEntity.GetSkillById(stateSkillId);
+                GeometryEntitySkill skill = bindEntity.GetSkillById(stateSkillId);
                 skill.RelBreak();
             }
 

@@ -22,7 +22,7 @@ namespace Game.Bussiness
             foreach (var entity in monsterList)
             {
                 bool _isDie = entity.IsState(BattleDefine.EntityState.die);
-                if (entity.GetConfigData().unit_category_type != (int)BattleDefine.UnitType.boss && !_isDie)
+                if (entity.GetConfigData().unit_category_type != (int)BattleDefine.UnitCategoryType.boss && !_isDie)
                 {
                     // The level factors are fixed here rather than read from config. The copy
                     // keeps the source's step, level and monster skill level.

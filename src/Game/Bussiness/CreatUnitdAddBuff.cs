@@ -23,7 +23,7 @@ namespace Game.Bussiness
 			BattleEventCreateUnitCallParam param = (BattleEventCreateUnitCallParam)_param;
 			BattleBaseEntity entity = BuffBase.battleEntityProxy.GetEntity(param.id);
 			// The cast assumes created units are NPC entities whenever the BOSS filter is set.
-			if (GetString("怪物类型") == "BOSS" && ((BattleNpcEntity)entity).GetEntityData().config.unit_category_type != (int)BattleDefine.EntityUnitType.BOSS)
+			if (GetString("怪物类型") == "BOSS" && ((BattleNpcEntity)entity).GetEntityData().config.unit_category_type != (int)BattleDefine.UnitCategoryType.boss)
 			{
 				return 0L;
 			}

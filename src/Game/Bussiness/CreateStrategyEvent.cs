@@ -145,7 +145,7 @@ namespace Game.Bussiness
                 }
             }
 
-            var entity = battleCtrl.CreateStrategy<BattleStrategyEntity>(baseId, grid, group: group);
+            var entity = battleCtrl.CreateStrategy<BattleStrategyEntity>(baseId, grid, null, null, group);
             // After creation the entity's group is set to enemy no matter which group placed it.
             entity.entityData.group = BattleDefine.EntityGroup.enemy;
             if (isBarrier)

@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using Game.BussinessData;
 using static Game.BussinessData.DT;
 using UnityEngine;

@@ -95,10 +95,10 @@ namespace Game.Bussiness
                         // Removes the move AI, forbids movement and plays the stand animation;
                         // nothing in this class undoes it.
                         case "停止":
-                            var ia = entity.GetAI(BattleDefine.DEF_AI_MOVE);
+                            var ia = entity.GetAI((int)AIDefine.NameToId.MoveAutoAi);
                             ia?.SetRemove(true);
                             entity.SetCanMove(false);
-                            entity.PlayAnim(BattleDefine.ACTION_STAND, 0);
+                            entity.PlayAnim(BattleDefine.Anim.stand, 0);
 
                             break;
                     }

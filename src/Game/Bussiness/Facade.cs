@@ -1551,7 +1551,7 @@ namespace Game.Bussiness {
         /// signature. A caller whose arguments differ in order or type reaches another overload, or
         /// none.
         /// </summary>
-        public void NotifyEvent(string eventName, BattleDefine.FlyingText arg1, BattleBaseEntity arg2, BattleDefine.FlyingTextScale arg3, long arg4, int arg5, BattleDefine.DmgShow arg6, int arg7)
+        public void NotifyEvent(string eventName, BattleDefine.FlyingText arg1, BattleBaseEntity arg2, BattleDefine.FlyingTextScale arg3 = BattleDefine.FlyingTextScale.normal, long arg4 = 0, int arg5 = 0, BattleDefine.DmgShow arg6 = BattleDefine.DmgShow.phy, int arg7 = 0)
         {
             Delegate d;
             if (events.TryGetValue(eventName, out d))

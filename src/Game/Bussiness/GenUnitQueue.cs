@@ -1279,7 +1279,7 @@ namespace Game.Bussiness
         private void AddPingPongUnit(int atkEntityId, BattleNpcEntity oldEntity, int groupIndex, int posY, float pvpHpFix, int pingPongCount)
         {
             MonsterEntityData oldEntityData = oldEntity.GetEntityData();
-            if (oldEntityData.config.unit_category_type == (int)BattleDefine.UnitCategoryType.normal)
+            if (oldEntityData.config.unit_category_type == (int)BattleDefine.UnitCategoryType.small_monster)
             {
                 return;
             }

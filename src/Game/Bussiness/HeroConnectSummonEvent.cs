@@ -456,7 +456,7 @@ namespace Game.Bussiness
                 // Only fixed-add special attributes count toward the per-hero bonus.
                 foreach (var data in attr.baseData.spec_attr)
                 {
-                    if (data.way == BattleDefine.AddAttrValueWayType.fixAdd)
+                    if (data.way == (int)BattleHeroSpecialAttributeCtrl.HandlesEnum.fixAdd)
                         attrValue += data.value;
                 }
             }

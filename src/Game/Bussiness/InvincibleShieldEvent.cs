@@ -58,7 +58,7 @@ namespace Game.Bussiness
                 //城墙概率无敌
                 if (str == "城墙概率无敌")
                 {
-                    attrType = (int)BattleDefine.Attr.rampart_prob_invincible;
+                    attrType = 4154; // rampart_prob_invincible, the id SetSpecArgEvent gives "城墙概率无敌"
                 }
 
                 if (attrType != 0)
@@ -414,7 +414,7 @@ namespace Game.Bussiness
             if (soundId != 0 && battlePvpProxy.IsPlaySound(groupIndex, soundId) && player == 0) //出现播放音效
             {
                 isLoop = true;
-                player = CSSoundManager.Instance.PlaySkill(soundId, isLooping: isLoop);
+                player = CSSoundManager.Instance.PlaySkill(soundId, isLoop: isLoop);
             }
         }
 

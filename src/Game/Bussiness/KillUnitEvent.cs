@@ -80,7 +80,7 @@ namespace Game.Bussiness
 					{
 						var numStr = "+" + num.ToString();
 						effect.transform.SetTextMesh( "texiao/TextMesh", numStr);
-					});
+					}, null);
 					seffect.Play(pos, 910123);
 					EffectManager.Instance.AddHostingEffect(seffect);
 					// Reports energy gains as earnings when this event belongs to a rogue bonus.

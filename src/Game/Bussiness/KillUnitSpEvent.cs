@@ -1,6 +1,7 @@
 using Game.BussinessData;
 using Game.Bussiness;
 using static Game.BussinessData.DT;
+using static Game.BussinessData.TowerData;
 using System.Collections.Generic;
 using Game.Logic;
 

@@ -488,7 +488,7 @@ namespace Game.Bussiness
                 return;
             }
             //选择飞机不算入使用数量
-            if(rogue.tag != (int)HeroEnum.RogueTag.plane && type != (int)OpRogueType.remore_rogue)
+            if(rogue.tag != (int)BattleDefine.RogueTag.plane && type != (int)BattleDefine.UseRogueType.remore_rogue)
             {
                 int groupRogueCount = dicGroupIndexRogueCount[groupIndex];
                 dicGroupIndexRogueCount[groupIndex] = groupRogueCount + 1;

@@ -286,7 +286,7 @@ namespace Game.Bussiness
                     for (int i = parentEntity.entityData.specialAttr.Count - 1; i >= 0; i--)
                     {
                         ScSpecAttr attrConfig = parentEntity.entityData.specialAttr[i];
-                        if (attrConfig.way == (int)BattleDefine.SpecialEffWay.Passive)
+                        if (attrConfig.way == (int)BattleHeroSpecialAttributeCtrl.HandlesEnum.Passive)
                         {
                             object nextData;
                             if (attrConfig.dicArgs.TryGetValue("passiveParam", out nextData))

@@ -436,7 +436,7 @@ namespace Game.Bussiness
             // This id alone gets an extra mesh-generator setting.
             if (spineId == 302400)
             {
-                CustomUnityUtils.SetSpineSetting(skeletonAnimation.MeshGenerator);
+                CustomUnityUtils.SetSpineSetting(skeletonAnimation.MeshGenerator, false, 0, false);
             }
             SetHeroDefaultEquip();   //默认设置、恢复装备      
             SetHeroDefaultSkinsInfo();

@@ -79,7 +79,7 @@ namespace Game.Bussiness
             if (src.entityData.entityType != EntityType.hero && !AIBase.HasRelSkillAi(src))
             {
                 // Non-hero casters need a skill AI so the armed skill can actually be cast.
-                AIBase.Create((int)AiType.SKILL, src);
+                AIBase.Create((int)AIDefine.NameToId.FloorPveUnitAi, src); // the "放技能" (cast skill) AI
             }
 
 

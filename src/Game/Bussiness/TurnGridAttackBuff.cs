@@ -1,6 +1,7 @@
 namespace Game.Bussiness
 {
     using System.Collections.Generic;
+    using Game.Logic;
 
     //自动锁定一线格子攻击
     public class TurnGridAttackBuff : BuffBase

@@ -226,7 +226,7 @@ namespace Game.Bussiness
                 #endregion
 
                 cloneEntityData.entityType = entityData.entityType;
-                cloneEntityData.isFly = (sbyte)entityData.isFly;
+                cloneEntityData.isFly = entityData.isFly;
                 // This overwrites the level chosen just above with the source's own level again.
                 // Only gateId keeps the week-challenge value.
                 cloneEntityData.lev = (int)entityData.lev;

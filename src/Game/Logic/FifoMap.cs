@@ -134,6 +134,12 @@ namespace Game.Logic
             return true;
         }
 
+        /// <summary>Gives key this value in place when present, else adds it as the newest entry.</summary>
+        public void Update(K key, V value)
+        {
+            PushBack(key, value);
+        }
+
         public void Clear()
         {
             list.Clear();

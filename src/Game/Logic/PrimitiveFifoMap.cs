@@ -103,6 +103,26 @@ namespace Game.Logic
             return true;
         }
 
+        /// <summary>The values, newest first.</summary>
+        public List<V> ToReverseArray()
+        {
+            List<V> result = new List<V>(list.Count);
+            for (LinkedListNode<Node> node = list.Last; node != null; node = node.Previous)
+            {
+                result.Add(node.Value.Value);
+            }
+            return result;
+        }
+
+        /// <summary>Calls action on each value, newest first.</summary>
+        public void ReverseForeach(System.Action<V> action)
+        {
+            for (LinkedListNode<Node> node = list.Last; node != null; node = node.Previous)
+            {
+                action(node.Value.Value);
+            }
+        }
+
         public void Clear()
         {
             list.Clear();

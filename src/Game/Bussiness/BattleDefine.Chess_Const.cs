@@ -1,0 +1,12 @@
+namespace Game.Bussiness
+{
+    public partial class BattleDefine
+    {
+        /// <summary>Keys of DT.BattleData.data_chess_const.</summary>
+        // The tree holds no ids for these; values must be matched to the config tables' ids.
+        public enum Chess_Const
+        {
+            ClearBroodWindLvUp,
+        }
+    }
+}

@@ -1,0 +1,12 @@
+namespace Game.Bussiness
+{
+    public partial class BattleDefine
+    {
+        /// <summary>Hero professions used as careers in cross-server PvP.</summary>
+        // The tree holds no ids for these; values must be matched to the config tables' ids.
+        public enum HeroProfession
+        {
+            Forwards,
+        }
+    }
+}
