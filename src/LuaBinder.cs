@@ -17,10 +17,12 @@ public static class LuaBinder
 			GaussianBlurWrap.Register(L);
 			GcloudVoiceComponentWrap.Register(L);
 			ItemSizeGroupWrap.Register(L);
+			JsonTableConverterWrap.Register(L);
 			LHorizontalScrollRectWrap.Register(L);
 			LightingFogDataWrap.Register(L);
 			LightingMapDataWrap.Register(L);
 			LightingRendererDataWrap.Register(L);
+			LogicUtilsWrap.Register(L);
 			LoopListViewInitParamWrap.Register(L);
 			LoopListViewItemWrap.Register(L);
 			RadialBlurEffectWrap.Register(L);
@@ -29,6 +31,7 @@ public static class LuaBinder
 			TWrap.Register(L);
 			TopEffectRenderObjectsSettingsWrap.Register(L);
 			TopEffectRenderPassWrap.Register(L);
+			TransitionButtonWrap.Register(L);
 			UIDynamicImageWrap.Register(L);
 			UIDynamicRawImageWrap.Register(L);
 			VerticesAllAnimationAssetWrap.Register(L);
@@ -42,6 +45,9 @@ public static class LuaBinder
 				L.EndModule();
 			L.EndModule();
 			L.BeginModule("Game");
+				L.BeginModule("Bussiness");
+					Game_Bussiness_CSSoundManagerWrap.Register(L);
+				L.EndModule();
 				L.BeginModule("Logic");
 					Game_Logic_GameContextWrap.Register(L);
 					Game_Logic_LoadTaskWrap.Register(L);
@@ -49,6 +55,12 @@ public static class LuaBinder
 					Game_Logic_LuaHotswapCheckProcessorWrap.Register(L);
 					Game_Logic_WebRequestWrap.Register(L);
 					Game_Logic_WebSocketWrap.Register(L);
+				L.EndModule();
+			L.EndModule();
+			L.BeginModule("JetBrains");
+				L.BeginModule("Annotations");
+					JetBrains_Annotations_ImplicitUseKindFlagsWrap.Register(L);
+					JetBrains_Annotations_ImplicitUseTargetFlagsWrap.Register(L);
 				L.EndModule();
 			L.EndModule();
 			L.BeginModule("Mopsicus");
