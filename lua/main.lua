@@ -4,6 +4,9 @@
 
 print("main.lua: running")
 
+-- The game's globals the battle module reads when the start initializes it.
+require "host"
+
 -- A C# object made through its wrap: fields written from Lua, read back from the C# side.
 local asset = VerticesAnimationAsset.New()
 asset._TargetName = "hero_1001"
@@ -29,6 +32,12 @@ function Update(deltaTime, unscaledDeltaTime)
     if Done then return end
     frames = frames + 1
     elapsed = elapsed + deltaTime
+    if frames == 1 then
+        -- The start initialized the battle entrance after this script ran; its getters answer now.
+        local battle = CSBattleEntrance.Instance
+        print("CSBattleEntrance.Instance:", battle.isBattleInitializeFinish, battle:IsRunning(),
+            battle:GetLoadingProgressIsComplete(), battle:HasBattleDefineVar("logicFrame"), battle:GetBattleDefineInt("logicFrame"))
+    end
     if frames == 3 then
         print(string.format("Update: %d frames, %.3f s", frames, elapsed))
         Done = true

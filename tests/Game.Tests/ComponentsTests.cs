@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Reflection;
 using ElteVex.FlyText;
 using FaceAnim;
+using Game.Bussiness;
 using UnityEngine;
 using Xunit;
 
@@ -97,5 +98,30 @@ public class ComponentsTests
         // A loop wraps: 0.15 + 0.1 is 0.05 into the next round, the first frame again.
         player.Update(0.1f);
         Assert.Same(first, material.mainTexture);
+    }
+
+    [Fact]
+    public void EmptyObjectPoolHandsBackAReleasedObjectFromTheNextFrameOn()
+    {
+        var nodes = BattleDefine.emptyEffectNode;
+        BattleDefine.emptyEffectNode = new Transform[5];
+        for (int i = 0; i < 5; i++) BattleDefine.emptyEffectNode[i] = new GameObject("empty_effect_node" + (i + 1)).transform;
+        try
+        {
+            GameObject made = BattleUtils.GetEmptyObject(out _);
+            BattleUtils.PushBound("empty_object", made);
+
+            // Not in the frame it was released in: a new one is made then.
+            GameObject sameFrame = BattleUtils.GetEmptyObject(out _);
+            Assert.NotSame(made, sameFrame);
+
+            PlayerLoop.Step(0.01f);
+            Assert.Same(made, BattleUtils.GetEmptyObject(out _));
+        }
+        finally
+        {
+            FastEmptyPool.Instance.ClearAll();
+            BattleDefine.emptyEffectNode = nodes;
+        }
     }
 }

@@ -165,5 +165,28 @@ namespace Game.Tests
             Assert.Equal("900150983cd24fb0d6963f7d28e17f72", r[3]);
             Assert.Equal(false, r[4]);
         }
+
+        [Fact]
+        public void BattleEntranceFromLuaThroughBinder()
+        {
+            using var state = new LuaState();
+            LuaBinder.Bind(state);
+            int before = Game.Bussiness.BattleDefine.HeroDetailsMode;
+            try
+            {
+                object[] r = state.DoString(@"
+                    local battle = CSBattleEntrance.Instance
+                    battle:SetBattleDefineInt('HeroDetailsMode', 7)
+                    return battle:HasBattleDefineVar('HeroDetailsMode'), battle:HasBattleDefineVar('noSuchVar'),
+                        battle:GetBattleDefineInt('HeroDetailsMode'), battle");
+                Assert.Equal(new object[] { true, false, 7.0 }, new object[] { r[0], r[1], Convert.ToDouble(r[2]) });
+                Assert.Same(CSBattleEntrance.Instance, r[3]);
+                Assert.Equal(7, Game.Bussiness.BattleDefine.HeroDetailsMode);
+            }
+            finally
+            {
+                Game.Bussiness.BattleDefine.HeroDetailsMode = before;
+            }
+        }
     }
 }

@@ -2,7 +2,8 @@ using System;
 using System.IO;
 using Xunit;
 
-// Runs the start as `dotnet run --project start` does: the scene, GameStart, lua/main.lua, frames until Done.
+// Runs the start as `dotnet run --project start` does: the scene, GameStart, lua/main.lua, the battle entrance
+// initialized, frames until Done.
 [Collection("Frame")]
 public class StartTests
 {
@@ -32,6 +33,9 @@ public class StartTests
         // A C# exception in a wrap surfaces in Lua as an error with its message.
         Assert.Contains("Spine.Skeleton.New(nil):\tfalse\t", printed);
         Assert.Contains("data cannot be null", printed);
+        // The start initialized the battle entrance against the Lua side in lua/host.lua, and Lua reads it back.
+        Assert.True(CSBattleEntrance.Instance.isBattleInitializeFinish);
+        Assert.Contains("CSBattleEntrance.Instance:\ttrue\tfalse\tfalse\ttrue\t0", printed);
         // Lua's Update stepped by the frames until the script set Done.
         Assert.Contains("Update: 3 frames, 0.100 s", printed);
     }

@@ -25,8 +25,8 @@ namespace Game.Bussiness
 
         protected override void OnStart()
         {
-            // Only the index is reset; successCount carries over between runs.
             index = 0;
+            successCount = 0;
             var input = GetInput();
             skillTreeNodeParams = input.skill.GetSkillTreeNodeParams();
             hybirdNum = GetInt("hybirdNum");

@@ -597,8 +597,6 @@ namespace Game.Bussiness
             var bb = battleChessProxy.GetHeroAttr(b.entityData.id);
             var aLev = ab.step;
             var bLev = bb.step;
-            // The level tie returns Equal, while the lower-level case returns False. These map to
-            // different ints in ReturnSortResult.
             if (aLev > bLev) return SortResult.True;
             if (aLev < bLev) return SortResult.False;
             return SortResult.Equal;
@@ -724,12 +722,12 @@ namespace Game.Bussiness
         }
 
         /// <summary>
-        /// Only False gives -1 (a before b); True and Equal both give 1. No pair is ever reported
+        /// Only True gives -1 (a before b); False and Equal both give 1. No pair is ever reported
         /// as equal to List.Sort.
         /// </summary>
         public static int ReturnSortResult(SortResult flag, BattleBaseEntity a, BattleBaseEntity b)
         {
-            if (flag == SortResult.False)
+            if (flag == SortResult.True)
                 return -1;
             return 1;
         }

@@ -135,9 +135,8 @@ namespace Game.BussinessData
             {
                 if (battleData == null)
                 {
-                    // data_get_summon is given a new, empty dictionary before
-                    // ReadBattleSummonDataAndParse runs. That method only updates keys already
-                    // present.
+                    // data_get_summon is given a new, empty dictionary that
+                    // ReadBattleSummonDataAndParse fills from the Lua row text.
                     battleData = ReadJsonAndParse<BattleData>();
                     battleData.data_get_summon = new Dictionary<int, BattleSummonInfo>();
                     ReadBattleSummonDataAndParse("BattleData", battleData.data_get_summon);
@@ -1592,8 +1591,7 @@ namespace Game.BussinessData
         }
 
         /// <summary>
-        /// Only fills BattleSummonInfo entries that already exist under key. Rows with an unknown
-        /// key are skipped.
+        /// Fills the BattleSummonInfo under each row's key, adding it when the key is new.
         /// </summary>
         private static void ReadBattleSummonDataAndParse(string luaTableName, Dictionary<int, BattleSummonInfo> dataGetSummon)
         {
@@ -1625,7 +1623,7 @@ namespace Game.BussinessData
                 int pve_sp_drop_rate = Convert.ToInt32(strArray2[num]);
 
                 BattleSummonInfo battleSummonInfo = null;
-                if (!dataGetSummon.TryGetValue(key, out battleSummonInfo)) continue;
+                if (!dataGetSummon.TryGetValue(key, out battleSummonInfo)) dataGetSummon[key] = battleSummonInfo = new BattleSummonInfo();
                 battleSummonInfo.base_id = base_id;
                 battleSummonInfo.lev = lev;
                 battleSummonInfo.pvp_factor = pvp_factor;

@@ -6,8 +6,9 @@ namespace Game.Logic
     /// <summary>
     /// The first scene's one behaviour, on the GameObject "GameStart": takes the scene's canvas
     /// container and cameras into GameContext, creates the Lua state and keeps it there, registers
-    /// the wraps and runs the entry script main.lua. Each frame it steps TimerManager and calls the
-    /// script's global Update(deltaTime, unscaledDeltaTime) when the script defines one.
+    /// the wraps, runs the entry script main.lua and initializes CSBattleEntrance. Each frame it steps
+    /// TimerManager and calls the script's global Update(deltaTime, unscaledDeltaTime) when the
+    /// script defines one.
     /// </summary>
     public class GameStart : MonoBehaviour
     {
@@ -22,6 +23,7 @@ namespace Game.Logic
             LuaBinder.Bind(luaState);
             DelegateFactoryWrapper.Register();
             luaState.DoFile("main.lua");
+            CSBattleEntrance.Instance.Initialize();
             luaUpdate = luaState.GetFunction("Update");
         }
 
