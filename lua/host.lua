@@ -108,7 +108,7 @@ LuaTableConverter = {
         -- The table as a JSON object of its sub-tables, each an object of rows by key.
         GetTableJsonFromLua = function(self, tableName)
             local parts = {}
-            for name, rows in pairs(configTables[tableName]) do
+            for name, rows in pairs(configTables[tableName] or {}) do
                 parts[#parts + 1] = toJson(name) .. ":" .. toJson(rows, true)
             end
             return "{" .. table.concat(parts, ",") .. "}"
@@ -116,7 +116,7 @@ LuaTableConverter = {
         -- The rows of one sub-table, one a line: key|field|field...
         GetTableStringFromLua = function(self, tableName, subTableName)
             local lines = {}
-            for key, row in pairs(configTables[tableName][subTableName] or {}) do
+            for key, row in pairs((configTables[tableName] or {})[subTableName] or {}) do
                 lines[#lines + 1] = key .. "|" .. table.concat(row, "|")
             end
             return table.concat(lines, "\n")

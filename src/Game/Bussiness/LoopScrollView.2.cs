@@ -378,14 +378,13 @@ namespace Game.Bussiness
             int immediate = this.setting.isAsyncLoad ? 1 : this.loopCount;
             if (useInstanceAction)
             {
-                // With useInstanceAction true all views are built in this loop; i never reaches
-                // loopCount, so isComplete is never true here.
+                // With useInstanceAction true all views are built in this loop; the last one completes it.
                 for (int i = 0; i < this.loopCount; i++)
                 {
                     GameObject root = UnityEngine.Object.Instantiate(this.setting.template);
                     T view = ClassUtils.CreateInstance<T>(this.templateType);
                     view.SetObject(root);
-                    CreateItemComplete(view, i, i == this.loopCount);
+                    CreateItemComplete(view, i, i == this.loopCount - 1);
                 }
             }
             else
@@ -738,7 +737,7 @@ namespace Game.Bussiness
             }
             // Moves the first row of views to the row after the last.
             Int32 topIndex = this.beginIndex * this.setting.constraintCount;
-            Int32 bottomIndex = this.endIndex * this.setting.constraintCount;
+            Int32 bottomIndex = (this.endIndex + 1) * this.setting.constraintCount;
             for (int i = 0; i < this.setting.constraintCount; i++)
             {
                 this.ReplaceItem(topIndex + i, bottomIndex + i);

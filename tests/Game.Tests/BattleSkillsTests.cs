@@ -1,0 +1,208 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using Game.BussinessData;
+using Game.Bussiness;
+using Game.Logic;
+using Xunit;
+using Newtonsoft.Json;
+
+// The battle's buffs, passives and their conditions, run on a monster of the battle the start sets up.
+public class BattleSkillsTests : IDisposable
+{
+    readonly int logicFrame = BattleDefine.logicFrame;
+
+    public BattleSkillsTests()
+    {
+        EnsureBattle();
+        Facade.GetProxy<BattleProxy>().isBattle = true;
+        // Battle logic runs inside a logic frame, where the lock step allows the battle's seeded random draws.
+        BattleDefine.random = BattleDefine.random ?? new SRandom(1);
+        BattleDefine.logicRandom = true;
+    }
+
+    public void Dispose()
+    {
+        Facade.GetProxy<BattleProxy>().isBattle = false;
+        BattleDefine.logicRandom = false;
+        BattleDefine.logicFrame = logicFrame;
+    }
+
+    // The battle's modules come from the start (CSBattleEntrance.Initialize, the Lua side from lua/host.lua);
+    // the tables the tests read get their rows here, as the game's tables would hold them.
+    static void EnsureBattle()
+    {
+        if (!CSBattleEntrance.Instance.isBattleInitializeFinish)
+        {
+            var console = Console.Out;
+            Console.SetOut(System.IO.TextWriter.Null);
+            try { Assert.Equal(0, Program.Main(new string[0])); }
+            finally { Console.SetOut(console); }
+        }
+        // Nothing in the tree fills these maps: the config's attribute names are given here.
+        BattleDefine.GetBaseMulAttrName = BattleDefine.GetBaseMulAttrName ?? new HashSet<string>();
+        BattleDefine.MoveSpeedAttrName = BattleDefine.MoveSpeedAttrName ?? new HashSet<string> { BattleDefine.Attr.move_speed };
+        BattleDefine.AtkSpeedAttrName = BattleDefine.AtkSpeedAttrName ?? new HashSet<string> { BattleDefine.Attr.atk_speed };
+        BattleDefine.ConfigAttrName = BattleDefine.ConfigAttrName ?? new Dictionary<string, string>();
+        BattleDefine.ConfigAttrName["测试暴击"] = BattleDefine.Attr.crit;
+        SoundData sound = DT.SoundData;
+        sound.data_const = sound.data_const ?? new Dictionary<string, DynamicValueInfo>();
+        sound.data_effect = sound.data_effect ?? new Dictionary<int, SoundData.SoundEffectInfo>();
+        if (!sound.data_const.ContainsKey("voice_keep_time")) sound.data_const["voice_keep_time"] = new DynamicValueInfo(new List<int> { 1 });
+        UnitData units = DT.UnitData;
+        units.data_unit_data = units.data_unit_data ?? new Dictionary<int, UnitInfo>();
+        units.data_unit_data[990001] = JsonConvert.DeserializeObject<UnitInfo>(@"{""id"":990001,""unit_category_type"":1}");
+        BuffData buffs = DT.BuffData;
+        buffs.data_buff = buffs.data_buff ?? new Dictionary<int, BuffInfo>();
+        foreach (var row in JsonConvert.DeserializeObject<BuffData>(BuffRows.Replace("OVERLAY_RESET_TIME", ((int)BuffDefine.Overlay.reset_time).ToString()).Replace("OVERLAY_OVERLAY", ((int)BuffDefine.Overlay.overlay).ToString())).data_buff)
+        {
+            buffs.data_buff[row.Key] = row.Value;
+        }
+        PassiveData passives = DT.PassiveData;
+        passives.data_passive = passives.data_passive ?? new Dictionary<int, PassiveInfo>();
+        foreach (var row in JsonConvert.DeserializeObject<PassiveData>(PassiveRows.Replace("TARGET_PARAM", ((int)BattleDefine.TargetType.param).ToString())).data_passive)
+        {
+            passives.data_passive[row.Key] = row.Value;
+        }
+    }
+
+    // Buff rows as the buff table gives them: an attribute buff lasting 1000 ms under each overlay rule.
+    const string BuffRows = @"{""data_buff"":{
+""900001"":{""id"":900001,""buff_type"":0,""last_time"":1000,""overlay_type"":OVERLAY_RESET_TIME,""max_num"":1,""layer_effects"":{},""exec_interval_time"":[0],""remove_cond"":[],""valid_cond"":[],""append_buffs"":[],""create_buffs_by_remove"":[],""param"":{""属性"":""测试暴击"",""数值"":50}},
+""900002"":{""id"":900002,""buff_type"":0,""last_time"":1000,""overlay_type"":OVERLAY_OVERLAY,""max_overlay_num"":2,""max_num"":1,""layer_effects"":{},""exec_interval_time"":[0],""remove_cond"":[],""valid_cond"":[],""append_buffs"":[],""create_buffs_by_remove"":[],""param"":{""属性"":""测试暴击"",""数值"":50}}
+}}";
+
+    // A passive that adds buff 900001 to its unit each time the unit kills.
+    const string PassiveRows = @"{""data_passive"":{
+""990101"":{""id"":990101,""condition"":{""条件"":""击杀单位""},""pre_condition"":{},""target_type"":TARGET_PARAM,""actions"":[{""效果"":""添加Buff"",""BuffID"":900001}],""appends"":[],""geometry_range"":{}}
+}}";
+
+    static int nextEntityId = 990000;
+
+    static BattleNpcEntity NewMonster(long crit)
+    {
+        var data = new MonsterEntityData { id = ++nextEntityId, baseId = 990001, entityType = BattleDefine.EntityType.monster, groupIndex = 1, attr = EntityData.CreateEntityAttr() };
+        var entity = new BattleNpcEntity(data);
+        Facade.GetProxy<BattleEntityProxy>().AddEntity(data.id, entity);
+        entity.InitAttr(BattleDefine.Attr.crit, crit);
+        return entity;
+    }
+
+    // What the lock step does for buffs each logic frame (BattleLockStepCtrl), then the proxy's end-of-frame removal.
+    static void TickBuffs(int frames)
+    {
+        var proxy = Facade.GetProxy<BattleEntityProxy>();
+        for (int i = 0; i < frames; i++)
+        {
+            BattleDefine.logicFrame++;
+            for (var node = proxy.buffList.First(); node != null; node = node.Next)
+            {
+                var buff = node.Value.Value;
+                if (BattleDefine.logicFrame > buff.frame) buff.UpdateLogic(BattleDefine.frameLen);
+                if (buff.IsRemove()) proxy.RemoveBuff(buff);
+            }
+            proxy.ClearFrame();
+        }
+    }
+
+    [Fact]
+    public void AttrBuffChangesTheAttributeAndRevertsWhenItsTimeRunsOut()
+    {
+        var monster = NewMonster(100);
+        BuffBase buff = BuffBase.Create(900001, monster);
+        Assert.Same(buff, monster.GetBuffById(900001));
+        Assert.Equal(150, monster.GetAttr(BattleDefine.Attr.crit));
+        TickBuffs(1000 / BattleDefine.frameLen + 1);
+        Assert.Null(monster.GetBuffById(900001));
+        Assert.Equal(100, monster.GetAttr(BattleDefine.Attr.crit));
+    }
+
+    [Fact]
+    public void SameBuffAgainUnderResetTimeRestartsItsTimeWithoutAddingTwice()
+    {
+        var monster = NewMonster(100);
+        BuffBase first = BuffBase.Create(900001, monster);
+        TickBuffs(600 / BattleDefine.frameLen);
+        Assert.Same(first, BuffBase.Create(900001, monster));
+        Assert.Equal(150, monster.GetAttr(BattleDefine.Attr.crit));
+        TickBuffs(600 / BattleDefine.frameLen);
+        Assert.Same(first, monster.GetBuffById(900001));
+        TickBuffs(1000 / BattleDefine.frameLen);
+        Assert.Null(monster.GetBuffById(900001));
+        Assert.Equal(100, monster.GetAttr(BattleDefine.Attr.crit));
+    }
+
+    [Fact]
+    public void SameBuffAgainUnderOverlayStacksUpToItsMaximum()
+    {
+        var monster = NewMonster(100);
+        BuffBase container = BuffBase.Create(900002, monster);
+        Assert.Equal(150, monster.GetAttr(BattleDefine.Attr.crit));
+        BuffBase.Create(900002, monster);
+        BuffBase.Create(900002, monster);
+        Assert.Equal(2, container.overlayNum);
+        Assert.Equal(200, monster.GetAttr(BattleDefine.Attr.crit));
+        TickBuffs(1000 / BattleDefine.frameLen + 2);
+        Assert.Null(monster.GetBuffById(900002));
+        Assert.Equal(100, monster.GetAttr(BattleDefine.Attr.crit));
+    }
+
+    [Fact]
+    public void PassiveOnKillRunsItsActionOnlyForTheKillEventOfItsUnit()
+    {
+        var monster = NewMonster(100);
+        Passive.Create(990101, monster);
+        var events = Facade.GetCtrl<BattleEventCtrl>();
+        events.OnSkillKillUnit(monster.entityData.id, 1, 0);
+        events.OnKillUnit(NewMonster(0).entityData.id, 1, 1, 0);
+        Assert.Null(monster.GetBuffById(900001));
+        events.OnKillUnit(monster.entityData.id, 1, 1, 0);
+        Assert.NotNull(monster.GetBuffById(900001));
+        Assert.Equal(150, monster.GetAttr(BattleDefine.Attr.crit));
+    }
+
+    static Dictionary<string, DynamicValueInfo> Cond(string type, string key = null, int value = 0)
+    {
+        var cond = new Dictionary<string, DynamicValueInfo> { ["条件"] = new DynamicValueInfo(type) };
+        if (key != null) cond[key] = new DynamicValueInfo(value);
+        return cond;
+    }
+
+    [Fact]
+    public void BuffValidNeedsEveryConditionOfOneGroup()
+    {
+        var monster = NewMonster(100);
+        BuffBase buff = BuffBase.Create(900001, monster);
+        var always = Cond("valid_always");
+        var hasBuff = Cond("存在BUFF", "BUFFID", 900001);
+        var noBuff = Cond("不存在BUFF", "BUFFID", 900001);
+        var valid = BuffValid.Instance;
+        Assert.True(valid.IsValid(buff, null, null));
+        Assert.True(valid.IsValid(buff, new List<List<Dictionary<string, DynamicValueInfo>>>(), null));
+        Assert.True(valid.IsValid(buff, new List<List<Dictionary<string, DynamicValueInfo>>> { new List<Dictionary<string, DynamicValueInfo>> { always, hasBuff } }, null));
+        Assert.False(valid.IsValid(buff, new List<List<Dictionary<string, DynamicValueInfo>>> { new List<Dictionary<string, DynamicValueInfo>> { always, noBuff } }, null));
+        Assert.True(valid.IsValid(buff, new List<List<Dictionary<string, DynamicValueInfo>>> { new List<Dictionary<string, DynamicValueInfo>> { noBuff }, new List<Dictionary<string, DynamicValueInfo>> { hasBuff } }, null));
+        // The condition's target is the given unit when there is one, else the buff's own unit.
+        var other = NewMonster(0);
+        Assert.False(valid.IsValid(buff, new List<List<Dictionary<string, DynamicValueInfo>>> { new List<Dictionary<string, DynamicValueInfo>> { hasBuff } }, new BuffValidParam { entityId = other.entityData.id }));
+        // A condition type with no handler is logged (outside a running battle here: the battle's error log
+        // reads the entered battle's data) and counts as met.
+        var battle = Facade.GetProxy<BattleProxy>();
+        battle.isBattle = false;
+        bool unknown = valid.IsValid(buff, new List<List<Dictionary<string, DynamicValueInfo>>> { new List<Dictionary<string, DynamicValueInfo>> { Cond("没有这种条件") } }, null);
+        battle.isBattle = true;
+        Assert.True(unknown);
+    }
+
+    [Fact]
+    public void EveryPassiveConditionNameBuildsItsConditionClass()
+    {
+        Assert.Equal(typeof(BattleEventKillUnitCallParam), PassiveDefine.ConditionEventClassIndex[(int)BattleDefine.Event.kill_unit]);
+        foreach (var entry in PassiveDefine.ConditionIndex)
+        {
+            PassiveCondBase cond = PassiveFactory.Instance.CreatePassiveCond(entry.Value, entry.Key);
+            Assert.True(cond != null, entry.Key);
+            Assert.Equal(entry.Value.Split('.').Last(), cond.GetType().Name);
+        }
+    }
+}
