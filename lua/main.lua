@@ -27,9 +27,12 @@ print("T.TI18N:", T.TI18N("Start"))
 local ok, err = pcall(Spine.Skeleton.New, nil)
 print("Spine.Skeleton.New(nil):", ok, err)
 
+-- Each example below that runs over frames adds a step function to Steps: Update calls it every frame with
+-- the frame's times until it returns true, and the script is done when every step has.
+Steps = {}
+
 local frames, elapsed = 0, 0
-function Update(deltaTime, unscaledDeltaTime)
-    if Done then return end
+Steps[#Steps + 1] = function(deltaTime)
     frames = frames + 1
     elapsed = elapsed + deltaTime
     if frames == 1 then
@@ -40,6 +43,19 @@ function Update(deltaTime, unscaledDeltaTime)
     end
     if frames == 3 then
         print(string.format("Update: %d frames, %.3f s", frames, elapsed))
-        Done = true
+        return true
     end
+end
+
+local finished = {}
+function Update(deltaTime, unscaledDeltaTime)
+    if Done then return end
+    local all = true
+    for i, step in ipairs(Steps) do
+        if not finished[i] then
+            finished[i] = step(deltaTime, unscaledDeltaTime) == true
+            all = all and finished[i]
+        end
+    end
+    Done = all
 end
