@@ -92,24 +92,28 @@ public class BattleViewsTests
         protected override void OnShow(object args = null) { }
     }
 
+    // A list in a 100 x 100 viewport, rows from the top.
+    LoopScrollView<Cell> NewScrollList(int columns, float cellSizeY, float spacingY, List<(Cell view, int index)> bound, out GameObject root, out GameObject content)
+    {
+        EnsureStarted();
+        root = new GameObject("scroll", typeof(RectTransform), typeof(ScrollRect));
+        ((RectTransform)root.transform).sizeDelta = new Vector2(100f, 100f);
+        content = new GameObject("Content", typeof(RectTransform));
+        content.transform.SetParent(root.transform, false);
+        return LoopScrollView<Cell>.Create(new LoopScrollViewSetting<Cell>
+        {
+            targetSelf = this, root = root.transform, startCorner = StartCorner.top,
+            cellSizeX = 100f / columns, cellSizeY = cellSizeY, spacingY = spacingY, constraintCount = columns,
+            template = new GameObject("cell", typeof(RectTransform)),
+            callback = (view, index) => bound.Add((view, index)),
+        });
+    }
+
     [Fact]
     public void AScrollListMakesViewsForTheVisibleRowsAndReusesTheFirstOneWhenScrolledDown()
     {
-        EnsureStarted();
-        var root = new GameObject("scroll", typeof(RectTransform), typeof(ScrollRect));
-        ((RectTransform)root.transform).sizeDelta = new Vector2(100f, 100f);
-        var content = new GameObject("Content", typeof(RectTransform));
-        content.transform.SetParent(root.transform, false);
         var bound = new List<(Cell view, int index)>();
-        var setting = new LoopScrollViewSetting<Cell>
-        {
-            targetSelf = this, root = root.transform, startCorner = StartCorner.top,
-            cellSizeX = 100f, cellSizeY = 20f, constraintCount = 1,
-            template = new GameObject("cell", typeof(RectTransform)),
-            callback = (view, index) => bound.Add((view, index)),
-        };
-
-        LoopScrollView<Cell> list = LoopScrollView<Cell>.Create(setting);
+        LoopScrollView<Cell> list = NewScrollList(1, 20f, 0f, bound, out GameObject root, out GameObject content);
         list.SetMaxCount(30);
         list.ResetLoop();
         list.StartLoop();
@@ -136,5 +140,19 @@ public class BattleViewsTests
         root.GetComponent<ScrollRect>().onValueChanged.Invoke(new Vector2(0f, 1f));
         Assert.Equal(new[] { (first, 0) }, bound);
         Assert.Equal(0f, first.transform.anchoredPosition.y);
+    }
+
+    [Fact]
+    public void AScrollGridCountsAPartlyFilledLastRow()
+    {
+        LoopScrollView<Cell> list = NewScrollList(2, 40f, 10f, new List<(Cell, int)>(), out _, out GameObject content);
+        var size = (RectTransform)content.transform;
+        list.SetMaxCount(25);
+        Assert.Equal(640f, size.sizeDelta.y);
+        // A jump to the last row stops with the content's end at the viewport's: 640 - 100.
+        list.JumpIndex(12);
+        Assert.Equal(540f, size.anchoredPosition.y);
+        list.SetMaxCount(3);
+        Assert.Equal(90f, size.sizeDelta.y);
     }
 }

@@ -4,7 +4,10 @@ using System.Reflection;
 using ElteVex.FlyText;
 using FaceAnim;
 using Game.Bussiness;
+using Game.Logic;
+using LuaInterface;
 using UnityEngine;
+using UnityEngine.UI;
 using Xunit;
 
 // The engine-side components at src/ root driven through their own code, frames stepped by PlayerLoop.Step.
@@ -48,19 +51,23 @@ public class ComponentsTests
         return new CharacterInfo { index = c, minX = 0, maxX = width, minY = 0, maxY = 10, glyphWidth = width, glyphHeight = 10 };
     }
 
-    [Fact]
-    public void FlyTextBuilderPacksTheGlyphsOfANumberIntoTheMesh()
+    static FlyTextManager NewFlyTextManager(Material fontMaterial)
     {
-        var fontMaterial = new Material((Shader)null);
         var font = new Font("digits") { material = fontMaterial, characterInfo = new[] { Glyph('1', 6), Glyph('2', 8), Glyph('3', 8) } };
-
         var camera = new GameObject("cam").AddComponent<Camera>();
         camera.transform.position = new Vector3(0, 0, -10);
         var root = new GameObject("flytext");
         var manager = root.AddComponent<FlyTextManager>();
         manager.font = font;
         manager.hudSettings = new List<FlyTextSetting> { new FlyTextSetting() };
-        FlyTextBuilder.InitManager(root.transform, camera, camera);
+        return FlyTextBuilder.InitManager(root.transform, camera, camera);
+    }
+
+    [Fact]
+    public void FlyTextBuilderPacksTheGlyphsOfANumberIntoTheMesh()
+    {
+        var fontMaterial = new Material((Shader)null);
+        FlyTextManager manager = NewFlyTextManager(fontMaterial);
 
         FlyTextBuilder.AddCommonFlyText(manager, "312", 0, 0, 0, 0, 1, 0, 0.5f, 0);
         PlayerLoop.Step(0.01f);
@@ -72,6 +79,83 @@ public class ComponentsTests
         Assert.Equal(new byte[] { 3, 1, 2, 0 }, BitConverter.GetBytes(packed.x));
         Assert.Equal(0f, packed.y);
         Assert.Equal(0f, packed.z);
+    }
+
+    [Fact]
+    public void AFlyTextTheMeshTurnsAwayFreesNoSlotOfALiveText()
+    {
+        var fontMaterial = new Material((Shader)null);
+        FlyTextManager manager = NewFlyTextManager(fontMaterial);
+        Func<byte[]> shown = () => BitConverter.GetBytes(Array.Find(fontMaterial.GetVectorArray("charSet"), v => v != Vector4.zero).x);
+        FlyTextBuilder.AddCommonFlyText(manager, "1", 0, 0, 0, 0, 1, 0, 0.05f, 0);
+        PlayerLoop.Step(0.1f);
+
+        // The pooled entry carries 13 glyphs, one more than a slot holds; the next text takes the slot it had before.
+        FlyTextBuilder.AddCommonFlyText(manager, "1111111111111", 0, 0, 0, 0, 1, 0, 0.05f, 0);
+        FlyTextBuilder.AddCommonFlyText(manager, "312", 0, 0, 0, 0, 1, 0, 1f, 0);
+        PlayerLoop.Step(0.1f);
+        Assert.Equal(new byte[] { 3, 1, 2, 0 }, shown());
+        PlayerLoop.Step(0.8f);
+        Assert.Equal(new byte[] { 3, 1, 2, 0 }, shown());
+        PlayerLoop.Step(0.2f);
+        Assert.Equal(new byte[4], shown());
+    }
+
+    [Fact]
+    public void CircleImageDrawsItsSpriteCutToACircleAndShiftedByTheOffsets()
+    {
+        var image = new GameObject("head", typeof(RectTransform)).AddComponent<CircleImage>();
+        ((RectTransform)image.transform).sizeDelta = new Vector2(100, 100);
+        // The right half of its texture, shown 10 to the right.
+        image.sprite = Sprite.Create(new Texture2D(200, 100), new Rect(100, 0, 100, 100), new Vector2(0.5f, 0.5f));
+        image.offsetX = 10;
+        var vh = new VertexHelper();
+        typeof(CircleImage).GetMethod("OnPopulateMesh", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(image, new object[] { vh });
+        var verts = new List<UIVertex>();
+        vh.GetUIVertexStream(verts);
+
+        Assert.All(verts, v => Assert.True(v.position == Vector3.zero || Mathf.Abs(v.position.magnitude - 50) < 0.01f));
+        Assert.True(verts.Count > 6 * 3);
+        // The centre shows the point 10 to its left: u 0.5 + 0.4 * 0.5.
+        UIVertex centre = verts.Find(v => v.position == Vector3.zero);
+        Assert.Equal(0.7f, centre.uv0.x, 4);
+        Assert.Equal(0.5f, centre.uv0.y, 4);
+    }
+
+    [Fact]
+    public void DelayLateUpdateShowsAHiddenObjectAgainAfterTheDelay()
+    {
+        var delayed = new GameObject("delayed").AddComponent<DelayLateUpdate>();
+        delayed.SetFixedVal(0.2f);
+        delayed.SetActive(false);
+        PlayerLoop.Step(0.3f);
+        Assert.False(delayed.gameObject.activeSelf);
+
+        delayed.SetActive(true);
+        PlayerLoop.Step(0.1f);
+        Assert.False(delayed.gameObject.activeSelf);
+        PlayerLoop.Step(0.2f);
+        Assert.True(delayed.gameObject.activeSelf);
+    }
+
+    [Fact]
+    public void ModifyMapLeavesCellsOffTheMapAlone()
+    {
+        var scene = new SceneMgr();
+        typeof(SceneMgr).GetProperty("Map").SetValue(scene, new Map(4, 2));
+        using var lua = new LuaState();
+        scene.ModifyMap(lua.DoString<LuaTable>("return { {x = 2, y = 1, level = 3}, {x = 4, y = 0, level = 7}, {x = -1, y = 0, level = 7} }"));
+        Assert.Equal(3, scene.Map.GetLevel(2, 1));
+        // x = 4 on a 4-wide map would land on (0, 1).
+        Assert.Equal(0, scene.Map.GetLevel(0, 1));
+    }
+
+    [Fact]
+    public void RemoteResVersionComesFromItsSetting()
+    {
+        Environment.SetEnvironmentVariable("GAME_REMOTE_RES_VERSION", "12");
+        try { Assert.Equal(12, ((GameContext)Activator.CreateInstance(typeof(GameContext), true)).RemoteResVersion); }
+        finally { Environment.SetEnvironmentVariable("GAME_REMOTE_RES_VERSION", null); }
     }
 
     [Fact]

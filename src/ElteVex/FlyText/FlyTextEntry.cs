@@ -33,6 +33,8 @@ namespace ElteVex.FlyText
             totalHeight = 0;
             hudMesh = null;
             isFinish = false;
+            // No slot until the mesh gives one: a text it turns away has none to release.
+            index = -1;
             hudVertexList.Clear();
         }
         public void Init(string value, FlyTextManagerImpl hudMgr, FlyTextMesh hudMesh, Vector3 worldPos, float duration, Vector3 moveDir, int index, float scale)

@@ -190,7 +190,7 @@ namespace ElteVex.FlyText
         void DelFlyText(FlyTextEntry hudEntry)
         {
             hudEntry.ReleaseVertex();
-            this.hudRender.hudMesh.ReleaseEntry(hudEntry.index);
+            if (hudEntry.index >= 0) this.hudRender.hudMesh.ReleaseEntry(hudEntry.index);
             ReleaseFlyTextEntry(hudEntry);
         }
 

@@ -916,9 +916,7 @@ namespace Game.Bussiness
         // 设置数量改变大小
         private void SetSize()
         {
-            // Integer division happens before Ceil, so a partial last row is dropped. Example: 7
-            // items, 2 per row gives 3 rows, not 4.
-            Int32 page = (Int32)Mathf.Ceil(this.maxCount / setting.constraintCount);
+            Int32 page = (Int32)Mathf.Ceil((float)this.maxCount / setting.constraintCount);
             StartCorner startCorner = this.setting.startCorner;
             float width = 0;
             float height = 0;
@@ -952,7 +950,7 @@ namespace Game.Bussiness
                 case StartCorner.top:
                     anchoredPos.y = index * this.setting.cellSizeY + index * this.setting.spacingY + this.setting.paddingTop;
                     float itemParentSizeY = anchoredPos.y + this.rootTrans.rect.height;
-                    Int32 maxP = (Int32)Mathf.Ceil(this.maxCount / setting.constraintCount);
+                    Int32 maxP = (Int32)Mathf.Ceil((float)this.maxCount / setting.constraintCount);
                     float maxItemSizeY = maxP * this.setting.cellSizeY + (maxP - 1) * this.setting.spacingY + this.setting.paddingTop;
                     // Data shorter than the viewport pins the content at zero.
                     if (maxItemSizeY <= this.rootTrans.rect.height)
@@ -967,7 +965,7 @@ namespace Game.Bussiness
                 case StartCorner.bottom:
                     anchoredPos.y = index * this.setting.cellSizeY + index * this.setting.spacingY + this.setting.paddingBottom;
                     float y = -anchoredPos.y + this.rootTrans.rect.height;
-                    Int32 maxP2 = (Int32)Mathf.Ceil(this.maxCount / setting.constraintCount);
+                    Int32 maxP2 = (Int32)Mathf.Ceil((float)this.maxCount / setting.constraintCount);
                     float maxItemSizeY2 = maxP2 * this.setting.cellSizeY + (maxP2 - 1) * this.setting.spacingY + this.setting.paddingBottom;
                     // Index 0 on a bottom start always goes to zero.
                     if (index == 0)
@@ -986,7 +984,7 @@ namespace Game.Bussiness
                 case StartCorner.left:
                     anchoredPos.y = index * this.setting.cellSizeX + (index - 1) * this.setting.spacingX + this.setting.paddingLeft;
                     float x = -anchoredPos.x + this.rootTrans.rect.width;
-                    Int32 maxP3 = (Int32)Mathf.Ceil(this.maxCount / setting.constraintCount);
+                    Int32 maxP3 = (Int32)Mathf.Ceil((float)this.maxCount / setting.constraintCount);
                     float maxItemSizeY3 = maxP3 * this.setting.cellSizeX + (maxP3 - 1) * this.setting.spacingX + this.setting.paddingLeft;
                     if (maxItemSizeY3 <= this.rootTrans.rect.width)
                     {

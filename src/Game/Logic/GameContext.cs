@@ -99,7 +99,7 @@ namespace Game.Logic
         public bool IsDebug { get; } = SettingBool("DEBUG");
         public long ApkVersion { get; } = SettingLong("APK_VERSION");
         public long StreamResVersion { get; set; }
-        public long RemoteResVersion { get; private set; }
+        public long RemoteResVersion { get; } = SettingLong("REMOTE_RES_VERSION");
         public long LuaPatchVersion { get; set; }
         public long RemoteLuaPatchVersion { get; set; }
         public bool CheckApk { get; } = SettingBool("CHECK_APK");

@@ -106,14 +106,14 @@ namespace Game.Logic
             TargetSceneName = sceneName;
         }
 
-        /// <summary>Changes cells of the loaded map: an array of {x, y, level}.</summary>
+        /// <summary>Changes cells of the loaded map: an array of {x, y, level}; cells off the map are left out.</summary>
         public void ModifyMap(LuaTable cells)
         {
             if (Map == null) return;
             foreach (object o in cells.ToArray())
             {
                 LuaTable cell = o as LuaTable;
-                if (cell == null) continue;
+                if (cell == null || !Map.InMap(ToInt(cell["x"]), ToInt(cell["y"]))) continue;
                 Map.SetLevel(ToInt(cell["x"]), ToInt(cell["y"]), ToInt(cell["level"]));
             }
             PathFinder.Initialization(Map);
