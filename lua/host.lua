@@ -80,10 +80,13 @@ local configTables = {
 }
 
 -- A Lua value as JSON text: a table with keys 1..n only is an array, any other table (or any table
--- when asObject is set) an object.
+-- when asObject is set) an object; emptyList is the empty array.
+local emptyList = {}
 local function toJson(value, asObject)
     local kind = type(value)
-    if kind == "table" then
+    if value == emptyList then
+        return "[]"
+    elseif kind == "table" then
         local parts, n = {}, #value
         local count = 0
         for _ in pairs(value) do count = count + 1 end
@@ -103,23 +106,371 @@ local function toJson(value, asObject)
     return tostring(value)
 end
 
+-- A sub-table whose rows are lists is served as row text, any other as JSON.
+local function isRowText(rows)
+    if type(rows) ~= "table" then return false end
+    local _, row = next(rows)
+    return type(row) == "table" and row[1] ~= nil
+end
+
 LuaTableConverter = {
     Instance = {
         -- The table as a JSON object of its sub-tables, each an object of rows by key.
         GetTableJsonFromLua = function(self, tableName)
             local parts = {}
             for name, rows in pairs(configTables[tableName] or {}) do
-                parts[#parts + 1] = toJson(name) .. ":" .. toJson(rows, true)
+                if not isRowText(rows) then parts[#parts + 1] = toJson(name) .. ":" .. toJson(rows, true) end
             end
             return "{" .. table.concat(parts, ",") .. "}"
         end,
         -- The rows of one sub-table, one a line: key|field|field...
         GetTableStringFromLua = function(self, tableName, subTableName)
             local lines = {}
-            for key, row in pairs((configTables[tableName] or {})[subTableName] or {}) do
+            local rows = (configTables[tableName] or {})[subTableName] or {}
+            for key, row in pairs(isRowText(rows) and rows or {}) do
                 lines[#lines + 1] = key .. "|" .. table.concat(row, "|")
             end
             return table.concat(lines, "\n")
         end,
     },
 }
+
+-- example battle: the config rows of the example PvE battle main.lua enters (two heroes, one level of a few
+-- weak monsters), in the plainest form the converters read.
+configTables.sound_data = {
+    data_effect = {},
+    data_const = { voice_keep_time = { val = { 3 } } },
+}
+configTables.mainui_data = {
+    -- 5: coins gathered before they fly to the interface; 6: 1 when a collect takes every coin.
+    data_const = { [5] = { val = { 10 } }, [6] = { val = { 0 } } },
+}
+configTables.scene_data = {
+    data_mainui_scene_config = {},
+    -- The example level's scene (scene_resource_id 1).
+    data_battle_scene_config = { [1] = { scene_id = 1, scene_res_id = 1, strategy_id = emptyList, sound_id = 0, action_name = "" } },
+}
+-- The battle's display constants: 105, the fly text's height above a monster's hp offset.
+configTables.battle_data.data_const = { [105] = { val = { 0 } } }
+-- The battle constants the example battle reads beyond those above.
+local chessConst = configTables.battle_data.data_chess_const
+-- 87: seconds before a placed hero may be exchanged.
+chessConst[87] = { val = { 3.0 } }
+-- 210: seconds the first skill choice is shown before it is confirmed (PvP).
+chessConst[210] = { val = { 10 } }
+-- The starting mana and the draw costs of each mode, as the single battle's (108 and 20), and PvP's mana
+-- purchase prices (206), as 107: 108 single; 204, 201, 206 PvP; 402, 401 co-op; 502, 501 gold dungeon;
+-- 602, 601 guild challenge; 702, 701 weekly challenge.
+for _, ids in ipairs({ { 108, 20 }, { 204, 201 }, { 402, 401 }, { 502, 501 }, { 602, 601 }, { 702, 701 } }) do
+    chessConst[ids[1]] = { val = { 100 } }
+    chessConst[ids[2]] = chessConst[20]
+end
+chessConst[206] = chessConst[107]
+-- 116: the mage fix factor by monster count, rows of (from, to, factor): 100 for any count.
+chessConst[116] = { val = { { { 1, 999, 100 } } } }
+-- 106: the heroes placed before each next grid opens, step by step (PvP's, 205, the same).
+chessConst[106] = { val = { { 2, 3, 4 } } }
+chessConst[205] = chessConst[106]
+-- 211 (231 cross-server): PvP kills per monster sent, kills to end a round, return interval.
+chessConst[211] = { val = { { 5, 10, 600 } } }
+chessConst[231] = chessConst[211]
+-- 212: PvP monster hp fix by count, rows of (from, to, factor): 1 for any count.
+chessConst[212] = { val = { { { 1.0, 999.0, 1.0 } } } }
+-- 42, 75: the battle count and arena score up to which the finger and merge tips show: none.
+chessConst[42] = { val = { 0 } }
+chessConst[75] = { val = { 0 } }
+-- 113: the novice mission's damage rates by life rate, rows of (life rate, rate).
+chessConst[113] = { val = { { { 0, 10000 } } } }
+-- 101: the chapter from which single missions show the monster tips.
+chessConst[101] = { val = { 2 } }
+-- 109: the rogue purchase tips' thresholds (place price / purchase price) by purchase count.
+chessConst[109] = { val = { { { 0.5, 0.8 } } } }
+-- 10: the placed heroes' scale, in thousandths.
+chessConst[10] = { val = { 1000 } }
+configTables.player_guide_data = {
+    -- 1002: seconds without a placed hero before the guide points, placement by placement.
+    data_get_const = { [1002] = { val = { 10, 10 } } },
+}
+-- Event 1: the player's role's standing PvP strategy ("Pvp-常驻机关", class StrategyPvpEvent). Events 2, 3: level
+-- 101 places the two heroes ("上阵英雄", class PlaceHeroEvent) on its highland grids 57 and 65, once, at its first
+-- logic frame, as drawn ("抽取").
+local function placeHero(id, heroId, grid)
+    return { id = id, event_type = "上阵英雄",
+        param = { ["英雄ID"] = heroId, ["分组"] = "己方", ["格子"] = { grid }, ["星级"] = 1, ["类型"] = "抽取" },
+        last_time = 0, exec_interval_time = { 1 }, max_num = 1, appends = emptyList, desc = "" }
+end
+configTables.level_event_data = {
+    data_event_data = {
+        [1] = { id = 1, event_type = "Pvp-常驻机关", param = {}, last_time = 0, exec_interval_time = emptyList, max_num = 0,
+            appends = emptyList, desc = "" },
+        [2] = placeHero(2, 1001, 57),
+        [3] = placeHero(3, 1002, 65),
+    },
+}
+-- Monster 2001, a weak small monster (category 1) walking on the ground, model 5001; its level template 1 at
+-- level 1 (key ConfigKey(1, 1) = 11) gives 100 hp.
+configTables.unit_data = {
+    data_unit_data = {
+        [2001] = { base_id = 2001, unit_category_type = 1, unit_character = 0, unit_name = "Slime", template_id = 1,
+            draw_coin = 1, move_factor = 1.0, hp_factor = 1, monster_traits = {}, rampart_skill_list = emptyList,
+            skill_list = emptyList, buff_list = emptyList, atk_speed = 1000, phy_atk = 10, move_base_value = 1000,
+            walk_type = 1, icon = 2001, model_id = 5001, ice_model_id = 5001, anim_id = 5001, skin_id = 0, scale = 100,
+            rotate_speed = 0, hp_offset = 0, render_height_offset = 0, atk_anim_time = 500, atk_anim_dmg_time = 500,
+            die_anim_time = 500, show_die_effect = 0, unit_desc = "", tag_desc = "", pvp_draw_coin = 0 },
+    },
+    data_unit_lev_template_data = {
+        [11] = { template_id = 1, unit_name = "Slime", lev = 1, move_speed = 1000, max_hp = 100 },
+    },
+}
+-- The two heroes: 1001 an archer (career 1), 1002 a warrior (career 4), both quality 1, their models 3001 and
+-- 3002, no events or skills of their own; the star rows give (step, ratio), 10000 being 1.
+local starRows = { { 1, 10000 }, { 2, 12000 }, { 3, 14000 }, { 4, 16000 } }
+local function hero(id, name, career)
+    local row = { id = id, name = name, tag = "", career = career, quality = 1, main_attr_type = 0, hero_dmg_rate = 10000,
+        star_atk_factor = starRows, star_atk_speed_factor = starRows, star_hp = starRows, star_buff = emptyList,
+        base_phy_atk = { 10 }, atk_speed = 1000, atk_dis = 3000, scale = { 100 }, res = id + 2000, action = id + 2000,
+        icon = id + 2000, atk_range_desc = "", geometry_range = { type = 1, radius = 3000 } }
+    for _, list in ipairs({ "rogue_hero_events", "pvp_hero_events", "cop_hero_events", "rouge_merge_skills",
+        "pvp_merge_skills", "pve_merge_skills", "main_ui_skills", "hit_skills", "secret_skills", "rouge_skills",
+        "pvp_skills", "pve_skills" }) do
+        row[list] = emptyList
+    end
+    return row
+end
+local heroes = { [1001] = hero(1001, "Archer", 1), [1002] = hero(1002, "Warrior", 4) }
+configTables.hero_data = {
+    data_get_base = heroes,
+    -- The damage raise by the number of careers on a side: none.
+    data_career_to_dmg = { [1] = { career_num = 1, damage = 0 }, [2] = { career_num = 2, damage = 0 } },
+}
+-- The server's hero table, which the battle reparses on entering: the same two heroes.
+LuaTableConverter.Instance.ParseSeverHeroTable = function(self)
+    return '{"data_get_base":' .. toJson(heroes, true) .. "}"
+end
+-- Level 101: single player (level_type 5), a mission level (sub type 1), its scene editor file
+-- StreamingAssets/json/scene/scene_101.json (8 x 18 grids, monsters walk columns 2..8 down to row 14; column 1,
+-- rows 2..13, is highland for heroes), its gate id the level id (the counters are looked up by both), one barrier
+-- library, events 2 and 3. data_counters (level|max time|round|round type) and data_barriers
+-- (library|grid|group|count|ids...) are row text.
+configTables.level_data = {
+    data_level_data = {
+        [101] = { id = 101, level_name = "Example", editor_id = 101, level_gate_id = 101, rand_barrier_id = { 1 },
+            scene_resource_id = 1, monster_replace_resource = emptyList, level_type = 5, level_sub_type = 1, life = 3,
+            event_list = { 2, 3 }, total_sp = 0 },
+    },
+    data_counters = { [101] = { 60, 1, 1 } },
+    data_barriers = { [1] = { 1, 1, 0 } },
+}
+-- Level 101 is the first mission of chapter 2 (by chapter its key is ConfigKey(2, 1) = 21; chapter 1 is the
+-- novice's), no monster fixes.
+local mission101 = { chapter_id = 2, mission_type = 1, mission_id = 101, monster_phy_fix = 1.0, monster_hp_fix = 1.0,
+    new_monster_hp_fix = 1.0, new_monster_hp_fix2 = 1.0, chapter_name = "Chapter 2", mainui_monster = emptyList }
+configTables.mission_data = {
+    data_mission_data = { [101] = mission101 },
+    data_mission_data_by_chapter = { ["21"] = mission101 },
+}
+-- Its one gate (row text): level|gate|settle gate|start round|delay|level|monster interval|carriage interval|
+-- boss gate|tips|sp factor|total sp|attack factor|hp factor|pvp sp factor|line count|lines...|skill count|
+-- skills...|npc count|(unit, count)...|carriage count: three of monster 2001 on line 1.
+configTables.level_short_gate_data = { data_level_gate_length = 1 }
+configTables.level_short_gate_data1 = {
+    data_level_gate = { [101] = { 1, 1, 1, 0, 1, 1000, 0, 0, 0, 0, 0, 1.0, 1.0, 1.0, 1, 1, 0, 1, 2001, 3, 0 } },
+}
+-- The defense attribute rates (ten-thousandths) the battle reads, 10000..10020: all 1.
+local defenseAttrRate = {}
+for id = 10000, 10020 do defenseAttrRate[id] = { id = id, rate = 10000 } end
+configTables.defense_data = { data_get_defense_attr_rate = defenseAttrRate }
+-- arena_atk: the attack factor of the arena's manual units.
+configTables.arena_data = { data_const = { arena_atk = { val = { 1.0 } } } }
+-- No robot plays in the example: the robot AI has no levels; its hero factors name the two heroes.
+configTables.robot_ai_data = {
+    data_pre_op = {}, data_star_factor = {}, data_bd_floor_factor = {}, data_ai_level = {},
+    data_hero_factor = {
+        [1001] = { base_id = 1001, factor = 1.0, is_mvp_hero = 0, hero_max = 1, name = "Archer" },
+        [1002] = { base_id = 1002, factor = 1.0, is_mvp_hero = 0, hero_max = 1, name = "Warrior" },
+    },
+}
+-- 50001: the player's role on the board (strategy type 5); its model is 50001, 50002 on the player's own side.
+-- 70001: the platform of an unlocked hero grid (strategy type 7), model 70001.
+local function strategy(id, type, name, events)
+    return { base_id = id, strategy_type = type, name = name, icon = 0, desc = "", tag_desc = "", model_id = id,
+        anim_id = id, scale = 100, event_list = events, attr_id = id, is_show = 1, offset_pos = emptyList }
+end
+configTables.strategy_unit_data = {
+    data_strategy_unit = { [50001] = strategy(50001, 5, "Player", { 1 }), [70001] = strategy(70001, 7, "Platform", emptyList) },
+    data_strategy_base_attr = { [50001] = { base_id = 50001 }, [70001] = { base_id = 70001 } },
+}
+-- The models' placement: scale 100, no offsets, a unit shadow under the feet.
+local spines = {}
+for _, id in ipairs({ 3001, 3002, 5001, 50001, 50002, 70001 }) do
+    spines[id] = { spine_id = id, scale = 100, offset_y = 0.0, head_pos = { 0.0, 1.0, 0.0 },
+        chest_pos = { 0.0, 0.5, 0.0 }, foot_pos = { 0.0, 0.0, 0.0 }, shadow_scale = { 1.0, 1.0, 1.0 },
+        shadow_pos = { 0.0, 0.0, 0.0 } }
+end
+configTables.spine_data = { data_get_spine = spines }
+configTables.skin_data = { data_get_mount = {}, data_get_weapon = {} }
+configTables.dungeon_data = { data_coin_dungeon_by_level = {}, data_get_cooperate_level = {} }
+-- No roguelike skills or lotteries in the example.
+configTables.rogue_data = { data_rogue_data = {}, data_hero_id_to_rogue_data = {}, data_hero_rogue_id_to_data = {} }
+configTables.battle_data.data_lottery = {}
+configTables.battle_data.data_small_lottery = {}
+-- The skills, by id (data_skill_base) and by ConfigKey(id, level) (data_skill_lev): 50400, the player's role's
+-- passive; 50001, its main skill (named only, as the role cannot attack). A range of type 1 is a circle; targets go
+-- nearest first (priority 7), then lowest hp first (4).
+local function skillLev(id, lev, name, range)
+    return { id = id, lev = lev, name = name, desc = name, release_num = 1, cooling_time = 1000, interval_time = 1000,
+        pre_condition = emptyList, dmg_factor = 1000, target_num = 1, atk_num = 1, bullet_num = 1, priority_type = 7,
+        second_priority_type = 4, target_filter = emptyList, passives = emptyList, lasting_passives = emptyList,
+        geometry_atk_range = { type = 1, radius = range }, geometry_dmg_range = { type = 1, radius = range },
+        cooperate_geometry_atk_range = { type = 1, radius = range } }
+end
+-- Buffs: 210043, a placed hero's skills wait until it ends (type 39, EnableSkillBuff), half a second; 210008, the
+-- effect of a hero platform being unlocked (type 42, EffectBuff), a second.
+local function buff(id, type, classify, time)
+    return { id = id, buff_type = type, classify = classify, last_time = time, exec_interval_time = emptyList,
+        remove_cond = emptyList, overlay_type = -1, valid_cond = emptyList, param = {}, geometry_range = {},
+        append_buffs = emptyList, create_buffs_by_remove = emptyList, layer_effects = {} }
+end
+configTables.buff_data = {
+    data_buff = {
+        [210043] = buff(210043, 39, "enable_skill", 500),
+        [210008] = buff(210008, 42, "unlock_hero_platform", 1000),
+    },
+}
+configTables.skill_data = {
+    data_skill_base = {
+        [50400] = { id = 50400, skill_type = 1, rel_type = 1, extra_param = {} },
+        [50001] = { id = 50001, skill_type = 1, rel_type = 2, extra_param = {} },
+    },
+    data_skill_lev = {
+        [504001] = skillLev(50400, 1, "Role", 0),
+        [500011] = skillLev(50001, 1, "Role attack", 3000),
+    },
+}
+
+-- example battle: the Lua modules the battle calls back while it is preloaded and entered.
+-- RichTextTools lays out a chat bubble's text: one line, 24 wide a character.
+RichTextTools = {
+    Parse = function(config)
+        local richText = { content = config.content, maxWidth = 0, maxHeight = 0 }
+        function richText:Refresh(content)
+            self.content, self.maxWidth, self.maxHeight = content, 24 * utf8.len(content), 30
+        end
+        function richText:Destroy() end
+        richText:Refresh(config.content)
+        return richText
+    end,
+}
+-- BaseUtils: the platform (no mini-game platform, so no ads).
+BaseUtils = {
+    IsTikTokIos = function() return false end,
+    IsTikTokIosSystem = function() return false end,
+    IsTikTok = function() return false end,
+    IsWeChat = function() return false end,
+    CheckSmallGameIsNeedAd = function() return false end,
+}
+-- BattleHelper: the tower's rule lines ("desc" is a list holding the three lines).
+local towerConst = { desc = { { "", "", "" } } }
+BattleHelper = {
+    GetTowerDataConst = function(key) return towerConst[key] end,
+}
+-- HeroItem: a hero's card in the battle's UI, on a blank node.
+HeroItem = {}
+function HeroItem.create()
+    local item = setmetatable({}, {__index = HeroItem})
+    item.transform = CustomUnityUtils.AddRectTransformComponent((LogicUtils.CreateEmptyObject(nil)))
+    return item
+end
+function HeroItem:Destroy() end
+function HeroItem:ChangeLevelActive(active) end
+function HeroItem:UpdateFromCS(json, type) end
+function HeroItem:ChangeButtonActive(flag) end
+function HeroItem:SetLevelSize(size) end
+-- The config tables the battle no longer needs are cleared, by name: the example keeps them.
+LuaTableConverter.Instance.ClearNotUseTable = function(self) end
+LuaTableConverter.Instance.ClearDataTable = function(self, name) end
+
+-- The model render tags the game's Lua sets on the battle before it builds the models' entity info (distinct
+-- values; the views branch on them).
+BattleRenderTags = { vecTag = 1, vecSpineTag = 2, quadTag = 3, spineTag = 4, spriteTag = 5, spineEqmTag = 6, gpuTag = 7 }
+-- The models' entity info, one a line: id|main texture|rim texture|||extra 1|extra 2 (added textures)|render
+-- type|atlas text ('#' for a new line): Spine models whose atlas is their one blank texture.
+local function entityInfo(id, kind)
+    local texture = id .. ".png"
+    return table.concat({ id, "Unit/" .. id .. "/" .. texture, "", "", "", "", "", "0", kind,
+        texture .. "#size: 1,1#format: RGBA8888#filter: Linear,Linear#repeat: none#" }, "|")
+end
+BattleEntityInfo = {}
+-- 401002..401007: the spine masks the preload reads; 3001, 3002: the heroes; 5001: the monster; 50001, 50002: the
+-- player's role; 70001: a hero platform.
+for _, id in ipairs({ 401002, 401004, 401005, 401006, 401007, 3001, 3002, 5001, 50001, 50002, 70001 }) do
+    BattleEntityInfo[#BattleEntityInfo + 1] = entityInfo(id, "Spine")
+end
+-- No guide runs in the example battle.
+PlayerGuideCtrl = { IsInGuiding = false }
+function PlayerGuideCtrl:CloseStartingBg() end
+PlayerBattleGuideCtrl = { IsInGuiding = false }
+function PlayerBattleGuideCtrl:ResetData() end
+PlayerBaseGuideCtrl = {}
+function PlayerBaseGuideCtrl:IsInGuiding() return false end
+-- The chat opens nothing when a battle is entered or left.
+function ChatProxy:BattleEnterChatFun() end
+function ChatProxy:BattleOverChatFun() end
+-- The player's role, which the battle syncs (CSBattleEntrance:SyncRoleInfo()).
+RoleManager = { Instance = { RoleData = { battle_num = 10, name = "Player", id = 1, zone_id = 1, platform = "", srv_open_day = 1 } } }
+-- WindowManager: the game's windows, none of which is open during the example battle.
+WindowManager = { Instance = {} }
+function WindowManager:CloseAllWindowInBattle() end
+function WindowManager:SetWatermarkPosition(offsetY, isCenter) end
+-- The Lua facades the battle notifies of its events: each event is kept, by facade, in BattleEvents.
+BattleEvents = {}
+for name, facade in pairs({ MainuiFacade = MainuiFacade, MissionFacade = {}, ArenaFacade = {}, CommonFacade = {} }) do
+    _G[name] = facade
+    function facade:NotifyEvent(event) BattleEvents[#BattleEvents + 1] = name .. "." .. event end
+end
+-- The main UI's ctrl: its tweens are hidden and its pools and red points cleared during a battle.
+function MainuiCtrl:SetDoTweenVisible(flag) end
+function MainuiCtrl:CleanSpineGraphicPool() end
+function MainuiCtrl:RemoveAllPoint() end
+-- The main UI's status report: which views show.
+function MainuiStatusReportProxy:AddCurStatusShowView(name) end
+function MainuiStatusReportProxy:RemoveCurStatusShowView(name) end
+-- The territory's monster book: no monster is in it yet.
+TerritoryProxy = {}
+function TerritoryProxy:ExistMonsterBookStatus(unitTipsId) return false end
+-- Purchases: the double speed is open, no ad is owed.
+ChargeProxy = {}
+function ChargeProxy:IsOpenSpeed2X() return true end
+function ChargeProxy:IsNoAd() return true end
+-- The dungeon's monster hp bonus: from chapter 99 on, so none in the example's chapter.
+function DungeonProxy:GetHpDebuffChapter1() return { 99 } end
+function DungeonProxy:GetHpDebuffChapter2() return { 99 } end
+function DungeonProxy:GetHpDebuffVal1() return 0 end
+function DungeonProxy:GetHpDebuffVal2() return 0 end
+-- The server connection: the example battle plays offline, so the heartbeat's pace is only taken.
+Connection = {}
+for _, name in ipairs({ "SetTickNormaly", "SetTickSlowly", "SetTickMaxSlowly", "StartTick", "SetCanReconnect", "SmartCheckAlive" }) do
+    Connection[name] = function() end
+end
+Connection.IsConnect = function() return false end
+-- ViewManager: the game's Lua views; the battle opens and closes them by name.
+ViewManager = { Instance = {} }
+function ViewManager:OpenView(name, args) end
+function ViewManager:CloseView(name) end
+function ViewManager:HideView(name, isReshow) end
+-- The login's reconnect-into-battle info, reset when a battle starts.
+function LoginProxy:ResetBattleReinInfo() end
+-- The messages the battle sends the server (BattlePvpProxy:SendMsg) are kept, by protocol id, in BattleSent.
+BattleSent = {}
+function BattlePvpProxy:SendMsg(protoId) BattleSent[#BattleSent + 1] = protoId end
+-- The reconnect into a battle that is over, which the battle registers and drops.
+function BattlePvpProxy:RegisterOverReconnect() end
+function BattlePvpProxy:UnRegisterOverReconnect() end
+-- The guide's event hooks: each event the battle triggers is kept, as Guide.<event>, in BattleEvents.
+PlayerGuideShadowUtils = {}
+for _, name in ipairs({ "TriggerEvent", "TriggerEvent1", "TriggerEvent2", "TriggerEvent3" }) do
+    PlayerGuideShadowUtils[name] = function(event) BattleEvents[#BattleEvents + 1] = "Guide." .. event end
+end
+-- The battle's Lua proxies: their own state is reset when a battle is left.
+function BattleProxy:ResetData() end
+function BattlePvpProxy:ResetData() end

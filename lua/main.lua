@@ -47,6 +47,141 @@ Steps[#Steps + 1] = function(deltaTime)
     end
 end
 
+-- scene and context: the hot-update version check asks GAME_REMOTE_URL (1 newer, 0 same, -1 no answer)
+ctx.HotswapVersion = "1"
+local versionAnswer
+Game.Logic.LuaHotswapCheckProcessor.New(function(result) versionAnswer = result end):DoCheckFirst()
+Steps[#Steps + 1] = function()
+    if versionAnswer == nil then return false end
+    print("LuaHotswapCheckProcessor:DoCheckFirst():", ctx:GetRemoteUrl("hotswap_version.txt"), versionAnswer)
+    return true
+end
+
+-- scene and context: a pooled fly number, given back with Destroy when complete, played twice
+FlyingItemBuilder.usePool = true
+local flyText = CustomUnityUtils.AddTextMeshComponent(CustomUnityUtils.Instantiate(ctx.BaseCanvas))
+local flyFrames, flyCompletes = {}, {}
+local function playFlyNumber()
+    local play, anim = #flyFrames + 1
+    flyFrames[play], flyCompletes[play] = 0, 0
+    anim = FlyingItemBuilder.CreateCommon(flyText, function()
+        flyCompletes[play] = flyCompletes[play] + 1
+        anim:Destroy()
+    end)
+    anim:Play()
+end
+playFlyNumber()
+Steps[#Steps + 1] = function()
+    local play = #flyFrames
+    flyFrames[play] = flyFrames[play] + 1
+    if flyCompletes[play] == 0 then return false end
+    if play == 1 then playFlyNumber() return false end
+    print("FlyingItemBuilder pooled fly number (frames, completions):", flyFrames[1], flyCompletes[1], flyFrames[2], flyCompletes[2])
+    return true
+end
+
+-- scene and context: the hot update view, its progress read each frame from the loading page GameStart made
+local hotUpdate, hotUpdateFrames = Game.Logic.OnlineHotUpdateManager.Instance, 0
+hotUpdate:ShowHotUpdateView()
+Steps[#Steps + 1] = function()
+    if CustomUnityUtils.FindGameObject("HotUpdateView") == nil then return false end
+    hotUpdateFrames = hotUpdateFrames + 1
+    if hotUpdateFrames < 5 then return false end
+    print("OnlineHotUpdateManager:ShowHotUpdateView(): shown, progress for", hotUpdateFrames, "frames")
+    hotUpdate:CloseHotUpdateView()
+    return true
+end
+
+-- example PvE battle: preloaded, its tables parsed and entered the way the game's Lua does it (lua/host.lua holds
+-- the Lua side the battle calls back and the config rows); the server's part is played here. Level 101 places the
+-- two heroes, and its one gate sends three monsters down the board.
+local hero = '{"id":%d,"base_id":%d,"lev":1,"star":1,"step":1,"attr":[],"spec_attr":[],"skills":[],"star_dmg":[]}'
+local side = '{"index":%d,"is_self":%d,"id_short":"%d","name":"%s","lev":1,"gem_attr":[],"echo_attr":[],'
+    .. '"extra_args":[],"hero_score_list":[],"summon_queue":[],"merge_queue":[],'
+    .. '"station":{"king_event":[],"king_skill":[],"def_skill":[]},"hero_list":[%s]}'
+local mission = '{"chapter_id":2,"mission_type":1,"unlock":1,"gate_max":1,"mission_level_reward":[],"pass_count":0}'
+-- The server's 16502 message: single-player level 101, fixed seeds, the player's side of two heroes and the
+-- monsters' side.
+local battle16502 = '{"type":101,"level_id":101,"match_lv":-1,"battle_seed":20240601,"misc_seed":20240602,"uuid":"",'
+    .. '"event":[],"cop_rewards":[],"extra_args":[],"extra_args2":[],"extra_args3":[],'
+    .. '"mission":[' .. mission .. ',' .. mission .. '],"role_infos":['
+    .. side:format(1, 1, 1, "Player", hero:format(1, 1001) .. ',' .. hero:format(2, 1002)) .. ','
+    .. side:format(2, 0, 2, "Monsters", "") .. ']}'
+local battleStage = "preload"
+Steps[#Steps + 1] = function()
+    local battle = CSBattleEntrance.Instance
+    if battleStage == "preload" then
+        battle:SyncRoleInfo()
+        for tag, value in pairs(BattleRenderTags) do battle:SetBattleDefineInt(tag, value) end
+        battle:BuildEntityInfo(table.concat(BattleEntityInfo, "\n"))
+        battle:SetPreloadBassRes(CustomUnityUtils.FindGameObject("BaseRes"))
+        battle:LoadCache()
+        battleStage = "loading"
+    elseif battleStage == "loading" then
+        if not battle:CheckAllCompleted() then return false end
+        print("battle: preload completed", battle:GetLoadingProgressIsComplete(), battle:GetDownloadProgress())
+        battle:ParseTableByLua()
+        battle:EnterBattle(battle16502)
+        print("battle: entered", battle:IsBattle(), battle:IsSingleMode())
+        battleStage = "entered"
+    else
+        -- The server answers the battle's start request (16503) with its start (16511).
+        for i, protoId in ipairs(BattleSent) do
+            if protoId == 16503 then table.remove(BattleSent, i) battle:Recv16511({ uuid = "", flag = 1 }) break end
+        end
+        -- The board's entities by id (group 1's count from 100000001): the player's role, the monsters as they
+        -- come, and the platform the two placed heroes open.
+        local entities = 0
+        while battle:GetEntityBattleEntityProxy(100000001 + entities) ~= nil do entities = entities + 1 end
+        if battle:GetPlaceHeroCount(1) < 2 or entities < 5 then return false end
+        print("battle: heroes placed", battle:GetPlaceHeroCount(1), battle:IsBattleing())
+        print("battle: monsters made", entities - 2)
+        print("battle: events notified", table.concat(BattleEvents, " "))
+        -- The player leaves the battle; the battle tears its state down, ready to be entered again.
+        battle:OverBattle(false)
+        print("battle: left", battle:IsBattle())
+        return true
+    end
+end
+
+-- wraps: the arrays, List and Dictionary a wrap hands Lua have Length / Count, obj[i] from 0 (or obj[key]) and
+-- GetEnumerator(); a tween made in C# plays from Lua; a WebRequest made from Lua downloads GAME_REMOTE_URL's file
+local map = Game.Logic.Map.New(4, 3)
+map:SetLevel(1, 0, -1)
+map:SetLevel(1, 1, -1)
+local finder = Game.Logic.Finder.New()
+finder:Initialization(map)
+local path, cells = finder:GetPath(0, 0, 3, 0), {}
+for i = 0, path.Count - 1 do cells[#cells + 1] = path[i].x .. "," .. path[i].y end
+print("Finder:GetPath() around a wall:", path.Count, table.concat(cells, " "))
+
+local lifeObject = CustomUnityUtils.Instantiate(ctx.BaseCanvas)
+local lifeFrames, lifeDone = 0, false
+local life = FlyingItemBuilder.CreateLevelLife(CustomUnityUtils.AddRectTransformComponent(lifeObject),
+    CustomUnityUtils.AddTextComponent(lifeObject), 0.1, 40, function() lifeDone = true end)
+life:Play()
+
+local info, download = Game.Logic.WebRequestInfo.New()
+info.url = ctx:GetRemoteUrl("version.txt")
+info.onComplete = function(asset, text) download = asset.name .. " downloaded: " .. text end
+info.onError = function(request, err) download = request.url .. " not downloaded: " .. err end
+Game.Logic.WebRequest.New(info, Game.Logic.VersionAsset.New("version.txt", info.url, "")):Download()
+
+Steps[#Steps + 1] = function()
+    if lifeFrames == 0 then
+        -- The monsters (unit categories 1 and 4) of the example level 101 (lua/host.lua), through the List's enumerator.
+        local npcs, ids = CSBattleEntrance.Instance:GetMissionNpcList(101), {}
+        local iter = npcs:GetEnumerator()
+        while iter:MoveNext() do ids[#ids + 1] = iter.Current end
+        print("CSBattleEntrance:GetMissionNpcList():", npcs.Count, table.concat(ids, " "))
+    end
+    lifeFrames = lifeFrames + 1
+    if not lifeDone or download == nil then return false end
+    print("FlyingItemBuilder.CreateLevelLife() completed after frames:", lifeFrames)
+    print("WebRequest:Download():", download)
+    return true
+end
+
 local finished = {}
 function Update(deltaTime, unscaledDeltaTime)
     if Done then return end

@@ -68,6 +68,7 @@ public class CSParallelTween : CSLeanBase
 
     public override void Play()
     {
+        isRunning = true;
         // An empty parallel completes at once.
         if (animNum <= 0)
         {

@@ -54,6 +54,7 @@ public class CSSequenceTween : CSLeanBase
 
     public override void Play()
     {
+        isRunning = true;
         PlayAnim();
     }
 

@@ -52,9 +52,18 @@ local function setter(cls, k)
   end
   return nil
 end
-local function index(self, k) return lookup(getmetatable(self), self, k) end
+-- A key that names no member is an item of the object when its class gets and sets items (.geti / .seti).
+local function index(self, k)
+  local cls = getmetatable(self)
+  local v = lookup(cls, self, k)
+  local geti = v == nil and rawget(cls, '.geti')
+  if geti then return geti(self, k) end
+  return v
+end
 local function newindex(self, k, v)
-  local s = setter(getmetatable(self), k)
+  local cls = getmetatable(self)
+  local s = setter(cls, k)
+  if s == nil and rawget(cls, '.seti') then return rawget(cls, '.seti')(self, k, v) end
   if s == nil then error('field or property ' .. tostring(k) .. ' does not exist', 2) end
   s(self, v)
 end
@@ -171,6 +180,7 @@ return H
             RegFunction("__add", EventAdd);
             RegFunction("__sub", EventSub);
             EndClass();
+            BaseTypes.Register(this);
 
             // print goes to the engine's log, as ToLua's print does, not to the native stdout.
             PushFunction(Print);
@@ -466,8 +476,11 @@ return H
         int MetaRef(Type t)
         {
             if (metaCache.TryGetValue(t, out int r)) return r;
+            // A constructed List<T> / Dictionary<K, V> takes its generic type's class; an enumerator IEnumerator's.
             Type k = t;
-            while (k != null && !classRefs.ContainsKey(k)) k = k.BaseType;
+            while (k != null && !classRefs.ContainsKey(k))
+                k = k.IsGenericType && classRefs.ContainsKey(k.GetGenericTypeDefinition()) ? k.GetGenericTypeDefinition() : k.BaseType;
+            if ((k == null || k == typeof(object)) && typeof(System.Collections.IEnumerator).IsAssignableFrom(t)) k = typeof(System.Collections.IEnumerator);
             r = ClassRef(k ?? typeof(object));
             metaCache[t] = r;
             return r;

@@ -147,13 +147,14 @@ namespace Spine
             return SetAnimation(trackIndex, animation, loop);
         }
 
-        /// <summary>Like SetAnimation, but an animation the skeleton lacks is skipped (null is returned) instead of throwing.</summary>
+        /// <summary>Like SetAnimation, but an animation the skeleton lacks is skipped (null is returned) instead of throwing;
+        /// a warning tells of it unless the skeleton is an empty one (missing art) that has no animations at all.</summary>
         public TrackEntry SetAnimationByName(int trackIndex, string animationName, bool loop)
         {
             Animation animation = animationName == null ? null : Data.SkeletonData.FindAnimation(animationName);
             if (animation == null)
             {
-                UnityEngine.Debug.LogWarning("Spine animation not found: " + animationName);
+                if (Data.SkeletonData.Animations.Count > 0) UnityEngine.Debug.LogWarning("Spine animation not found: " + animationName);
                 return null;
             }
             return SetAnimation(trackIndex, animation, loop);

@@ -33,7 +33,7 @@ namespace UnityEngine
                 foreach (var go in GameObject.s_All)
                 {
                     if (go.tag != "MainCamera" || !go.activeInHierarchy) continue;
-                    var cam = go.GetComponent<Camera>();
+                    var cam = (Camera)go.FindComponent(typeof(Camera));
                     if (cam != null && cam.enabled) return cam;
                 }
                 return null;

@@ -30,6 +30,9 @@ namespace UnityEngine
         public void GetComponentsInChildren<T>(List<T> results) { m_GameObject.GetComponentsInChildren(results); }
         public Component[] GetComponentsInChildren(Type t) { return m_GameObject.GetComponentsInChildren(t); }
         public Component[] GetComponentsInChildren(Type t, bool includeInactive) { return m_GameObject.GetComponentsInChildren(t, includeInactive); }
+        /// <summary>Added blank to a placeholder: takes the blank art the missing asset would have given it.</summary>
+        internal virtual void FillPlaceholder() { }
+
         /// <summary>The GameObject's activeInHierarchy (or this component's attachment) changed.</summary>
         internal virtual void OnActivationChanged() { }
 

@@ -17,6 +17,8 @@ namespace UnityEngine
         private int m_Layer;
         private string m_Tag = "Untagged";
         [NonSerialized] private bool m_IsAsset;
+        /// <summary>A blank stand-in for missing art, or a node of one (see Resources): it answers lookups blank.</summary>
+        [NonSerialized] internal bool m_IsPlaceholder;
 
         public GameObject() : this("New Game Object") { }
 
@@ -95,7 +97,7 @@ namespace UnityEngine
             foreach (RequireComponent req in componentType.GetCustomAttributes(typeof(RequireComponent), true))
             {
                 foreach (var needed in new[] { req.m_Type0, req.m_Type1, req.m_Type2 })
-                    if (needed != null && GetComponent(needed) == null) AddComponent(needed);
+                    if (needed != null && FindComponent(needed) == null) AddComponent(needed);
             }
 
             var component = (Component)Activator.CreateInstance(componentType, true);
@@ -132,14 +134,45 @@ namespace UnityEngine
         {
             foreach (var c in m_Components)
                 if (c is T t && !c.m_Destroyed) return t;
-            return default(T);
+            return (T)(object)AddPlaceholderComponent(typeof(T));
         }
 
         public Component GetComponent(Type type)
         {
+            return FindComponent(type) ?? AddPlaceholderComponent(type);
+        }
+
+        internal Component FindComponent(Type type)
+        {
             foreach (var c in m_Components)
                 if (type.IsInstanceOfType(c) && !c.m_Destroyed) return c;
             return null;
+        }
+
+        /// <summary>A placeholder is given the component it is asked for, blank; other objects have none.</summary>
+        private Component AddPlaceholderComponent(Type type)
+        {
+            if (!m_IsPlaceholder || m_Destroyed || !typeof(Component).IsAssignableFrom(type) || type.IsAbstract) return null;
+            Component component = AddComponent(type);
+            component.FillPlaceholder();
+            return component;
+        }
+
+        /// <summary>Where a placeholder puts a component asked of its children: its first child, made blank when it has none.</summary>
+        private GameObject PlaceholderChild()
+        {
+            if (!m_IsPlaceholder) return null;
+            return (m_Transform.childCount > 0 ? m_Transform.GetChild(0) : AddPlaceholderChild(name)).m_GameObject;
+        }
+
+        /// <summary>The child a placeholder makes blank when a path under it is looked up: a placeholder with a
+        /// RectTransform (which is a Transform too, so it answers UI and scene lookups alike).</summary>
+        internal Transform AddPlaceholderChild(string childName)
+        {
+            var child = new GameObject(childName, typeof(RectTransform)) { m_IsPlaceholder = true };
+            if (!s_All.Contains(m_Transform.root.m_GameObject)) s_All.Remove(child);
+            child.m_Transform.SetParent(m_Transform, false);
+            return child.m_Transform;
         }
 
         public T[] GetComponents<T>()
@@ -170,7 +203,7 @@ namespace UnityEngine
         {
             var list = new List<T>();
             CollectInChildren(list, includeInactive, true);
-            return list.Count > 0 ? list[0] : default(T);
+            return list.Count > 0 ? list[0] : (T)(object)PlaceholderChild()?.AddPlaceholderComponent(typeof(T));
         }
 
         public Component GetComponentInChildren(Type type) { return GetComponentInChildren(type, false); }
@@ -179,7 +212,7 @@ namespace UnityEngine
         {
             var list = new List<Component>();
             CollectInChildren(list, type, includeInactive, true);
-            return list.Count > 0 ? list[0] : null;
+            return list.Count > 0 ? list[0] : PlaceholderChild()?.AddPlaceholderComponent(type);
         }
 
         public T[] GetComponentsInChildren<T>() { return GetComponentsInChildren<T>(false); }
@@ -274,6 +307,15 @@ namespace UnityEngine
             return go;
         }
 
+        /// <summary>A loaded prefab that is not in the tree: a blank placeholder, with a RectTransform as its nodes.</summary>
+        internal static GameObject CreatePlaceholderAsset(string name)
+        {
+            var go = CreateAsset(name);
+            go.m_IsPlaceholder = true;
+            go.AddComponent<RectTransform>();
+            return go;
+        }
+
         /// <summary>Copies this object, its components (fresh instances) and its children; fields are copied later.</summary>
         internal GameObject CloneTree(Dictionary<Object, Object> map)
         {
@@ -282,6 +324,7 @@ namespace UnityEngine
             copy.m_Active = m_Active;
             copy.m_Layer = m_Layer;
             copy.m_Tag = m_Tag;
+            copy.m_IsPlaceholder = m_IsPlaceholder;
             foreach (var c in m_Components)
             {
                 if (c.m_Destroyed) continue;

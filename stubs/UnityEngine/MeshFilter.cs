@@ -6,6 +6,8 @@ namespace UnityEngine
     {
         public Mesh sharedMesh { get; set; }
 
+        internal override void FillPlaceholder() { sharedMesh = new Mesh(); }
+
         public Mesh mesh
         {
             get { return sharedMesh; }

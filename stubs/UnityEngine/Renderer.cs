@@ -23,6 +23,8 @@ namespace UnityEngine
         public int rendererPriority { get; set; }
         public Bounds bounds { get { return new Bounds(transform.position, Vector3.zero); } }
 
+        internal override void FillPlaceholder() { m_SharedMaterials = new[] { new Material((Shader)null) { name = name } }; }
+
         public Material sharedMaterial
         {
             get { return m_SharedMaterials.Length > 0 ? m_SharedMaterials[0] : null; }

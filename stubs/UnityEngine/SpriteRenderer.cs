@@ -4,6 +4,9 @@ namespace UnityEngine
     public class SpriteRenderer : Renderer
     {
         public Sprite sprite { get; set; }
+
+        internal override void FillPlaceholder() { base.FillPlaceholder(); sprite = Resources.BlankSprite(name); }
+
         public Color color { get; set; } = Color.white;
         public bool flipX { get; set; }
         public bool flipY { get; set; }

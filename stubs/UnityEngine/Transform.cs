@@ -138,7 +138,8 @@ namespace UnityEngine
 
         public void SetAsLastSibling() { SetSiblingIndex(int.MaxValue); }
 
-        /// <summary>A child by name, or a descendant by a path of names ("a/b/c"), inactive ones included.</summary>
+        /// <summary>A child by name, or a descendant by a path of names ("a/b/c"), inactive ones included; under a
+        /// placeholder (see Resources) a node not there is made blank.</summary>
         public Transform Find(string n)
         {
             if (n == null) return null;
@@ -155,8 +156,8 @@ namespace UnityEngine
                         break;
                     }
                 }
-                if (next == null) return null;
-                current = next;
+                if (next == null && !current.m_GameObject.m_IsPlaceholder) return null;
+                current = next ?? current.m_GameObject.AddPlaceholderChild(part);
             }
             return current;
         }

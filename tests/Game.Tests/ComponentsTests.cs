@@ -35,6 +35,41 @@ public class ComponentsTests
     }
 
     [Fact]
+    public void PooledFlyNumberMovesAndCompletesOnceEachTimeItIsPlayed()
+    {
+        FlyingItemBuilder.ClearFlyingItemAnimPools();
+        FlyingItemBuilder.usePool = true;
+        var text = new GameObject("fly").AddComponent<TextMesh>();
+        CSParallelTween first = null;
+        for (int play = 0; play < 2; play++)
+        {
+            text.transform.localPosition = Vector3.zero;
+            int completed = 0;
+            CSParallelTween anim = null;
+            anim = FlyingItemBuilder.CreateCommon(text, _ => { completed++; anim.Destroy(); });
+            Assert.Same(first ?? anim, anim);
+            first = anim;
+            anim.Play();
+
+            Frame();
+            Assert.Equal(0, completed);
+            Assert.NotEqual(Vector3.zero, text.transform.localPosition);
+            for (int i = 0; i < 10; i++) Frame();
+            Assert.Equal(1, completed);
+            // The scale track (a sequence) ran to its last step.
+            Assert.Equal(0.9f, text.transform.localScale.x, 3);
+        }
+        FlyingItemBuilder.usePool = false;
+
+        // A frame as the start runs it: the engine's, then GameStart stepping TimerManager (delay tweens).
+        static void Frame()
+        {
+            PlayerLoop.Step(0.1f);
+            Game.Logic.TimerManager.Instance.Update(0.1f, 0.1f);
+        }
+    }
+
+    [Fact]
     public void SimpleDecryptTwiceGivesBackTheInput()
     {
         byte[] input = { 0x89, 0x50, 0x4E, 0x47, 1, 2, 3, 250, 0 };

@@ -23,6 +23,8 @@ namespace Game.Tests
             Game_Logic_CSVersionWrap.Register(lua);
             Game_Logic_GameContextWrap.Register(lua);
             Game_Logic_WebRequestWrap.Register(lua);
+            Game_Logic_WebRequestInfoWrap.Register(lua);
+            Game_Logic_VersionAssetWrap.Register(lua);
             Game_Logic_LogWrap.Register(lua);
             Game_Logic_SceneMgrWrap.Register(lua);
             Game_Logic_DataCollectorWrap.Register(lua);
@@ -81,14 +83,30 @@ namespace Game.Tests
         {
             using var listener = StartListener(out int port);
 
-            string got = null;
-            var info = new WebRequestInfo { url = "http://127.0.0.1:" + port + "/version.txt", timeout = 5 };
-            info.onComplete = (asset, text) => got = text;
-            info.onError = (i, error) => got = "error: " + error;
-            lua["info"] = info;
-            lua.DoString("Game.Logic.WebRequest.New(info, Game.Logic.GameContext.GetInstance():GetVersionAsset('version.txt')):Download()");
-            StepUntil(() => got != null);
-            Assert.Equal("hello from /version.txt", got);
+            lua.DoString(@"
+                local info = Game.Logic.WebRequestInfo.New()
+                info.url = 'http://127.0.0.1:" + port + @"/version.txt'
+                info.timeout = 5
+                info.onComplete = function(asset, text) got = asset.name .. ': ' .. text end
+                info.onError = function(request, error) got = 'error: ' .. error end
+                Game.Logic.WebRequest.New(info, Game.Logic.VersionAsset.New('version.txt', info.url, '')):Download()");
+            StepUntil(() => lua["got"] != null);
+            Assert.Equal("version.txt: hello from /version.txt", lua["got"]);
+        }
+
+        [Fact]
+        public void HotswapCheckAnswersTheVersionServedAtRemoteUrl()
+        {
+            using var listener = StartListener(out int port);
+            GameContext ctx = GameContext.GetInstance();
+            string remoteUrl = ctx.RemoteUrl;
+            ctx.RemoteUrl = "http://127.0.0.1:" + port + "/";
+            ctx.HotswapVersion = "hello from /hotswap_version.txt";
+            int answer = 2;
+            new LuaHotswapCheckProcessor(r => answer = r).DoCheckFirst();
+            StepUntil(() => answer != 2);
+            ctx.RemoteUrl = remoteUrl;
+            Assert.Equal(0, answer);
         }
 
         [Fact]
@@ -164,6 +182,46 @@ namespace Game.Tests
             Assert.Equal("field", r[2]);
             Assert.Equal("900150983cd24fb0d6963f7d28e17f72", r[3]);
             Assert.Equal(false, r[4]);
+        }
+
+        [Fact]
+        public void ArraysListsAndDictionariesHandedByWraps()
+        {
+            using var state = new LuaState();
+            LuaBinder.Bind(state);
+            state["radar"] = new GameObject("radar").AddComponent<RadarChart>();
+            var shader = new Shader();
+            state["shader"] = shader;
+            try
+            {
+                object[] r = state.DoString(@"
+                    local map = Game.Logic.Map.New(3, 3)
+                    map:SetLevel(1, 1, -1)
+                    local finder = Game.Logic.Finder.New()
+                    finder:Initialization(map)
+                    local path, cells = finder:GetPath(0, 1, 2, 1), {}
+                    for i = 0, path.Count - 1 do cells[#cells + 1] = path[i].x .. ',' .. path[i].y end
+                    radar.customPoint = true
+                    radar:InitVectorNum(2)
+                    radar:SetVectorPoint(0, {x = 100, y = 0})
+                    radar:SetVectorPoint(1, {x = 0, y = 100})
+                    radar.values[0] = 0.5
+                    radar.values[1] = 2
+                    radar:Refresh()
+                    local vertexes = radar.vertexes
+                    local shaders = Coffee.UIExtensions.CommonShader.shaders
+                    shaders['blur'] = shader
+                    Coffee.UIExtensions.CommonShader.AddCommonShader('gray', shader)
+                    local names, iter = {}, shaders:GetEnumerator()
+                    while iter:MoveNext() do names[#names + 1] = iter.Current.Key end
+                    return table.concat(cells, ' '), vertexes.Length, vertexes[0].x, vertexes[1].y,
+                        shaders.Count, shaders:ContainsKey('gray'), shaders['blur'] == shader, shaders['none'], table.concat(names, ' ')");
+                Assert.Equal(new object[] { "0,1 1,2 2,1", 2.0, 50.0, 200.0, 2.0, true, true, null, "blur gray" }, r);
+            }
+            finally
+            {
+                Coffee.UIExtensions.CommonShader.shaders.Clear();
+            }
         }
 
         [Fact]

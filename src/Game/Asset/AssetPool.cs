@@ -29,14 +29,17 @@ namespace Game.Asset
             return asset;
         }
 
-        /// <summary>The asset of that path, loaded now when it is not yet.</summary>
+        /// <summary>
+        /// The asset of that path, loaded now when it is not yet, as the type the game takes it as:
+        /// an icon (a picture under Textures/Icon/, cast to Sprite where it is popped) as a Sprite.
+        /// </summary>
         public static Asset LoadAsset(string path)
         {
             string key = Key(path);
             Asset asset;
             if (!assets.TryGetValue(key, out asset))
             {
-                asset = new Asset { path = key, mainObject = Resources.Load(key) };
+                asset = new Asset { path = key, mainObject = Resources.Load(key, key.StartsWith("Textures/Icon/") ? typeof(Sprite) : typeof(Object)) };
                 assets[key] = asset;
             }
             return asset;

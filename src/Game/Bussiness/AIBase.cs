@@ -337,13 +337,13 @@ namespace Game.Bussiness
         /// <returns></returns>
         protected LineElement GetLineNode(RouteElement line, int index)
         {
-            // Index 0 is rejected; a valid index past the last node returns null rather than
-            // throwing, e.g. with 3 nodes, index 3 gives null.
+            // Index 0 is rejected; an index past the last node returns null rather than throwing,
+            // e.g. with 3 nodes, index 4 gives null (nodes is one-based).
             if (index < 1)
                 throw new ArgumentOutOfRangeException("index是routeIndex，必须大于0");
 
             LineElement nextNode = null;
-            if (line.nodes.Count > index)
+            if (line.nodes.Count >= index)
             {
                 nextNode = line.nodes[index];
             }

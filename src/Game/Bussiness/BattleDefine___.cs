@@ -11,11 +11,14 @@ namespace Game.Bussiness
 {
     public partial class BattleDefine
     {
-        public static List<AssetBatchElement> assetList;
+        public static List<AssetBatchElement> assetList = new List<AssetBatchElement>();
 
         //降级坦克类型
+        // The damage types (a hero's main_attr_type) are named here by their enum names, as the tree
+        // names them nowhere else; the names must match the designers'.
         public static readonly Dictionary<string, HeroDmgType> HeroDmgNameToType = new Dictionary<string, HeroDmgType>()
         {
+            {"phy", HeroDmgType.phy}, {"ice", HeroDmgType.ice}, {"poison", HeroDmgType.poison}, {"fire", HeroDmgType.fire}, {"thunder", HeroDmgType.thunder}, {"normal", HeroDmgType.normal},
             {"min", HeroDmgType.Min},
             {"mid", HeroDmgType.Mid},
             {"max", HeroDmgType.Max},
@@ -28,6 +31,7 @@ namespace Game.Bussiness
         /// </summary>
         public static readonly Dictionary<HeroDmgType, string> HeroDmgTypeToName = new Dictionary<HeroDmgType, string>()
         {
+            {HeroDmgType.phy, "phy"}, {HeroDmgType.ice, "ice"}, {HeroDmgType.poison, "poison"}, {HeroDmgType.fire, "fire"}, {HeroDmgType.thunder, "thunder"}, {HeroDmgType.normal, "normal"},
             {HeroDmgType.Min, "min"},
             {HeroDmgType.Mid, "mid"},
             {HeroDmgType.Max, "max"},
@@ -193,8 +197,16 @@ namespace Game.Bussiness
             {"idle", "idle_down_left"},
         };
         
-        public static PlaceType[] EditPlaceType;
-        public static Dictionary<int, GridType> EditGridType;
+        /// <summary>
+        /// The scene editor's cell numbers as the battle's types: its set type (the index) as a
+        /// PlaceType, its logic type (the key) as a GridType. The tree gives no editor numbers, so
+        /// these follow the enums' order and values; they must match the editor's.
+        /// </summary>
+        public static PlaceType[] EditPlaceType = { PlaceType.floor, PlaceType.highland, PlaceType.casual };
+        public static Dictionary<int, GridType> EditGridType = new Dictionary<int, GridType>()
+        {
+            { 0, GridType.normal }, { 1, GridType.highland }, { 2, GridType.portal }, { 3, GridType.target_grid }, { 4, GridType.origin_grid },
+        };
 
         public static Dictionary<string, int> ConfigTargetType;
 
@@ -206,9 +218,11 @@ namespace Game.Bussiness
 
         public static string[] BoneType;
 
-        public static Dictionary<string, bool> GetTenThousandthAttrName;
-        public static HashSet<string> GetBaseAttrName;
-        public static HashSet<string> GetBaseMulAttrName;
+        // The attribute classes the entities' attributes are read and changed by. The tree names
+        // no attribute in them, so they start empty and the game's side fills them.
+        public static Dictionary<string, bool> GetTenThousandthAttrName = new Dictionary<string, bool>();
+        public static HashSet<string> GetBaseAttrName = new HashSet<string>();
+        public static HashSet<string> GetBaseMulAttrName = new HashSet<string>();
         public static HashSet<string> DicHeroSummonUnitSingleAttr;
 
         public static Dictionary<KvData.AttrNameToId, bool> IsMajorAttr;
@@ -277,8 +291,8 @@ namespace Game.Bussiness
         public static Dictionary<int, bool> SpecialEffectId;
         public static Dictionary<int, Dictionary<int, Dictionary<int, Dictionary<int, Dictionary<int, int>>>>> HeroParamEffectId;
         public static Dictionary<int, Dictionary<int, Dictionary<int, Dictionary<int, Dictionary<int, Dictionary<string, int>>>>>> HeroParamsSkillTreeParams;
-        public static Dictionary<int, Dictionary<int, int>> HeroEquipInfo;
-        public static Dictionary<int, Dictionary<int, string[]>> HeroSkinsInfo;
+        public static Dictionary<int, Dictionary<int, int>> HeroEquipInfo = new Dictionary<int, Dictionary<int, int>>();
+        public static Dictionary<int, Dictionary<int, string[]>> HeroSkinsInfo = new Dictionary<int, Dictionary<int, string[]>>();
         public static Dictionary<int, Dictionary<int, string[]>> HeroUISkinsInfo;
 
         public static Dictionary<int, Dictionary<int, Dictionary<int, Dictionary<int, HeroSummonResourceElement>>>> HeroSummonResourceInfo;
@@ -292,7 +306,30 @@ namespace Game.Bussiness
         public static int[] RampartGrids;
         public static int[] CopRampartGrids;
         public static Dictionary<int, bool> dicSingleUnitEffectId;
-        public static Dictionary<BattleType, Dictionary<int, RougeConfigElement>> routeConfig;
+        /// <summary>
+        /// The monsters' routes by battle type and side: columns min..max, each from its head grid
+        /// (null: the level's entries) over walkable grids to a tail grid (true: the route ends
+        /// there), straight by sbRange while it can and turning by range, as (column, row) offsets.
+        /// The tree fills none; a single battle's is given here from its 8-column board: seven
+        /// columns from row 1 down to the terminus row BattleLevelProxy.ReadGrid names (106..112).
+        /// </summary>
+        public static Dictionary<BattleType, Dictionary<int, RougeConfigElement>> routeConfig = new Dictionary<BattleType, Dictionary<int, RougeConfigElement>>()
+        {
+            { BattleType.single, new Dictionary<int, RougeConfigElement>() { { 1, SingleRoute() }, { 2, SingleRoute() } } },
+        };
+
+        private static RougeConfigElement SingleRoute()
+        {
+            var route = new RougeConfigElement { min = 1, max = 7, hasPathHeads = new[] { 2, 3, 4, 5, 6, 7, 8 }, headGrids = new Dictionary<int, int>(),
+                tail = new Dictionary<int, DynamicValueInfo>(), lineRange = new Dictionary<int, LineRangeElement>() };
+            for (int i = 1; i <= 7; i++)
+            {
+                route.headGrids[i] = i + 1;
+                route.tail[105 + i] = new DynamicValueInfo(true);
+                route.lineRange[i] = new LineRangeElement { range = new[] { new[] { 0, 1 }, new[] { -1, 0 }, new[] { 1, 0 } }, sbRange = new[] { new[] { 0, 1 } } };
+            }
+            return route;
+        }
         public static Dictionary<int, List<List<int>>> HeroPlaceVoice;
         public static Dictionary<int, bool> DicMustPlaySound;
         public static Dictionary<int, HeroEnum.Career> DicCareerBD;
@@ -305,7 +342,12 @@ namespace Game.Bussiness
         /// </summary>
         public static readonly Dictionary<int, bool> ManualControl = new Dictionary<int, bool>() { };
 
-        public static readonly Dictionary<string, int> BattleWordValue = new Dictionary<string, int>() { };
+        /// <summary>
+        /// The battle words by name to the number whose digits the word font draws as that word (0 is no
+        /// word). The tree gives no number: these are numbered in the order the battle reads them and
+        /// must match the font's.
+        /// </summary>
+        public static readonly Dictionary<string, int> BattleWordValue = new Dictionary<string, int>() { { "无敌", 1 }, { "免伤", 2 } };
 
         public static readonly Dictionary<int, bool> IsKingSummon = new Dictionary<int, bool>()
         {
@@ -615,7 +657,7 @@ namespace Game.Bussiness
 
         public static List<GameObject> canUnlockEffect = new List<GameObject>();
 
-        public static Dictionary<string, Sprite> CommonUITex;
+        public static Dictionary<string, Sprite> CommonUITex = new Dictionary<string, Sprite>();
 
         public static Transform battleCanvas;
 

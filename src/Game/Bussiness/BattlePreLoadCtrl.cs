@@ -378,6 +378,7 @@ namespace Game.Bussiness
             // the steps. Adding or renaming an entry means matching the Pop, and the
             // reference-count calls in __delete, where present.
             BattleDefine.assetList.Add(new AssetBatchElement(){path = "Prefabs/Common/battle/battle_node_mini.prefab", type = AssetType.Prefab});
+            BattleDefine.assetList.Add(new AssetBatchElement(){path = "Prefabs/Common/battle/shadow.prefab", type = AssetType.Prefab});
 
             //战斗音效
             if(Define.USE_WEB_AUDIO == false)
@@ -448,6 +449,7 @@ namespace Game.Bussiness
                 }
             }
 
+            BattleDefine.assetList.Add(new AssetBatchElement(){path = UtilsPath.GetSkillEffect(75510), type = AssetType.Prefab});
             BattleDefine.assetList.Add(new AssetBatchElement(){path = "Prefabs/Common/battle/commonspine.prefab", type = AssetType.Prefab});
             BattleDefine.assetList.Add(new AssetBatchElement(){path = "Prefabs/Common/battle/commonvert.prefab", type = AssetType.Prefab});
             BattleDefine.assetList.Add(new AssetBatchElement(){path = "Effect/Unit/500000.prefab", type = AssetType.Prefab});
@@ -701,8 +703,7 @@ namespace Game.Bussiness
                 BattleDefine.shadowBase = BattleDefine.rootNodeTransform.Find("template/unit_bound/shadow").gameObject;
                 BattleDefine.emptyBound = BattleDefine.rootNodeTransform.Find("template/empty_bound").gameObject;
                 // The shadow prefab is popped only for its mesh, which is given to the three
-                // shadow slots. This path is not in assetList, so the Pop depends on the loader
-                // providing it some other way.
+                // shadow slots.
                 BattleDefine.rootShadowNode = BattleProxy.rootLoader.Pop("Prefabs/Common/battle/shadow.prefab", BattleDefine.templateRootNode) as GameObject;
                 Mesh shadowMesh = BattleDefine.rootShadowNode.transform.GetComponent<MeshFilter>().sharedMesh;
                 BattleDefine.rootNodeTransform.Find("template/unit_bound/shadow").GetComponent<MeshFilter>().sharedMesh = shadowMesh;

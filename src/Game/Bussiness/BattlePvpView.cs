@@ -446,7 +446,8 @@ namespace Game.Bussiness
 
             for (int i = 1; i <= 7; i++)
             {
-                var monsterId = BattleDefine.dicCrossPvpCareerMonsterId[i];
+                // The map's keys (1040, 1050, 1060) are not the careers 1..7 looped here: a career it lacks gets 0.
+                BattleDefine.dicCrossPvpCareerMonsterId.TryGetValue(i, out int monsterId);
                 LizardDetailMonsterItem lizardDetailMonsterItem = new LizardDetailMonsterItem();
                 lizardDetailMonsterItem.career = i;
                 lizardDetailMonsterItem.transform = (RectTransform)this.lizardDetailContent.Find($"monster_item{i}");

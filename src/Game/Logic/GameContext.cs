@@ -46,8 +46,8 @@ namespace Game.Logic
         /// <summary>Which mini game is being played; 0 for none.</summary>
         public int MiniGameType { get; set; }
 
-        /// <summary>Base address of remote resources, ending with '/'; empty when none is set.</summary>
-        public string RemoteUrl { get; set; } = "";
+        /// <summary>Base address of remote resources, ending with '/': the GAME_REMOTE_URL setting, this machine by default.</summary>
+        public string RemoteUrl { get; set; } = Setting("REMOTE_URL", "http://127.0.0.1/");
 
         /// <summary>
         /// The remote address of a resource named with '$' between its folders, for example

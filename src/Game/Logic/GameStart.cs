@@ -5,10 +5,10 @@ namespace Game.Logic
 {
     /// <summary>
     /// The first scene's one behaviour, on the GameObject "GameStart": takes the scene's canvas
-    /// container and cameras into GameContext, creates the Lua state and keeps it there, registers
-    /// the wraps, runs the entry script main.lua and initializes CSBattleEntrance. Each frame it steps
-    /// TimerManager and calls the script's global Update(deltaTime, unscaledDeltaTime) when the
-    /// script defines one.
+    /// container and cameras into GameContext, adds the loading page to its GameObject and keeps it
+    /// there too, creates the Lua state and keeps it there, registers the wraps, runs the entry script
+    /// main.lua and initializes CSBattleEntrance. Each frame it steps TimerManager and calls the
+    /// script's global Update(deltaTime, unscaledDeltaTime) when the script defines one.
     /// </summary>
     public class GameStart : MonoBehaviour
     {
@@ -18,6 +18,7 @@ namespace Game.Logic
         {
             GameContext ctx = GameContext.GetInstance();
             ctx.CameraInit();
+            ctx.LoadingPage = gameObject.AddComponent<LoadingPage>();
             LuaState luaState = new LuaState();
             ctx.LuaState = luaState;
             LuaBinder.Bind(luaState);

@@ -26,6 +26,10 @@ namespace Spine.Unity
         public event UpdateBonesDelegate UpdateComplete;
 
         public SkeletonDataAsset skeletonDataAsset;
+
+        /// <summary>On a placeholder (missing art) the skeleton is an empty one.</summary>
+        internal override void FillPlaceholder() { skeletonDataAsset = SkeletonDataAsset.CreateRuntimeInstance(new TextAsset(), new AtlasAssetBase[0], false); }
+
         public string initialSkinName;
         public bool initialFlipX, initialFlipY;
         public string startingAnimation;

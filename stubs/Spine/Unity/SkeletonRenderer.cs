@@ -18,6 +18,10 @@ namespace Spine.Unity
         public event MeshGeneratorDelegate OnPostProcessVertices;
 
         public SkeletonDataAsset skeletonDataAsset;
+
+        /// <summary>On a placeholder (missing art) the skeleton is an empty one.</summary>
+        internal override void FillPlaceholder() { skeletonDataAsset = SkeletonDataAsset.CreateRuntimeInstance(new TextAsset(), new AtlasAssetBase[0], false); }
+
         public string initialSkinName;
         public bool initialFlipX, initialFlipY;
         public float zSpacing;
