@@ -182,6 +182,24 @@ Steps[#Steps + 1] = function()
     return true
 end
 
+-- wraps: a RadarChart on a node of the battle's canvas, looked up by type as the game's views do, once the
+-- preload has made the canvas; values set, vertices read back
+Steps[#Steps + 1] = function()
+    local canvas = CSBattleEntrance.Instance:GetBattleDefineTransform("battleCanvas")
+    if canvas == nil then return false end
+    local radar = LogicUtils.FindComponentName(canvas, "radar", typeof(RadarChart))
+    radar:InitVectorNum(3)
+    local vertexes = {}
+    for i = 0, 2 do
+        radar:SetValue(i, (i + 1) / 4)
+        radar:SetVectorPoint(i, {x = 100 * (i - 1), y = 100})
+    end
+    radar:Refresh()
+    for i = 0, radar.vertexes.Length - 1 do vertexes[#vertexes + 1] = radar.vertexes[i].x .. "," .. radar.vertexes[i].y end
+    print("RadarChart vertexes:", radar.vertexes.Length, table.concat(vertexes, " "))
+    return true
+end
+
 local finished = {}
 function Update(deltaTime, unscaledDeltaTime)
     if Done then return end

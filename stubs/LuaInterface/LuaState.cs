@@ -185,6 +185,9 @@ return H
             // print goes to the engine's log, as ToLua's print does, not to the native stdout.
             PushFunction(Print);
             Lua.SetGlobal("print");
+            // typeof(Class) gives the System.Type a wrap registered as that class table, as ToLua's typeof does.
+            PushFunction(TypeOf);
+            Lua.SetGlobal("typeof");
 
             if (LuaPath != null)
             {
@@ -562,6 +565,23 @@ return H
             }
             UnityEngine.Debug.Log(sb.ToString());
             return 0;
+        }
+
+        int TypeOf(IntPtr l)
+        {
+            Lua lua = LuaOf(l);
+            foreach (var kv in classRefs)
+            {
+                PushRefOn(lua, kv.Value);
+                bool same = lua.RawEqual(1, -1);
+                lua.Pop(1);
+                if (same)
+                {
+                    ToLua.Push(l, kv.Key);
+                    return 1;
+                }
+            }
+            throw new LuaException("typeof: not a registered class");
         }
 
         int EventAdd(IntPtr l) => EventChange(l, EventOp.Add);
