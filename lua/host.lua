@@ -208,7 +208,8 @@ configTables.level_event_data = {
     },
 }
 -- Monster 2001, a weak small monster (category 1) walking on the ground, model 5001; its level template 1 at
--- level 1 (key ConfigKey(1, 1) = 11) gives 100 hp.
+-- level 1 (key ConfigKey(1, 1) = 11) gives max_hp 100, which the battle makes 1000 (BattleProxy.SetUnitAttr scales
+-- it by UnitAttrData.multValue, 1000 by default, as a percentage).
 configTables.unit_data = {
     data_unit_data = {
         [2001] = { base_id = 2001, unit_category_type = 1, unit_character = 0, unit_name = "Slime", template_id = 1,
@@ -223,7 +224,8 @@ configTables.unit_data = {
     },
 }
 -- The two heroes: 1001 an archer (career 1), 1002 a warrior (career 4), both quality 1, their models 3001 and
--- 3002, no events or skills of their own; the star rows give (step, ratio), 10000 being 1.
+-- 3002, no events or skills of their own (the server's hero in main.lua brings their normal attack); the star rows
+-- give (step, ratio), 10000 being 1.
 local starRows = { { 1, 10000 }, { 2, 12000 }, { 3, 14000 }, { 4, 16000 } }
 local function hero(id, name, career)
     local row = { id = id, name = name, tag = "", career = career, quality = 1, main_attr_type = 0, hero_dmg_rate = 10000,
@@ -341,12 +343,26 @@ configTables.skill_data = {
     data_skill_base = {
         [50400] = { id = 50400, skill_type = 1, rel_type = 1, extra_param = {} },
         [50001] = { id = 50001, skill_type = 1, rel_type = 2, extra_param = {} },
+        -- 10001: the heroes' normal attack (skill type 1), released by itself (rel type 0) on the nearest monster.
+        [10001] = { id = 10001, skill_type = 1, rel_type = 0, extra_param = {} },
     },
     data_skill_lev = {
         [504001] = skillLev(50400, 1, "Role", 0),
         [500011] = skillLev(50001, 1, "Role attack", 3000),
+        [100011] = skillLev(10001, 1, "Strike", 6000),
     },
 }
+-- The normal attack reaches 6000 (about four cells of 1600), targets the enemies (target type 3), has no release
+-- limit (release_num 0) and plays tree 1 (play_id): one ActionNormalAttack node, which hits the target in range.
+local strike = configTables.skill_data.data_skill_lev[100011]
+strike.target_type, strike.release_num, strike.play_id = 3, 0, 1
+local skillTrees = {
+    [1] = { id = 1, root = 1, nodes = { ["1"] = { id = 1, class = "ActionNormalAttack", childs = emptyList, params = {} } } },
+}
+-- A skill's behaviour tree (its play_id) as JSON.
+LuaTableConverter.Instance.GetSkillTreeFromLua = function(self, playId)
+    return toJson(skillTrees[playId])
+end
 
 -- example battle: the Lua modules the battle calls back while it is preloaded and entered.
 -- RichTextTools lays out a chat bubble's text: one line, 24 wide a character.
@@ -474,3 +490,16 @@ end
 -- The battle's Lua proxies: their own state is reset when a battle is left.
 function BattleProxy:ResetData() end
 function BattlePvpProxy:ResetData() end
+-- The talent cards the player could activate, which the battle's report counts when it is over: none.
+function TalentProxy:GetSmallTalent() return 0 end
+function TalentProxy:GetBigTalent() return 0 end
+-- The battle's end sent to the server (16509, from C#): its fields, in Battle16509.
+function BattlePvpProxy:Send16509FromCS(arg) Battle16509 = arg end
+-- The result window the battle opens once it is settled, and closes: the open one's name, in BattleWindow.
+function WindowManager:OpenWindowFromCS(name, json) BattleWindow = name end
+function WindowManager:CloseWindow(name) if BattleWindow == name then BattleWindow = nil end end
+-- The game's notices: the battle hides the confirm tips while its result shows.
+NoticeManager = { Instance = { hideConfirmTips = false } }
+-- The example has no main UI: when the result window closes, the guide enters it directly (nothing to do here).
+function MainuiCtrl:IsMainUICreated() return false end
+function PlayerBattleGuideCtrl:EnterMainUIDirect() end

@@ -94,8 +94,13 @@ end
 
 -- example PvE battle: preloaded, its tables parsed and entered the way the game's Lua does it (lua/host.lua holds
 -- the Lua side the battle calls back and the config rows); the server's part is played here. Level 101 places the
--- two heroes, and its one gate sends three monsters down the board.
-local hero = '{"id":%d,"base_id":%d,"lev":1,"star":1,"step":1,"attr":[],"spec_attr":[],"skills":[],"star_dmg":[]}'
+-- two heroes, and its one gate sends three monsters down the board; the heroes' normal attacks kill them by the
+-- battle's rules, so the battle is won, settled and left.
+-- A hero as the server sends it: its panel attributes (7 attack speed, 19 physical attack, 1067 the not-restrained
+-- damage increase the damage code reads of every attacking hero) and its normal attack 10001.
+local hero = '{"id":%d,"base_id":%d,"lev":1,"star":1,"step":1,'
+    .. '"attr":[{"name":7,"val":1000},{"name":19,"val":%d},{"name":1067,"val":0}],'
+    .. '"spec_attr":[],"skills":[{"skill_id":10001,"skill_lev":1}],"star_dmg":[]}'
 local side = '{"index":%d,"is_self":%d,"id_short":"%d","name":"%s","lev":1,"gem_attr":[],"echo_attr":[],'
     .. '"extra_args":[],"hero_score_list":[],"summon_queue":[],"merge_queue":[],'
     .. '"station":{"king_event":[],"king_skill":[],"def_skill":[]},"hero_list":[%s]}'
@@ -105,9 +110,9 @@ local mission = '{"chapter_id":2,"mission_type":1,"unlock":1,"gate_max":1,"missi
 local battle16502 = '{"type":101,"level_id":101,"match_lv":-1,"battle_seed":20240601,"misc_seed":20240602,"uuid":"",'
     .. '"event":[],"cop_rewards":[],"extra_args":[],"extra_args2":[],"extra_args3":[],'
     .. '"mission":[' .. mission .. ',' .. mission .. '],"role_infos":['
-    .. side:format(1, 1, 1, "Player", hero:format(1, 1001) .. ',' .. hero:format(2, 1002)) .. ','
+    .. side:format(1, 1, 1, "Player", hero:format(1, 1001, 250) .. "," .. hero:format(2, 1002, 250)) .. ','
     .. side:format(2, 0, 2, "Monsters", "") .. ']}'
-local battleStage = "preload"
+local battleStage, battleFrames = "preload"
 Steps[#Steps + 1] = function()
     local battle = CSBattleEntrance.Instance
     if battleStage == "preload" then
@@ -129,18 +134,45 @@ Steps[#Steps + 1] = function()
         for i, protoId in ipairs(BattleSent) do
             if protoId == 16503 then table.remove(BattleSent, i) battle:Recv16511({ uuid = "", flag = 1 }) break end
         end
-        -- The board's entities by id (group 1's count from 100000001): the player's role, the monsters as they
-        -- come, and the platform the two placed heroes open.
-        local entities = 0
-        while battle:GetEntityBattleEntityProxy(100000001 + entities) ~= nil do entities = entities + 1 end
-        if battle:GetPlaceHeroCount(1) < 2 or entities < 5 then return false end
-        print("battle: heroes placed", battle:GetPlaceHeroCount(1), battle:IsBattleing())
-        print("battle: monsters made", entities - 2)
-        print("battle: events notified", table.concat(BattleEvents, " "))
-        -- The player leaves the battle; the battle tears its state down, ready to be entered again.
-        battle:OverBattle(false)
-        print("battle: left", battle:IsBattle())
-        return true
+        if battleStage == "entered" then
+            -- The board's entities by id (group 1's count from 100000001): the player's role, the monsters as they
+            -- come, and the platform the two placed heroes open.
+            local entities = 0
+            while battle:GetEntityBattleEntityProxy(100000001 + entities) ~= nil do entities = entities + 1 end
+            if battle:GetPlaceHeroCount(1) < 2 or entities < 5 then return false end
+            print("battle: heroes placed", battle:GetPlaceHeroCount(1), battle:IsBattleing())
+            print("battle: monsters made", entities - 2)
+            print("battle: events notified", table.concat(BattleEvents, " "))
+            BattleEvents = {}
+            battleStage, battleFrames = "running", 0
+        elseif battleStage == "running" then
+            -- Every three seconds: the logic frame, the damage dealt so far and any events notified meanwhile.
+            battleFrames = battleFrames + 1
+            if battleFrames % 90 == 0 or battle:IsBattleOver() then
+                print("battle: logic frame", battle:GetBattleDefineInt("logicFrame"), "damage", battle:GetTotalDmg(),
+                    table.unpack(BattleEvents))
+                BattleEvents = {}
+            end
+            if not battle:IsBattleOver() then return false end
+            print("battle: over", battle:IsBattleOver(), "result", battle:GetBattleResult())
+            -- The battle sent its end (16509: result, level, gate, time, kills, life left in %); the server settles
+            -- it (16510) with what the battle sent.
+            local sent = Battle16509
+            print("battle: sent 16509", sent.result, sent.levelId, sent.gate, sent.time, sent.kill_num, sent.hp_rate)
+            battle:SettleBattleResult(string.format('{"result":%d,"msg":"","uuid":"","season_score":0,'
+                .. '"season_change_score":0,"win_num":0,"battle_num":0,"fighter_info":[],"win_rewards":[],'
+                .. '"level_result":{"round":1,"gate":%d,"level_id":%d,"use_time":%d}}',
+                sent.result, sent.gate, sent.levelId, sent.time))
+            print("battle: settled", battle:IsBattleOver(), "result", battle:GetBattleResult())
+            battleStage = "settled"
+        elseif BattleWindow ~= nil then
+            -- The settled battle opens its result window, which the player closes, leaving the battle.
+            print("battle: result window", BattleWindow, battle:GetBattleResultData())
+            battle:CloseBattleResultWindow(BattleWindow)
+            battle:OverBattle(false)
+            print("battle: left", battle:IsBattle())
+            return true
+        end
     end
 end
 

@@ -154,6 +154,7 @@ namespace UnityEngine
         {
             if (!m_IsPlaceholder || m_Destroyed || !typeof(Component).IsAssignableFrom(type) || type.IsAbstract) return null;
             Component component = AddComponent(type);
+            EmptySerializedLists(component);
             component.FillPlaceholder();
             return component;
         }

@@ -231,6 +231,19 @@ namespace UnityEngine
             return fields;
         }
 
+        /// <summary>A game component of a loaded prefab, as Unity deserializes it: its serialized lists and arrays are
+        /// empty, never null.</summary>
+        internal static void EmptySerializedLists(Object obj)
+        {
+            foreach (var f in CopiedFields(obj.GetType()))
+            {
+                if (f.DeclaringType.Assembly == typeof(Object).Assembly || f.GetValue(obj) != null) continue;
+                if (f.FieldType.IsArray) f.SetValue(obj, Array.CreateInstance(f.FieldType.GetElementType(), 0));
+                else if (f.FieldType.IsGenericType && f.FieldType.GetGenericTypeDefinition() == typeof(List<>))
+                    f.SetValue(obj, Activator.CreateInstance(f.FieldType));
+            }
+        }
+
         private static void CopyFields(Object source, Object target, Dictionary<Object, Object> map)
         {
             foreach (var f in CopiedFields(source.GetType()))

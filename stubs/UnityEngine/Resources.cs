@@ -2,8 +2,9 @@
 // loads as a TextAsset; any other asset (the art is not here) is a blank placeholder of the asked type (loaded
 // untyped, of the kind its file is: a picture is a Texture2D, a .bytes/.txt/.json file an empty TextAsset). A
 // placeholder prefab makes a blank node for any path looked up under it and adds any component asked of its
-// nodes (one asked of a node's children goes on its first child); it and its nodes have a RectTransform, which is
-// a Transform too, so UI and scene code alike can use them.
+// nodes (one asked of a node's children goes on its first child), blank as a prefab's would deserialize: a game
+// component's serialized lists and arrays empty, a Text with a blank font; it and its nodes have a RectTransform,
+// which is a Transform too, so UI and scene code alike can use them.
 using System;
 using System.IO;
 

@@ -32,17 +32,8 @@ public class BattleSkillsTests : IDisposable
     // the tables the tests read get their rows here, as the game's tables would hold them.
     static void EnsureBattle()
     {
-        if (!CSBattleEntrance.Instance.isBattleInitializeFinish)
-        {
-            var console = Console.Out;
-            Console.SetOut(System.IO.TextWriter.Null);
-            try { Assert.Equal(0, Program.Main(new string[0])); }
-            finally { Console.SetOut(console); }
-        }
-        // Nothing in the tree fills these maps: the config's attribute names are given here.
-        BattleDefine.GetBaseMulAttrName = BattleDefine.GetBaseMulAttrName ?? new HashSet<string>();
-        BattleDefine.MoveSpeedAttrName = BattleDefine.MoveSpeedAttrName ?? new HashSet<string> { BattleDefine.Attr.move_speed };
-        BattleDefine.AtkSpeedAttrName = BattleDefine.AtkSpeedAttrName ?? new HashSet<string> { BattleDefine.Attr.atk_speed };
+        StartTests.EnsureStarted();
+        // Nothing in the tree fills the config's attribute names: the one the buff rows use is given here.
         BattleDefine.ConfigAttrName = BattleDefine.ConfigAttrName ?? new Dictionary<string, string>();
         BattleDefine.ConfigAttrName["测试暴击"] = BattleDefine.Attr.crit;
         SoundData sound = DT.SoundData;

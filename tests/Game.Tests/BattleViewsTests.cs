@@ -77,14 +77,7 @@ public class BattleViewsTests
     }
 
     // Views read the settings the battle's modules hold: the start makes them (CSBattleEntrance.Initialize).
-    static void EnsureStarted()
-    {
-        if (CSBattleEntrance.Instance.isBattleInitializeFinish) return;
-        var console = System.Console.Out;
-        System.Console.SetOut(System.IO.TextWriter.Null);
-        try { Assert.Equal(0, Program.Main(new string[0])); }
-        finally { System.Console.SetOut(console); }
-    }
+    static void EnsureStarted() => StartTests.EnsureStarted();
 
     class Cell : BaseView
     {

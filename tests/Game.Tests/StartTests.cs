@@ -7,24 +7,34 @@ using Xunit;
 [Collection("Frame")]
 public class StartTests
 {
-    [Fact]
-    public void StartRunsMainLuaThroughTheWraps()
+    // The start runs once per test process, and the tests that need it started share that run: the battle's C#
+    // modules are set up once (CSBattleEntrance.Initialize) and keep the Lua functions of the first Lua state.
+    static readonly Lazy<(int exitCode, string printed)> Run = new Lazy<(int, string)>(() =>
     {
         var output = new StringWriter();
         TextWriter console = Console.Out;
         Console.SetOut(output);
-        int exitCode;
         try
         {
-            exitCode = Program.Main(new string[0]);
+            return (Program.Main(new string[0]), output.ToString());
         }
         finally
         {
             Console.SetOut(console);
         }
-        string printed = output.ToString();
+    });
 
-        Assert.True(exitCode == 0, printed);
+    internal static string EnsureStarted()
+    {
+        Assert.True(Run.Value.exitCode == 0, Run.Value.printed);
+        return Run.Value.printed;
+    }
+
+    [Fact]
+    public void StartRunsMainLuaThroughTheWraps()
+    {
+        string printed = EnsureStarted();
+
         // A C# object made by Lua through its wrap, written and read back.
         Assert.Contains("VerticesAnimationAsset.New():\thero_1001\t24", printed);
         // Instance methods of the game's context called from Lua, their results handed back.
@@ -44,6 +54,14 @@ public class StartTests
         Assert.Contains("battle: entered\ttrue\ttrue", printed);
         Assert.Contains("battle: heroes placed\t2\ttrue", printed);
         Assert.Contains("battle: monsters made\t3", printed);
+        // The heroes' normal attacks kill the three monsters of 1000 hp by the battle's rules: the battle is won,
+        // its end sent, settled, its result shown (each hero's damage, the life left) and left.
+        Assert.Contains("battle: logic frame\t198\tdamage\t3000", printed);
+        Assert.Contains("battle: over\ttrue\tresult\t1", printed);
+        Assert.Contains("battle: sent 16509\t1\t101\t1\t13068\t3\t100", printed);
+        Assert.Contains("battle: settled\ttrue\tresult\t1", printed);
+        Assert.Contains("\"heroAllDmgs\":{\"1\":[{\"baseId\":1001,\"value\":1750,", printed);
+        Assert.Contains("\"life\":3,\"maxLife\":3", printed);
         Assert.Contains("battle: left\tfalse", printed);
         // Lua's Update stepped by the frames until the script set Done.
         Assert.Contains("Update: 3 frames, 0.100 s", printed);

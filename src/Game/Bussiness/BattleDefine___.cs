@@ -229,8 +229,10 @@ namespace Game.Bussiness
 
         public static Dictionary<string, string> ConfigAttrName;
 
-        public static HashSet<string> MoveSpeedAttrName;
-        public static HashSet<string> AtkSpeedAttrName;
+        // The attributes whose change makes SetAttr recompute the move animation speed, or every skill's wait
+        // time: move and attack speed with their base, add and mult (and final mult) parts.
+        public static HashSet<string> MoveSpeedAttrName = new HashSet<string> { Attr.move_speed, BaseAttrName.move_speed, AddAttrName.move_speed, MultAttrName.move_speed };
+        public static HashSet<string> AtkSpeedAttrName = new HashSet<string> { Attr.atk_speed, BaseAttrName.atk_speed, AddAttrName.atk_speed, MultAttrName.atk_speed, FinalMultAttrName.atk_speed };
 
 
         /// <summary>

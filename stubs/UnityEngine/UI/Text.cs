@@ -5,6 +5,9 @@ namespace UnityEngine.UI
     {
         public virtual string text { get; set; } = "";
         public Font font { get; set; }
+
+        internal override void FillPlaceholder() { base.FillPlaceholder(); font = new Font(name) { material = new Material((Shader)null) { name = name } }; }
+
         public int fontSize { get; set; } = 14;
         public FontStyle fontStyle { get; set; }
         public TextAnchor alignment { get; set; }
