@@ -232,6 +232,20 @@ Steps[#Steps + 1] = function()
     return true
 end
 
+-- frame sync: the server's frame message (16508), whose ops BattlePvpProxy reads into their actions (by
+-- BattleDefine.FrameActionClass) for the battle to run at that frame. Only a co-op battle takes them: the single battle
+-- above simulates its frames and ignores the message, so it is sent once that battle is left. Frame 1 places the
+-- player's hero 1 on grid 57 (op 1, place_role); frame 2's op 63 (click_use_item) has no action.
+Steps[#Steps + 1] = function()
+    local battle = CSBattleEntrance.Instance
+    if battleStage ~= "settled" or battle:IsBattle() then return false end
+    local place = { frameAction = 1, grid = 57, heroId = 1, groupIndex = 1, isPlaceBattleing = true, drawSource = 1, step = 1 }
+    battle:Recv16508({ frame = 1 }, { place })
+    print("frame sync: place_role op read")
+    print("frame sync: op without action", pcall(battle.Recv16508, battle, { frame = 2 }, { { frameAction = 63 } }))
+    return true
+end
+
 local finished = {}
 function Update(deltaTime, unscaledDeltaTime)
     if Done then return end

@@ -39,9 +39,52 @@ namespace Game.Bussiness
         };
 
         /// <summary>
-        /// Empty by default; entries must be added before lookups by FrameAction can succeed.
+        /// The class an op of each FrameAction is read back into. place_role and place_pk_role are
+        /// made (BattleFrameActionData) and handled (BattleFrameActionCtrl) as PlaceRoleIntegrateFrameAction;
+        /// create_event is CreateEventFrameAction's id (BattleFrameActionData.GetCreateEventData).
         /// </summary>
-        public static readonly Dictionary<FrameAction, Type> FrameActionClass = new Dictionary<FrameAction, Type>() { };
+        public static readonly Dictionary<FrameAction, Type> FrameActionClass = new Dictionary<FrameAction, Type>()
+        {
+            {FrameAction.add_hero_skill, typeof(AddSkillIntegrateFrameAction)},
+            {FrameAction.assign_change_hero, typeof(AssignChangeHeroFrameAction)},
+            {FrameAction.big_lottery, typeof(BigLotteryFrameAction)},
+            {FrameAction.create_event, typeof(CreateEventFrameAction)},
+            {FrameAction.create_mainui_manual_unit, typeof(CreateMainuiManualUnitFrameAction)},
+            {FrameAction.create_opposite_unit, typeof(CreateOppositeUnitFrameAction)},
+            {FrameAction.delay_rel_skill, typeof(DelayRelSkillFrameAction)},
+            {FrameAction.draw_fetch_hero, typeof(DrawFetchHeroFrameAction)},
+            {FrameAction.end_single_prepare, typeof(EndSinglePrepareFrameAction)},
+            {FrameAction.fall_step_hero, typeof(FallStepHeroFrameAction)},
+            {FrameAction.make_main_skill_available, typeof(MakeMainSkillAvailableFrameAction)},
+            {FrameAction.manual_create_monster, typeof(ManualCreateMonsterFrameAction)},
+            {FrameAction.next_multiple_rogue, typeof(NextMultipleRogueFrameAction)},
+            {FrameAction.get_pvp_box, typeof(ObatinPvpBoxFrameAction)},
+            {FrameAction.open_grid, typeof(OpenGridFrameAction)},
+            {FrameAction.place_hero_moved, typeof(PlaceHeroMovedFrameAction)},
+            {FrameAction.place_role, typeof(PlaceRoleIntegrateFrameAction)},
+            {FrameAction.place_pk_role, typeof(PlaceRoleIntegrateFrameAction)},
+            {FrameAction.place_role_integrate, typeof(PlaceRoleIntegrateFrameAction)},
+            {FrameAction.random_change_hero, typeof(RandomChangeHeroFrameAction)},
+            {FrameAction.recall_hero, typeof(RecallHeroFrameAction)},
+            {FrameAction.refresh_rogue, typeof(RefreshRogueFrameAction)},
+            {FrameAction.remove_hero_skill, typeof(RemoveHeroSkillFrameAction)},
+            {FrameAction.replace_hero_global, typeof(ReplaceHeroGlobalFrameAction)},
+            {FrameAction.single_merge_up_star, typeof(SingleMergeUpStarFrameAction)},
+            {FrameAction.single_rogue, typeof(SingleRogueFrameAction)},
+            {FrameAction.skill_random_change_hero, typeof(SkillRandomChangeHeroFrameAction)},
+            {FrameAction.change_sprint, typeof(SprintClickedFrameAction)},
+            {FrameAction.summon_monster, typeof(SummonMonsterFrameAction)},
+            {FrameAction.sync_rogue_refresh_num, typeof(SyncRogueRefreshNumFrameAction)},
+            {FrameAction.upgrade_hero, typeof(UpgradeHeroFrameAction)},
+            {FrameAction.upgrade_skill_level, typeof(UpgradeSkillLevelFrameAction)},
+            {FrameAction.use_pvp_box, typeof(UseBoxFrameAction)},
+            {FrameAction.use_mount, typeof(UseMountFrameAction)},
+            {FrameAction.use_prop, typeof(UsePropFrameAction)},
+            {FrameAction.use_pvp_face, typeof(UsePvpFaceFrameAction)},
+            {FrameAction.use_pvp_rogue, typeof(UsePvpRogueFrameAction)},
+            {FrameAction.use_rogue, typeof(UseRogueFrameAction)},
+            {FrameAction.use_strategy, typeof(UseStrategyFrameAction)},
+        };
 
         public static readonly HashSet<FrameAction> FrameActionOp = new HashSet<FrameAction>()
             { };
