@@ -304,7 +304,7 @@ configTables.strategy_unit_data = {
 }
 -- The models' placement: scale 100, no offsets, a unit shadow under the feet.
 local spines = {}
-for _, id in ipairs({ 3001, 3002, 5001, 50001, 50002, 70001 }) do
+for _, id in ipairs({ 3001, 3002, 5001, 40001, 50001, 50002, 70001 }) do
     spines[id] = { spine_id = id, scale = 100, offset_y = 0.0, head_pos = { 0.0, 1.0, 0.0 },
         chest_pos = { 0.0, 0.5, 0.0 }, foot_pos = { 0.0, 0.0, 0.0 }, shadow_scale = { 1.0, 1.0, 1.0 },
         shadow_pos = { 0.0, 0.0, 0.0 } }
@@ -417,9 +417,9 @@ local function entityInfo(id, kind)
         texture .. "#size: 1,1#format: RGBA8888#filter: Linear,Linear#repeat: none#" }, "|")
 end
 BattleEntityInfo = {}
--- 401002..401007: the spine masks the preload reads; 3001, 3002: the heroes; 5001: the monster; 50001, 50002: the
--- player's role; 70001: a hero platform.
-for _, id in ipairs({ 401002, 401004, 401005, 401006, 401007, 3001, 3002, 5001, 50001, 50002, 70001 }) do
+-- 401002..401007: the spine masks the preload reads; 3001, 3002: the heroes; 5001: the monster; 40001: the co-op
+-- rampart; 50001, 50002: the player's role; 70001: a hero platform.
+for _, id in ipairs({ 401002, 401004, 401005, 401006, 401007, 3001, 3002, 5001, 40001, 50001, 50002, 70001 }) do
     BattleEntityInfo[#BattleEntityInfo + 1] = entityInfo(id, "Spine")
 end
 -- No guide runs in the example battle.
@@ -503,3 +503,28 @@ NoticeManager = { Instance = { hideConfirmTips = false } }
 -- The example has no main UI: when the result window closes, the guide enters it directly (nothing to do here).
 function MainuiCtrl:IsMainUICreated() return false end
 function PlayerBattleGuideCtrl:EnterMainUIDirect() end
+
+-- co-op battle: the rows of the example co-op battle (battle type 2) main.lua enters after the PvE one. Level 102:
+-- co-op (level_type 2, plain sub type 0), its scene editor file StreamingAssets/json/scene/scene_102.json (the co-op
+-- board of 12 x 24 grids: monsters walk from row 1 to the terminus grids 234..236; columns 3..5 and 9..11, rows 14..19,
+-- are the two players' highland), its gate id the level id, floor 1 of the co-op dungeon. Its one gate sends a monster
+-- 2001 down the middle line 5 (group 2's is line 10 - 5, the same).
+configTables.level_data.data_level_data[102] = { id = 102, level_name = "Example co-op", editor_id = 102,
+    level_gate_id = 102, rand_barrier_id = { 1 }, scene_resource_id = 1, monster_replace_resource = emptyList,
+    level_type = 2, level_sub_type = 0, life = 3, event_list = emptyList, total_sp = 0 }
+configTables.level_data.data_counters[102] = { 60, 1, 1 }
+configTables.level_short_gate_data1.data_level_gate[102] =
+    { 1, 1, 1, 0, 1, 1000, 0, 0, 0, 0, 0, 1.0, 1.0, 1.0, 1, 5, 0, 1, 2001, 1, 0 }
+configTables.dungeon_data.data_get_cooperate_level[102] = 1
+-- The co-op dungeon's Lua proxy: floor 1 is dungeon type 1, the floor label keeps its text, no star fire rank button.
+function CooperateProxy:GetCoopDungeonType(floor) return 1 end
+function CooperateProxy:SetCoopFloorText(floor, text) end
+function CooperateProxy:GetCanShowStarFireRankBtn() return false end
+-- 40001: the co-op board's rampart (strategy type 3), one on each grid 246..248 before the terminus, model 40001.
+configTables.strategy_unit_data.data_strategy_unit[40001] = strategy(40001, 3, "Rampart", emptyList)
+configTables.strategy_unit_data.data_strategy_base_attr[40001] = { base_id = 40001 }
+-- The role skins by id: none worn (0) shows the role's own model 50001 in the co-op prepare view.
+configTables.skin_data.data_get_role = { [0] = { small_spine_id = 50001 } }
+-- The co-op hp factor of each level's settle gate (key ConfigKey(level, gate)): level 102's gate 1 (1021), none.
+configTables.level_short_gate_data.data_cop_hp_factor =
+    { [1021] = { hp_factor = 1.0, new_hp_factor = 1.0, new_hp_factor2 = 1.0 } }

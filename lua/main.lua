@@ -232,17 +232,47 @@ Steps[#Steps + 1] = function()
     return true
 end
 
--- frame sync: the server's frame message (16508), whose ops BattlePvpProxy reads into their actions (by
--- BattleDefine.FrameActionClass) for the battle to run at that frame. Only a co-op battle takes them: the single battle
--- above simulates its frames and ignores the message, so it is sent once that battle is left. Frame 1 places the
--- player's hero 1 on grid 57 (op 1, place_role); frame 2's op 63 (click_use_item) has no action.
+-- frame sync: a co-op battle (battle type 2), the one mode whose logic frames the server drives (the single battle
+-- above simulates its own and ignores the server's frame messages), entered from the example data once the PvE battle
+-- is left: level 102 (lua/host.lua), the player and a partner of two heroes each. The server's part is played here: it
+-- answers the start (16503) with 16511 and sends a frame message (16508) every frame, each frame the next; the one at
+-- frame 3 holds op 1 (place_role): the player's hero 1 on its highland grid 184. BattlePvpProxy reads each op into its
+-- action (by BattleDefine.FrameActionClass), and the battle runs it at that frame and keeps it among its op frames.
+-- Then a message whose op 63 (click_use_item) has no action, and the battle is left.
+local coop16502 = '{"type":2,"level_id":102,"match_lv":-1,"battle_seed":20240603,"misc_seed":20240604,"uuid":"",'
+    .. '"event":[],"cop_rewards":[],"extra_args":[],"extra_args2":[],"extra_args3":[],'
+    .. '"mission":[' .. mission .. ',' .. mission .. '],"role_infos":['
+    .. side:format(1, 1, 1, "Player", hero:format(1, 1001, 250) .. "," .. hero:format(2, 1002, 250)) .. ','
+    .. side:format(2, 0, 2, "Partner", hero:format(3, 1001, 250) .. "," .. hero:format(4, 1002, 250)) .. ']}'
+local coopStage, coopFrame, placedBefore = "enter", 0
 Steps[#Steps + 1] = function()
     local battle = CSBattleEntrance.Instance
-    if battleStage ~= "settled" or battle:IsBattle() then return false end
-    local place = { frameAction = 1, grid = 57, heroId = 1, groupIndex = 1, isPlaceBattleing = true, drawSource = 1, step = 1 }
-    battle:Recv16508({ frame = 1 }, { place })
-    print("frame sync: place_role op read")
-    print("frame sync: op without action", pcall(battle.Recv16508, battle, { frame = 2 }, { { frameAction = 63 } }))
+    if coopStage == "enter" then
+        if battleStage ~= "settled" or battle:IsBattle() then return false end
+        battle:EnterBattle(coop16502)
+        print("frame sync: co-op battle entered", battle:IsBattle(), battle:IsCooperate())
+        coopStage = "running"
+        return false
+    end
+    for i, protoId in ipairs(BattleSent) do
+        if protoId == 16503 then table.remove(BattleSent, i) battle:Recv16511({ uuid = "", flag = 1 }) break end
+    end
+    if not battle:IsBeginBattle() then return false end
+    coopFrame = coopFrame + 1
+    local ops = {}
+    if coopFrame == 3 then
+        placedBefore = battle:GetPlaceHeroCount(1)
+        ops[1] = { frameAction = 1, grid = 184, heroId = 1, groupIndex = 1, isPlaceBattleing = true, drawSource = 1, step = 1 }
+    end
+    battle:Recv16508({ frame = coopFrame }, ops)
+    if coopFrame < 6 then return false end
+    local _, opFrames = battle:GetAllOpFrame()
+    -- The player's placed heroes before the op and after, and the frames whose ops the battle ran (the op's frame).
+    print("frame sync: place_role op applied, heroes placed", placedBefore, battle:GetPlaceHeroCount(1),
+        "op frames", opFrames)
+    print("frame sync: op without action", pcall(battle.Recv16508, battle, { frame = coopFrame + 1 }, { { frameAction = 63 } }))
+    battle:OverBattle(false)
+    print("frame sync: co-op battle left", battle:IsBattle())
     return true
 end
 

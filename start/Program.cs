@@ -12,7 +12,7 @@ using UnityEngine.Rendering.Universal;
 
 public static class Program
 {
-    const int MaxFrames = 600;
+    const int MaxFrames = 700;
 
     public static int Main(string[] args)
     {

@@ -338,7 +338,7 @@ namespace Game.Bussiness
         public static Dictionary<int, Dictionary<int, Dictionary<int, Dictionary<int, Dictionary<int, Dictionary<string, int>>>>>> HeroParamsSkillTreeParams;
         public static Dictionary<int, Dictionary<int, int>> HeroEquipInfo = new Dictionary<int, Dictionary<int, int>>();
         public static Dictionary<int, Dictionary<int, string[]>> HeroSkinsInfo = new Dictionary<int, Dictionary<int, string[]>>();
-        public static Dictionary<int, Dictionary<int, string[]>> HeroUISkinsInfo;
+        public static Dictionary<int, Dictionary<int, string[]>> HeroUISkinsInfo = new Dictionary<int, Dictionary<int, string[]>>();
 
         public static Dictionary<int, Dictionary<int, Dictionary<int, Dictionary<int, HeroSummonResourceElement>>>> HeroSummonResourceInfo;
         public static Dictionary<int, Dictionary<int, Dictionary<int, Dictionary<string, DynamicValueInfo>>>> HeroSkillLoopExcuteParams;
@@ -355,23 +355,30 @@ namespace Game.Bussiness
         /// The monsters' routes by battle type and side: columns min..max, each from its head grid
         /// (null: the level's entries) over walkable grids to a tail grid (true: the route ends
         /// there), straight by sbRange while it can and turning by range, as (column, row) offsets.
-        /// The tree fills none; a single battle's is given here from its 8-column board: seven
-        /// columns from row 1 down to the terminus row BattleLevelProxy.ReadGrid names (106..112).
+        /// The tree fills none; they are given here from the boards and the terminus grids
+        /// BattleLevelProxy.ReadGrid names. A single battle's 8-column board: seven columns from row 1
+        /// down to 106..112. Co-op's 12-column board: the nine lines its monsters take
+        /// (PveConfigGenUnit: group 2 on line 10 - n of group 1's n), columns 3..11 about the middle
+        /// column 7, from row 1 to 234..236.
         /// </summary>
         public static Dictionary<BattleType, Dictionary<int, RougeConfigElement>> routeConfig = new Dictionary<BattleType, Dictionary<int, RougeConfigElement>>()
         {
-            { BattleType.single, new Dictionary<int, RougeConfigElement>() { { 1, SingleRoute() }, { 2, SingleRoute() } } },
+            { BattleType.single, new Dictionary<int, RougeConfigElement>() { { 1, Route(2, 7, 106, 7) }, { 2, Route(2, 7, 106, 7) } } },
+            { BattleType.cooperate, new Dictionary<int, RougeConfigElement>() { { 1, Route(3, 9, 234, 3) }, { 2, Route(3, 9, 234, 3) } } },
         };
 
-        private static RougeConfigElement SingleRoute()
+        private static RougeConfigElement Route(int firstHead, int lines, int firstTail, int tails)
         {
-            var route = new RougeConfigElement { min = 1, max = 7, hasPathHeads = new[] { 2, 3, 4, 5, 6, 7, 8 }, headGrids = new Dictionary<int, int>(),
+            var route = new RougeConfigElement { min = 1, max = lines, hasPathHeads = new int[lines], headGrids = new Dictionary<int, int>(),
                 tail = new Dictionary<int, DynamicValueInfo>(), lineRange = new Dictionary<int, LineRangeElement>() };
-            for (int i = 1; i <= 7; i++)
+            for (int i = 1; i <= lines; i++)
             {
-                route.headGrids[i] = i + 1;
-                route.tail[105 + i] = new DynamicValueInfo(true);
+                route.hasPathHeads[i - 1] = route.headGrids[i] = firstHead + i - 1;
                 route.lineRange[i] = new LineRangeElement { range = new[] { new[] { 0, 1 }, new[] { -1, 0 }, new[] { 1, 0 } }, sbRange = new[] { new[] { 0, 1 } } };
+            }
+            for (int i = 0; i < tails; i++)
+            {
+                route.tail[firstTail + i] = new DynamicValueInfo(true);
             }
             return route;
         }
