@@ -105,13 +105,24 @@ local side = '{"index":%d,"is_self":%d,"id_short":"%d","name":"%s","lev":1,"gem_
     .. '"extra_args":[],"hero_score_list":[],"summon_queue":[],"merge_queue":[],'
     .. '"station":{"king_event":[],"king_skill":[],"def_skill":[]},"hero_list":[%s]}'
 local mission = '{"chapter_id":2,"mission_type":1,"unlock":1,"gate_max":1,"mission_level_reward":[],"pass_count":0}'
--- The server's 16502 message: single-player level 101, fixed seeds, the player's side of two heroes and the
--- monsters' side.
-local battle16502 = '{"type":101,"level_id":101,"match_lv":-1,"battle_seed":20240601,"misc_seed":20240602,"uuid":"",'
-    .. '"event":[],"cop_rewards":[],"extra_args":[],"extra_args2":[],"extra_args3":[],'
-    .. '"mission":[' .. mission .. ',' .. mission .. '],"role_infos":['
-    .. side:format(1, 1, 1, "Player", hero:format(1, 1001, 250) .. "," .. hero:format(2, 1002, 250)) .. ','
-    .. side:format(2, 0, 2, "Monsters", "") .. ']}'
+-- The server's 16502 message: a battle of that type and level, fixed seeds, the player's side of two heroes and the
+-- second side (its name and heroes).
+local function message16502(battleType, levelId, battleSeed, miscSeed, secondName, secondHeroes)
+    return '{"type":' .. battleType .. ',"level_id":' .. levelId .. ',"match_lv":-1,"battle_seed":' .. battleSeed
+        .. ',"misc_seed":' .. miscSeed .. ',"uuid":"",'
+        .. '"event":[],"cop_rewards":[],"extra_args":[],"extra_args2":[],"extra_args3":[],'
+        .. '"mission":[' .. mission .. ',' .. mission .. '],"role_infos":['
+        .. side:format(1, 1, 1, "Player", hero:format(1, 1001, 250) .. "," .. hero:format(2, 1002, 250)) .. ','
+        .. side:format(2, 0, 2, secondName, secondHeroes) .. ']}'
+end
+-- Single-player level 101 against the monsters' side.
+local battle16502 = message16502(101, 101, 20240601, 20240602, "Monsters", "")
+-- The server answers the battle's start request (16503) with its start (16511).
+local function answerStart(battle)
+    for i, protoId in ipairs(BattleSent) do
+        if protoId == 16503 then table.remove(BattleSent, i) battle:Recv16511({ uuid = "", flag = 1 }) break end
+    end
+end
 local battleStage, battleFrames = "preload"
 Steps[#Steps + 1] = function()
     local battle = CSBattleEntrance.Instance
@@ -130,10 +141,7 @@ Steps[#Steps + 1] = function()
         print("battle: entered", battle:IsBattle(), battle:IsSingleMode())
         battleStage = "entered"
     else
-        -- The server answers the battle's start request (16503) with its start (16511).
-        for i, protoId in ipairs(BattleSent) do
-            if protoId == 16503 then table.remove(BattleSent, i) battle:Recv16511({ uuid = "", flag = 1 }) break end
-        end
+        answerStart(battle)
         if battleStage == "entered" then
             -- The board's entities by id (group 1's count from 100000001): the player's role, the monsters as they
             -- come, and the platform the two placed heroes open.
@@ -239,11 +247,7 @@ end
 -- frame 3 holds op 1 (place_role): the player's hero 1 on its highland grid 184. BattlePvpProxy reads each op into its
 -- action (by BattleDefine.FrameActionClass), and the battle runs it at that frame and keeps it among its op frames.
 -- Then a message whose op 63 (click_use_item) has no action, and the battle is left.
-local coop16502 = '{"type":2,"level_id":102,"match_lv":-1,"battle_seed":20240603,"misc_seed":20240604,"uuid":"",'
-    .. '"event":[],"cop_rewards":[],"extra_args":[],"extra_args2":[],"extra_args3":[],'
-    .. '"mission":[' .. mission .. ',' .. mission .. '],"role_infos":['
-    .. side:format(1, 1, 1, "Player", hero:format(1, 1001, 250) .. "," .. hero:format(2, 1002, 250)) .. ','
-    .. side:format(2, 0, 2, "Partner", hero:format(3, 1001, 250) .. "," .. hero:format(4, 1002, 250)) .. ']}'
+local coop16502 = message16502(2, 102, 20240603, 20240604, "Partner", hero:format(3, 1001, 250) .. "," .. hero:format(4, 1002, 250))
 local coopStage, coopFrame, placedBefore = "enter", 0
 Steps[#Steps + 1] = function()
     local battle = CSBattleEntrance.Instance
@@ -254,9 +258,7 @@ Steps[#Steps + 1] = function()
         coopStage = "running"
         return false
     end
-    for i, protoId in ipairs(BattleSent) do
-        if protoId == 16503 then table.remove(BattleSent, i) battle:Recv16511({ uuid = "", flag = 1 }) break end
-    end
+    answerStart(battle)
     if not battle:IsBeginBattle() then return false end
     coopFrame = coopFrame + 1
     local ops = {}
