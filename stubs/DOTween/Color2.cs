@@ -16,12 +16,7 @@ namespace DG.Tweening
 
         public static Color2 Lerp(Color2 a, Color2 b, float t)
         {
-            return new Color2(Mix(a.ca, b.ca, t), Mix(a.cb, b.cb, t));
-        }
-
-        static Color Mix(Color a, Color b, float t)
-        {
-            return new Color(a.r + (b.r - a.r) * t, a.g + (b.g - a.g) * t, a.b + (b.b - a.b) * t, a.a + (b.a - a.a) * t);
+            return new Color2(Color.LerpUnclamped(a.ca, b.ca, t), Color.LerpUnclamped(a.cb, b.cb, t));
         }
     }
 }

@@ -43,10 +43,7 @@ namespace DG.Tweening
 
         internal static void Step(float dt)
         {
-            foreach (Tween t in tweens.ToArray())
-            {
-                if (!t.killed) t.Step(dt);
-            }
+            foreach (Tween t in tweens.ToArray()) t.Step(dt);
         }
 
         sealed class DOTweenSettings : IDOTweenInit

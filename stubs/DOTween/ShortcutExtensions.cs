@@ -31,14 +31,14 @@ namespace DG.Tweening
 
         public static int DOComplete(this Component target, bool withCallbacks)
         {
-            return ForTarget(target, t => { t.position = t.duration; t.delayLeft = 0f; t.isBackwards = false; t.ApplyPosition(); t.Finish(withCallbacks); });
+            return ForTarget(target, t => t.Complete(withCallbacks));
         }
 
         public static int DOKill(this Component target, bool complete)
         {
             return ForTarget(target, t =>
             {
-                if (complete) { t.position = t.duration; t.ApplyPosition(); t.Finish(true); }
+                if (complete) t.Complete(true);
                 t.Kill();
             });
         }

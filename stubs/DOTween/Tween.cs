@@ -61,6 +61,16 @@ namespace DG.Tweening
             Finish(true);
         }
 
+        /// <summary>Jumps to the end (dropping any delay left, playing forward) and finishes there.</summary>
+        internal void Complete(bool withCallbacks)
+        {
+            position = duration;
+            delayLeft = 0f;
+            isBackwards = false;
+            ApplyPosition();
+            Finish(withCallbacks);
+        }
+
         internal void Finish(bool withCallbacks)
         {
             bool wasComplete = isComplete;

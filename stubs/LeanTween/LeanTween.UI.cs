@@ -11,12 +11,17 @@ public partial class LeanTween
 
     public static LTDescr alphaImage(UnityEngine.UI.Image image, float to, float time)
     {
-        return TweenFloat(image.gameObject, () => image.color.a, a => { Color c = image.color; c.a = a; image.color = c; }, to, time);
+        return TweenAlpha(image, to, time);
     }
 
     public static LTDescr textAlpha(UnityEngine.UI.Text text, float to, float time)
     {
-        return TweenFloat(text.gameObject, () => text.color.a, a => { Color c = text.color; c.a = a; text.color = c; }, to, time);
+        return TweenAlpha(text, to, time);
+    }
+
+    static LTDescr TweenAlpha(UnityEngine.UI.Graphic graphic, float to, float time)
+    {
+        return TweenFloat(graphic.gameObject, () => graphic.alpha, a => graphic.alpha = a, to, time);
     }
 
 }

@@ -31,7 +31,6 @@ public partial class LeanTween : MonoBehaviour
         LTDescr[] running = tweens.ToArray();
         foreach (LTDescr d in running)
         {
-            if (d.done) { tweens.Remove(d); continue; }
             float dt = d.useEstimatedTime ? Time.unscaledDeltaTime : Time.deltaTime;
             if (d.Step(dt)) tweens.Remove(d);
         }
@@ -50,19 +49,16 @@ public partial class LeanTween : MonoBehaviour
         return d;
     }
 
-    static float Lerp(float a, float b, float t) { return a + (b - a) * t; }
-    static Vector3 Lerp(Vector3 a, Vector3 b, float t) { return new Vector3(Lerp(a.x, b.x, t), Lerp(a.y, b.y, t), Lerp(a.z, b.z, t)); }
-
     static LTDescr TweenVector(Transform t, Func<Vector3> get, Action<Vector3> set, Vector3 to, float time)
     {
         Vector3 from = Vector3.zero;
-        return Start(t.gameObject, time, () => from = get(), r => { if (t != null) set(Lerp(from, to, r)); });
+        return Start(t.gameObject, time, () => from = get(), r => { if (t != null) set(Vector3.LerpUnclamped(from, to, r)); });
     }
 
     internal static LTDescr TweenFloat(GameObject target, Func<float> get, Action<float> set, float to, float time)
     {
         float from = 0f;
-        return Start(target, time, () => from = get(), r => { if (target != null) set(Lerp(from, to, r)); });
+        return Start(target, time, () => from = get(), r => { if (target != null) set(Mathf.LerpUnclamped(from, to, r)); });
     }
 
     public static LTDescr move3d(Transform t, Vector3 to, float time)
@@ -169,7 +165,7 @@ public partial class LeanTween : MonoBehaviour
     /// <summary>Tweens a plain number from `from` to `to`, handing each value to the callback.</summary>
     public static LTDescr valueCallback(Transform t, Action<float> callOnUpdate, float from, float to, float time)
     {
-        return Start(t != null ? t.gameObject : null, time, null, r => { if (callOnUpdate != null) callOnUpdate(Lerp(from, to, r)); });
+        return Start(t != null ? t.gameObject : null, time, null, r => { if (callOnUpdate != null) callOnUpdate(Mathf.LerpUnclamped(from, to, r)); });
     }
 
     /// <summary>Stops the tween with this id; its completion callback runs only when callOnComplete is true.</summary>

@@ -55,7 +55,7 @@ namespace NiceJson
                 sb.Append('}');
                 return;
             }
-            if (v is IEnumerable && !(v is string))
+            if (v is IEnumerable)
             {
                 sb.Append('[');
                 bool first = true;

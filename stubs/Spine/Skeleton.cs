@@ -199,7 +199,6 @@ namespace Spine
         {
             Bone root = RootBone;
             if (root == null) return;
-            float x = X, y = Y, sx = ScaleX, sy = ScaleY;
             root.UpdateWorldTransform();
             float ra = root.A, rb = root.B, rc = root.C, rd = root.D, rwx = root.WorldX, rwy = root.WorldY;
             foreach (IUpdatable u in UpdateCacheList)
@@ -232,8 +231,11 @@ namespace Spine
         public void SetSlotsToSetupPose()
         {
             DrawOrder.Clear();
-            foreach (Slot s in Slots) DrawOrder.Add(s);
-            foreach (Slot s in Slots) s.SetToSetupPose();
+            foreach (Slot s in Slots)
+            {
+                DrawOrder.Add(s);
+                s.SetToSetupPose();
+            }
         }
 
         public Bone FindBone(string boneName)

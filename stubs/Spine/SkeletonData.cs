@@ -141,11 +141,6 @@ namespace Spine
 
         internal IEnumerable<KeyValuePair<KeyValuePair<int, string>, Attachment>> Entries { get { return attachments; } }
 
-        internal void Replace(int slotIndex, string name, Attachment attachment)
-        {
-            attachments[new KeyValuePair<int, string>(slotIndex, name)] = attachment;
-        }
-
         public override string ToString() { return Name; }
     }
 }

@@ -56,8 +56,7 @@ namespace Spine
                         BoneData bone = data.FindBone(Str(s, "bone", ""));
                         if (bone == null) continue;
                         SlotData slot = new SlotData(data.Slots.Count, Str(s, "name", ""), bone);
-                        string color = Str(s, "color", null);
-                        if (color != null) ReadColor(color, out slot.R, out slot.G, out slot.B, out slot.A);
+                        ReadColor(Str(s, "color", null), out slot.R, out slot.G, out slot.B, out slot.A);
                         slot.AttachmentName = Str(s, "attachment", null);
                         switch (Str(s, "blend", "normal"))
                         {
@@ -148,7 +147,7 @@ namespace Spine
                 region.Rotation = Float(map, "rotation", 0f);
                 region.Width = Float(map, "width", 32f) * Scale;
                 region.Height = Float(map, "height", 32f) * Scale;
-                if (color != null) ReadColor(color, out region.R, out region.G, out region.B, out region.A);
+                ReadColor(color, out region.R, out region.G, out region.B, out region.A);
                 region.Region = FindRegion(path);
                 region.UpdateRegion();
                 return region;
@@ -157,7 +156,7 @@ namespace Spine
             {
                 MeshAttachment mesh = new MeshAttachment(name);
                 mesh.Path = path;
-                if (color != null) ReadColor(color, out mesh.R, out mesh.G, out mesh.B, out mesh.A);
+                ReadColor(color, out mesh.R, out mesh.G, out mesh.B, out mesh.A);
                 mesh.RegionUVs = Floats(map, "uvs", 1f);
                 float[] vertices = Floats(map, "vertices", 1f);
                 mesh.Vertices = vertices.Length == mesh.RegionUVs.Length ? Scaled(vertices) : Unweight(vertices, mesh.RegionUVs.Length / 2);
@@ -332,6 +331,7 @@ namespace Spine
             foreach (JsonElement c in e.EnumerateArray()) names.Add(Str(c, "name", ""));
         }
 
+        /// <summary>The color of an RRGGBB[AA] hex string; white, the default, when there is none.</summary>
         static void ReadColor(string hex, out float r, out float g, out float b, out float a)
         {
             r = g = b = a = 1f;

@@ -76,19 +76,20 @@ namespace Spine
         public event SpineAnimationState.TrackEntryEventDelegate Event;
 
         /// <summary>The time within the animation that the track time selects (wrapped when looping).</summary>
-        public float AnimationTime
-        {
-            get
-            {
-                float duration = AnimationEnd - AnimationStart;
-                if (Loop)
-                    return duration == 0f ? AnimationStart : AnimationStart + TrackTime % duration;
-                return Math.Min(TrackTime + AnimationStart, AnimationEnd);
-            }
-        }
+        public float AnimationTime { get { return AnimationTimeAt(TrackTime); } }
 
         /// <summary>True once the track time has reached the animation's duration.</summary>
-        public bool IsComplete { get { return TrackTime >= AnimationEnd - AnimationStart; } }
+        public bool IsComplete { get { return TrackTime >= Duration; } }
+
+        internal float Duration { get { return AnimationEnd - AnimationStart; } }
+
+        /// <summary>The time within the animation that the given track time selects (wrapped when looping).</summary>
+        internal float AnimationTimeAt(float trackTime)
+        {
+            float duration = Duration;
+            if (Loop) return duration == 0f ? AnimationStart : AnimationStart + trackTime % duration;
+            return Math.Min(trackTime + AnimationStart, AnimationEnd);
+        }
 
         internal void OnStart() { if (Start != null) Start(this); }
         internal void OnInterrupt() { if (Interrupt != null) Interrupt(this); }
@@ -137,7 +138,7 @@ namespace Spine
         public float GetAnimationTime()
         {
             TrackEntry current = GetCurrent(0);
-            return current == null ? 0f : current.AnimationEnd - current.AnimationStart;
+            return current == null ? 0f : current.Duration;
         }
 
         public TrackEntry SetAnimation(int trackIndex, string animationName, bool loop)
@@ -201,7 +202,7 @@ namespace Spine
             TrackEntry entry = NewEntry(trackIndex, animation, loop, last);
             if (delay <= 0f)
             {
-                float duration = last.AnimationEnd - last.AnimationStart;
+                float duration = last.Duration;
                 if (duration != 0f)
                     delay += last.Loop ? duration * (1 + (int)(last.TrackTime / duration)) : Math.Max(duration, last.TrackTime);
                 else
@@ -288,15 +289,15 @@ namespace Spine
             entry.trackLast = lastTrack;
 
             fired.Clear();
-            float animLast = first ? -1f : AnimationTimeAt(entry, lastTrack);
-            entry.Animation.Apply(null, animLast, AnimationTimeAt(entry, entry.TrackTime), entry.Loop, fired);
+            float animLast = first ? -1f : entry.AnimationTimeAt(lastTrack);
+            entry.Animation.Apply(null, animLast, entry.AnimationTimeAt(entry.TrackTime), entry.Loop, fired);
             foreach (Event ev in fired.ToArray())
             {
                 entry.OnEvent(ev);
                 if (Event != null) Event(entry, ev);
             }
 
-            float duration = entry.AnimationEnd - entry.AnimationStart;
+            float duration = entry.Duration;
             bool complete;
             if (entry.Loop)
                 complete = duration == 0f || (int)(entry.TrackTime / duration) > (int)(lastTrack / duration);
@@ -307,13 +308,6 @@ namespace Spine
             entry.OnComplete();
             if (Complete != null) Complete(entry);
             if (CompleteEvent != null) CompleteEvent.Invoke(entry);
-        }
-
-        static float AnimationTimeAt(TrackEntry entry, float trackTime)
-        {
-            float duration = entry.AnimationEnd - entry.AnimationStart;
-            if (entry.Loop) return duration == 0f ? entry.AnimationStart : entry.AnimationStart + trackTime % duration;
-            return Math.Min(trackTime + entry.AnimationStart, entry.AnimationEnd);
         }
 
         TrackEntry NewEntry(int trackIndex, Animation animation, bool loop, TrackEntry previous)

@@ -212,7 +212,7 @@ public class LoopListView : MonoBehaviour, IBeginDragHandler, IEndDragHandler, I
     {
         mScrollPos -= Dir * (IsVertList ? eventData.delta.y : eventData.delta.x);
         ClampScroll();
-        UpdateListView(mParam.mDistanceForRecycle0, mParam.mDistanceForRecycle1, mParam.mDistanceForNew0, mParam.mDistanceForNew1);
+        UpdateListView();
         mOnDragingAction?.Invoke(eventData);
     }
 
@@ -258,9 +258,12 @@ public class LoopListView : MonoBehaviour, IBeginDragHandler, IEndDragHandler, I
         mSnapping = true;
     }
 
+    // Snapping is on, or an item was named to snap to.
+    bool SnapWanted => ItemSnapEnable || mSnapTargetIndex >= 0;
+
     public void ForceSnapUpdateCheck()
     {
-        mSnapping = ItemSnapEnable || mSnapTargetIndex >= 0;
+        mSnapping = SnapWanted;
     }
 
     public void FinishSnapImmediately()
@@ -299,16 +302,22 @@ public class LoopListView : MonoBehaviour, IBeginDragHandler, IEndDragHandler, I
         Place();
     }
 
+    // UpdateListView with the recycle and fill distances of the init param.
+    void UpdateListView()
+    {
+        UpdateListView(mParam.mDistanceForRecycle0, mParam.mDistanceForRecycle1, mParam.mDistanceForNew0, mParam.mDistanceForNew1);
+    }
+
     void Update()
     {
         if (!mListViewInited) return;
-        UpdateListView(mParam.mDistanceForRecycle0, mParam.mDistanceForRecycle1, mParam.mDistanceForNew0, mParam.mDistanceForNew1);
+        UpdateListView();
         UpdateSnap();
     }
 
     void UpdateSnap()
     {
-        if (mItemList.Count == 0 || !(ItemSnapEnable || mSnapTargetIndex >= 0)) return;
+        if (mItemList.Count == 0 || !SnapWanted) return;
         UpdateAllShownItemSnapData();
         LoopListViewItem nearest = mItemList[0];
         foreach (LoopListViewItem item in mItemList)
@@ -363,7 +372,7 @@ public class LoopListView : MonoBehaviour, IBeginDragHandler, IEndDragHandler, I
         if (item == null) return;
         item.StartPos = startPos;
         mItemList.Add(item);
-        UpdateListView(mParam.mDistanceForRecycle0, mParam.mDistanceForRecycle1, mParam.mDistanceForNew0, mParam.mDistanceForNew1);
+        UpdateListView();
     }
 
     // After a size change: each item starts where the one before it ends.

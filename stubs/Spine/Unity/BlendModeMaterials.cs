@@ -48,18 +48,10 @@ namespace Spine.Unity
                     Material replacement = Find(list, atlasRegion.page.name);
                     if (replacement == null) continue;
                     AtlasRegion copy = CopyWithMaterial(atlasRegion, replacement);
-                    if (region != null)
-                    {
-                        RegionAttachment r = (RegionAttachment)region.Copy();
-                        r.Region = copy;
-                        skin.Replace(entry.Key.Key, entry.Key.Value, r);
-                    }
-                    else
-                    {
-                        MeshAttachment m = (MeshAttachment)mesh.Copy();
-                        m.Region = copy;
-                        skin.Replace(entry.Key.Key, entry.Key.Value, m);
-                    }
+                    Attachment replaced = entry.Value.Copy();
+                    if (region != null) ((RegionAttachment)replaced).Region = copy;
+                    else ((MeshAttachment)replaced).Region = copy;
+                    skin.SetAttachment(entry.Key.Key, entry.Key.Value, replaced);
                 }
             }
         }

@@ -318,6 +318,15 @@ namespace Spine.Unity
             for (int i = 0; i < submeshes.Count; i++) mesh.SetTriangles(submeshes[i].ToArray(), i);
         }
 
+        /// <summary>Clears the mesh and fills it with the built vertices, triangles and late vertex data.</summary>
+        internal void FillMesh(Mesh mesh)
+        {
+            mesh.Clear();
+            FillVertexData(mesh);
+            FillTriangles(mesh);
+            FillLateVertexData(mesh);
+        }
+
         public void EnsureVertexCapacity(int minimumVertexCount, bool inlcudeTintBlack = false, bool includeTangents = false, bool includeNormals = false)
         {
             if (vertices.Capacity < minimumVertexCount)

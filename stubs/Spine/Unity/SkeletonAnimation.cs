@@ -49,11 +49,13 @@ namespace Spine.Unity
             if (!valid) { state = null; return; }
             if (wasValid && !overwrite && state != null && skeleton.Data == before && state.Data.SkeletonData == before) return;
             state = new SpineAnimationState(skeletonDataAsset.GetAnimationStateData());
-            if (!string.IsNullOrEmpty(_animationName))
-            {
-                TrackEntry entry = state.SetAnimationByName(0, _animationName, loop);
-                if (entry != null) Update(0f);
-            }
+            if (PlayStarting(state, _animationName, loop)) Update(0f);
+        }
+
+        /// <summary>Plays the named starting animation (if any) on track 0; true when it was found (shared with SkeletonGraphic).</summary>
+        internal static bool PlayStarting(SpineAnimationState state, string animationName, bool loop)
+        {
+            return !string.IsNullOrEmpty(animationName) && state.SetAnimationByName(0, animationName, loop) != null;
         }
 
         void Update()
@@ -64,19 +66,26 @@ namespace Spine.Unity
         public virtual void Update(float deltaTime)
         {
             if (!valid || updateMode == UpdateMode.Nothing) return;
-            deltaTime *= timeScale;
+            Step(this, skeleton, state, updateMode, deltaTime * timeScale, UpdateLocal, UpdateWorld, UpdateComplete);
+        }
+
+        /// <summary>Advances the skeleton and state by deltaTime; unless only the animation status is kept, poses the
+        /// skeleton, updates its world transforms and calls the bone events (shared with SkeletonGraphic).</summary>
+        internal static void Step(ISkeletonAnimation owner, Skeleton skeleton, SpineAnimationState state, UpdateMode updateMode, float deltaTime,
+            UpdateBonesDelegate updateLocal, UpdateBonesDelegate updateWorld, UpdateBonesDelegate updateComplete)
+        {
             skeleton.Update(deltaTime);
             state.Update(deltaTime);
             if (updateMode == UpdateMode.OnlyAnimationStatus) return;
             state.Apply(skeleton);
-            if (UpdateLocal != null) UpdateLocal(this);
+            if (updateLocal != null) updateLocal(owner);
             skeleton.UpdateWorldTransform();
-            if (UpdateWorld != null)
+            if (updateWorld != null)
             {
-                UpdateWorld(this);
+                updateWorld(owner);
                 skeleton.UpdateWorldTransform();
             }
-            if (UpdateComplete != null) UpdateComplete(this);
+            if (updateComplete != null) updateComplete(owner);
         }
 
         public override void LateUpdate()

@@ -46,6 +46,9 @@ namespace Spine.Unity
             return asset;
         }
 
+        /// <summary>An asset of an empty skeleton: what a placeholder (missing art) shows.</summary>
+        internal static SkeletonDataAsset CreateEmpty() { return CreateRuntimeInstance(new TextAsset(), new AtlasAssetBase[0], false); }
+
         /// <summary>As CreateRuntimeInstance, but the skeleton keeps only the animation named actionName.</summary>
         public static SkeletonDataAsset CreateSingleActionRuntimeInstance(TextAsset skeletonDataFile, AtlasAssetBase[] atlasAssets, bool initialize, string actionName, float scale = 0.01f)
         {

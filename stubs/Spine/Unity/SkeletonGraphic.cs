@@ -28,7 +28,7 @@ namespace Spine.Unity
         public SkeletonDataAsset skeletonDataAsset;
 
         /// <summary>On a placeholder (missing art) the skeleton is an empty one.</summary>
-        internal override void FillPlaceholder() { skeletonDataAsset = SkeletonDataAsset.CreateRuntimeInstance(new TextAsset(), new AtlasAssetBase[0], false); }
+        internal override void FillPlaceholder() { skeletonDataAsset = SkeletonDataAsset.CreateEmpty(); }
 
         public string initialSkinName;
         public bool initialFlipX, initialFlipY;
@@ -92,17 +92,9 @@ namespace Spine.Unity
             SkeletonData data = skeletonDataAsset.GetSkeletonData(false);
             if (data == null) return;
             skeleton = new Skeleton(data);
-            if (initialFlipX) skeleton.ScaleX = -1f;
-            if (initialFlipY) skeleton.ScaleY = -1f;
-            if (!string.IsNullOrEmpty(initialSkinName) && initialSkinName != "default") skeleton.SetSkin(initialSkinName);
-            skeleton.SetToSetupPose();
-            skeleton.UpdateWorldTransform();
+            SkeletonRenderer.SetUp(skeleton, initialFlipX, initialFlipY, initialSkinName);
             state = new SpineAnimationState(skeletonDataAsset.GetAnimationStateData());
-            if (!string.IsNullOrEmpty(startingAnimation))
-            {
-                TrackEntry entry = state.SetAnimationByName(0, startingAnimation, startingLoop);
-                if (entry != null) Update(0f);
-            }
+            if (SkeletonAnimation.PlayStarting(state, startingAnimation, startingLoop)) Update(0f);
             if (OnRebuild != null) OnRebuild(this);
         }
 
@@ -115,19 +107,7 @@ namespace Spine.Unity
         public virtual void Update(float deltaTime)
         {
             if (skeleton == null || updateMode == UpdateMode.Nothing) return;
-            deltaTime *= timeScale;
-            skeleton.Update(deltaTime);
-            state.Update(deltaTime);
-            if (updateMode == UpdateMode.OnlyAnimationStatus) return;
-            state.Apply(skeleton);
-            if (UpdateLocal != null) UpdateLocal(this);
-            skeleton.UpdateWorldTransform();
-            if (UpdateWorld != null)
-            {
-                UpdateWorld(this);
-                skeleton.UpdateWorldTransform();
-            }
-            if (UpdateComplete != null) UpdateComplete(this);
+            SkeletonAnimation.Step(this, skeleton, state, updateMode, deltaTime * timeScale, UpdateLocal, UpdateWorld, UpdateComplete);
         }
 
         public virtual void LateUpdate()
@@ -136,7 +116,10 @@ namespace Spine.Unity
             UpdateMesh();
         }
 
-        /// <summary>Builds the mesh of the attachments shown, in canvas units (100 a skeleton unit divided by the data's scale).</summary>
+        /// <summary>Canvas units per skeleton unit: 1 divided by the data's scale (100 when it has none).</summary>
+        float CanvasScale { get { return skeletonDataAsset == null || skeletonDataAsset.scale == 0f ? 100f : 1f / skeletonDataAsset.scale; } }
+
+        /// <summary>Builds the mesh of the attachments shown, in canvas units (CanvasScale a skeleton unit).</summary>
         public void UpdateMesh()
         {
             if (skeleton == null) return;
@@ -144,14 +127,10 @@ namespace Spine.Unity
             if (OnInstructionsPrepared != null) OnInstructionsPrepared(currentInstructions);
             meshGenerator.Begin();
             meshGenerator.BuildMesh(currentInstructions, true);
-            float scale = skeletonDataAsset == null || skeletonDataAsset.scale == 0f ? 100f : 1f / skeletonDataAsset.scale;
-            meshGenerator.ScaleVertexData(scale);
+            meshGenerator.ScaleVertexData(CanvasScale);
             if (OnPostProcessVertices != null) OnPostProcessVertices(meshGenerator.Buffers);
             if (mesh == null) mesh = new Mesh();
-            mesh.Clear();
-            meshGenerator.FillVertexData(mesh);
-            meshGenerator.FillTriangles(mesh);
-            meshGenerator.FillLateVertexData(mesh);
+            meshGenerator.FillMesh(mesh);
             if (AssignMeshOverrideSingleRenderer != null) AssignMeshOverrideSingleRenderer(mesh, material, mainTexture);
             if (OnMeshAndMaterialsUpdated != null) OnMeshAndMaterialsUpdated(this);
         }
@@ -166,7 +145,7 @@ namespace Spine.Unity
             float[] buffer = null;
             skeleton.GetBounds(out x, out y, out w, out h, ref buffer);
             if (w <= 0f || h <= 0f) return false;
-            float scale = skeletonDataAsset == null || skeletonDataAsset.scale == 0f ? 100f : 1f / skeletonDataAsset.scale;
+            float scale = CanvasScale;
             RectTransform rt = rectTransform;
             rt.sizeDelta = new Vector2(w * scale, h * scale);
             rt.pivot = new Vector2(-x / w, -y / h);

@@ -20,7 +20,7 @@ namespace Spine.Unity
         public SkeletonDataAsset skeletonDataAsset;
 
         /// <summary>On a placeholder (missing art) the skeleton is an empty one.</summary>
-        internal override void FillPlaceholder() { skeletonDataAsset = SkeletonDataAsset.CreateRuntimeInstance(new TextAsset(), new AtlasAssetBase[0], false); }
+        internal override void FillPlaceholder() { skeletonDataAsset = SkeletonDataAsset.CreateEmpty(); }
 
         public string initialSkinName;
         public bool initialFlipX, initialFlipY;
@@ -41,6 +41,8 @@ namespace Spine.Unity
         protected readonly List<Slot> separatorSlots = new List<Slot>();
         SkeletonDataAsset initializedFrom;
         Mesh mesh;
+        MeshFilter filter;
+        MeshRenderer meshRenderer;
 
         public SkeletonDataAsset SkeletonDataAsset { get { return skeletonDataAsset; } }
         public Skeleton Skeleton { get { Initialize(false); return skeleton; } }
@@ -81,12 +83,18 @@ namespace Spine.Unity
             if (data == null) return;
             valid = true;
             skeleton = new Skeleton(data);
-            if (initialFlipX) skeleton.ScaleX = -1f;
-            if (initialFlipY) skeleton.ScaleY = -1f;
-            if (!string.IsNullOrEmpty(initialSkinName) && initialSkinName != "default") skeleton.SetSkin(initialSkinName);
+            SetUp(skeleton, initialFlipX, initialFlipY, initialSkinName);
+            if (OnRebuild != null) OnRebuild(this);
+        }
+
+        /// <summary>Flips and skins a new skeleton as its component sets, in the setup pose (shared with SkeletonGraphic).</summary>
+        internal static void SetUp(Skeleton skeleton, bool flipX, bool flipY, string skinName)
+        {
+            if (flipX) skeleton.ScaleX = -1f;
+            if (flipY) skeleton.ScaleY = -1f;
+            if (!string.IsNullOrEmpty(skinName) && skinName != "default") skeleton.SetSkin(skinName);
             skeleton.SetToSetupPose();
             skeleton.UpdateWorldTransform();
-            if (OnRebuild != null) OnRebuild(this);
         }
 
         public virtual void LateUpdate()
@@ -107,17 +115,14 @@ namespace Spine.Unity
             meshGenerator.BuildMesh(currentInstructions, true);
             if (OnPostProcessVertices != null) OnPostProcessVertices(meshGenerator.Buffers);
 
-            MeshFilter filter = GetComponent<MeshFilter>();
+            if (filter == null) filter = GetComponent<MeshFilter>();
             if (filter != null)
             {
                 if (mesh == null) mesh = new Mesh();
-                mesh.Clear();
-                meshGenerator.FillVertexData(mesh);
-                meshGenerator.FillTriangles(mesh);
-                meshGenerator.FillLateVertexData(mesh);
+                meshGenerator.FillMesh(mesh);
                 filter.sharedMesh = mesh;
             }
-            MeshRenderer meshRenderer = GetComponent<MeshRenderer>();
+            if (meshRenderer == null) meshRenderer = GetComponent<MeshRenderer>();
             if (meshRenderer != null)
             {
                 int n = currentInstructions.submeshInstructions.Count;
