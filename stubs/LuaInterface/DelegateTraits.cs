@@ -24,7 +24,5 @@ namespace LuaInterface
             if (create != null) return create(func, self, true);
             return (T)(object)LuaDelegateFactory.Build(typeof(T), func, self);
         }
-
-        internal static bool HasFactory => create != null;
     }
 }

@@ -28,10 +28,6 @@ namespace LuaInterface
             GC.SuppressFinalize(this);
         }
 
-        public int GetReference() => reference;
-
-        public LuaState GetLuaState() => luaState;
-
         public bool IsAlive => reference > 0 && luaState != null && luaState.Lua != null;
 
         internal void Push(IntPtr L) => LuaState.LuaOf(L).RawGetInteger(LuaRegistry.Index, reference);

@@ -10,12 +10,6 @@ namespace LuaInterface
     {
         public static int lua_gettop(IntPtr L) => LuaState.LuaOf(L).GetTop();
 
-        public static void lua_settop(IntPtr L, int top) => LuaState.LuaOf(L).SetTop(top);
-
-        public static void lua_pop(IntPtr L, int n) => LuaState.LuaOf(L).Pop(n);
-
-        public static void lua_pushnil(IntPtr L) => LuaState.LuaOf(L).PushNil();
-
         public static void lua_pushnumber(IntPtr L, double n) => LuaState.LuaOf(L).PushNumber(n);
 
         public static void lua_pushinteger(IntPtr L, long n) => LuaState.LuaOf(L).PushInteger(n);
@@ -36,23 +30,12 @@ namespace LuaInterface
 
         public static bool lua_toboolean(IntPtr L, int idx) => LuaState.LuaOf(L).ToBoolean(idx);
 
-        public static string lua_tostring(IntPtr L, int idx) => ToLua.ToString(L, idx);
-
         public static int lua_isuserdata(IntPtr L, int idx) => LuaState.LuaOf(L).IsUserData(idx) ? 1 : 0;
-
-        public static int lua_isnumber(IntPtr L, int idx) => LuaState.LuaOf(L).IsNumber(idx) ? 1 : 0;
-
-        public static int lua_isstring(IntPtr L, int idx) => LuaState.LuaOf(L).IsString(idx) ? 1 : 0;
-
-        public static bool lua_isnil(IntPtr L, int idx) => LuaState.LuaOf(L).IsNil(idx);
-
-        public static LuaType lua_type(IntPtr L, int idx) => LuaState.LuaOf(L).Type(idx);
 
         public static double luaL_checknumber(IntPtr L, int stackPos)
         {
             Lua lua = LuaState.LuaOf(L);
-            if (lua.Type(stackPos) == LuaType.Number) return lua.ToNumber(stackPos);
-            if (lua.Type(stackPos) == LuaType.UserData && ToLua.ToObject(L, stackPos) is Enum e) return Convert.ToDouble(e);
+            if (lua.Type(stackPos) == LuaType.Number || ToLua.ToObject(L, stackPos) is Enum) return lua_tonumber(L, stackPos);
             throw new LuaException(string.Format("bad argument #{0} (number expected, got {1})", stackPos, ToLua.LuaTypeName(lua, stackPos)));
         }
 

@@ -33,15 +33,25 @@ namespace LuaInterface
             }
         }
 
+        static readonly ConcurrentDictionary<Type, Func<Caller, Delegate>> builders =
+            new ConcurrentDictionary<Type, Func<Caller, Delegate>>();
+
         public static Delegate Build(Type t, LuaFunction func, LuaTable self)
         {
+            Caller caller = new Caller { func = func, self = self, ret = t.GetMethod("Invoke").ReturnType };
+            return builders.GetOrAdd(t, Compile)(caller);
+        }
+
+        // Compiled once per delegate type: makes, for a caller, a delegate of type t that hands its arguments to caller.Run.
+        static Func<Caller, Delegate> Compile(Type t)
+        {
             MethodInfo invoke = t.GetMethod("Invoke");
+            ParameterExpression caller = Expression.Parameter(typeof(Caller), "caller");
             ParameterExpression[] ps = invoke.GetParameters().Select(p => Expression.Parameter(p.ParameterType, p.Name)).ToArray();
-            Caller caller = new Caller { func = func, self = self, ret = invoke.ReturnType };
-            Expression call = Expression.Call(Expression.Constant(caller), typeof(Caller).GetMethod(nameof(Caller.Run)),
+            Expression call = Expression.Call(caller, typeof(Caller).GetMethod(nameof(Caller.Run)),
                 Expression.NewArrayInit(typeof(object), ps.Select(p => Expression.Convert(p, typeof(object)))));
             Expression body = invoke.ReturnType == typeof(void) ? (Expression)call : Expression.Convert(call, invoke.ReturnType);
-            return Expression.Lambda(t, body, ps).Compile();
+            return Expression.Lambda<Func<Caller, Delegate>>(Expression.Lambda(t, body, ps), caller).Compile();
         }
 
         sealed class Caller

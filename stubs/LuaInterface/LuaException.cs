@@ -5,13 +5,6 @@ namespace LuaInterface
 {
     public class LuaException : Exception
     {
-        public string LuaStackTrace { get; }
-
         public LuaException(string msg, Exception e = null, int skip = 1) : base(msg, e) { }
-
-        public LuaException(string msg, string luaStackTrace) : base(msg)
-        {
-            LuaStackTrace = luaStackTrace;
-        }
     }
 }

@@ -67,12 +67,6 @@ namespace LuaInterface
 
         public object CheckValue(Type t) => ToLua.ToType(L, Next(), t, true);
 
-        public object CheckVariant() => ToLua.ToVarObject(L, Next());
-
-        public double CheckNumber() => (double)ToLua.ToType(L, Next(), typeof(double), true);
-
-        public bool CheckBoolean() => (bool)ToLua.ToType(L, Next(), typeof(bool), true);
-
         public string CheckString() => (string)ToLua.ToType(L, Next(), typeof(string), true);
 
         public LuaTable CheckLuaTable() => (LuaTable)ToLua.ToType(L, Next(), typeof(LuaTable), true);

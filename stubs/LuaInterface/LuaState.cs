@@ -124,7 +124,6 @@ function H.setpath(name, v)
 end
 function H.msgh(e)
   if type(e) ~= 'string' then e = tostring(e) end
-  H.trace = debug.traceback('', 2)
   return e
 end
 return H
@@ -138,6 +137,7 @@ return H
         public IntPtr L { get; private set; }
 
         internal int helperRef, wrapRef, uboxRef, markRef, msghRef, getRef, setRef, pathRef, setPathRef;
+        int moduleRef, newClassRef, setBaseRef, placeRef, regVarRef;
         // Delegates handed to native code, kept so the GC does not free them.
         readonly List<object> keep = new List<object>();
         readonly List<object> objects = new List<object> { null };
@@ -151,7 +151,6 @@ return H
         int currentClass = -1;
         int gcFuncRef, enumToStringRef;
         internal string pendingError;
-        public string LastTraceback { get; internal set; }
         public string LuaPath { get; set; }
 
         public LuaState()
@@ -173,6 +172,11 @@ return H
             setRef = HelperRef("set");
             pathRef = HelperRef("path");
             setPathRef = HelperRef("setpath");
+            moduleRef = HelperRef("module");
+            newClassRef = HelperRef("newclass");
+            setBaseRef = HelperRef("setbase");
+            placeRef = HelperRef("place");
+            regVarRef = HelperRef("regvar");
             gcFuncRef = RawFunctionRef(CollectObject);
             enumToStringRef = FunctionRef(EnumToString);
 
@@ -321,7 +325,7 @@ return H
 
         int ModuleIn(int parent, string name)
         {
-            CallHelper("module", () => { PushRef(parent); Lua.PushString(name); }, 1);
+            CallHelper(moduleRef, () => { PushRef(parent); Lua.PushString(name); }, 1);
             return Lua.Ref(LuaRegistry.Index);
         }
 
@@ -332,13 +336,10 @@ return H
             globalModules.Pop();
         }
 
-        void CallHelper(string name, Action pushArgs, int results)
+        void CallHelper(int helper, Action pushArgs, int results)
         {
             int top = Lua.GetTop();
-            Lua.RawGetInteger(LuaRegistry.Index, helperRef);
-            Lua.PushString(name);
-            Lua.RawGet(-2);
-            Lua.Remove(-2);
+            PushRef(helper);
             pushArgs();
             if (Lua.PCall(Lua.GetTop() - top - 1, results, 0) != LuaStatus.OK)
             {
@@ -352,7 +353,7 @@ return H
         internal int ClassRef(Type t)
         {
             if (classRefs.TryGetValue(t, out int r)) return r;
-            CallHelper("newclass", () => { Lua.PushString(t.FullName ?? t.Name); PushRef(gcFuncRef); }, 1);
+            CallHelper(newClassRef, () => { Lua.PushString(t.FullName ?? t.Name); PushRef(gcFuncRef); }, 1);
             r = Lua.Ref(LuaRegistry.Index);
             classRefs[t] = r;
             metaCache.Clear();
@@ -365,7 +366,7 @@ return H
             if (baseType != null)
             {
                 int b = ClassRef(baseType);
-                CallHelper("setbase", () => { PushRef(cls); PushRef(b); }, 0);
+                CallHelper(setBaseRef, () => { PushRef(cls); PushRef(b); }, 0);
             }
             Place(cls, t, name ?? TypeName(t));
             currentClass = cls;
@@ -389,10 +390,10 @@ return H
 
         public int BeginStaticLibs(string name)
         {
-            CallHelper("newclass", () => { Lua.PushString(name); Lua.PushNil(); }, 1);
+            CallHelper(newClassRef, () => { Lua.PushString(name); Lua.PushNil(); }, 1);
             int cls = Lua.Ref(LuaRegistry.Index);
             int parent = CurrentModule();
-            CallHelper("place", () => { PushRef(parent); Lua.PushString(name); PushRef(cls); }, 0);
+            CallHelper(placeRef, () => { PushRef(parent); Lua.PushString(name); PushRef(cls); }, 0);
             currentClass = cls;
             return cls;
         }
@@ -435,7 +436,7 @@ return H
                     parent = next;
                 }
             }
-            CallHelper("place", () => { PushRef(parent); Lua.PushString(name); PushRef(cls); }, 0);
+            CallHelper(placeRef, () => { PushRef(parent); Lua.PushString(name); PushRef(cls); }, 0);
             if (owned) Lua.Unref(LuaRegistry.Index, parent);
         }
 
@@ -451,7 +452,7 @@ return H
         public void RegVar(string name, LuaCSFunction get, LuaCSFunction set)
         {
             int cls = currentClass;
-            CallHelper("regvar", () =>
+            CallHelper(regVarRef, () =>
             {
                 PushRef(cls);
                 Lua.PushString(name);
@@ -629,12 +630,7 @@ return H
         {
             string msg = Lua.ToString(-1, false);
             Lua.SetTop(oldTop);
-            PushRef(helperRef);
-            Lua.PushString("trace");
-            Lua.RawGet(-2);
-            LastTraceback = Lua.ToString(-1, false);
-            Lua.Pop(2);
-            throw new LuaException(msg, LastTraceback);
+            throw new LuaException(msg);
         }
 
         public object[] DoString(string chunk, string chunkName = "LuaState.DoString")
@@ -682,21 +678,6 @@ return H
         {
             string path = FindFile(fileName) ?? throw new LuaException("cannot open " + fileName);
             return DoString(File.ReadAllText(path), "@" + path);
-        }
-
-        public T DoFile<T>(string fileName)
-        {
-            string path = FindFile(fileName) ?? throw new LuaException("cannot open " + fileName);
-            return DoString<T>(File.ReadAllText(path), "@" + path);
-        }
-
-        public void Require(string fileName)
-        {
-            int top = Lua.GetTop();
-            Lua.GetGlobal("require");
-            Lua.PushString(fileName);
-            PCall(1, 0);
-            Lua.SetTop(top);
         }
 
         // ---- globals ----

@@ -62,8 +62,6 @@ namespace LuaInterface
 
         public static void PushValue<T>(IntPtr L, T o) where T : struct => Push(L, o);
 
-        public static void PushStruct<T>(IntPtr L, T o) where T : struct => Push(L, o);
-
         // ---- read ----
         public static object ToObject(IntPtr L, int stackPos)
         {
@@ -76,7 +74,7 @@ namespace LuaInterface
             Lua lua = LuaState.LuaOf(L);
             switch (lua.Type(stackPos))
             {
-                case LuaType.Number: return lua.IsInteger(stackPos) ? (object)(double)lua.ToInteger(stackPos) : lua.ToNumber(stackPos);
+                case LuaType.Number: return lua.ToNumber(stackPos);
                 case LuaType.String: return lua.ToString(stackPos, false);
                 case LuaType.Boolean: return lua.ToBoolean(stackPos);
                 case LuaType.Table: return new LuaTable(LuaState.Get(L).MakeRef(lua, stackPos), LuaState.Get(L));
@@ -95,8 +93,6 @@ namespace LuaInterface
 
         public static T CheckValue<T>(IntPtr L, int stackPos) => (T)ToType(L, stackPos, typeof(T), true);
 
-        public static T ToGeneric<T>(IntPtr L, int stackPos) => (T)ToType(L, stackPos, typeof(T), false);
-
         public static string ToString(IntPtr L, int stackPos)
         {
             Lua lua = LuaState.LuaOf(L);
@@ -111,8 +107,6 @@ namespace LuaInterface
         public static LuaTable CheckLuaTable(IntPtr L, int stackPos) => (LuaTable)ToType(L, stackPos, typeof(LuaTable), true);
 
         public static LuaFunction CheckLuaFunction(IntPtr L, int stackPos) => (LuaFunction)ToType(L, stackPos, typeof(LuaFunction), true);
-
-        public static LuaFunction ToLuaFunction(IntPtr L, int stackPos) => (LuaFunction)ToType(L, stackPos, typeof(LuaFunction), false);
 
         public static LuaTable ToLuaTable(IntPtr L, int stackPos) => (LuaTable)ToType(L, stackPos, typeof(LuaTable), false);
 
@@ -141,8 +135,6 @@ namespace LuaInterface
         public static T[] ToParamsNumber<T>(IntPtr L, int stackPos, int count) => ToParams<T>(L, stackPos, count);
 
         public static object[] ToParamsObject(IntPtr L, int stackPos, int count) => ToParams<object>(L, stackPos, count);
-
-        public static T[] CheckParamsObject<T>(IntPtr L, int stackPos, int count) => ToParams<T>(L, stackPos, count);
 
         static T[] ToParams<T>(IntPtr L, int stackPos, int count)
         {

@@ -13,8 +13,6 @@ namespace LuaInterface
             if (check != null) Check = check;
         }
 
-        public static string GetTypeName() => typeof(T).FullName;
-
         static bool DefaultCheck(IntPtr L, int pos) => TypeChecker.CheckType(typeof(T), L, pos);
     }
 }

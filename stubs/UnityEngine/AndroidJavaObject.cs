@@ -17,12 +17,9 @@ namespace UnityEngine
 
         public void Call(string methodName, params object[] args) { throw NoJava(); }
         public T Call<T>(string methodName, params object[] args) { throw NoJava(); }
-        public void CallStatic(string methodName, params object[] args) { throw NoJava(); }
-        public T CallStatic<T>(string methodName, params object[] args) { throw NoJava(); }
         public T Get<T>(string fieldName) { throw NoJava(); }
         public T GetStatic<T>(string fieldName) { throw NoJava(); }
         public void Set<T>(string fieldName, T val) { throw NoJava(); }
-        public void SetStatic<T>(string fieldName, T val) { throw NoJava(); }
 
         public void Dispose() { }
     }

@@ -5,7 +5,6 @@ namespace UnityEngine
     public class Animation : Behaviour
     {
         public AnimationClip clip { get; set; }
-        public bool playAutomatically { get; set; } = true;
         public bool isPlaying { get { return currentClipName != null; } }
         public string currentClipName { get; private set; }
 

@@ -36,18 +36,6 @@ namespace UnityEngine
             return m_Keys[m_Keys.Length - 1].value;
         }
 
-        public int AddKey(float time, float value) { return AddKey(new Keyframe(time, value)); }
-
-        public int AddKey(Keyframe key)
-        {
-            var list = new System.Collections.Generic.List<Keyframe>(m_Keys);
-            int at = list.FindIndex(k => k.time > key.time);
-            if (at < 0) at = list.Count;
-            list.Insert(at, key);
-            m_Keys = list.ToArray();
-            return at;
-        }
-
         public static AnimationCurve Linear(float timeStart, float valueStart, float timeEnd, float valueEnd)
         {
             return new AnimationCurve(new Keyframe(timeStart, valueStart), new Keyframe(timeEnd, valueEnd));

@@ -22,7 +22,5 @@ namespace UnityEngine
         public void Play(int stateNameHash) { currentStateNameHash = stateNameHash; }
 
         public void CrossFadeInFixedTime(string stateName, float fixedTransitionDuration) { currentStateName = stateName; }
-
-        public void CrossFade(string stateName, float normalizedTransitionDuration) { currentStateName = stateName; }
     }
 }

@@ -18,7 +18,5 @@ namespace UnityEngine
         public void Stop() { isPlaying = false; time = 0f; }
         public void Pause() { isPlaying = false; }
         public void UnPause() { isPlaying = clip != null; }
-        public void PlayOneShot(AudioClip clip) { }
-        public void PlayOneShot(AudioClip clip, float volumeScale) { }
     }
 }

@@ -84,11 +84,6 @@ namespace UnityEngine
             return new Vector3(pixelWidth == 0 ? 0 : position.x / pixelWidth, pixelHeight == 0 ? 0 : position.y / pixelHeight, position.z);
         }
 
-        public Vector3 ViewportToScreenPoint(Vector3 position)
-        {
-            return new Vector3(position.x * pixelWidth, position.y * pixelHeight, position.z);
-        }
-
         public Ray ScreenPointToRay(Vector3 position)
         {
             var viewport = ScreenToViewportPoint(position);

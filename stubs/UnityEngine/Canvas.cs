@@ -11,7 +11,6 @@ namespace UnityEngine
         public bool pixelPerfect { get; set; }
         public bool overrideSorting { get; set; }
         public int sortingOrder { get; set; }
-        public string sortingLayerName { get; set; } = "Default";
         public AdditionalCanvasShaderChannels additionalShaderChannels { get; set; }
 
         /// <summary>Brings every canvas's layout up to date; layout is not computed here, so there is nothing to do.</summary>

@@ -15,7 +15,6 @@ namespace UnityEngine
         public int maxY { get; set; }
         public int glyphWidth { get; set; }
         public int glyphHeight { get; set; }
-        public int bearing { get { return minX; } }
 
         public Vector2 uvBottomLeft { get; set; }
         public Vector2 uvBottomRight { get; set; }

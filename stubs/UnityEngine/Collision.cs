@@ -6,7 +6,5 @@ namespace UnityEngine
     {
         public GameObject gameObject { get; set; }
         public Transform transform { get { return gameObject != null ? gameObject.transform : null; } }
-        public Vector3 relativeVelocity { get; set; }
-        public Vector3 impulse { get; set; }
     }
 }

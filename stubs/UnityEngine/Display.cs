@@ -5,11 +5,7 @@ namespace UnityEngine
     {
         public delegate void DisplaysUpdatedDelegate();
         public static Display main { get; } = new Display();
-        public static Display[] displays { get; } = { main };
 
-        public int systemWidth { get { return Screen.width; } }
         public int systemHeight { get { return Screen.height; } }
-        public int renderingWidth { get { return Screen.width; } }
-        public int renderingHeight { get { return Screen.height; } }
     }
 }

@@ -18,12 +18,6 @@ namespace UnityEngine
             this.name = name;
         }
 
-        public bool HasCharacter(char c)
-        {
-            CharacterInfo info;
-            return GetCharacterInfo(c, out info);
-        }
-
         public bool GetCharacterInfo(char ch, out CharacterInfo info)
         {
             for (int i = 0; i < characterInfo.Length; i++)

@@ -130,12 +130,7 @@ namespace UnityEngine
             return fresh;
         }
 
-        public T GetComponent<T>()
-        {
-            foreach (var c in m_Components)
-                if (c is T t && !c.m_Destroyed) return t;
-            return (T)(object)AddPlaceholderComponent(typeof(T));
-        }
+        public T GetComponent<T>() { return (T)(object)GetComponent(typeof(T)); }
 
         public Component GetComponent(Type type)
         {
@@ -176,18 +171,12 @@ namespace UnityEngine
             return child.m_Transform;
         }
 
-        public T[] GetComponents<T>()
-        {
-            var list = new List<T>();
-            GetComponents(list);
-            return list.ToArray();
-        }
+        public T[] GetComponents<T>() { return Array.ConvertAll(GetComponents(typeof(T)), c => (T)(object)c); }
 
         public void GetComponents<T>(List<T> results)
         {
             results.Clear();
-            foreach (var c in m_Components)
-                if (c is T t && !c.m_Destroyed) results.Add(t);
+            results.AddRange(GetComponents<T>());
         }
 
         public Component[] GetComponents(Type type)
@@ -200,12 +189,7 @@ namespace UnityEngine
 
         public T GetComponentInChildren<T>() { return GetComponentInChildren<T>(false); }
 
-        public T GetComponentInChildren<T>(bool includeInactive)
-        {
-            var list = new List<T>();
-            CollectInChildren(list, includeInactive, true);
-            return list.Count > 0 ? list[0] : (T)(object)PlaceholderChild()?.AddPlaceholderComponent(typeof(T));
-        }
+        public T GetComponentInChildren<T>(bool includeInactive) { return (T)(object)GetComponentInChildren(typeof(T), includeInactive); }
 
         public Component GetComponentInChildren(Type type) { return GetComponentInChildren(type, false); }
 
@@ -220,15 +204,13 @@ namespace UnityEngine
 
         public T[] GetComponentsInChildren<T>(bool includeInactive)
         {
-            var list = new List<T>();
-            CollectInChildren(list, includeInactive, false);
-            return list.ToArray();
+            return Array.ConvertAll(GetComponentsInChildren(typeof(T), includeInactive), c => (T)(object)c);
         }
 
         public void GetComponentsInChildren<T>(bool includeInactive, List<T> results)
         {
             results.Clear();
-            CollectInChildren(results, includeInactive, false);
+            results.AddRange(GetComponentsInChildren<T>(includeInactive));
         }
 
         public void GetComponentsInChildren<T>(List<T> results) { GetComponentsInChildren(false, results); }
@@ -240,22 +222,6 @@ namespace UnityEngine
             var list = new List<Component>();
             CollectInChildren(list, type, includeInactive, false);
             return list.ToArray();
-        }
-
-        private bool CollectInChildren<T>(List<T> results, bool includeInactive, bool firstOnly)
-        {
-            if (!includeInactive && !activeInHierarchy) return false;
-            foreach (var c in m_Components)
-            {
-                if (c is T t && !c.m_Destroyed)
-                {
-                    results.Add(t);
-                    if (firstOnly) return true;
-                }
-            }
-            foreach (var child in m_Transform.m_Children)
-                if (child.m_GameObject.CollectInChildren(results, includeInactive, firstOnly) && firstOnly) return true;
-            return false;
         }
 
         private bool CollectInChildren(List<Component> results, Type type, bool includeInactive, bool firstOnly)
@@ -335,9 +301,7 @@ namespace UnityEngine
             }
             foreach (var child in m_Transform.m_Children)
             {
-                var childCopy = child.m_GameObject.CloneTree(map);
-                childCopy.m_Transform.m_Parent = copy.m_Transform;
-                copy.m_Transform.m_Children.Add(childCopy.m_Transform);
+                child.m_GameObject.CloneTree(map).m_Transform.Attach(copy.m_Transform, false);
             }
             return copy;
         }

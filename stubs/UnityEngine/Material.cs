@@ -32,8 +32,6 @@ namespace UnityEngine
         public Vector2 mainTextureScale { get { return GetTextureScale("_MainTex"); } set { SetTextureScale("_MainTex", value); } }
         public Color color { get { return GetColor("_Color"); } set { SetColor("_Color", value); } }
 
-        public bool HasProperty(string name) { return m_Values.ContainsKey(name); }
-
         public void SetFloat(string name, float value) { m_Values[name] = value; }
         public void SetInt(string name, int value) { m_Values[name] = (float)value; }
         public void SetColor(string name, Color value) { m_Values[name] = value; }
@@ -41,7 +39,6 @@ namespace UnityEngine
         public void SetTexture(string name, Texture value) { m_Values[name] = value; }
         public void SetTextureOffset(string name, Vector2 value) { m_Values[name + "_ST.offset"] = value; }
         public void SetTextureScale(string name, Vector2 value) { m_Values[name + "_ST.scale"] = value; }
-        public void SetFloatArray(string name, float[] values) { m_Values[name] = (float[])values.Clone(); }
         public void SetVectorArray(string name, Vector4[] values) { m_Values[name] = (Vector4[])values.Clone(); }
         public void SetVectorArray(string name, List<Vector4> values) { m_Values[name] = values.ToArray(); }
 

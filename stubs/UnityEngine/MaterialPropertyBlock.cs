@@ -20,7 +20,6 @@ namespace UnityEngine
         public void SetVector(int nameID, Vector4 value) { m_Values[nameID.ToString()] = value; }
         public void SetTexture(string name, Texture value) { m_Values[name] = value; }
         public void SetTexture(int nameID, Texture value) { m_Values[nameID.ToString()] = value; }
-        public void SetFloatArray(string name, float[] values) { m_Values[name] = values; }
         public void SetVectorArray(string name, Vector4[] values) { m_Values[name] = values; }
         public void SetVectorArray(string name, List<Vector4> values) { m_Values[name] = values.ToArray(); }
 

@@ -4,6 +4,5 @@ namespace UnityEngine
 {
     public class MeshRenderer : Renderer
     {
-        public Mesh additionalVertexStreams { get; set; }
     }
 }

@@ -24,60 +24,37 @@ namespace UnityEngine
 
         private static readonly Dictionary<Type, Messages> s_Messages = new Dictionary<Type, Messages>();
 
+        [NonSerialized] private Messages m_Messages;
+
+        /// <summary>The messages of this behaviour's type, looked up once per type and kept on first use.</summary>
         internal Messages messages
         {
             get
             {
+                if (m_Messages != null) return m_Messages;
                 Type type = GetType();
-                Messages m;
-                if (!s_Messages.TryGetValue(type, out m))
+                if (!s_Messages.TryGetValue(type, out m_Messages))
                 {
-                    m = new Messages
+                    m_Messages = new Messages
                     {
-                        Awake = FindMessage(type, "Awake"),
-                        OnEnable = FindMessage(type, "OnEnable"),
-                        Start = FindMessage(type, "Start"),
-                        Update = FindMessage(type, "Update"),
-                        LateUpdate = FindMessage(type, "LateUpdate"),
-                        OnDisable = FindMessage(type, "OnDisable"),
-                        OnDestroy = FindMessage(type, "OnDestroy"),
+                        Awake = FindMethod(type, "Awake", 0),
+                        OnEnable = FindMethod(type, "OnEnable", 0),
+                        Start = FindMethod(type, "Start", 0),
+                        Update = FindMethod(type, "Update", 0),
+                        LateUpdate = FindMethod(type, "LateUpdate", 0),
+                        OnDisable = FindMethod(type, "OnDisable", 0),
+                        OnDestroy = FindMethod(type, "OnDestroy", 0),
                     };
-                    s_Messages[type] = m;
+                    s_Messages[type] = m_Messages;
                 }
-                return m;
-            }
-        }
-
-        /// <summary>A parameterless instance method of that name on the type or a base below MonoBehaviour.</summary>
-        internal static MethodInfo FindMessage(Type type, string name)
-        {
-            for (Type t = type; t != null && t != typeof(MonoBehaviour); t = t.BaseType)
-            {
-                var m = t.GetMethod(name, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly, null, Type.EmptyTypes, null);
-                if (m != null) return m;
-            }
-            return null;
-        }
-
-        /// <summary>Calls a message; an exception is logged, as the engine does, and the frame goes on.</summary>
-        internal object Send(MethodInfo method)
-        {
-            if (method == null) return null;
-            try
-            {
-                return method.Invoke(this, BindingFlags.DoNotWrapExceptions, null, null, null);
-            }
-            catch (Exception e)
-            {
-                Debug.LogException(e, this);
-                return null;
+                return m_Messages;
             }
         }
 
         internal override void OnActivationChanged()
         {
             Refresh();
-            if (!m_Destroyed && !m_GameObject.activeInHierarchy) PlayerLoop.StopCoroutines(this);
+            if (!m_Destroyed && !m_GameObject.activeInHierarchy) PlayerLoop.StopCoroutine(this, c => true);
         }
 
         internal override void OnEnabledChanged() { Refresh(); }
@@ -128,8 +105,8 @@ namespace UnityEngine
                 m_Awoken = false;
                 Send(messages.OnDestroy);
             }
-            PlayerLoop.StopCoroutines(this);
-            PlayerLoop.CancelInvokes(this, null);
+            PlayerLoop.StopCoroutine(this, c => true);
+            PlayerLoop.CancelInvokes(this);
             PlayerLoop.Unregister(this);
         }
 
@@ -150,7 +127,7 @@ namespace UnityEngine
 
         public Coroutine StartCoroutine(string methodName, object value)
         {
-            var method = FindMethod(methodName, value == null ? 0 : 1);
+            var method = FindMethod(GetType(), methodName, value == null ? 0 : 1);
             if (method == null || !typeof(IEnumerator).IsAssignableFrom(method.ReturnType))
             {
                 Debug.LogError("Coroutine '" + methodName + "' couldn't be started!");
@@ -171,29 +148,15 @@ namespace UnityEngine
 
         public void StopCoroutine(string methodName) { PlayerLoop.StopCoroutine(this, c => c.m_MethodName == methodName); }
 
-        public void StopAllCoroutines() { PlayerLoop.StopCoroutines(this); }
-
         // ---- Invoke ----
 
-        public void Invoke(string methodName, float time) { PlayerLoop.AddInvoke(this, methodName, time, -1f); }
+        public void Invoke(string methodName, float time) { PlayerLoop.AddInvoke(this, methodName, time); }
 
-        public void InvokeRepeating(string methodName, float time, float repeatRate)
+        /// <summary>An instance method of that name and parameter count, whatever its access, on the type or a base
+        /// below MonoBehaviour.</summary>
+        internal static MethodInfo FindMethod(Type type, string methodName, int parameterCount)
         {
-            if (repeatRate <= 0.00001f && repeatRate != 0f) throw new UnityException("Invoke repeat rate has to be larger than 0.00001F)");
-            PlayerLoop.AddInvoke(this, methodName, time, repeatRate);
-        }
-
-        public void CancelInvoke() { PlayerLoop.CancelInvokes(this, null); }
-
-        public void CancelInvoke(string methodName) { PlayerLoop.CancelInvokes(this, methodName); }
-
-        public bool IsInvoking() { return PlayerLoop.IsInvoking(this, null); }
-
-        public bool IsInvoking(string methodName) { return PlayerLoop.IsInvoking(this, methodName); }
-
-        internal MethodInfo FindMethod(string methodName, int parameterCount)
-        {
-            for (Type t = GetType(); t != null && t != typeof(MonoBehaviour); t = t.BaseType)
+            for (Type t = type; t != null && t != typeof(MonoBehaviour); t = t.BaseType)
             {
                 foreach (var m in t.GetMethods(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
                     if (m.Name == methodName && m.GetParameters().Length == parameterCount) return m;

@@ -63,6 +63,22 @@ namespace UnityEngine
         public static bool operator !=(Object x, Object y) { return !CompareObjects(x, y); }
         public static implicit operator bool(Object exists) { return IsAlive(exists); }
 
+        /// <summary>Sends a message (a MonoBehaviour's or a ScriptableObject's); an exception is logged, as the engine
+        /// does, and the frame goes on.</summary>
+        internal object Send(MethodInfo method)
+        {
+            if (method == null) return null;
+            try
+            {
+                return method.Invoke(this, BindingFlags.DoNotWrapExceptions, null, null, null);
+            }
+            catch (Exception e)
+            {
+                Debug.LogException(e, this);
+                return null;
+            }
+        }
+
         // ---- Destroy ----
 
         /// <summary>Destroys at the end of the current frame (or of the frame t seconds later).</summary>

@@ -20,7 +20,6 @@ namespace UnityEngine
             public MonoBehaviour Owner;
             public string Method;
             public float Time;
-            public float Repeat;
         }
 
         /// <summary>Runs one frame of deltaTime unscaled seconds.</summary>
@@ -36,14 +35,15 @@ namespace UnityEngine
                 var result = b.Send(b.messages.Start);
                 if (result is IEnumerator routine && Alive(b) && b.gameObject.activeInHierarchy) StartCoroutine(b, routine, null);
             }
+            // A behaviour without the message is passed over before its state is read.
             foreach (var b in behaviours)
-                if (b.m_Started && Alive(b) && b.isActiveAndEnabled) b.Send(b.messages.Update);
+                if (b.messages.Update != null && b.m_Started && Alive(b) && b.isActiveAndEnabled) b.Send(b.messages.Update);
 
             RunInvokes();
             ResumeCoroutines(false);
 
             foreach (var b in behaviours)
-                if (b.m_Started && Alive(b) && b.isActiveAndEnabled) b.Send(b.messages.LateUpdate);
+                if (b.messages.LateUpdate != null && b.m_Started && Alive(b) && b.isActiveAndEnabled) b.Send(b.messages.LateUpdate);
 
             ResumeCoroutines(true);
             RunDestroys();
@@ -87,12 +87,6 @@ namespace UnityEngine
         {
             foreach (var c in s_Coroutines.ToArray())
                 if (ReferenceEquals(c.m_Owner, owner) && match(c)) Finish(c);
-        }
-
-        internal static void StopCoroutines(MonoBehaviour owner)
-        {
-            foreach (var c in s_Coroutines.ToArray())
-                if (ReferenceEquals(c.m_Owner, owner)) Finish(c);
         }
 
         private static void Finish(Coroutine c)
@@ -163,19 +157,14 @@ namespace UnityEngine
 
         // ---- Invoke ----
 
-        internal static void AddInvoke(MonoBehaviour owner, string method, float delay, float repeat)
+        internal static void AddInvoke(MonoBehaviour owner, string method, float delay)
         {
-            s_Invokes.Add(new InvokeCall { Owner = owner, Method = method, Time = Time.time + delay, Repeat = repeat });
+            s_Invokes.Add(new InvokeCall { Owner = owner, Method = method, Time = Time.time + delay });
         }
 
-        internal static void CancelInvokes(MonoBehaviour owner, string method)
+        internal static void CancelInvokes(MonoBehaviour owner)
         {
-            s_Invokes.RemoveAll(i => ReferenceEquals(i.Owner, owner) && (method == null || i.Method == method));
-        }
-
-        internal static bool IsInvoking(MonoBehaviour owner, string method)
-        {
-            return s_Invokes.Exists(i => ReferenceEquals(i.Owner, owner) && (method == null || i.Method == method));
+            s_Invokes.RemoveAll(i => ReferenceEquals(i.Owner, owner));
         }
 
         private static void RunInvokes()
@@ -183,14 +172,9 @@ namespace UnityEngine
             foreach (var call in s_Invokes.ToArray())
             {
                 if (call.Time > Time.time || !s_Invokes.Contains(call)) continue;
-                if (call.Owner.m_Destroyed)
-                {
-                    s_Invokes.Remove(call);
-                    continue;
-                }
-                if (call.Repeat < 0f) s_Invokes.Remove(call);
-                else call.Time += call.Repeat;
-                var method = call.Owner.FindMethod(call.Method, 0);
+                s_Invokes.Remove(call);
+                if (call.Owner.m_Destroyed) continue;
+                var method = MonoBehaviour.FindMethod(call.Owner.GetType(), call.Method, 0);
                 if (method == null)
                 {
                     Debug.LogError("Trying to Invoke method: " + call.Owner.GetType().Name + "." + call.Method + " couldn't be called.");

@@ -44,11 +44,6 @@ namespace UnityEngine
         }
         public bool Contains(Vector3 point) { return Contains(new Vector2(point.x, point.y)); }
 
-        public bool Overlaps(Rect other)
-        {
-            return other.xMax > xMin && other.xMin < xMax && other.yMax > yMin && other.yMin < yMax;
-        }
-
         public static bool operator ==(Rect lhs, Rect rhs) { return lhs.Equals(rhs); }
         public static bool operator !=(Rect lhs, Rect rhs) { return !lhs.Equals(rhs); }
 

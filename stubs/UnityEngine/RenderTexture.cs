@@ -12,7 +12,6 @@ namespace UnityEngine
         public bool useMipMap { get; set; }
         public bool autoGenerateMips { get; set; } = true;
         public int antiAliasing { get; set; } = 1;
-        public bool IsCreated() { return m_Created; }
 
         bool m_Created;
 

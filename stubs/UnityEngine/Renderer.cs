@@ -13,14 +13,11 @@ namespace UnityEngine
         public bool enabled { get; set; } = true;
         public bool isVisible { get { return enabled && gameObject != null && gameObject.activeInHierarchy; } }
         public int sortingOrder { get; set; }
-        public int sortingLayerID { get; set; }
-        public string sortingLayerName { get; set; } = "Default";
         public ShadowCastingMode shadowCastingMode { get; set; } = ShadowCastingMode.On;
         public bool receiveShadows { get; set; } = true;
         public LightProbeUsage lightProbeUsage { get; set; } = LightProbeUsage.BlendProbes;
         public ReflectionProbeUsage reflectionProbeUsage { get; set; } = ReflectionProbeUsage.BlendProbes;
         public bool allowOcclusionWhenDynamic { get; set; } = true;
-        public int rendererPriority { get; set; }
         public Bounds bounds { get { return new Bounds(transform.position, Vector3.zero); } }
 
         internal override void FillPlaceholder() { m_SharedMaterials = new[] { new Material((Shader)null) { name = name } }; }
@@ -60,7 +57,6 @@ namespace UnityEngine
             set { sharedMaterials = value; m_Instances = (Material[])m_SharedMaterials.Clone(); }
         }
 
-        public bool HasPropertyBlock() { return !m_Block.isEmpty; }
         public void SetPropertyBlock(MaterialPropertyBlock properties) { if (properties == null) m_Block.Clear(); else properties.CopyTo(m_Block); }
         public void GetPropertyBlock(MaterialPropertyBlock dest) { m_Block.CopyTo(dest); }
     }

@@ -1,7 +1,6 @@
 // Stand-in for Unity's UnityEngine.ScriptableObject: a data asset not attached to a GameObject. CreateInstance
 // sends it Awake and OnEnable, as the engine does.
 using System;
-using System.Reflection;
 
 namespace UnityEngine
 {
@@ -11,18 +10,7 @@ namespace UnityEngine
         {
             var obj = (ScriptableObject)Activator.CreateInstance(type, true);
             foreach (var message in new[] { "Awake", "OnEnable" })
-            {
-                var method = MonoBehaviour.FindMessage(type, message);
-                if (method == null) continue;
-                try
-                {
-                    method.Invoke(obj, BindingFlags.DoNotWrapExceptions, null, null, null);
-                }
-                catch (Exception e)
-                {
-                    Debug.LogException(e, obj);
-                }
-            }
+                obj.Send(MonoBehaviour.FindMethod(type, message, 0));
             return obj;
         }
 

@@ -11,7 +11,6 @@ namespace UnityEngine
         public bool flipX { get; set; }
         public bool flipY { get; set; }
         public Vector2 size { get; set; }
-        public SpriteDrawMode drawMode { get; set; }
         public SpriteMaskInteraction maskInteraction { get; set; }
     }
 }

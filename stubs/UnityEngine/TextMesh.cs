@@ -7,12 +7,10 @@ namespace UnityEngine
         public Font font { get; set; }
         public int fontSize { get; set; }
         public FontStyle fontStyle { get; set; }
-        public float characterSize { get; set; } = 1f;
         public float lineSpacing { get; set; } = 1f;
         public float offsetZ { get; set; }
         public TextAnchor anchor { get; set; }
         public TextAlignment alignment { get; set; }
-        public float tabSize { get; set; } = 4f;
         public bool richText { get; set; } = true;
         public Color color { get; set; } = Color.white;
     }

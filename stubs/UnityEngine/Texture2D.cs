@@ -7,7 +7,6 @@ namespace UnityEngine
         Color[] m_Pixels;
 
         public TextureFormat format { get; private set; } = TextureFormat.RGBA32;
-        public bool isReadable { get { return true; } }
 
         public Texture2D(int width, int height) : this(width, height, TextureFormat.RGBA32, true) { }
 
@@ -25,11 +24,6 @@ namespace UnityEngine
             this.height = height;
             m_Pixels = new Color[width * height];
             return true;
-        }
-
-        public Color GetPixel(int x, int y)
-        {
-            return m_Pixels[Index(x, y)];
         }
 
         public void SetPixel(int x, int y, Color color)

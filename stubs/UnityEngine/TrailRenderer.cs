@@ -5,7 +5,6 @@ namespace UnityEngine
     public class TrailRenderer : Renderer
     {
         public float time { get; set; } = 5f;
-        public bool emitting { get; set; } = true;
         public int positionCount { get { return 0; } }
 
         public void Clear() { }

@@ -15,8 +15,6 @@ namespace Unity.Collections
 
         internal T[] Items { get { return m_Items; } }
 
-        public bool IsCreated { get { return m_Items != null; } }
-
         public void Dispose() { m_Items = null; }
 
         public int Length { get { return m_Items == null ? 0 : m_Items.Length; } }

@@ -5,12 +5,6 @@ namespace UnityEngine.Rendering
     {
         public static RenderPipelineAsset defaultRenderPipeline { get; set; }
 
-        public static RenderPipelineAsset renderPipelineAsset
-        {
-            get { return defaultRenderPipeline; }
-            set { defaultRenderPipeline = value; }
-        }
-
         public static RenderPipelineAsset currentRenderPipeline
         {
             get { return defaultRenderPipeline; }

@@ -16,12 +16,10 @@ namespace UnityEngine.UI
         // The game's own Graphic reads and sets the opacity of its colour as alpha.
         public float alpha { get { return color.a; } set { Color c = color; c.a = value; color = c; } }
 
-        /// <summary>True after a change until the canvas rebuilds the mesh (nothing rebuilds it here).</summary>
-        public bool isDirty { get; private set; }
+        /// <summary>Asks the canvas to rebuild the mesh (nothing rebuilds it here).</summary>
+        public virtual void SetAllDirty() { }
 
-        public virtual void SetAllDirty() { isDirty = true; }
-
-        public virtual void SetVerticesDirty() { isDirty = true; }
+        public virtual void SetVerticesDirty() { }
 
         /// <summary>Fills vh with the graphic's mesh: by default one quad over its rectangle in its colour.</summary>
         protected virtual void OnPopulateMesh(VertexHelper vh)

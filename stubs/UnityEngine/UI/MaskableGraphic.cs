@@ -1,10 +1,8 @@
-// Stand-in for Unity's UnityEngine.UI.MaskableGraphic: a Graphic that a mask may clip; holds whether it can be.
+// Stand-in for Unity's UnityEngine.UI.MaskableGraphic: a Graphic that a mask may clip.
 namespace UnityEngine.UI
 {
     public abstract class MaskableGraphic : Graphic
     {
-        public bool maskable { get; set; } = true;
-
         // The game's own UI graphics (Image, Text) can be shown greyed out; the flag is held.
         public bool grey { get; set; }
     }

@@ -11,7 +11,6 @@ namespace UnityEngine.UI
         public int fontSize { get; set; } = 14;
         public FontStyle fontStyle { get; set; }
         public TextAnchor alignment { get; set; }
-        public bool supportRichText { get; set; } = true;
 
         /// <summary>The width the text needs on one line: the sum of its glyphs' advances in the font.</summary>
         public virtual float preferredWidth

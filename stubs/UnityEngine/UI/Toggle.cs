@@ -22,7 +22,5 @@ namespace UnityEngine.UI
                 onValueChanged.Invoke(value);
             }
         }
-
-        public void SetIsOnWithoutNotify(bool value) { m_IsOn = value; }
     }
 }

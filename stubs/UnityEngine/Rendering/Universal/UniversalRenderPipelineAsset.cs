@@ -5,8 +5,6 @@ namespace UnityEngine.Rendering.Universal
     public class UniversalRenderPipelineAsset : RenderPipelineAsset
     {
         public float renderScale { get; set; } = 1f;
-        public int msaaSampleCount { get; set; } = 1;
-        public bool supportsHDR { get; set; } = true;
         public ScriptableRenderer scriptableRenderer { get; set; }
     }
 }
