@@ -233,17 +233,29 @@ public static class IntMath
         if (d2 <= (double)radius * radius) return true;
         if (InAngle((long)dx, (long)dy, dir, angle)) return true;
         // Otherwise the circle must touch one of the two straight edges.
-        double dl = Math.Sqrt((double)dir.x * dir.x + (double)dir.y * dir.y);
-        if (dl == 0) return false;
-        double half = angle * 0.5d * Math.PI / 180d;
         for (int side = -1; side <= 1; side += 2)
         {
-            double a = side * half;
-            double ex = (dir.x * Math.Cos(a) - dir.y * Math.Sin(a)) / dl * sectorRadius;
-            double ey = (dir.x * Math.Sin(a) + dir.y * Math.Cos(a)) / dl * sectorRadius;
+            double ex, ey;
+            if (!SectorEdge(dir, angle, side, sectorRadius, out ex, out ey)) return false;
             if (SegmentPointDistSqr(0, 0, ex, ey, dx, dy) <= (double)radius * radius) return true;
         }
         return false;
+    }
+
+    /// <summary>
+    /// The far end, relative to the apex, of one straight edge of the sector facing dir (angle the
+    /// full opening in whole degrees): side -1 or 1 turns dir by minus or plus half of angle. False
+    /// when dir is zero.
+    /// </summary>
+    private static bool SectorEdge(VInt2 dir, int angle, int side, int radius, out double ex, out double ey)
+    {
+        ex = ey = 0d;
+        double dl = Math.Sqrt((double)dir.x * dir.x + (double)dir.y * dir.y);
+        if (dl == 0) return false;
+        double a = side * (angle * 0.5d * Math.PI / 180d);
+        ex = (dir.x * Math.Cos(a) - dir.y * Math.Sin(a)) / dl * radius;
+        ey = (dir.x * Math.Sin(a) + dir.y * Math.Cos(a)) / dl * radius;
+        return true;
     }
 
     private static double SegmentPointDistSqr(double ax, double ay, double bx, double by, double px, double py)
@@ -301,16 +313,11 @@ public static class IntMath
             if (cx * cx + cy * cy <= (double)radius * radius && InAngle((long)Math.Round(cx), (long)Math.Round(cy), dir, angle)) return true;
         }
         // Either straight edge crossing the box.
-        double dl = Math.Sqrt((double)dir.x * dir.x + (double)dir.y * dir.y);
-        if (dl == 0) return false;
-        double half = angle * 0.5d * Math.PI / 180d;
         for (int side = -1; side <= 1; side += 2)
         {
-            double a = side * half;
-            double ex = center.x + (dir.x * Math.Cos(a) - dir.y * Math.Sin(a)) / dl * radius;
-            double ey = center.y + (dir.x * Math.Sin(a) + dir.y * Math.Cos(a)) / dl * radius;
-            double t;
-            if (SegmentEntersBox(center.x, center.y, ex, ey, rectCenter.x - hw, rectCenter.y - hh, rectCenter.x + hw, rectCenter.y + hh, out t)) return true;
+            double ex, ey, t;
+            if (!SectorEdge(dir, angle, side, radius, out ex, out ey)) return false;
+            if (SegmentEntersBox(center.x, center.y, center.x + ex, center.y + ey, rectCenter.x - hw, rectCenter.y - hh, rectCenter.x + hw, rectCenter.y + hh, out t)) return true;
         }
         return false;
     }
@@ -323,18 +330,17 @@ public static class IntMath
     {
         double t0 = 0d, t1 = 1d;
         double dx = bx - ax, dy = by - ay;
-        double[] p = { -dx, dx, -dy, dy };
-        double[] q = { ax - minX, maxX - ax, ay - minY, maxY - ay };
         t = 0d;
-        for (int i = 0; i < 4; i++)
+        if (!Clip(-dx, ax - minX) || !Clip(dx, maxX - ax) || !Clip(-dy, ay - minY) || !Clip(dy, maxY - ay)) return false;
+        t = t0;
+        return true;
+
+        // One side of the box: p the segment's rate towards it, q the room to it at a.
+        bool Clip(double p, double q)
         {
-            if (p[i] == 0)
-            {
-                if (q[i] < 0) return false;
-                continue;
-            }
-            double r = q[i] / p[i];
-            if (p[i] < 0)
+            if (p == 0) return !(q < 0);
+            double r = q / p;
+            if (p < 0)
             {
                 if (r > t1) return false;
                 if (r > t0) t0 = r;
@@ -344,9 +350,8 @@ public static class IntMath
                 if (r < t0) return false;
                 if (r < t1) t1 = r;
             }
+            return true;
         }
-        t = t0;
-        return true;
     }
 
     /// <summary>

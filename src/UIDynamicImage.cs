@@ -43,13 +43,22 @@ public class UIDynamicImage : Image
         currentPath = path;
         this.autoNativeSize = autoNativeSize;
         callback = cb;
+        Load(path, inUVRect, OnGetImageCallBack);
+    }
+
+    /// <summary>
+    /// Loads the picture at path (a sprite or a texture) and hands answer the sprite, its texture, the
+    /// part inUVRect of it in pixels, and path. Shared with UIDynamicRawImage.
+    /// </summary>
+    internal static void Load(string path, Rect inUVRect, System.Action<Sprite, Texture, Rect, string> answer)
+    {
         AssetManager.GetGameObject(path, ETaskPriority.Critical, obj =>
         {
             Sprite loaded = obj as Sprite;
             Texture tex = loaded != null ? loaded.texture : obj as Texture;
             Rect texRect = tex == null ? default(Rect)
                 : new Rect(inUVRect.x * tex.width, inUVRect.y * tex.height, inUVRect.width * tex.width, inUVRect.height * tex.height);
-            OnGetImageCallBack(loaded, tex, texRect, path);
+            answer(loaded, tex, texRect, path);
         });
     }
 

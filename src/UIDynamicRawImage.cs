@@ -1,4 +1,3 @@
-using Game.Asset;
 using UnityEngine;
 using UnityEngine.Events;
 using UnityEngine.UI;
@@ -45,14 +44,7 @@ public class UIDynamicRawImage : RawImage
         currentPath = path;
         this.autoNativeSize = autoNativeSize;
         callback = cb;
-        AssetManager.GetGameObject(path, ETaskPriority.Critical, obj =>
-        {
-            Sprite loaded = obj as Sprite;
-            Texture tex = loaded != null ? loaded.texture : obj as Texture;
-            Rect texRect = tex == null ? default(Rect)
-                : new Rect(inUVRect.x * tex.width, inUVRect.y * tex.height, inUVRect.width * tex.width, inUVRect.height * tex.height);
-            OnGetImageCallBack(loaded, tex, texRect, path);
-        });
+        UIDynamicImage.Load(path, inUVRect, OnGetImageCallBack);
     }
 
     public void SimpleSetImage(string path, bool nativeSize, UnityAction<RawImage> cb = null)

@@ -77,35 +77,27 @@ public class VFactor
 
     public static VFactor Sub(VFactor a, VFactor b, VFactor result)
     {
-        long n, d;
-        if (a.den == b.den)
-        {
-            n = a.nom - b.nom;
-            d = a.den;
-        }
-        else
-        {
-            n = a.nom * b.den - b.nom * a.den;
-            d = a.den * b.den;
-        }
-        result.nom = n;
-        result.den = d;
-        result.Reduce();
-        return result;
+        return Add(a, -b.nom, b.den, result);
     }
 
     public static VFactor Add(VFactor a, VFactor b, VFactor result)
     {
+        return Add(a, b.nom, b.den, result);
+    }
+
+    /// <summary>a + bNom/bDen into result (Sub passes the negated nom).</summary>
+    private static VFactor Add(VFactor a, long bNom, long bDen, VFactor result)
+    {
         long n, d;
-        if (a.den == b.den)
+        if (a.den == bDen)
         {
-            n = a.nom + b.nom;
+            n = a.nom + bNom;
             d = a.den;
         }
         else
         {
-            n = a.nom * b.den + b.nom * a.den;
-            d = a.den * b.den;
+            n = a.nom * bDen + bNom * a.den;
+            d = a.den * bDen;
         }
         result.nom = n;
         result.den = d;
@@ -126,7 +118,7 @@ public class VFactor
     /// <summary>value * nom / den, rounded.</summary>
     public static int MulSingleNumber(VFactor f, int value)
     {
-        return (int)RoundDiv(value * f.nom, f.den);
+        return (int)MulSingleNumber(f, (long)value);
     }
 
     public static long MulSingleNumber(VFactor f, long value)

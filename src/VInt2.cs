@@ -69,7 +69,7 @@ public class VInt2
     /// <summary>Scales this vector in place to the given length and returns it; zero stays zero.</summary>
     public VInt2 NormalizeTo(int newMagn)
     {
-        long magn = IntMath.Sqrt(sqrMagnitudeLong);
+        long magn = magnitude;
         if (magn == 0) return this;
         x = (int)IntMath.Divide((long)x * newMagn, magn);
         y = (int)IntMath.Divide((long)y * newMagn, magn);

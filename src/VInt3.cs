@@ -71,7 +71,7 @@ public class VInt3
 
     public static VInt3 FromVector3(Vector3 v)
     {
-        return Pop((int)Math.Round(v.x * Precision), (int)Math.Round(v.y * Precision), (int)Math.Round(v.z * Precision));
+        return new VInt3(v);
     }
 
     public VInt3 Set(int x, int y, int z)
@@ -133,9 +133,7 @@ public class VInt3
     /// </summary>
     public VInt3 NormalizeTo(int newMagn)
     {
-        long sqr = sqrMagnitudeLong;
-        if (sqr == 0) return this;
-        long magn = IntMath.Sqrt(sqr);
+        long magn = magnitude;
         if (magn == 0) return this;
         x = (int)IntMath.Divide((long)x * newMagn, magn);
         y = (int)IntMath.Divide((long)y * newMagn, magn);

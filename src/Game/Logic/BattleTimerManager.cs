@@ -17,6 +17,9 @@ namespace Game.Logic
         private bool isPause;
         private FifoSet<BattleTimerAction> nextFrameTimerList = new FifoSet<BattleTimerAction>();
         private FifoSet<BattleTimerAction> timerList = new FifoSet<BattleTimerAction>();
+        // Update's finished timers, kept between frames and emptied after each use (Update is never
+        // re-entered: only CSUpdater steps it).
+        private readonly List<BattleTimerAction> done = new List<BattleTimerAction>();
 
         private BattleTimerManager()
         {
@@ -59,17 +62,24 @@ namespace Game.Logic
             if (isPause) return;
             if (timerList.Count > 0)
             {
-                var done = new List<BattleTimerAction>();
-                foreach (var timer in timerList.Items())
+                // done is emptied even when a callback throws.
+                try
                 {
-                    if (timer.cancel || !timer.Run(deltaTime, deltaTime))
+                    foreach (var timer in timerList.Items())
                     {
-                        done.Add(timer);
+                        if (timer.cancel || !timer.Run(deltaTime, deltaTime))
+                        {
+                            done.Add(timer);
+                        }
+                    }
+                    foreach (var timer in done)
+                    {
+                        timerList.Remove(timer);
                     }
                 }
-                foreach (var timer in done)
+                finally
                 {
-                    timerList.Remove(timer);
+                    done.Clear();
                 }
             }
             // Timers added until now start with the next frame.

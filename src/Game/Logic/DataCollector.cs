@@ -1,6 +1,4 @@
-using System;
 using System.Net;
-using System.Security.Cryptography;
 using System.Text;
 using UnityEngine;
 
@@ -23,7 +21,7 @@ namespace Game.Logic
 
         public bool IsRunning { get; set; } = true;
 
-        private static readonly string collectUrl = Environment.GetEnvironmentVariable("GAME_COLLECT_URL") ?? "";
+        private static readonly string collectUrl = GameContext.Setting("COLLECT_URL", "");
 
         private readonly GameContext ctx = GameContext.GetInstance();
 
@@ -63,7 +61,7 @@ namespace Game.Logic
 
         public string GetMD5(string text)
         {
-            return Convert.ToHexString(MD5.HashData(Encoding.UTF8.GetBytes(text))).ToLowerInvariant();
+            return CustomUnityUtils.GetMd5(Encoding.UTF8.GetBytes(text));
         }
 
         /// <summary>The md5 of the text followed by the install's key.</summary>

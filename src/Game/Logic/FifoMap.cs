@@ -17,7 +17,7 @@ namespace Game.Logic
         /// <summary>The ordered entries, oldest first, as Items() hands them out.</summary>
         public class MyNodeCollection : LinkedList<Node> { }
 
-        private readonly MyNodeCollection list = new MyNodeCollection();
+        protected readonly MyNodeCollection list = new MyNodeCollection();
         private readonly Dictionary<K, LinkedListNode<Node>> dict = new Dictionary<K, LinkedListNode<Node>>();
 
         public int Count

@@ -4,6 +4,7 @@ using System.IO;
 using System.Net;
 using System.Net.NetworkInformation;
 using System.Net.Sockets;
+using Game.Asset;
 using Game.Bussiness;
 using LuaInterface;
 using UnityEngine;
@@ -55,7 +56,7 @@ namespace Game.Logic
         /// </summary>
         public string GetRemoteUrl(string path)
         {
-            return RemoteUrl + path.Replace('$', '/');
+            return GetRemoteUrlSplit(RemoteUrl, path);
         }
 
         public void GCCollect()
@@ -71,7 +72,7 @@ namespace Game.Logic
         // ---- settings of this install: each comes from an environment variable GAME_<NAME>, so any
         // address points at this machine and never at the game's server ----
 
-        private static string Setting(string name, string fallback)
+        internal static string Setting(string name, string fallback)
         {
             return Environment.GetEnvironmentVariable("GAME_" + name) ?? fallback;
         }
@@ -144,9 +145,7 @@ namespace Game.Logic
         {
             IsInReInitialize = true;
             LuaState = null;
-            // The start behaviour is looked up by name, so that this class builds without it.
-            Type start = Type.GetType("Game.Logic.GameStart");
-            if (start != null) new GameObject("GameStart").AddComponent(start);
+            new GameObject("GameStart").AddComponent<GameStart>();
         }
 
         /// <summary>True at most once a second, so that polling scripts ask the time server rarely.</summary>
@@ -214,8 +213,16 @@ namespace Game.Logic
             List<KeyValuePair<Action, int>> due;
             lock (nextFrameCalls)
             {
-                due = nextFrameCalls.FindAll(c => c.Value <= Time.frameCount);
-                nextFrameCalls.RemoveAll(c => c.Value <= Time.frameCount);
+                if (nextFrameCalls.Count == 0) return;
+                due = new List<KeyValuePair<Action, int>>();
+                int kept = 0;
+                for (int i = 0; i < nextFrameCalls.Count; i++)
+                {
+                    var c = nextFrameCalls[i];
+                    if (c.Value <= Time.frameCount) due.Add(c);
+                    else nextFrameCalls[kept++] = c;
+                }
+                nextFrameCalls.RemoveRange(kept, nextFrameCalls.Count - kept);
             }
             foreach (var c in due) c.Key();
         }
@@ -342,7 +349,7 @@ namespace Game.Logic
         /// <summary>As GetRemoteUrl, with the base address given.</summary>
         public string GetRemoteUrlSplit(string localUrl, string path)
         {
-            return localUrl + path.Replace('$', '/');
+            return localUrl + PathManager.GetInstance().FileNameToPath(path);
         }
 
         private GameObject logView;
@@ -375,7 +382,7 @@ namespace Game.Logic
         /// <summary>The local path of a version-listed file, under the persistent data folder.</summary>
         public string GetVersionPath(string path)
         {
-            return Application.persistentDataPath + "/" + path.Replace('$', '/');
+            return Application.persistentDataPath + "/" + PathManager.GetInstance().FileNameToPath(path);
         }
 
         public void LogBoostingInfo(string info)

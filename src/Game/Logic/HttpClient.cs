@@ -10,7 +10,13 @@ namespace Game.Logic
     /// </summary>
     public class HttpClient
     {
-        public static string host = Environment.GetEnvironmentVariable("GAME_HTTP_HOST") ?? "127.0.0.1";
+        public static string host = GameContext.Setting("HTTP_HOST", "127.0.0.1");
+
+        /// <summary>url with its host replaced by host; throws UriFormatException for a malformed url.</summary>
+        public static UriBuilder ToHost(string url)
+        {
+            return new UriBuilder(url) { Host = host };
+        }
 
         public void SendRequest(string url, Action<string> onSuccess, Action<string> onFailure)
         {

@@ -1,4 +1,5 @@
 using System;
+using Game.Asset;
 using UnityEngine;
 
 namespace Game.Logic
@@ -9,7 +10,7 @@ namespace Game.Logic
         /// <summary>path names folders with '$', for example "font$lantinghei.ttf.single".</summary>
         public void ReadFromLocalRes<T>(string path, Action<T> callback) where T : UnityEngine.Object
         {
-            T res = (T)Resources.Load(path.Replace('$', '/'), typeof(T));
+            T res = (T)Resources.Load(PathManager.GetInstance().FileNameToPath(path), typeof(T));
             GameContext.GetInstance().InvokeNextFrame(() => callback(res));
         }
     }

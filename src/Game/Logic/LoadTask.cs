@@ -55,7 +55,7 @@ namespace Game.Logic
             Uri uri;
             if (Uri.TryCreate(url, UriKind.Absolute, out uri) && (uri.Scheme == Uri.UriSchemeHttp || uri.Scheme == Uri.UriSchemeHttps))
             {
-                var target = new UriBuilder(uri) { Host = HttpClient.host };
+                var target = HttpClient.ToHost(url);
                 if (useRandom)
                 {
                     string random = "random=" + UnityEngine.Random.Range(0, int.MaxValue);

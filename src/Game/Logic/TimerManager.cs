@@ -21,6 +21,10 @@ namespace Game.Logic
         private FifoSet<TimerAction> nextFrameTimerList = new FifoSet<TimerAction>();
         private FifoSet<TimerAction> timerList = new FifoSet<TimerAction>();
         private Dictionary<int, TimerAction> timerDict = new Dictionary<int, TimerAction>();
+        // Update's work lists, kept between frames and emptied after each use (Update is never
+        // re-entered: only the host behaviour steps it).
+        private readonly List<TimerAction> ready = new List<TimerAction>();
+        private readonly List<TimerAction> done = new List<TimerAction>();
 
         public void SetPause(bool flag)
         {
@@ -98,7 +102,6 @@ namespace Game.Logic
             {
                 if (nextFrameTimerList.Count > 0)
                 {
-                    var ready = new List<TimerAction>();
                     foreach (var timer in nextFrameTimerList.Items())
                     {
                         if (timer.createFrame < frame) ready.Add(timer);
@@ -110,23 +113,30 @@ namespace Game.Logic
                         timer.ResetNowTime();
                         timerList.PushBack(timer);
                     }
+                    ready.Clear();
                 }
                 if (timerList.Count > 0)
                 {
-                    var done = new List<TimerAction>();
                     // A timer added by a callback goes to nextFrameTimerList, never to timerList,
-                    // so the walk is safe.
-                    foreach (var timer in timerList.Items())
+                    // so the walk is safe. done is emptied even when a callback throws.
+                    try
                     {
-                        if (timer.cancel || timer.Run == null || !timer.Run(deltaTime, unscaledDeltaTime))
+                        foreach (var timer in timerList.Items())
                         {
-                            done.Add(timer);
+                            if (timer.cancel || timer.Run == null || !timer.Run(deltaTime, unscaledDeltaTime))
+                            {
+                                done.Add(timer);
+                            }
+                        }
+                        foreach (var timer in done)
+                        {
+                            timerList.Remove(timer);
+                            RemoveTimer(timer);
                         }
                     }
-                    foreach (var timer in done)
+                    finally
                     {
-                        timerList.Remove(timer);
-                        RemoveTimer(timer);
+                        done.Clear();
                     }
                 }
             }

@@ -1,6 +1,5 @@
 using System;
 using System.IO;
-using System.Security.Cryptography;
 
 namespace Game.Logic
 {
@@ -27,7 +26,7 @@ namespace Game.Logic
 
         public static string Md5(byte[] bytes)
         {
-            return Convert.ToHexString(MD5.HashData(bytes)).ToLowerInvariant();
+            return CustomUnityUtils.GetMd5(bytes);
         }
     }
 }

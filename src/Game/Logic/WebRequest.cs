@@ -45,7 +45,7 @@ namespace Game.Logic
             Uri target;
             try
             {
-                target = new UriBuilder(url) { Host = HttpClient.host }.Uri;
+                target = HttpClient.ToHost(url).Uri;
             }
             catch (UriFormatException e)
             {

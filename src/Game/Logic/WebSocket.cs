@@ -65,7 +65,7 @@ namespace Game.Logic
             socket = new ClientWebSocket();
             cancel = new CancellationTokenSource();
             status = StatusConnecting;
-            Uri target = new UriBuilder(url) { Host = HttpClient.host }.Uri;
+            Uri target = HttpClient.ToHost(url).Uri;
             ClientWebSocket s = socket;
             CancellationToken token = cancel.Token;
             s.ConnectAsync(target, token).ContinueWith(task =>
