@@ -254,12 +254,13 @@ end
 -- rows 2..13, is highland for heroes), its gate id the level id (the counters are looked up by both), one barrier
 -- library, events 2 and 3. data_counters (level|max time|round|round type) and data_barriers
 -- (library|grid|group|count|ids...) are row text.
+local function level(id, name, type, subType, events)
+    return { id = id, level_name = name, editor_id = id, level_gate_id = id, rand_barrier_id = { 1 },
+        scene_resource_id = 1, monster_replace_resource = emptyList, level_type = type, level_sub_type = subType, life = 3,
+        event_list = events, total_sp = 0 }
+end
 configTables.level_data = {
-    data_level_data = {
-        [101] = { id = 101, level_name = "Example", editor_id = 101, level_gate_id = 101, rand_barrier_id = { 1 },
-            scene_resource_id = 1, monster_replace_resource = emptyList, level_type = 5, level_sub_type = 1, life = 3,
-            event_list = { 2, 3 }, total_sp = 0 },
-    },
+    data_level_data = { [101] = level(101, "Example", 5, 1, { 2, 3 }) },
     data_counters = { [101] = { 60, 1, 1 } },
     data_barriers = { [1] = { 1, 1, 0 } },
 }
@@ -273,11 +274,13 @@ configTables.mission_data = {
 }
 -- Its one gate (row text): level|gate|settle gate|start round|delay|level|monster interval|carriage interval|
 -- boss gate|tips|sp factor|total sp|attack factor|hp factor|pvp sp factor|line count|lines...|skill count|
--- skills...|npc count|(unit, count)...|carriage count: three of monster 2001 on line 1.
+-- skills...|npc count|(unit, count)...|carriage count. gate(line, count) sends count of monster 2001 down one line;
+-- level 101's sends three on line 1.
+local function gate(line, count)
+    return { 1, 1, 1, 0, 1, 1000, 0, 0, 0, 0, 0, 1.0, 1.0, 1.0, 1, line, 0, 1, 2001, count, 0 }
+end
 configTables.level_short_gate_data = { data_level_gate_length = 1 }
-configTables.level_short_gate_data1 = {
-    data_level_gate = { [101] = { 1, 1, 1, 0, 1, 1000, 0, 0, 0, 0, 0, 1.0, 1.0, 1.0, 1, 1, 0, 1, 2001, 3, 0 } },
-}
+configTables.level_short_gate_data1 = { data_level_gate = { [101] = gate(1, 3) } }
 -- The defense attribute rates (ten-thousandths) the battle reads, 10000..10020: all 1.
 local defenseAttrRate = {}
 for id = 10000, 10020 do defenseAttrRate[id] = { id = id, rate = 10000 } end
@@ -302,9 +305,12 @@ configTables.strategy_unit_data = {
     data_strategy_unit = { [50001] = strategy(50001, 5, "Player", { 1 }), [70001] = strategy(70001, 7, "Platform", emptyList) },
     data_strategy_base_attr = { [50001] = { base_id = 50001 }, [70001] = { base_id = 70001 } },
 }
+-- The models: 3001, 3002: the heroes; 5001: the monster; 40001: the co-op rampart; 50001, 50002: the player's role;
+-- 70001: a hero platform.
+local modelIds = { 3001, 3002, 5001, 40001, 50001, 50002, 70001 }
 -- The models' placement: scale 100, no offsets, a unit shadow under the feet.
 local spines = {}
-for _, id in ipairs({ 3001, 3002, 5001, 40001, 50001, 50002, 70001 }) do
+for _, id in ipairs(modelIds) do
     spines[id] = { spine_id = id, scale = 100, offset_y = 0.0, head_pos = { 0.0, 1.0, 0.0 },
         chest_pos = { 0.0, 0.5, 0.0 }, foot_pos = { 0.0, 0.0, 0.0 }, shadow_scale = { 1.0, 1.0, 1.0 },
         shadow_pos = { 0.0, 0.0, 0.0 } }
@@ -417,9 +423,8 @@ local function entityInfo(id, kind)
         texture .. "#size: 1,1#format: RGBA8888#filter: Linear,Linear#repeat: none#" }, "|")
 end
 BattleEntityInfo = {}
--- 401002..401007: the spine masks the preload reads; 3001, 3002: the heroes; 5001: the monster; 40001: the co-op
--- rampart; 50001, 50002: the player's role; 70001: a hero platform.
-for _, id in ipairs({ 401002, 401004, 401005, 401006, 401007, 3001, 3002, 5001, 40001, 50001, 50002, 70001 }) do
+-- 401002..401007: the spine masks the preload reads, then the models.
+for _, id in ipairs({ 401002, 401004, 401005, 401006, 401007, table.unpack(modelIds) }) do
     BattleEntityInfo[#BattleEntityInfo + 1] = entityInfo(id, "Spine")
 end
 -- No guide runs in the example battle.
@@ -509,12 +514,9 @@ function PlayerBattleGuideCtrl:EnterMainUIDirect() end
 -- board of 12 x 24 grids: monsters walk from row 1 to the terminus grids 234..236; columns 3..5 and 9..11, rows 14..19,
 -- are the two players' highland), its gate id the level id, floor 1 of the co-op dungeon. Its one gate sends a monster
 -- 2001 down the middle line 5 (group 2's is line 10 - 5, the same).
-configTables.level_data.data_level_data[102] = { id = 102, level_name = "Example co-op", editor_id = 102,
-    level_gate_id = 102, rand_barrier_id = { 1 }, scene_resource_id = 1, monster_replace_resource = emptyList,
-    level_type = 2, level_sub_type = 0, life = 3, event_list = emptyList, total_sp = 0 }
+configTables.level_data.data_level_data[102] = level(102, "Example co-op", 2, 0, emptyList)
 configTables.level_data.data_counters[102] = { 60, 1, 1 }
-configTables.level_short_gate_data1.data_level_gate[102] =
-    { 1, 1, 1, 0, 1, 1000, 0, 0, 0, 0, 0, 1.0, 1.0, 1.0, 1, 5, 0, 1, 2001, 1, 0 }
+configTables.level_short_gate_data1.data_level_gate[102] = gate(5, 1)
 configTables.dungeon_data.data_get_cooperate_level[102] = 1
 -- The co-op dungeon's Lua proxy: floor 1 is dungeon type 1, the floor label keeps its text, no star fire rank button.
 function CooperateProxy:GetCoopDungeonType(floor) return 1 end

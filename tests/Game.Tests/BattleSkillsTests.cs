@@ -36,10 +36,6 @@ public class BattleSkillsTests : IDisposable
         // Nothing in the tree fills the config's attribute names: the one the buff rows use is given here.
         BattleDefine.ConfigAttrName = BattleDefine.ConfigAttrName ?? new Dictionary<string, string>();
         BattleDefine.ConfigAttrName["测试暴击"] = BattleDefine.Attr.crit;
-        SoundData sound = DT.SoundData;
-        sound.data_const = sound.data_const ?? new Dictionary<string, DynamicValueInfo>();
-        sound.data_effect = sound.data_effect ?? new Dictionary<int, SoundData.SoundEffectInfo>();
-        if (!sound.data_const.ContainsKey("voice_keep_time")) sound.data_const["voice_keep_time"] = new DynamicValueInfo(new List<int> { 1 });
         UnitData units = DT.UnitData;
         units.data_unit_data = units.data_unit_data ?? new Dictionary<int, UnitInfo>();
         units.data_unit_data[990001] = JsonConvert.DeserializeObject<UnitInfo>(@"{""id"":990001,""unit_category_type"":1}");

@@ -104,7 +104,7 @@ namespace Game.Bussiness
                             {
                                 return;
                             }
-                            buffBase.SetRemove(true);
+                            buffBase.SetRemove();
                         }
                     }
                 }

@@ -1718,6 +1718,96 @@ namespace Game.Bussiness
 		}
 
 		/// <summary>
+		/// A call that names its type arguments, as BindEvent{int}(M) does, binds through these
+		/// generic overloads, the same way as the overload written out for that shape.
+		/// </summary>
+		public void BindEvent<T>(Action<T> handler)
+		{
+			string eventName = handler.GetMethodInfo().Name;
+			
+			AssertExUtils.IsTrue(module != null, "BaseView添加事件失败[module null]");
+			AssertExUtils.IsTrue(eventName != null, "BaseView添加事件失败[eventName null]");
+
+			module.BindEvent(eventName, handler);
+
+			if (events == null)
+			{
+				events = new List<BaseViewEventElement>();
+			}
+
+			events.Add(new BaseViewEventElement()
+				{eventName = eventName, handler = handler, paramCount = 1});
+		}
+		public void BindEvent<T, X>(Action<T, X> handler)
+		{
+			string eventName = handler.GetMethodInfo().Name;
+			
+			AssertExUtils.IsTrue(module != null, "BaseView添加事件失败[module null]");
+			AssertExUtils.IsTrue(eventName != null, "BaseView添加事件失败[eventName null]");
+
+			module.BindEvent(eventName, handler);
+
+			if (events == null)
+			{
+				events = new List<BaseViewEventElement>();
+			}
+
+			events.Add(new BaseViewEventElement()
+				{eventName = eventName, handler = handler, paramCount = 2});
+		}
+		public void BindEvent<T, X, Y>(Action<T, X, Y> handler)
+		{
+			string eventName = handler.GetMethodInfo().Name;
+			
+			AssertExUtils.IsTrue(module != null, "BaseView添加事件失败[module null]");
+			AssertExUtils.IsTrue(eventName != null, "BaseView添加事件失败[eventName null]");
+
+			module.BindEvent(eventName, handler);
+
+			if (events == null)
+			{
+				events = new List<BaseViewEventElement>();
+			}
+
+			events.Add(new BaseViewEventElement()
+				{eventName = eventName, handler = handler, paramCount = 3});
+		}
+		public void BindEvent<T, X, Y, Z>(Action<T, X, Y, Z> handler)
+		{
+			string eventName = handler.GetMethodInfo().Name;
+			
+			AssertExUtils.IsTrue(module != null, "BaseView添加事件失败[module null]");
+			AssertExUtils.IsTrue(eventName != null, "BaseView添加事件失败[eventName null]");
+
+			module.BindEvent(eventName, handler);
+
+			if (events == null)
+			{
+				events = new List<BaseViewEventElement>();
+			}
+
+			events.Add(new BaseViewEventElement()
+				{eventName = eventName, handler = handler, paramCount = 4});
+		}
+		public void BindEvent<T, X, Y, Z, W>(Action<T, X, Y, Z, W> handler)
+		{
+			string eventName = handler.GetMethodInfo().Name;
+			
+			AssertExUtils.IsTrue(module != null, "BaseView添加事件失败[module null]");
+			AssertExUtils.IsTrue(eventName != null, "BaseView添加事件失败[eventName null]");
+
+			module.BindEvent(eventName, handler);
+
+			if (events == null)
+			{
+				events = new List<BaseViewEventElement>();
+			}
+
+			events.Add(new BaseViewEventElement()
+				{eventName = eventName, handler = handler, paramCount = 5});
+		}
+
+		/// <summary>
 		/// Lasting events stay bound across hide and show. They are bound once in createAction and
 		/// removed only by Destroy through removeLastingEvent.
 		/// </summary>
@@ -1866,6 +1956,22 @@ namespace Game.Bussiness
 
 			lastingEvents.Add(new BaseViewEventElement()
 				{eventName = eventName, handler = handler, paramCount = 3});
+		}
+		public void BindLastingEvent<T>(Action<T> handler)
+		{
+			string eventName = handler.GetMethodInfo().Name;
+			
+			AssertExUtils.IsTrue(module != null, "BaseView添加事件失败[模块为空]");
+			AssertExUtils.IsTrue(eventName != null, "BaseView添加事件失败[eventName null]");
+
+			module.BindEvent(eventName, handler);
+
+			if (lastingEvents == null)
+			{
+				lastingEvents = new List<BaseViewEventElement>();
+			}
+
+			lastingEvents.Add(new BaseViewEventElement(){eventName = eventName, handler = handler, paramCount = 1});
 		}
 
 		/// <summary>

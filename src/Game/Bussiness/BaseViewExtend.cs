@@ -548,6 +548,35 @@ namespace Game.Bussiness
         }
 
         /// <summary>
+        /// A call that names its type arguments, as BindEvent{int}(M) does, goes to the host's
+        /// generic overload of the same arity.
+        /// </summary>
+        public void BindEvent<T>(Action<T> handler)
+        {
+            baseView.BindEvent(handler);
+        }
+
+        public void BindEvent<T, X>(Action<T, X> handler)
+        {
+            baseView.BindEvent(handler);
+        }
+
+        public void BindEvent<T, X, Y>(Action<T, X, Y> handler)
+        {
+            baseView.BindEvent(handler);
+        }
+
+        public void BindEvent<T, X, Y, Z>(Action<T, X, Y, Z> handler)
+        {
+            baseView.BindEvent(handler);
+        }
+
+        public void BindEvent<T, X, Y, Z, W>(Action<T, X, Y, Z, W> handler)
+        {
+            baseView.BindEvent(handler);
+        }
+
+        /// <summary>
         /// Lasting bindings go to a separate set on the host, kept apart from the ordinary
         /// BindEvent bindings.
         /// </summary>
@@ -577,6 +606,11 @@ namespace Game.Bussiness
         }
 
         public void BindLastingEvent(Action<int, Vector3, bool> handler)
+        {
+            baseView.BindLastingEvent(handler);
+        }
+
+        public void BindLastingEvent<T>(Action<T> handler)
         {
             baseView.BindLastingEvent(handler);
         }

@@ -158,9 +158,9 @@ namespace Game.Bussiness
 
         public override void OnBindEvent()
         {
-            BindEvent(new Action<int, int>(ShowFace));
+            BindEvent<int, int>(ShowFace);
 
-            BindEvent(new Action<LuaTable>(ShowBattleChatMsg));
+            BindEvent<LuaTable>(ShowBattleChatMsg);
         }
 
         public override void OnCreate()

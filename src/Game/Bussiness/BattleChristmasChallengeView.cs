@@ -148,9 +148,9 @@ namespace Game.Bussiness
         {
             this.BindEvent(this.RefreshLife);
 
-            this.BindEvent(new Action<int>(this.RefreshRoundCountDown));
-            this.BindEvent(new Action<bool, float, int, int, int>(this.UpdateChristmasChallengeDmgCount));
-            this.BindEvent(new Action<int>(ShowChristmasChallengeBoxLevelUp));
+            this.BindEvent<int>(this.RefreshRoundCountDown);
+            this.BindEvent<bool, float, int, int, int>(this.UpdateChristmasChallengeDmgCount);
+            this.BindEvent<int>(ShowChristmasChallengeBoxLevelUp);
         }
 
         public override void OnCreate()

@@ -150,10 +150,10 @@ namespace Game.Bussiness
 
             this.BindEvent(this.ShowPkRoleRobotSp);
 
-            this.BindEvent(new Action<int>(RefreshRound));
-            this.BindEvent(new Action<int,int>(RefreshGate));
-            this.BindEvent(new Action<int>(RefreshRoundCountDown));
-            this.BindEvent(new Action<int, int, bool>(ChangeTopEffectActive));
+            this.BindEvent<int>(RefreshRound);
+            this.BindEvent<int,int>(RefreshGate);
+            this.BindEvent<int>(RefreshRoundCountDown);
+            this.BindEvent<int, int, bool>(ChangeTopEffectActive);
         }
 
         public override void OnHide()

@@ -1,4 +1,3 @@
-using System;
 using System.Collections.Generic;
 using UnityEngine;
 using UnityEngine.UI;
@@ -142,10 +141,10 @@ namespace Game.Bussiness
         public override void OnBindEvent()
         {
             BindEvent(RefreshLife);
-            BindEvent(new Action<int>(OnRoundStart));
-            BindEvent(new Action<int>(RefreshRoundCountDown));
-            BindEvent(new Action<bool>(ChangeServerFrameTipsActive));
-            BindEvent(new Action<bool, long>(UpdateMonsterSpeedUpTipsNode));
+            BindEvent<int>(OnRoundStart);
+            BindEvent<int>(RefreshRoundCountDown);
+            BindEvent<bool>(ChangeServerFrameTipsActive);
+            BindEvent<bool, long>(UpdateMonsterSpeedUpTipsNode);
             BindEvent(ShowTempalteCoopBuff);
             // Both red-point sources write to the same dot, so the last event to fire sets the
             // scale. Scale x 0 hides the dot without deactivating it.

@@ -187,7 +187,7 @@ namespace Game.Bussiness
         public override void OnBindEvent()
         {
             BindEvent(ResetDebugDmgCountImage);
-            BindEvent(new Action<bool>(SetDmgCountButtonVisible));
+            BindEvent<bool>(SetDmgCountButtonVisible);
             BindEvent(OnBeginRunLogic);
         }
         public override void OnCreate()

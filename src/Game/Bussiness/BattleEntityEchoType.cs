@@ -3,8 +3,7 @@ namespace Game.Bussiness
     /// <summary>Team spec-attr ids read through BattleHeroEchoAttributeCtrl.GetSpecAttr.</summary>
     public static class BattleEntityEchoType
     {
-        // KvData.AttrNameToId.skill_penetrate_prob (a SetSpecAttr id): the value is rolled as the
-        // chance of one more penetration.
-        public const int PopipoDebuffPercent = 4042;
+        // A SetSpecAttr id: the value is rolled as the chance of one more penetration.
+        public const int PopipoDebuffPercent = (int)KvData.AttrNameToId.skill_penetrate_prob;
     }
 }

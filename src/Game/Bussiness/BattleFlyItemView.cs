@@ -298,29 +298,29 @@ namespace Game.Bussiness
 
         public override void OnBindEvent()
         {
-            BindEvent(new Action<Vector3, int, float, bool>(PlayFlySpBoss));
-            BindEvent(new Action<Vector2, int, float, string>(PlayFlySpGold));
-            BindEvent(new Action<string, int, Vector3>(ShowAddSpTips));
-            BindEvent(new Action<BattleHeroEntity, int, int>(ShowHeroMergeCountTips));
+            BindEvent<Vector3, int, float, bool>(PlayFlySpBoss);
+            BindEvent<Vector2, int, float, string>(PlayFlySpGold);
+            BindEvent<string, int, Vector3>(ShowAddSpTips);
+            BindEvent<BattleHeroEntity, int, int>(ShowHeroMergeCountTips);
             
-            BindEvent(new Action<BattleHeroEntity, int, int>(ShowHeroMergeCount));
+            BindEvent<BattleHeroEntity, int, int>(ShowHeroMergeCount);
             BindEvent(HideHeroMergeCount);
             
-            BindEvent(new Action<Vector3, int, float, bool, string>(ShowAddUnlockGridNum));
-            BindEvent(new Action<Vector2, Vector2, int>(ShowGetProduceMaterial));
+            BindEvent<Vector3, int, float, bool, string>(ShowAddUnlockGridNum);
+            BindEvent<Vector2, Vector2, int>(ShowGetProduceMaterial);
 
-            BindEvent(new Action<Vector3, int>(ShowGateReady));
-            BindEvent(new Action<int>(ShowPlaceHeroFlyItem));
+            BindEvent<Vector3, int>(ShowGateReady);
+            BindEvent<int>(ShowPlaceHeroFlyItem);
 
-            BindEvent(new Action<Vector3, Action<object>>(PlayFlyMonsterSp));
-            BindEvent(new Action<Vector3>(PlayBounceMonsterSp));
+            BindEvent<Vector3, Action<object>>(PlayFlyMonsterSp);
+            BindEvent<Vector3>(PlayBounceMonsterSp);
             
-            BindEvent(new Action<Vector3>(ShowGuildFlyBox));
-            BindEvent(new Action<Vector3>(ShowChristmasFlyBox));
+            BindEvent<Vector3>(ShowGuildFlyBox);
+            BindEvent<Vector3>(ShowChristmasFlyBox);
 
-            BindEvent(new Action<Vector3, int>(ShowFlyWeekChallengeFireItem));
+            BindEvent<Vector3, int>(ShowFlyWeekChallengeFireItem);
             
-            BindEvent(new Action<FlyRampartSkillData>(ShowFlyRampartSkillItem));
+            BindEvent<FlyRampartSkillData>(ShowFlyRampartSkillItem);
         }
 
         public override void OnCreate()

@@ -122,11 +122,11 @@ namespace Game.Bussiness
 
         public override void OnBindEvent()
         {
-            BindEvent(new Action<int>(RefreshRound));
+            BindEvent<int>(RefreshRound);
             BindEvent(RefreshLife);
-            BindEvent(new Action<int>(RefreshRoundCountDown));
-            BindEvent(new Action<bool>(ShowBossBlood));
-            BindEvent(new Action<float, float>(RefreshBossHp));
+            BindEvent<int>(RefreshRoundCountDown);
+            BindEvent<bool>(ShowBossBlood);
+            BindEvent<float, float>(RefreshBossHp);
         }
 
         public override void OnShow(object args)

@@ -207,13 +207,13 @@ namespace Game.Bussiness
         public override void OnBindEvent()
         {
             BindEvent(RefreshLife);
-            BindEvent(new Action<int>(RefreshRoundCountDown));
-            BindEvent(new Action<bool, float, int, int>(UpdateGuildChallengeDmgCount));
-            BindEvent(new Action<int>(ShowGuildChallengeBoxLevelUp));
-            BindEvent(new Action<bool>(ChangeGuildChallengeRemainTipsActive));
+            BindEvent<int>(RefreshRoundCountDown);
+            BindEvent<bool, float, int, int>(UpdateGuildChallengeDmgCount);
+            BindEvent<int>(ShowGuildChallengeBoxLevelUp);
+            BindEvent<bool>(ChangeGuildChallengeRemainTipsActive);
 
-            BindEvent(new Action<bool>(ChangeGuildChallengeBossLeaveActive));
-            BindEvent(new Action<bool>(ChangeGuildChallengeBossRageActive));
+            BindEvent<bool>(ChangeGuildChallengeBossLeaveActive);
+            BindEvent<bool>(ChangeGuildChallengeBossRageActive);
         }
 
         public override void OnShow(System.Object args)

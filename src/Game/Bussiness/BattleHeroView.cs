@@ -1,4 +1,3 @@
-using System;
 using System.Collections.Generic;
 using Game.BussinessData;
 using UnityEngine;
@@ -98,10 +97,10 @@ namespace Game.Bussiness {
             btnRandomChangeHero.GetButtonComponent().SetClick(this.OnPlayRandomChangeSkill);
         }
         public override void OnBindEvent() {
-            this.BindEvent(new Action<System.Int32>(this.ShowHeroView));
+            this.BindEvent<System.Int32>(this.ShowHeroView);
             this.BindEvent(this.HideHeroView);
-            this.BindEvent(new Action<System.Int32>(this.RefreshRound));
-            this.BindEvent(new Action<int>(this.ShowRoleStrategyView));
+            this.BindEvent<System.Int32>(this.RefreshRound);
+            this.BindEvent<int>(this.ShowRoleStrategyView);
         }
         public override void OnCreate() { }
         public override void OnShow(object args) {

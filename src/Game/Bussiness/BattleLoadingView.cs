@@ -1,4 +1,3 @@
-using System;
 using UnityEngine;
 
 namespace Game.Bussiness
@@ -22,7 +21,7 @@ namespace Game.Bussiness
 
 		public override void OnBindEvent()
 		{
-			base.BindEvent(new Action<bool>(this.ChangeLoadingViewActive));
+			base.BindEvent<bool>(this.ChangeLoadingViewActive);
 		}
 
 		public override void OnShow(object args)

@@ -183,13 +183,13 @@ namespace Game.Bussiness
         /// </summary>
         public override void OnBindEvent()
         {
-            this.BindEvent(new Action<int>(this.OnUnlockGridChange));
-            this.BindEvent(new Action<int>(this.OnGridClicked));
-            this.BindEvent(new Action<List<int>>(this.GetCanUseHammerGridList));
+            this.BindEvent<int>(this.OnUnlockGridChange);
+            this.BindEvent<int>(this.OnGridClicked);
+            this.BindEvent<List<int>>(this.GetCanUseHammerGridList);
             this.BindEvent(this.OnShowPainRoad);
-            this.BindEvent(new Action<BaseEventData>(this.OnLockGridBeginDrag));
-            this.BindEvent(new Action<BaseEventData>(this.OnLockGridDrag));
-            this.BindEvent(new Action<BaseEventData, int, int>(this.OnLockGridEndDrag));
+            this.BindEvent<BaseEventData>(this.OnLockGridBeginDrag);
+            this.BindEvent<BaseEventData>(this.OnLockGridDrag);
+            this.BindEvent<BaseEventData, int, int>(this.OnLockGridEndDrag);
         }
 
         /// <summary>

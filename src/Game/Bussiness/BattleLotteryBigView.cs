@@ -1,4 +1,3 @@
-using System;
 using System.Collections.Generic;
 using UnityEngine;
 using DG.Tweening;
@@ -209,7 +208,7 @@ namespace Game.Bussiness
 
         public override void OnBindEvent()
         {
-            BindEvent(new Action<BattleLotteryInfo, List<BigLotteryRogueElement>, List<BigLotteryCategroyElement>>(ShowBigLottery));
+            BindEvent<BattleLotteryInfo, List<BigLotteryRogueElement>, List<BigLotteryCategroyElement>>(ShowBigLottery);
         }
 
         public override void OnCreate()

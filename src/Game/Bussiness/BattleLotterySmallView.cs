@@ -250,7 +250,7 @@ namespace Game.Bussiness
 
 		public override void OnBindEvent()
 		{
-			BindEvent(new Action<BattleLotteryInfo, List<BigLotteryRogueElement>, List<BigLotteryCategroyElement>>(this.ShowSmallLottery));
+			BindEvent<BattleLotteryInfo, List<BigLotteryRogueElement>, List<BigLotteryCategroyElement>>(this.ShowSmallLottery);
 		}
 
 		public override void OnCreate()

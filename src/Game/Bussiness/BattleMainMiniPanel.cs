@@ -89,12 +89,12 @@ namespace Game.Bussiness
         {
             this.BindEvent(this.PvpBattleClick);
             this.BindEvent(this.EnterComplete);
-            this.BindEvent(new Action<int, Vector3>(this.CreateCoinItem));
+            this.BindEvent<int, Vector3>(this.CreateCoinItem);
             this.BindEvent(this.CollectAllMopUpCoin);
-            this.BindEvent(new Action<int>(this.CollectMainUICoin));
+            this.BindEvent<int>(this.CollectMainUICoin);
             this.BindEvent(this.PreCreateTransitionMonster);
             this.BindEvent(this.IncreasePreCreateMonsterCount);
-            this.BindEvent(new Action<Dictionary<string, object>>(this.IsPreCreateMonsterCompleted));
+            this.BindEvent<Dictionary<string, object>>(this.IsPreCreateMonsterCompleted);
         }
 
         protected override void OnCreate()

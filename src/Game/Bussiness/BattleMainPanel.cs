@@ -452,10 +452,10 @@ namespace Game.Bussiness
         {
             BindEvent(PvpBattleClick);
             BindEvent(EnterComplete);
-            BindEvent(new Action<int>(ShowHpReduceEffect));
+            BindEvent<int>(ShowHpReduceEffect);
             BindEvent(ShowEmenyHalfHpReduceEffect);
-            BindEvent(new Action<BattleDefine.AtkPreviewType, BattleHeroEntity, int, int, int>(ShowAtkRange));
-            BindEvent(new Action<RangeInfo, int>(ShowAtkRangeByRange));
+            BindEvent<BattleDefine.AtkPreviewType, BattleHeroEntity, int, int, int>(ShowAtkRange);
+            BindEvent<RangeInfo, int>(ShowAtkRangeByRange);
             BindEvent(CloseHeroAtkRangePreview);
             BindEvent(ClearShakeAnim);
             BindEvent(ShakePrepareView);

@@ -47,7 +47,7 @@ namespace Game.Bussiness
 
 		public override void OnBindEvent()
 		{
-			this.BindEvent(new Action<int, int>(OnClickGenUnit));
+			this.BindEvent<int, int>(OnClickGenUnit);
 		}
 
 		public override void OnCreate()

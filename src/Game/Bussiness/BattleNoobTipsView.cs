@@ -56,20 +56,20 @@ namespace Game.Bussiness
 
 		public override void OnBindEvent()
 		{
-			this.BindEvent(new Action<int, int>(OnMergeHeroSuccess));
-			this.BindEvent(new Action<int, int>(OnMoveHeroSuccess));
-			this.BindEvent(new Action<int, int, int>(OnPlaceHeroFinish));
+			this.BindEvent<int, int>(OnMergeHeroSuccess);
+			this.BindEvent<int, int>(OnMoveHeroSuccess);
+			this.BindEvent<int, int, int>(OnPlaceHeroFinish);
 			this.BindEvent(OnFetchHeroFinish);
-			this.BindEvent(new Action<int>(OnOpenGridSuccess));
-			this.BindEvent(new Action<int, int, BattleDefine.UseRogueType, bool>(SelectRogueSuccess));
-			this.BindEvent(new Action<bool>(SetCheckPlaceHero));
-			this.BindEvent(new Action<int>(OnUnlockGridChange));
+			this.BindEvent<int>(OnOpenGridSuccess);
+			this.BindEvent<int, int, BattleDefine.UseRogueType, bool>(SelectRogueSuccess);
+			this.BindEvent<bool>(SetCheckPlaceHero);
+			this.BindEvent<int>(OnUnlockGridChange);
 		}
 
 		public override void OnBindLastingEvent()
 		{
-			this.BindLastingEvent(new Action<bool>(OpenNoobTips));
-			this.BindLastingEvent(new Action<bool>(SetShowHeroNoobTips));
+			this.BindLastingEvent<bool>(OpenNoobTips);
+			this.BindLastingEvent<bool>(SetShowHeroNoobTips);
 		}
 
 		public override void OnCreate()

@@ -423,35 +423,35 @@ namespace Game.Bussiness
 
         public override void OnBindEvent()
         {
-            this.BindEvent(new Action<int, int, int>(this.OnPlaceHeroFinish));
-            this.BindEvent(new Action<int>(this.OnOpenGridSuccess));
-            this.BindEvent(new Action<int, int, BattleDefine.UseRogueType, bool>(this.SelectRogueSuccess));
-            this.BindEvent(new Action(this.ShowOpenGridInfo));
-            this.BindEvent(new Action<bool>(this.SetOpViewVisible));
-            this.BindEvent(new Action(this.ShowOpenGridText));
-            this.BindEvent(new Action(this.ShowSpTextAnim));
-            this.BindEvent(new Action<bool>(this.SetOpenGridCountNodeVisible));
-            this.BindEvent(new Action<int>(this.ShowObtainSpText));
-            this.BindEvent(new Action(this.ClearFlyingText));
-            this.BindEvent(new Action<string>(this.ShowGuideDialogAnim));
-            this.BindEvent(new Action<bool>(this.SetSpNodeVisible));
-            this.BindEvent(new Action<bool>(this.SetBuyRogueNodeVisible));
-            this.BindEvent(new Action<bool>(this.SetPlaceHeroNodeVisible));
-            this.BindEvent(new Action(this.OnBeginRunLogic));
-            this.BindEvent(new Action(this.RefreshOpView));
-            this.BindEvent(new Action(this.UpdateRampartSkillItems));
-            this.BindEvent(new Action(this.UpdateMountNode));
-            this.BindEvent(new Action<int, int>(this.OnUseMountSkillSuccess));
-            this.BindEvent(new Action(this.SetBuyRogueText));
-            this.BindEvent(new Action<int, Vector3, bool, int, bool>(this.ShowRampartUIEffect));
-            this.BindEvent(new Action<int, int>(HideRampartUIEffect));
-            this.BindEvent(new Action<int, string, int, int>(this.PlayRampartUIEffectAction));
-            this.BindEvent(new Action(this.ResetOpView));
+            this.BindEvent<int, int, int>(this.OnPlaceHeroFinish);
+            this.BindEvent<int>(this.OnOpenGridSuccess);
+            this.BindEvent<int, int, BattleDefine.UseRogueType, bool>(this.SelectRogueSuccess);
+            this.BindEvent(this.ShowOpenGridInfo);
+            this.BindEvent<bool>(this.SetOpViewVisible);
+            this.BindEvent(this.ShowOpenGridText);
+            this.BindEvent(this.ShowSpTextAnim);
+            this.BindEvent<bool>(this.SetOpenGridCountNodeVisible);
+            this.BindEvent<int>(this.ShowObtainSpText);
+            this.BindEvent(this.ClearFlyingText);
+            this.BindEvent<string>(this.ShowGuideDialogAnim);
+            this.BindEvent<bool>(this.SetSpNodeVisible);
+            this.BindEvent<bool>(this.SetBuyRogueNodeVisible);
+            this.BindEvent<bool>(this.SetPlaceHeroNodeVisible);
+            this.BindEvent(this.OnBeginRunLogic);
+            this.BindEvent(this.RefreshOpView);
+            this.BindEvent(this.UpdateRampartSkillItems);
+            this.BindEvent(this.UpdateMountNode);
+            this.BindEvent<int, int>(this.OnUseMountSkillSuccess);
+            this.BindEvent(this.SetBuyRogueText);
+            this.BindEvent<int, Vector3, bool, int, bool>(this.ShowRampartUIEffect);
+            this.BindEvent<int, int>(HideRampartUIEffect);
+            this.BindEvent<int, string, int, int>(this.PlayRampartUIEffectAction);
+            this.BindEvent(this.ResetOpView);
         }
 
         public override void OnBindLastingEvent()
         {
-            this.BindLastingEvent(new Action<bool>(SetPlaceRogueEffectVisible));
+            this.BindLastingEvent<bool>(SetPlaceRogueEffectVisible);
         }
         public override void OnCreate()
         {

@@ -116,10 +116,10 @@ namespace Game.Bussiness
         {
             BindEvent(CancelOperate);
             BindEvent(OverBattle);
-            BindEvent(new Action<int>(ReadyPlaceHero));
-            BindEvent(new Action<int, int, PointerEventData>(DragPlaceHero));
-            BindEvent(new Action<long>(EnterSellOutMode));
-            BindEvent(new Action<int>(ChangeAllowExchangeNum));
+            BindEvent<int>(ReadyPlaceHero);
+            BindEvent<int, int, PointerEventData>(DragPlaceHero);
+            BindEvent<long>(EnterSellOutMode);
+            BindEvent<int>(ChangeAllowExchangeNum);
         }
         public override void OnCreate()
         {

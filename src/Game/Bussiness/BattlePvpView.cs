@@ -481,22 +481,22 @@ namespace Game.Bussiness
 
         public override void OnBindEvent()
         {
-            this.BindEvent(new Action<int>(this.OnRoundStart));
-            this.BindEvent(new Action<int, int>(this.RefreshGate));
+            this.BindEvent<int>(this.OnRoundStart);
+            this.BindEvent<int, int>(this.RefreshGate);
             this.BindEvent(this.RefreshLife);
-            this.BindEvent(new Action<int>(this.OnPvpClearMonsterEarly));
-            this.BindEvent(new Action<LuaDirection>(this.StartDragCamera));
-            this.BindEvent(new Action<LuaDirection>(this.EndDragCamera));
-            this.BindEvent(new Action<Vector3Cls>(this.GetPvpEnemyLifePos));
+            this.BindEvent<int>(this.OnPvpClearMonsterEarly);
+            this.BindEvent<LuaDirection>(this.StartDragCamera);
+            this.BindEvent<LuaDirection>(this.EndDragCamera);
+            this.BindEvent<Vector3Cls>(this.GetPvpEnemyLifePos);
             this.BindEvent(this.AdjustPvpTipsNodePosition);
             this.BindEvent(this.OnPvpBeReady);
-            this.BindEvent(new Action<string>(this.SetForceNextRoundText));
-            this.BindEvent(new Action<bool>(this.SetForceNextRoundVisible));
-            this.BindEvent(new Action<bool, long>(this.UpdateMonsterSpeedUpTipsNode));
+            this.BindEvent<string>(this.SetForceNextRoundText);
+            this.BindEvent<bool>(this.SetForceNextRoundVisible);
+            this.BindEvent<bool, long>(this.UpdateMonsterSpeedUpTipsNode);
         }
         public override void OnBindLastingEvent()
         {
-            this.BindLastingEvent(new Action<int>(SwitchNodeLayer));
+            this.BindLastingEvent<int>(SwitchNodeLayer);
         }
 
         public override void OnCreate()

@@ -343,9 +343,9 @@ namespace Game.Bussiness
         public override void OnBindEvent()
         {
             //List<RoguePoolElement>.肉鸽配置信息; bool.是否可刷新; int.指定英雄(0为非指定); bool.是否刷新; string.显示自定义文本
-			this.BindEvent(new Action<List<RoguePoolElement>, bool, int, bool, string>(this.ShowRogueSelectView));
+			this.BindEvent<List<RoguePoolElement>, bool, int, bool, string>(this.ShowRogueSelectView);
 
-            this.BindEvent(new Action<int, int, BattleDefine.UseRogueType, bool>(this.SelectRogueSuccess));
+            this.BindEvent<int, int, BattleDefine.UseRogueType, bool>(this.SelectRogueSuccess);
 
             this.BindEvent(this.CloseRogueSelectView);
         }
@@ -355,7 +355,7 @@ namespace Game.Bussiness
             // A lasting event, so other views can ask whether the selection is visible even while
             // this view's normal events are unbound. The answer is written into the caller's
             // dictionary.
-            this.BindLastingEvent(new Action<Dictionary<string, bool>>(this.IsShowingRogueView));
+            this.BindLastingEvent<Dictionary<string, bool>>(this.IsShowingRogueView);
         }
 
         private void ShowRogueSelectView(List<RoguePoolElement> rogueDataList, bool canRefresh, int specAssignHeroId, bool isRefresh, string titleDesc)

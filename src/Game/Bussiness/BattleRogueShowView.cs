@@ -1,4 +1,3 @@
-using System;
 using System.Text;
 using UnityEngine;
 using UnityEngine.UI;
@@ -35,7 +34,7 @@ namespace Game.Bussiness
 
 		public override void OnBindEvent()
 		{
-			base.BindEvent(new Action(this.ShowRogueShowView));
+			base.BindEvent(this.ShowRogueShowView);
 		}
 
 		public override void OnShow(object args)

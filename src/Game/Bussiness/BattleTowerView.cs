@@ -178,8 +178,8 @@ namespace Game.Bussiness
         {
             //region custom code start
             BindEvent(RefreshLife);
-            BindEvent(new Action<int>(RefreshRoundCountDown));
-            BindEvent(new Action<bool, long>(UpdateMonsterSpeedUpTipsNode));
+            BindEvent<int>(RefreshRoundCountDown);
+            BindEvent<bool, long>(UpdateMonsterSpeedUpTipsNode);
             //region custom code end
         }
 

@@ -332,19 +332,19 @@ namespace Game.Bussiness
         {
             // 血条相关
             BindEvent(SetMainLife);
-            BindEvent(new Action<object>(RefreshLifePosition));
-            BindEvent(new Action<string, float, string, float>(SetCooperateLife));
+            BindEvent<object>(RefreshLifePosition);
+            BindEvent<string, float, string, float>(SetCooperateLife);
 
             // boss来袭
             BindEvent(ShowBossComing);
-            BindEvent(new Action<int>(ShowRogueTipsItem));
-            BindEvent(new Action<int, RogueTipsItem>(UpdateRogueTipsItem));
-            BindEvent(new Action<bool>(ChangeRogueDescActive));
+            BindEvent<int>(ShowRogueTipsItem);
+            BindEvent<int, RogueTipsItem>(UpdateRogueTipsItem);
+            BindEvent<bool>(ChangeRogueDescActive);
 
             BindEvent(OnBattleEnterComplete);
 
-            BindEvent(new Action<int, int, BattleDefine.UseRogueType, bool>(SelectRogueSuccess));
-            BindEvent(new Action<int>(RefreshRogueShow));
+            BindEvent<int, int, BattleDefine.UseRogueType, bool>(SelectRogueSuccess);
+            BindEvent<int>(RefreshRogueShow);
             BindEvent(HideEntityTipsImmediate);
 
             BindEvent(ShowNewMonsterTips);
@@ -361,7 +361,7 @@ namespace Game.Bussiness
 
         public override void OnBindLastingEvent()
         {
-            BindLastingEvent(new Action<bool>(SetEntityTipsIconVisible));
+            BindLastingEvent<bool>(SetEntityTipsIconVisible);
         }
 
         public override void OnCreate()

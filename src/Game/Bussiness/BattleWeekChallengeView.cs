@@ -250,13 +250,13 @@ namespace Game.Bussiness
 
         public override void OnBindEvent()//需要绑定Lua和BaseView的监听事件，需要自己处理绑定的问题
         {
-            this.BindEvent(new Action<Int32, Int32>(this.RefreshGate));
+            this.BindEvent<Int32, Int32>(this.RefreshGate);
             this.BindEvent(this.RefreshLife);
-            this.BindEvent(new Action<Int32>(this.RefreshRoundCountDown));
-            this.BindEvent(new Action<BattleNpcEntity>(this.OnCreateWeekChallengeBoss));
-            this.BindEvent(new Action<Boolean, Int64>(this.UpdateMonsterSpeedUpTipsNode));
-            this.BindEvent(new Action<Vector3, Int32>(this.UpdateWeekChallengeTotem));
-            this.BindEvent(new Action<Int32, Int32>(this.UpdateWeekChallengeScore));
+            this.BindEvent<Int32>(this.RefreshRoundCountDown);
+            this.BindEvent<BattleNpcEntity>(this.OnCreateWeekChallengeBoss);
+            this.BindEvent<Boolean, Int64>(this.UpdateMonsterSpeedUpTipsNode);
+            this.BindEvent<Vector3, Int32>(this.UpdateWeekChallengeTotem);
+            this.BindEvent<Int32, Int32>(this.UpdateWeekChallengeScore);
         }
 
         public override void OnShow(System.Object args)

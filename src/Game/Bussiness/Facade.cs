@@ -529,6 +529,37 @@ namespace Game.Bussiness {
         }
         /// <summary>
         /// 绑定事件
+        /// The generic overloads serve the views' calls that name their type arguments, as
+        /// BaseView.BindEvent{int}(M) does; the entry is cast to the same Action type as the
+        /// overload written out for that shape casts to.
+        /// </summary>
+        public void BindEvent<T>(string eventName, Action<T> handler)
+        {
+            OnBindEvent(eventName, handler);
+            events[eventName] = (Action<T>)events[eventName] + handler;
+        }
+        public void BindEvent<T, X>(string eventName, Action<T, X> handler)
+        {
+            OnBindEvent(eventName, handler);
+            events[eventName] = (Action<T, X>)events[eventName] + handler;
+        }
+        public void BindEvent<T, X, Y>(string eventName, Action<T, X, Y> handler)
+        {
+            OnBindEvent(eventName, handler);
+            events[eventName] = (Action<T, X, Y>)events[eventName] + handler;
+        }
+        public void BindEvent<T, X, Y, Z>(string eventName, Action<T, X, Y, Z> handler)
+        {
+            OnBindEvent(eventName, handler);
+            events[eventName] = (Action<T, X, Y, Z>)events[eventName] + handler;
+        }
+        public void BindEvent<T, X, Y, Z, W>(string eventName, Action<T, X, Y, Z, W> handler)
+        {
+            OnBindEvent(eventName, handler);
+            events[eventName] = (Action<T, X, Y, Z, W>)events[eventName] + handler;
+        }
+        /// <summary>
+        /// 绑定事件
         /// </summary>
         private void OnBindEvent(string eventName, Delegate handler) {
             if (!events.ContainsKey(eventName)) {

@@ -575,11 +575,11 @@ namespace Game.Bussiness
 				string field2 = GetString("属性");
 				if(field2 == "城墙减伤千分比")
 				{
-					value = 4149;
+					value = (int)KvData.AttrNameToId.rampart_dmg_reduce_permil;
 				}
 				else if(field2 == "城墙概率免疫远程飞行攻击")
 				{
-					value = 4153;
+					value = (int)KvData.AttrNameToId.rampart_prob_immune_atk;
 				}
 				else if(field2 == "城墙概率无敌")
 				{

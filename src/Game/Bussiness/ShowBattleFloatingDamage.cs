@@ -96,8 +96,8 @@ namespace Game.Bussiness
         
         public override void OnBindEvent()
         {
-            BindEvent(new Action<int, List<TextValueItem>>(ShowCritGridTips));
-            BindEvent(new Action<bool>(SetShowRampartTips));
+            BindEvent<int, List<TextValueItem>>(ShowCritGridTips);
+            BindEvent<bool>(SetShowRampartTips);
         }
 
         public override void OnCreate()
@@ -261,7 +261,7 @@ namespace Game.Bussiness
             rampartAttrItems[0].lblValue.text = rampartReduceDamageValue.ToString();
             int reduceDamageValue = battlePvpProxy.GetRampartReduceDamageValue();
             long selfShield = battlePvpProxy.GetSelfShield();
-            int immuneTimes = battleHeroEchoAttributeCtrl.GetSpecAttr(1034, battlePvpProxy.groupIndex);
+            int immuneTimes = battleHeroEchoAttributeCtrl.GetSpecAttr((int)KvData.AttrNameToId.wall_damage_immunity, battlePvpProxy.groupIndex);
             // The wall button only appears when at least one of the three values is non-zero.
             btnRampart.SetSmartActive(reduceDamageValue != 0 ||selfShield != 0 || immuneTimes != 0);
             rampartReduceDamageValue = reduceDamageValue;
@@ -335,7 +335,7 @@ namespace Game.Bussiness
             // and immunity are read live.
             rampartAttrItems[0].lblValue.text = rampartReduceDamageValue.ToString();
             rampartAttrItems[1].lblValue.text = battlePvpProxy.GetSelfShield().ToString();
-            rampartAttrItems[2].lblValue.text = battleHeroEchoAttributeCtrl.GetSpecAttr(1034, battlePvpProxy.groupIndex).ToString();
+            rampartAttrItems[2].lblValue.text = battleHeroEchoAttributeCtrl.GetSpecAttr((int)KvData.AttrNameToId.wall_damage_immunity, battlePvpProxy.groupIndex).ToString();
         }
 
         private class CritGridTipItem

@@ -113,7 +113,7 @@ namespace Game.Bussiness
                 var npcbaseid = troopHeroList[randomShowIndex - 1];
                 var baseData = battleConfigProxy.Get_HeroData_data_get_base(npcbaseid);
                 AssertExUtils.IsNotNull(bindEntity.GetConfig(), "英雄配置不存在[{0}]", npcbaseid);
-                int[] chess_hero_start_step = BattleData.data_chess_const[11].GetArrayInt().ToArray();
+                List<int> chess_hero_start_step = BattleData.data_chess_const[11].GetArrayInt();
                 // The max-step model is shown at the starting step, for the one listed hero id at
                 // step 2, or for an isNBDog hero.
                 bool showMaxStep = entityData.step == chess_hero_start_step[0] || npcbaseid == 30036 && entityData.step == 2 || ((HeroEntityData)entityData).isNBDog;

@@ -131,7 +131,7 @@ namespace Game.Bussiness{
 
 		public override void OnBindEvent()
 		{
-			this.BindEvent(new Action<int>(this.ShowFetterHeroView));
+			this.BindEvent<int>(this.ShowFetterHeroView);
 		}
 
 		public override void OnCreate()
