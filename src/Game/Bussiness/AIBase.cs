@@ -302,7 +302,7 @@ namespace Game.Bussiness
         }
 
         /// <summary>
-        /// True when the entity has any of the four skill-casting AIs listed below.
+        /// True when the entity has any of the skill-casting AIs listed below.
         /// </summary>
         public static bool HasRelSkillAi(BattleBaseEntity bindEntity)
         {
@@ -322,6 +322,11 @@ namespace Game.Bussiness
             }
 
             if (bindEntity.GetAI((int)AIDefine.NameToId.FloorUnitAttackAi) != null)
+            {
+                return true;
+            }
+
+            if (bindEntity.GetAI((int)AIDefine.NameToId.findEntity) != null)
             {
                 return true;
             }

@@ -144,6 +144,8 @@ namespace Game.Bussiness
             Index[(int)NameToId.MainuiStandUnitAi] = new AIDefineElement() { className = "Game.Bussiness.MainuiStandUnitAi", priority = 1 };
             Index[(int)NameToId.RampartStrategyAi] = new AIDefineElement() { className = "Game.Bussiness.RampartStrategyAi", priority = 1 };
             Index[(int)NameToId.MountParrotUnitAi] = new AIDefineElement() { className = "Game.Bussiness.MountParrotUnitAi", priority = 0 };
+            // 寻敌AI: casts the skill GeometrySkillSelector picks with no parameter, as the static unit AI does.
+            Index[(int)NameToId.findEntity] = new AIDefineElement() { className = "Game.Bussiness.FloorUnitAi", priority = 1 };
         }
     }
 }

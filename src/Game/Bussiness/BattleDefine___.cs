@@ -330,7 +330,7 @@ namespace Game.Bussiness
 
         public static Dictionary<int, string> jobIconIndex;
 
-        public static Dictionary<int, bool> dicPvpBoarId;
+        public static Dictionary<int, bool> dicPvpBoarId = new Dictionary<int, bool>();
         
         public static Dictionary<int, bool> TrailEffect;
         public static Dictionary<int, bool> SpecialEffectId;
@@ -348,7 +348,7 @@ namespace Game.Bussiness
         public static Dictionary<int, Dictionary<int, int>> MulParamEffectId;
         public static Dictionary<int, Dictionary<int, int>> ExtensionEffectId;
         public static Dictionary<int, Dictionary<int, int>> FollowEffectId;
-        public static int[] RampartGrids;
+        public static int[] RampartGrids = new int[0];
         public static int[] CopRampartGrids;
         public static Dictionary<int, bool> dicSingleUnitEffectId;
         /// <summary>
