@@ -123,8 +123,18 @@ local function answerStart(battle)
         if protoId == 16503 then table.remove(BattleSent, i) battle:Recv16511({ uuid = "", flag = 1 }) break end
     end
 end
+-- The example battles run one after another, in the order they are added to Battles: each is a step function,
+-- called every frame from the time its predecessor has returned true until it returns true itself.
+Battles = {}
+local battleTurn = 1
+Steps[#Steps + 1] = function(deltaTime, unscaledDeltaTime)
+    local battleStep = Battles[battleTurn]
+    if battleStep == nil then return true end
+    if battleStep(deltaTime, unscaledDeltaTime) == true then battleTurn = battleTurn + 1 end
+    return false
+end
 local battleStage, battleFrames = "preload"
-Steps[#Steps + 1] = function()
+Battles[#Battles + 1] = function()
     local battle = CSBattleEntrance.Instance
     if battleStage == "preload" then
         battle:SyncRoleInfo()
@@ -249,10 +259,9 @@ end
 -- Then a message whose op 63 (click_use_item) has no action, and the battle is left.
 local coop16502 = message16502(2, 102, 20240603, 20240604, "Partner", hero:format(3, 1001, 250) .. "," .. hero:format(4, 1002, 250))
 local coopStage, coopFrame, placedBefore = "enter", 0
-Steps[#Steps + 1] = function()
+Battles[#Battles + 1] = function()
     local battle = CSBattleEntrance.Instance
     if coopStage == "enter" then
-        if battleStage ~= "settled" or battle:IsBattle() then return false end
         battle:EnterBattle(coop16502)
         print("frame sync: co-op battle entered", battle:IsBattle(), battle:IsCooperate())
         coopStage = "running"
