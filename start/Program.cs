@@ -28,7 +28,10 @@ public static class Program
             ((RectTransform)canvas.transform).sizeDelta = new Vector2(Screen.width, Screen.height);
             new GameObject("BaseCanvas", typeof(RectTransform), typeof(Canvas)).transform.SetParent(canvas.transform, false);
             new GameObject("MainCamera", typeof(Camera), typeof(CameraStoreInfo)).tag = "MainCamera";
-            new GameObject("UICamera", typeof(Camera));
+            // The UI camera is orthographic, half the screen's height, so that a screen point falls on the canvas point under it.
+            var uiCamera = new GameObject("UICamera", typeof(Camera)).GetComponent<Camera>();
+            uiCamera.orthographic = true;
+            uiCamera.orthographicSize = Screen.height / 2f;
             // The project renders with the Universal pipeline (the game casts the pipeline asset to it).
             GraphicsSettings.defaultRenderPipeline = new UniversalRenderPipelineAsset { scriptableRenderer = new UniversalRenderer() };
             // The battle's base resources (fonts, open/close clips, mask pictures), which the game's Lua hands the battle.
