@@ -106,11 +106,12 @@ local function toJson(value, asObject)
     return tostring(value)
 end
 
--- A sub-table whose rows are lists is served as row text, any other as JSON.
+-- A sub-table whose rows are lists of plain values is served as row text, any other (rows of objects, or lists of
+-- objects like robot_ai_data.data_pre_op's) as JSON.
 local function isRowText(rows)
     if type(rows) ~= "table" then return false end
     local _, row = next(rows)
-    return type(row) == "table" and row[1] ~= nil
+    return type(row) == "table" and row[1] ~= nil and type(row[1]) ~= "table"
 end
 
 LuaTableConverter = {
@@ -230,7 +231,7 @@ local starRows = { { 1, 10000 }, { 2, 12000 }, { 3, 14000 }, { 4, 16000 } }
 local function hero(id, name, career)
     local row = { id = id, name = name, tag = "", career = career, quality = 1, main_attr_type = 0, hero_dmg_rate = 10000,
         star_atk_factor = starRows, star_atk_speed_factor = starRows, star_hp = starRows, star_buff = emptyList,
-        base_phy_atk = { 10 }, atk_speed = 1000, atk_dis = 3000, scale = { 100 }, res = id + 2000, action = id + 2000,
+        base_phy_atk = { 10 }, atk_speed = 1000, atk_dis = 3000, scale = { 100, 100, 100, 100 }, res = id + 2000, action = id + 2000,
         icon = id + 2000, atk_range_desc = "", geometry_range = { type = 1, radius = 3000 } }
     for _, list in ipairs({ "rogue_hero_events", "pvp_hero_events", "cop_hero_events", "rouge_merge_skills",
         "pvp_merge_skills", "pve_merge_skills", "main_ui_skills", "hit_skills", "secret_skills", "rouge_skills",
@@ -287,7 +288,8 @@ for id = 10000, 10020 do defenseAttrRate[id] = { id = id, rate = 10000 } end
 configTables.defense_data = { data_get_defense_attr_rate = defenseAttrRate }
 -- arena_atk: the attack factor of the arena's manual units.
 configTables.arena_data = { data_const = { arena_atk = { val = { 1.0 } } } }
--- No robot plays in the example: the robot AI has no levels; its hero factors name the two heroes.
+-- The robot AI's tables: its hero factors name the two heroes (factor 1, neither an output hero, at most one of each:
+-- a robot holding two of one hero merges them); the arena robot's rule rows are given with level 105 below.
 configTables.robot_ai_data = {
     data_pre_op = {}, data_star_factor = {}, data_bd_floor_factor = {}, data_ai_level = {},
     data_hero_factor = {
@@ -305,7 +307,7 @@ configTables.strategy_unit_data = {
     data_strategy_unit = { [50001] = strategy(50001, 5, "Player", { 1 }), [70001] = strategy(70001, 7, "Platform", emptyList) },
     data_strategy_base_attr = { [50001] = { base_id = 50001 }, [70001] = { base_id = 70001 } },
 }
--- The models: 3001, 3002: the heroes; 5001: the monster; 40001: the co-op rampart; 50001, 50002: the player's role;
+-- The models: 3001, 3002: the heroes; 5001: the monster; 40001: the rampart; 50001, 50002: the player's role;
 -- 70001: a hero platform.
 local modelIds = { 3001, 3002, 5001, 40001, 50001, 50002, 70001 }
 -- The models' placement: scale 100, no offsets, a unit shadow under the feet.
@@ -530,3 +532,218 @@ configTables.skin_data.data_get_role = { [0] = { small_spine_id = 50001 } }
 -- The co-op hp factor of each level's settle gate (key ConfigKey(level, gate)): level 102's gate 1 (1021), none.
 configTables.level_short_gate_data.data_cop_hp_factor =
     { [1021] = { hp_factor = 1.0, new_hp_factor = 1.0, new_hp_factor2 = 1.0 } }
+
+-- PvP battle: the rows of the example PvP battle main.lua enters after the lost one, a spar (the server's battle type 3)
+-- on level 104. The battle takes its mode from the level's level_type, not from the 16502's type: level 104 is PvP
+-- (level_type 1, plain sub type 0), the mode whose two sides BattlePvpProxy plays and whose frames the battle simulates
+-- itself; its scene editor file StreamingAssets/json/scene/scene_104.json is level 101's board (each PvP side's board is
+-- the single battle's), its gate id the level id, one round of 60 s. Events 2 and 3 place the player's heroes, none the
+-- opponent's; its one gate sends a monster 2701 down line 1 on each side: the player's heroes kill theirs, the
+-- opponent's walks on to its rampart and strikes its role, whose side loses its life: the player wins.
+configTables.level_data.data_level_data[104] = level(104, "Example PvP", 1, 0, { 2, 3 })
+configTables.level_data.data_counters[104] = { 60, 1, 1 }
+local pvpGate = gate(1, 1)
+pvpGate[19] = 2701
+configTables.level_short_gate_data1.data_level_gate[104] = pvpGate
+-- Monster 2701: monster 2001 with a rampart skill. On reaching the rampart (BattleNpcEntity.AddAtkRampartSkill) it gets
+-- 27011, a normal attack (play tree 1) on its own side's role ("my strategy", target type 11) anywhere on the board,
+-- which takes the side's life (BattleReduceHpCtrl).
+local pvpMonster = {}
+for key, value in pairs(configTables.unit_data.data_unit_data[2001]) do pvpMonster[key] = value end
+pvpMonster.base_id, pvpMonster.rampart_skill_list = 2701, { { 27011, 1 } }
+configTables.unit_data.data_unit_data[2701] = pvpMonster
+configTables.skill_data.data_skill_base[27011] = { id = 27011, skill_type = 1, rel_type = 0, extra_param = {} }
+local rampartStrike = skillLev(27011, 1, "Rampart strike", 30000)
+rampartStrike.target_type, rampartStrike.release_num, rampartStrike.play_id = 11, 0, 1
+configTables.skill_data.data_skill_lev[270111] = rampartStrike
+-- 50101: the skill every PvP role gets (BattleRoleStrategyEntity.InitRoleAttr), a passive like 50400.
+configTables.skill_data.data_skill_base[50101] = { id = 50101, skill_type = 1, rel_type = 1, extra_param = {} }
+configTables.skill_data.data_skill_lev[501011] = skillLev(50101, 1, "PvP role", 0)
+-- 1200000: the passive every PvP monster gets (GenUnitBase.InitUnit): when a unit is killed ("击杀单位"), nothing (no
+-- action) on the event's own target (lock_target 1).
+configTables.passive_data = { data_passive = { [1200000] = { id = 1200000, name = "PvP monster", condition = { ["条件"] = "击杀单位" },
+    pre_condition = {}, lock_target = 1, target_type = 0, max_num = 0, actions = emptyList, appends = emptyList, geometry_range = {} } } }
+-- The PvP monsters' hp fix by the server's open day (the 16502's extra_args key 0), rows of (from count, to count,
+-- factor): 1 for any count from day 0 on.
+configTables.arena_data.data_get_open_day_k = { [1] = { open_day_min = 0, open_day_max = 99999, fix_hp = { { 1, 999, 1.0 } } } }
+-- 213: the PvP monsters' resistance by the player's chapter, rows of (first chapter, last chapter, resist): none.
+chessConst[213] = { val = { { { 1, 999, 0 } } } }
+-- 104: seconds the PvP tips stay shown when the battle is ready (BattlePvpView.ShowTipsAnim).
+chessConst[104] = { val = { 3 } }
+-- robot_data: the PvP monsters' hp rate and shown level by the heroes' level (BattlePvpProxy.InitData), keyed by
+-- string: 100 % at any level.
+configTables.robot_data = { data_hero_level_hp_rate = { ["1"] = { min = 0, max = 999, unit_hp_rate = 100, unit_lev_show = 1 } } }
+-- The mine PvP's combat time in seconds, which the PvP view of every PvP battle reads.
+LuaTableConverter.Instance.GetDigMineCombatTime = function(self) return 180 end
+-- A spar's settle opens no result window: the window on top is shown again, none in the example.
+function WindowManager:GetCurWindow() return "" end
+function WindowManager:tempShowWindow(name) end
+
+-- lost battle: the rows of the example lost battle main.lua enters after the co-op one. Level 103: single player as
+-- level 101, its scene editor file StreamingAssets/json/scene/scene_103.json (level 101's board), life 30, scene 26
+-- (below); its one gate sends three of monster 2601 down line 1; like level 101 a mission of chapter 2.
+-- A copy of a row with the given fields changed.
+local function rowOf(row, fields)
+    local copy = {}
+    for k, v in pairs(row) do copy[k] = v end
+    for k, v in pairs(fields) do copy[k] = v end
+    return copy
+end
+local lost = level(103, "Example lost", 5, 1, { 2, 3 })
+lost.scene_resource_id, lost.life = 26, 30
+configTables.level_data.data_level_data[103] = lost
+configTables.level_data.data_counters[103] = { 60, 1, 1 }
+configTables.level_short_gate_data1.data_level_gate[103] = gate(1, 3)
+configTables.level_short_gate_data1.data_level_gate[103][19] = 2601
+configTables.mission_data.data_mission_data[103] = rowOf(mission101, { mission_id = 103 })
+-- Monster 2601: monster 2001 walking on the ground (walk_type 0; 2001's 1 is BattleDefine.WalkType.fly, whose AI casts
+-- on its own), too strong for the heroes (its level template 26 at level 1, key ConfigKey(26, 1) = 261, max_hp 1000000),
+-- with a rampart skill, 20001 (rampart_skill_list), which it takes when it comes near the rampart
+-- (BattleNpcEntity.AddAtkRampartSkill).
+configTables.unit_data.data_unit_data[2601] = rowOf(configTables.unit_data.data_unit_data[2001],
+    { base_id = 2601, unit_name = "Biter", template_id = 26, walk_type = 0, rampart_skill_list = { { 20001, 1 } } })
+configTables.unit_data.data_unit_lev_template_data[261] = { template_id = 26, unit_name = "Biter", lev = 1, move_speed = 1000, max_hp = 1000000 }
+-- 20001: the monster's rampart attack, a normal attack (skill type 1) released by itself (rel type 0), reaching 12000,
+-- on the rampart (target type 32), with no release limit, playing tree 1 (one ActionNormalAttack).
+configTables.skill_data.data_skill_base[20001] = { id = 20001, skill_type = 1, rel_type = 0, extra_param = {} }
+configTables.skill_data.data_skill_lev[200011] = skillLev(20001, 1, "Bite", 12000)
+local bite = configTables.skill_data.data_skill_lev[200011]
+bite.target_type, bite.release_num, bite.play_id = 32, 0, 1
+-- Scene 26: level 103's scene, with a rampart (strategy_id): strategy 2601, the rampart 40001 (strategy type 3, model
+-- 40001) in its own row, as the battle places a scene's strategy by its row's offset_pos (x, y, z; a co-op rampart adds
+-- 40001's to its grid). It stands at grid 117's position: the middle of row 15, behind the terminus row 14, on the board
+-- from cellStartX -6400, cellStartZ 43850 with cells of 1600.
+configTables.scene_data.data_battle_scene_config[26] = { scene_id = 26, scene_res_id = 1, strategy_id = { 2601 }, sound_id = 0, action_name = "" }
+configTables.strategy_unit_data.data_strategy_unit[2601] = rowOf(configTables.strategy_unit_data.data_strategy_unit[40001],
+    { base_id = 2601, offset_pos = { 800, 0, 20650 } })
+
+-- main UI battlefield: the rows and Lua side of the battle behind the main UI, the hero skill preview main.lua shows
+-- after the PvP battle. CSBattleEntrance:ShowBattleSkillPreview() has BattleHeroSkillPreviewCtrl build its own 16502
+-- (level 600001, the troop's heroes with their main UI skills) and BattleEnterMiniCtrl enter it as a simulated battle;
+-- then the level's troop AI places the heroes, the chapter's main UI monsters stand, the transition monsters wait
+-- until StartMainUIUnitMove and a gate is appended every interval.
+-- MainuiProxy: the battle config has arrived (MainUIProxy.IsGetBattleConfig reads this field, as "True"/"False" text).
+Facade.GetProxy(MainuiProxy).isGetBattleConfig = true
+-- TroopsProxy: the player's troop, the heroes the preview enters with and places in order ("随机").
+TroopsProxy = {}
+function TroopsProxy:GetTroopsList() return { 1001, 1002 } end
+-- HeroProxy: the skin each troop hero wears: none.
+function HeroProxy:GetHeroSkinIdByBaseId(baseId) return 0 end
+-- MainuiCtrl: the chapter the main UI shows, whose main UI monsters stand (main.lua changes it).
+MainuiChapter = 2
+function MainuiCtrl:GetChapterId() return MainuiChapter end
+-- The heroes' skills in the preview (BattleProxy.InitHero takes main_ui_skills, level 1): the normal attack 10001.
+heroes[1001].main_ui_skills, heroes[1002].main_ui_skills = { 10001 }, { 10001 }
+-- Level 600001 (the level BuildEnterBattleData names): single (5), a mission level, its scene editor file
+-- StreamingAssets/json/scene/scene_600001.json (level 101's board), its gate sends three monsters 2001 on line 1.
+configTables.level_data.data_level_data[600001] = level(600001, "Main UI", 5, 1, emptyList)
+configTables.level_data.data_counters[600001] = { 60, 1, 1 }
+configTables.level_short_gate_data1.data_level_gate[600001] = gate(1, 3)
+-- Its mission row, as level 101's (BattleProxy.SetLevelConfig reads a single level's monster fixes there).
+configTables.mission_data.data_mission_data[600001] = mission101
+-- mainui_data.data_const: 1 the ms between appended gates; 2 the placed heroes' offsets by highland grid, rows (grid,
+-- x, z): none; 3 the heroes' attack; 4 the monster cap; 8 the stand monsters' scales, rows (id, rate in
+-- ten-thousandths): 2001 unscaled; 9 the heroes' scale change.
+local mainuiConst = configTables.mainui_data.data_const
+local gridOffsets = {}
+for grid = 9, 97, 8 do gridOffsets[#gridOffsets + 1] = { grid, 0, 0 } end
+mainuiConst[1] = { val = { 5000 } }
+mainuiConst[2] = { val = { gridOffsets } }
+mainuiConst[3] = { val = { 250 } }
+mainuiConst[4] = { val = { 10 } }
+mainuiConst[8] = { val = { { { 2001, 10000 } } } }
+mainuiConst[9] = { val = { 0 } }
+-- The level's troop AI ("上阵英雄", place a hero): hero 1002 on grid 57 at 0 ms, the troop's next hero ("随机") on a
+-- free highland grid ("随机") at 1000 ms.
+configTables.mainui_data.data_level = { [600001] = { level_id = 600001, name = "Main UI", troop_ai = {
+    { ["参数"] = { ["英雄ID"] = "1002", ["格子"] = "57" }, ["时间"] = { 0 }, ["操作"] = "上阵英雄" },
+    { ["参数"] = { ["英雄ID"] = "随机", ["格子"] = "随机" }, ["时间"] = { 1000 }, ["操作"] = "上阵英雄" } } } }
+-- The transition monsters (BattleMainMiniPanel): two monsters 2001, left and right of the fly node's centre (UI units).
+configTables.mainui_data.data_transition_monster = {
+    [1] = { id = 1, base_id = 2001, pos_x = -100, pos_y = 0 },
+    [2] = { id = 2, base_id = 2001, pos_x = 100, pos_y = 0 },
+}
+-- The main scenes' background (preloaded as Single/Atlas/MainScene/<scene_res_id>.png).
+configTables.scene_data.data_mainui_scene_config[1] =
+    { scene_id = 1, scene_res_id = 600001, effect_id = 0, fog_cfg = emptyList, sound_id = 0 }
+-- Chapter 2's main UI monsters: three ordinary ones stand. Chapter 3's (its row otherwise chapter 2's): unit 3010, a
+-- boss (category 4, otherwise monster 2001), stands alone.
+mission101.mainui_monster = { 2001, 2001, 2001 }
+configTables.mission_data.data_mission_data_by_chapter["31"] = rowOf(mission101, { chapter_id = 3, mainui_monster = { 3010 } })
+configTables.unit_data.data_unit_data[3010] = rowOf(configTables.unit_data.data_unit_data[2001],
+    { base_id = 3010, unit_category_type = 4, unit_name = "King Slime" })
+-- arena_data.data_const.hp_debuff_chapter_1: the chapter from which the stand top view shows first-clear marks: 99.
+configTables.arena_data.data_const.hp_debuff_chapter_1 = { val = { { 99 } } }
+-- Buffs: 210000, the death Die() gives (type 4); 210011 and 210012, what a transition monster gets when made (hidden)
+-- and when it starts moving: effects only (type 42), a second.
+configTables.buff_data.data_buff[210000] = buff(210000, 4, "die", 0)
+configTables.buff_data.data_buff[210011] = buff(210011, 42, "transition_wait", 1000)
+configTables.buff_data.data_buff[210012] = buff(210012, 42, "transition_move", 1000)
+
+-- player's operations: the rows of the battle main.lua plays the player's operations in (summon, merge, hero view, sell).
+-- Level 106: single player as level 101, on its board (scene_101.json); event 2 places hero 1001 on grid 57, event
+-- 2801 its twin on grid 65 and event 2802 one at star 2 on grid 73. Its one gate sends one monster 2801 down line 1:
+-- monster 2001 made slow (template 28: 200 speed) and with hp (100000, made 1000000) that lasts while the operations run.
+configTables.level_data.data_level_data[106] = level(106, "Example operations", 5, 1, { 2, 2801, 2802 })
+configTables.level_data.data_level_data[106].editor_id = 101
+configTables.level_data.data_counters[106] = { 60, 1, 1 }
+configTables.mission_data.data_mission_data[106] = rowOf(mission101, { mission_id = 106 })
+configTables.level_event_data.data_event_data[2801] = placeHero(2801, 1001, 65)
+configTables.level_event_data.data_event_data[2802] = placeHero(2802, 1001, 73)
+configTables.level_event_data.data_event_data[2802].param["星级"] = 2
+configTables.unit_data.data_unit_data[2801] = rowOf(configTables.unit_data.data_unit_data[2001], { base_id = 2801, template_id = 28 })
+configTables.unit_data.data_unit_lev_template_data[281] = { template_id = 28, unit_name = "Slime", lev = 1, move_speed = 200,
+    max_hp = 100000 }
+configTables.level_short_gate_data1.data_level_gate[106] = { 1, 1, 1, 0, 1, 1000, 0, 0, 0, 0, 0, 1.0, 1.0, 1.0, 1, 1, 0, 1, 2801, 1, 0 }
+-- The Lua side the operations call: the guide lets every press of the board through and appoints no hero to a merge.
+function PlayerGuideCtrl:IsAllowMergeHero() return true end
+function PlayerGuideCtrl:GetNextAppointMergeHero() return nil end
+function PlayerGuideCtrl:GetAppointMergeHeroId() return nil end
+-- Buff 210042, the fade of a hero merged away or sold (type 81, DisappearModelBuff), at speed 300.
+configTables.buff_data.data_buff[210042] = buff(210042, 81, "disappear", 1000)
+configTables.buff_data.data_buff[210042].param = { ["速度"] = 300 }
+-- The heroes' skills by step (hero_data.data_step_up, key id..step; row text id|count|skill|level...): the normal
+-- attack 10001 at level 1, which the hero view lists.
+configTables.hero_data.data_step_up = {}
+for _, id in ipairs({ 1001, 1002 }) do
+    for step = 1, 4 do configTables.hero_data.data_step_up[id * 10 + step] = { id, 1, 10001, 1 } end
+end
+-- The hero view asks for the tapped hero's career line (its career's name, coloured) and its skills' texts (key
+-- skill..level: name|desc|damage skill|cooling skill); what it asked last is kept in HeroViewAsked.
+HeroViewAsked = {}
+function BattleProxy:GetSkillLevUpInfo(id)
+    HeroViewAsked.skill = id
+    return "Strike|Hits the nearest monster for %s|10001|10001"
+end
+HeroCtrl = {}
+function HeroCtrl:GetCareerDesc(career)
+    HeroViewAsked.career = career
+    return "Career " .. career
+end
+function HeroCtrl:GetColorDesc(desc, color) return "<color=#" .. color .. ">" .. desc .. "</color>" end
+-- The ad the upgrade choice's refresh asks for: no ad plays here, so nothing is granted.
+ChargeCtrl = {}
+function ChargeCtrl:OnConfirmAdClicked(adId) end
+
+-- arena robot: the rows of the arena PvP battle against the robot main.lua enters after the ones above. Level 105 is an arena
+-- PvP level (level_type 1, level_sub_type 8, the sub type BattleAiCtrl picks the old robot model for), its scene editor
+-- file StreamingAssets/json/scene/scene_105.json level 101's board, its gate id the level id, one round of 60 s and one
+-- gate sending a monster 2701 (with its rampart strike) down line 1 on each side. It places no hero: the player stays
+-- idle, so the player's monster strikes the player's role, while the robot draws its own heroes, which kill its monster.
+configTables.level_data.data_level_data[105] = level(105, "Example arena", 1, 8, emptyList)
+configTables.level_data.data_counters[105] = { 60, 1, 1 }
+local arenaGate = gate(1, 1)
+arenaGate[19] = 2701
+configTables.level_short_gate_data1.data_level_gate[105] = arenaGate
+-- The robot's rules by its AI level (its role_info lev, 1): it spends sp by the operation order of its level (K3,
+-- data_pre_op: four draws), picks a rogue by weight (M1) and merges the pair of lowest score first (N2), the score of a
+-- hero being its count by star times the star's factor (data_star_factor) and its rogue count's factor
+-- (data_bd_floor_factor).
+local robotAi = configTables.robot_ai_data
+robotAi.data_ai_level[1] = { ai_level = 1, sp_cost = "K3", bd_select = "M1", merge_select = "N2" }
+robotAi.data_pre_op[1] = { { op = 1, op_type = 1 }, { op = 2, op_type = 1 }, { op = 3, op_type = 1 }, { op = 4, op_type = 1 } }
+for star = 1, 4 do robotAi.data_star_factor[star] = { star = star, factor = 3.0 ^ (star - 1) } end
+robotAi.data_bd_floor_factor[1] = { floor = 0, factor = 0.0 }
+-- The arena's Lua proxy: the player's arena rank (BattleReportCtrl reads it in an arena battle), 0: no robot report.
+ArenaProxy = {}
+function ArenaProxy:GetArenaData() return { arenaData = 0 } end

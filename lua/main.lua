@@ -105,14 +105,14 @@ local side = '{"index":%d,"is_self":%d,"id_short":"%d","name":"%s","lev":1,"gem_
     .. '"extra_args":[],"hero_score_list":[],"summon_queue":[],"merge_queue":[],'
     .. '"station":{"king_event":[],"king_skill":[],"def_skill":[]},"hero_list":[%s]}'
 local mission = '{"chapter_id":2,"mission_type":1,"unlock":1,"gate_max":1,"mission_level_reward":[],"pass_count":0}'
--- The server's 16502 message: a battle of that type and level, fixed seeds, the player's side of two heroes and the
--- second side (its name and heroes).
-local function message16502(battleType, levelId, battleSeed, miscSeed, secondName, secondHeroes)
+-- The server's 16502 message: a battle of that type and level, fixed seeds, the player's side of two heroes (or the
+-- heroes given) and the second side (its name and heroes), and the battle's extra args if any.
+local function message16502(battleType, levelId, battleSeed, miscSeed, secondName, secondHeroes, extraArgs, firstHeroes)
     return '{"type":' .. battleType .. ',"level_id":' .. levelId .. ',"match_lv":-1,"battle_seed":' .. battleSeed
         .. ',"misc_seed":' .. miscSeed .. ',"uuid":"",'
-        .. '"event":[],"cop_rewards":[],"extra_args":[],"extra_args2":[],"extra_args3":[],'
+        .. '"event":[],"cop_rewards":[],"extra_args":[' .. (extraArgs or "") .. '],"extra_args2":[],"extra_args3":[],'
         .. '"mission":[' .. mission .. ',' .. mission .. '],"role_infos":['
-        .. side:format(1, 1, 1, "Player", hero:format(1, 1001, 250) .. "," .. hero:format(2, 1002, 250)) .. ','
+        .. side:format(1, 1, 1, "Player", firstHeroes or hero:format(1, 1001, 250) .. "," .. hero:format(2, 1002, 250)) .. ','
         .. side:format(2, 0, 2, secondName, secondHeroes) .. ']}'
 end
 -- Single-player level 101 against the monsters' side.
@@ -122,6 +122,13 @@ local function answerStart(battle)
     for i, protoId in ipairs(BattleSent) do
         if protoId == 16503 then table.remove(BattleSent, i) battle:Recv16511({ uuid = "", flag = 1 }) break end
     end
+end
+-- The server settles a battle (16510) with the end it sent (16509).
+local function settle(battle, sent)
+    battle:SettleBattleResult(string.format('{"result":%d,"msg":"","uuid":"","season_score":0,'
+        .. '"season_change_score":0,"win_num":0,"battle_num":0,"fighter_info":[],"win_rewards":[],'
+        .. '"level_result":{"round":1,"gate":%d,"level_id":%d,"use_time":%d}}',
+        sent.result, sent.gate, sent.levelId, sent.time))
 end
 -- The example battles run one after another, in the order they are added to Battles: each is a step function,
 -- called every frame from the time its predecessor has returned true until it returns true itself.
@@ -177,10 +184,7 @@ Battles[#Battles + 1] = function()
             -- it (16510) with what the battle sent.
             local sent = Battle16509
             print("battle: sent 16509", sent.result, sent.levelId, sent.gate, sent.time, sent.kill_num, sent.hp_rate)
-            battle:SettleBattleResult(string.format('{"result":%d,"msg":"","uuid":"","season_score":0,'
-                .. '"season_change_score":0,"win_num":0,"battle_num":0,"fighter_info":[],"win_rewards":[],'
-                .. '"level_result":{"round":1,"gate":%d,"level_id":%d,"use_time":%d}}',
-                sent.result, sent.gate, sent.levelId, sent.time))
+            settle(battle, sent)
             print("battle: settled", battle:IsBattleOver(), "result", battle:GetBattleResult())
             battleStage = "settled"
         elseif BattleWindow ~= nil then
@@ -285,6 +289,377 @@ Battles[#Battles + 1] = function()
     battle:OverBattle(false)
     print("frame sync: co-op battle left", battle:IsBattle())
     return true
+end
+
+-- lost battle: level 103 (lua/host.lua), entered once the co-op battle is left. Its three monsters are too strong
+-- for the two heroes; they walk down to the scene's rampart and bite it, so the level's life (30), which the battle's
+-- life label shows, falls until none is left: the battle is lost (result -1), sent, settled and left.
+local lost16502 = message16502(101, 103, 20240607, 20240608, "Monsters", "")
+local lostStage, lostLife = "enter"
+Battles[#Battles + 1] = function()
+    local battle = CSBattleEntrance.Instance
+    if lostStage == "enter" then
+        battle:EnterBattle(lost16502)
+        print("lost battle: entered", battle:IsBattle(), battle:IsSingleMode())
+        lostStage = "running"
+        return false
+    end
+    answerStart(battle)
+    if lostStage == "running" then
+        -- The rampart's life as the battle's life label shows it, each time it changes.
+        local life = CustomUnityUtils.FindTextComponent(battle:GetBattleDefineTransform("rootNodeTransform"),
+            "battle_canvas/LifeNode/sli_life/lbl_life").text
+        if life ~= lostLife then
+            print("lost battle: life", life, "at logic frame", battle:GetBattleDefineInt("logicFrame"))
+            lostLife = life
+        end
+        if not battle:IsBattleOver() then return false end
+        print("lost battle: over", battle:IsBattleOver(), "result", battle:GetBattleResult())
+        local sent = Battle16509
+        print("lost battle: sent 16509", sent.result, sent.levelId, sent.gate, sent.time, sent.kill_num, sent.hp_rate)
+        settle(battle, sent)
+        print("lost battle: settled", battle:IsBattleOver(), "result", battle:GetBattleResult())
+        lostStage = "settled"
+    elseif BattleWindow ~= nil then
+        print("lost battle: result window", BattleWindow, battle:GetBattleResultData())
+        battle:CloseBattleResultWindow(BattleWindow)
+        battle:OverBattle(false)
+        print("lost battle: left", battle:IsBattle())
+        return true
+    end
+end
+
+-- PvP battle: a spar with another player's side (the server's battle type 3) on level 104, a PvP level (level_type 1:
+-- the battle takes its mode from the level, and level_type 3 is no mode here), entered once the lost battle is left:
+-- the player and the opponent, two heroes each, and the server's open day (extra_args key 0) 1. The battle simulates
+-- its own frames (BattleDefine.isSimulateBattle), so the server's 16508 every frame, and at frame 30 a place_role op
+-- for the opponent with its 16507 (op acknowledged) and 16515 (fast forward), change nothing. The player's heroes kill
+-- the player's monster, the opponent's reaches its rampart and strikes its role: over, the battle sends 16509, the
+-- server settles it (16510) as a spar (level_result.battle_type 3) of both fighters, and the battle is left without a
+-- result window.
+local pvp16502 = message16502(3, 104, 20240605, 20240606, "Opponent", hero:format(3, 1001, 250) .. "," .. hero:format(4, 1002, 250),
+    '{"key":0,"val":1}')
+local pvpStage, pvpFrame, pvpPlaced = "enter", 0
+Battles[#Battles + 1] = function()
+    local battle = CSBattleEntrance.Instance
+    if pvpStage == "enter" then
+        BattleEvents = {}
+        battle:EnterBattle(pvp16502)
+        print("pvp: entered level 104 (type 3)", battle:IsBattle(), "groups (me, pk)", battle:GetMeGroupIndex(),
+            battle:GetPkGroupIndex(), "isSimulateBattle", battle:GetBattleDefineBool("isSimulateBattle"))
+        pvpStage = "running"
+        return false
+    end
+    answerStart(battle)
+    if pvpStage == "running" then
+        if not battle:IsBeginBattle() and not battle:IsBattleOver() then return false end
+        pvpFrame = pvpFrame + 1
+        local ops = {}
+        if pvpFrame == 30 then
+            pvpPlaced = battle:GetPlaceHeroCount(2)
+            ops[1] = { frameAction = 1, grid = 73, heroId = 3, groupIndex = 2, isPlaceBattleing = true, drawSource = 1, step = 1 }
+        end
+        battle:Recv16508({ frame = pvpFrame }, ops)
+        if pvpFrame == 30 then
+            battle:Recv16507({ uuid = "", flag = 1, id_short = "1", op_index = 1 })
+            battle:Recv16515({ now_frame = pvpFrame + 1, all_frame_op = { { frame = pvpFrame + 1, frame_op = { { opDecode = ops[1] } } } } })
+        elseif pvpFrame == 40 then
+            print("pvp: server's 16508, 16507, 16515 played, opponent's heroes placed", pvpPlaced, battle:GetPlaceHeroCount(2))
+        end
+        if pvpFrame % 90 == 0 or battle:IsBattleOver() then
+            print("pvp: logic frame", battle:GetBattleDefineInt("logicFrame"), "damage", battle:GetTotalDmg(), table.unpack(BattleEvents))
+            BattleEvents = {}
+        end
+        if not battle:IsBattleOver() then return false end
+        print("pvp: over", battle:IsBattleOver(), "result", battle:GetBattleResult())
+        local sent = Battle16509
+        print("pvp: sent 16509", sent.result, sent.levelId, sent.gate, sent.time, sent.kill_num, sent.hp_rate)
+        battle:SettleBattleResult(string.format('{"result":%d,"msg":"","uuid":"","season_score":0,"season_change_score":0,'
+            .. '"win_num":0,"battle_num":0,"win_rewards":[],"fighter_info":[{"id":1,"name":"Player","heroes":[]},'
+            .. '{"id":2,"name":"Opponent","heroes":[]}],"level_result":{"battle_type":3,"round":1,"gate":%d,"level_id":%d,'
+            .. '"use_time":%d}}', sent.result, sent.gate, sent.levelId, sent.time))
+        print("pvp: settled", battle:IsBattleOver(), "result", battle:GetBattleResult())
+        pvpStage, pvpFrame = "settled", 0
+    elseif battle:IsBattle() then
+        pvpFrame = pvpFrame + 1
+        return false
+    else
+        print("pvp: left after", pvpFrame, "frames", battle:IsBattle(), "result window", BattleWindow)
+        return true
+    end
+end
+
+-- main UI battlefield: the hero skill preview, the battle behind the main UI, entered once the PvP battle is left
+-- and driven the way the game's Lua does it (lua/host.lua holds its rows): ShowBattleSkillPreview enters level 600001,
+-- whose troop AI places hero 1002 on grid 57 and then the troop's next hero, the chapter's three main UI monsters
+-- stand and two transition monsters wait hidden; the preview is stopped and started again, the troop reset (its heroes
+-- recalled and placed again), the transition monsters set moving, every monster cleared, the next chapter's level
+-- boss summoned and removed, and the preview left.
+-- What Lua sees of the board: group 1's monsters (entity ids from 100000001, printed less 100000000; the gate monsters
+-- of the level come on line 1 meanwhile), the placed heroes (entity id 100000000 + base id * 1000 + n, printed
+-- base#n) and the top views shown (GameObject.Find finds only shown objects): the named stand monster's, and the
+-- transition monsters' dialog box.
+local function previewBoard()
+    local battle, monsters, heroes = CSBattleEntrance.Instance, {}, {}
+    for id = 100000001, 100000040 do
+        if battle:GetEntityBattleEntityProxy(id) ~= nil then monsters[#monsters + 1] = id - 100000000 end
+    end
+    for _, baseId in ipairs({ 1001, 1002 }) do
+        for n = 1, 4 do
+            if battle:GetEntityBattleEntityProxy(100000000 + baseId * 1000 + n) ~= nil then heroes[#heroes + 1] = baseId .. "#" .. n end
+        end
+    end
+    return string.format("monsters [%s] heroes [%s] stand top %s transition tops %s", table.concat(monsters, ","),
+        table.concat(heroes, ","), tostring(CustomUnityUtils.FindGameObject("MonsterEntityMainuiStandTopView") ~= nil),
+        tostring(CustomUnityUtils.FindGameObject("dialogBox(Clone)") ~= nil))
+end
+local previewStage, previewFrames = "show", 0
+Battles[#Battles + 1] = function()
+    local battle = CSBattleEntrance.Instance
+    previewFrames = previewFrames + 1
+    if previewStage == "show" then
+        -- The battle camera back over the single board, unmirrored, as the game's Lua sets it for the main UI (the
+        -- transition monsters' places are read through it).
+        battle:CheckCameraZ(false)
+        battle:ShowBattleSkillPreview()
+        print("preview: shown", battle:IsHeroSkillPreview(), battle:IsBattle(), "main scene 600001",
+            battle:GetMainUIScene(600001) ~= nil)
+        previewStage = "entering"
+    elseif previewStage == "entering" then
+        -- Entered once its enter completes and the troop AI's second hero (at 1000 ms) is placed.
+        if not battle:IsMainuiBattleEnterComplete() or battle:GetEntityBattleEntityProxy(101001001) == nil then return false end
+        print("preview: entered, running", battle:IsRunning(), "stand monster", battle:GetBattleSkillPreviewStandMonsterID() - 100000000,
+            "transition monsters made", battle:IsPreCreateMonsterCompleted(), previewBoard())
+        battle:SkillPreviewStop()
+        print("preview: stopped, running", battle:IsRunning())
+        previewStage, previewFrames = "stopped", 0
+    elseif previewStage == "stopped" and previewFrames == 30 then
+        battle:SkillPreviewStart()
+        print("preview: started again, running", battle:IsRunning())
+        -- The troop's heroes are recalled and placed again by the troop AI.
+        battle:ResetTroop(true)
+        previewStage, previewFrames = "reset", 0
+    elseif previewStage == "reset" and previewFrames == 45 then
+        print("preview: troop reset, placed again", previewBoard())
+        battle:StartMainUIUnitMove()
+        print("preview: transition monsters set moving", previewBoard())
+        previewStage, previewFrames = "moving", 0
+    elseif previewStage == "moving" and previewFrames == 30 then
+        battle:ClearAllMonster()
+        previewStage, previewFrames = "cleared", 0
+    elseif previewStage == "cleared" and previewFrames == 20 then
+        print("preview: all monsters cleared", previewBoard())
+        -- Chapter 3, whose level boss stands alone.
+        MainuiChapter = 3
+        battle:SummonLevelBoss()
+        previewStage, previewFrames = "boss", 0
+    elseif previewStage == "boss" and previewFrames == 2 then
+        print("preview: level boss summoned", battle:HasBossOrEliteCreated(), previewBoard())
+        battle:RemoveLevelBoss()
+    elseif previewStage == "boss" and previewFrames == 4 then
+        print("preview: level boss removed", battle:HasBossOrEliteCreated(), previewBoard())
+        battle:ForceOverBattle()
+        print("preview: left", battle:IsHeroSkillPreview(), battle:IsBattle())
+        return true
+    end
+end
+
+-- player's operations: a battle of its own (level 106, lua/host.lua), the player's side of hero 1001 alone (every draw
+-- and merge makes it), placed on grids 57 and 65 at star 1 and on 73 at star 2, one slow monster. The player's taps as
+-- the game gets them: the summon button clicked (CSBattleEntrance:GetUINode), and the finger on the board (Finger, which
+-- the start reads before each frame: a screen point and the object pressed, nil when lifted) pressed on the board's
+-- collider at a grid's screen point, dragged (TouchManager) and lifted. Pairs of heroes alike are found with
+-- CSBattleEntrance:CheckSmartGrid (base id, star).
+local ops16502 = message16502(101, 106, 20240609, 20240610, "Monsters", "", nil, hero:format(1, 1001, 250))
+local opsStage, opsFrames, opsSp, opsPlaced = "enter", 0
+local function gridPoint(battle, grid)
+    local point = battle:WorldToScreenPoint(grid, 0)
+    return { x = point.x, y = point.y, press = battle:GetColliderNode() }
+end
+-- The finger's path, frame by frame from the stage's first: a press on the first grid, a drag over the others (a
+-- grid or a screen point), lifted.
+local function swipe(battle, ...)
+    local path = { ... }
+    local at = path[opsFrames]
+    Finger = type(at) == "number" and gridPoint(battle, at) or at
+end
+Battles[#Battles + 1] = function()
+    local battle = CSBattleEntrance.Instance
+    opsFrames = opsFrames + 1
+    if opsStage == "enter" then
+        battle:SetBattleDefineInt("HeroDetailsMode", 1)
+        battle:EnterBattle(ops16502)
+        opsStage = "placing"
+        return false
+    end
+    answerStart(battle)
+    if opsStage == "placing" then
+        if battle:GetPlaceHeroCount(1) < 3 then return false end
+        opsStage, opsFrames, opsSp, opsPlaced = "summon", 0, battle:GetExistSp(), battle:GetPlaceHeroCount(1)
+    elseif opsStage == "summon" then
+        if opsFrames == 1 then
+            local opNode = battle:GetUINode("BattleMainPanel", "battle_run_node/op_node")
+            CustomUnityUtils.PointerClickHandler(CustomUnityUtils.FindNodeGameObject(opNode, "btn_place_hero"))
+        end
+        if opsFrames < 10 then return false end
+        print("ops: summon tapped: sp", opsSp, "->", battle:GetExistSp(), "heroes placed", opsPlaced, "->", battle:GetPlaceHeroCount(1))
+        opsStage, opsFrames = "merge", 0
+    elseif opsStage == "merge" then
+        if opsFrames == 1 then print("ops: star 1 pair (found, grids)", battle:CheckSmartGrid(1001, 1)) end
+        swipe(battle, 65, 57)
+        if opsFrames < 30 then return false end
+        print("ops: 65 dragged onto 57: star 2 pair (found, grids)", battle:CheckSmartGrid(1001, 2))
+        opsStage, opsFrames = "tap", 0
+    elseif opsStage == "tap" then
+        swipe(battle, 57)
+        if opsFrames < 10 then return false end
+        print("ops: 57 tapped: hero view (career, skill)", HeroViewAsked.career, HeroViewAsked.skill)
+        opsStage, opsFrames = "sell", 0
+    elseif opsStage == "sell" then
+        -- The sell window (5 s), opened as the game's Lua opens it; the hero on 73 dropped on the window's sell node
+        -- (battle_run_node/op_arena/sell_out_node, a blank node here: 100 x 100 at the screen's centre).
+        if opsFrames == 1 then battle:NotifyEventInt("EnterSellOutMode", 5000) end
+        swipe(battle, nil, 73, { x = 960, y = 540 })
+        if opsFrames < 30 then return false end
+        print("ops: 73 dropped on the sell node: star 2 pair (found, grids)", battle:CheckSmartGrid(1001, 2))
+        battle:OverBattle(false)
+        print("ops: left", battle:IsBattle())
+        return true
+    end
+    return false
+end
+
+-- arena robot: an arena PvP battle against the robot (level 105, lua/host.lua: level_type 1, level_sub_type 8), entered
+-- after the battles above. The opponent's role_info is the robot's (token 2): its AI seed, its AI level (lev 1, the row
+-- of robot_ai_data.data_ai_level naming its rules), no summon or merge interval, no summon limit, empty summon and merge
+-- queues and hero scores. The battle plays that side with its own robot AI (BattleAiCtrl, the old model): it draws and
+-- places heroes, opens a grid and merges pairs, as local actions of the battle. The player stays idle: the player's
+-- monster strikes the player's role, the battle is over, sends 16509, is settled as an arena battle (level_result
+-- battle_type 1) and left. Each hero the robot draws or merges is printed.
+local robotFields = '"token":2,"ai_seed":7,"summon_interval":0,"merge_interval":0,"summon_limit":0,"dan":1,"fc":1000,'
+local arena16502 = message16502(1, 105, 20240609, 20240610, "Robot", hero:format(3, 1001, 250) .. "," .. hero:format(4, 1002, 250),
+    '{"key":0,"val":1}'):gsub('"name":"Robot",', '"name":"Robot",' .. robotFields)
+local arenaStage, arenaFrame, arenaDraws, arenaMerges = "enter", 0, 0, 0
+-- The robot's heroes as they come: a hero's entity id is its union id, 200000000 (group 2) + base id * 1000 + the count
+-- of that hero made so far (BattleUnionIdGenerateCtrl). A new one is a draw when the robot's placed count grows, else
+-- the hero two merged into.
+local robotHeroesMade = { [1001] = 0, [1002] = 0 }
+local function printRobotHeroes(battle)
+    for baseId, made in pairs(robotHeroesMade) do
+        while battle:GetEntityBattleEntityProxy(200000000 + baseId * 1000 + made + 1) ~= nil do
+            made = made + 1
+            local kind = battle:GetPlaceHeroCount(2) > arenaDraws and "draws" or "merges two into"
+            if kind == "draws" then arenaDraws = arenaDraws + 1 else arenaMerges = arenaMerges + 1 end
+            print("arena: logic frame", battle:GetBattleDefineInt("logicFrame"), "robot " .. kind .. " hero", baseId,
+                "placed", battle:GetPlaceHeroCount(2))
+        end
+        robotHeroesMade[baseId] = made
+    end
+end
+Battles[#Battles + 1] = function()
+    local battle = CSBattleEntrance.Instance
+    if arenaStage == "enter" then
+        battle:EnterBattle(arena16502)
+        print("arena: entered level 105", battle:IsBattle(), "groups (me, robot)", battle:GetMeGroupIndex(), battle:GetPkGroupIndex())
+        arenaStage = "running"
+        return false
+    end
+    answerStart(battle)
+    if arenaStage == "running" then
+        if not battle:IsBeginBattle() and not battle:IsBattleOver() then return false end
+        arenaFrame = arenaFrame + 1
+        printRobotHeroes(battle)
+        if arenaFrame % 90 == 0 or battle:IsBattleOver() then
+            print("arena: logic frame", battle:GetBattleDefineInt("logicFrame"), "damage", battle:GetTotalDmg(), table.unpack(BattleEvents))
+            BattleEvents = {}
+        end
+        if not battle:IsBattleOver() then return false end
+        print("arena: robot's draws", arenaDraws, "merges", arenaMerges)
+        print("arena: over", battle:IsBattleOver(), "result", battle:GetBattleResult())
+        local sent = Battle16509
+        print("arena: sent 16509", sent.result, sent.levelId, sent.gate, sent.time, sent.kill_num, sent.hp_rate)
+        battle:SettleBattleResult(string.format('{"result":%d,"msg":"","uuid":"","season_score":0,"season_change_score":0,'
+            .. '"win_num":0,"battle_num":0,"win_rewards":[],"fighter_info":[{"id":1,"name":"Player","heroes":[]},'
+            .. '{"id":2,"name":"Robot","heroes":[]}],"level_result":{"battle_type":1,"round":1,"gate":%d,"level_id":%d,'
+            .. '"use_time":%d}}', sent.result, sent.gate, sent.levelId, sent.time))
+        print("arena: settled", battle:IsBattleOver(), "result", battle:GetBattleResult())
+        arenaStage = "settled"
+    elseif BattleWindow ~= nil then
+        print("arena: result window", BattleWindow)
+        battle:CloseBattleResultWindow(BattleWindow)
+        battle:OverBattle(false)
+    elseif not battle:IsBattle() then
+        print("arena: left", battle:IsBattle())
+        return true
+    end
+end
+
+-- report replay: the example battle (level 101) played again with one op of the player's, a summon (the tap on the
+-- draw button, op place_role_integrate), then replayed from that op: entered with the same 16502, its start (16503)
+-- answered not with 16511 but with CSBattleEntrance:BeginReplayBattle(ops), the recorded ops by logic frame as the
+-- server's report holds them (each op a table of its layout's fields). The summon's op is read as the battle ran it:
+-- its logic frame and hero (the guide's BattlePlaceHero of the player's side), the grid it took (the grids of the hero
+-- and its twin, CheckSmartGrid, less the twin's: level 101 places 1001 on 57 and 1002 on 65), drawn (drawSource 1)
+-- at step 1. Each run is settled and left; then the two are printed side by side (result, logic frame, damage, heroes
+-- placed, the 16509 sent), and the replay flag BeginReplayBattle set is cleared, as nothing in the battle clears it.
+local replayStage, replayRun, replayOps, replayEnded = "enter", "battle", {}, {}
+local twinGrids = { [1001] = 57, [1002] = 65 }
+local guideEvent3 = PlayerGuideShadowUtils.TriggerEvent3
+PlayerGuideShadowUtils.TriggerEvent3 = function(event, groupIndex, heroId, entityId)
+    local battle = CSBattleEntrance.Instance
+    if replayStage == "summoned" and replayRun == "battle" and event == "BattlePlaceHero" and groupIndex == 1 then
+        local baseId = battle:GetRoleAttrBaseId(heroId)
+        local _, low, high = battle:CheckSmartGrid(baseId, 1)
+        local frame = battle:GetBattleDefineInt("logicFrame")
+        replayOps[frame] = { { frameAction = 37, grid = low == twinGrids[baseId] and high or low, heroId = heroId, groupIndex = 1,
+            isPlaceBattleing = true, drawSource = 1, heroItemIndex = 0, step = 1, isSuitableHeroStar = false } }
+        print("replay: summon op at logic frame", frame, "hero", heroId, "grid", replayOps[frame][1].grid)
+    end
+    guideEvent3(event, groupIndex, heroId, entityId)
+end
+Battles[#Battles + 1] = function()
+    local battle = CSBattleEntrance.Instance
+    if replayStage == "enter" then
+        battle:EnterBattle(battle16502)
+        replayStage = "started"
+        return false
+    end
+    for i = #BattleSent, 1, -1 do
+        if BattleSent[i] == 16503 then
+            table.remove(BattleSent, i)
+            if replayRun == "battle" then battle:Recv16511({ uuid = "", flag = 1 }) else battle:BeginReplayBattle(replayOps) end
+        end
+    end
+    if replayStage == "started" then
+        if battle:GetPlaceHeroCount(1) < 2 then return false end
+        if replayRun == "battle" then
+            CustomUnityUtils.PointerClickHandler(CustomUnityUtils.FindNodeGameObject(battle:GetUINode("BattleMainPanel",
+                "battle_run_node/op_node"), "btn_place_hero"))
+        end
+        replayStage = "summoned"
+    elseif replayStage == "summoned" then
+        if not battle:IsBattleOver() then return false end
+        local sent = Battle16509
+        replayEnded[replayRun] = string.format("result %d logic frame %d damage %s placed %d 16509 %d %d %d %d %d %d",
+            battle:GetBattleResult(), battle:GetBattleDefineInt("logicFrame"), tostring(battle:GetTotalDmg()), battle:GetPlaceHeroCount(1),
+            sent.result, sent.levelId, sent.gate, sent.time, sent.kill_num, sent.hp_rate)
+        battle:SettleBattleResult(string.format('{"result":%d,"msg":"","uuid":"","season_score":0,'
+            .. '"season_change_score":0,"win_num":0,"battle_num":0,"fighter_info":[],"win_rewards":[],'
+            .. '"level_result":{"round":1,"gate":%d,"level_id":%d,"use_time":%d}}', sent.result, sent.gate, sent.levelId, sent.time))
+        replayStage = "settled"
+    elseif BattleWindow ~= nil then
+        battle:CloseBattleResultWindow(BattleWindow)
+        battle:OverBattle(false)
+    elseif not battle:IsBattle() then
+        if replayRun == "replay" then
+            print("replay: the battle", replayEnded.battle)
+            print("replay: its replay", replayEnded.replay)
+            print("replay: the same", replayEnded.battle == replayEnded.replay)
+            battle:SetBattleDefineBool("isReplayBattle", false)
+            return true
+        end
+        replayStage, replayRun = "enter", "replay"
+    end
 end
 
 local finished = {}

@@ -81,7 +81,7 @@ public abstract class CSLeanBase
     /// Used by containers to give each child its target value; transform and text are stored on the
     /// child.
     /// </summary>
-    public void SetChildAnimsParam(Transform transform, TextMesh text, float toPos)
+    public virtual void SetChildAnimsParam(Transform transform, TextMesh text, float toPos)
     {
         this.transform = transform;
         this.text = text;

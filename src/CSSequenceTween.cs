@@ -47,6 +47,18 @@ public class CSSequenceTween : CSLeanBase
         }
     }
 
+    /// <summary>
+    /// One value for the whole sequence: each step is moved onto the reused item and keeps its own target.
+    /// </summary>
+    public override void SetChildAnimsParam(UnityEngine.Transform transform, UnityEngine.TextMesh text, float toPos)
+    {
+        for (int i = 0; i < animNum; ++i)
+        {
+            anims[i].transform = transform;
+            anims[i].text = text;
+        }
+    }
+
     public override void SetFlyingItemTag(int tag)
     {
         flyingItemAnimTag = tag;

@@ -286,6 +286,7 @@ public static class LuaBinder
 					UnityEngine_UI_DefaultControlsWrap.Register(L);
 					UnityEngine_UI_GraphicRegistryWrap.Register(L);
 					UnityEngine_UI_LScrollRectWrap.Register(L);
+					UnityEngine_UI_TextWrap.Register(L);
 					L.BeginModule("ContentSizeFitter");
 						UnityEngine_UI_ContentSizeFitter_FitModeWrap.Register(L);
 					L.EndModule();

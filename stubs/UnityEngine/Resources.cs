@@ -37,7 +37,7 @@ namespace UnityEngine
 
         private static Object Placeholder(string path, Type type)
         {
-            string name = Path.GetFileName(path);
+            string name = Path.GetFileNameWithoutExtension(path);
             if (type == typeof(Object)) type = KindOf(path);
             if (type == typeof(GameObject)) return GameObject.CreatePlaceholderAsset(name);
             if (type == typeof(Texture) || type == typeof(Texture2D)) return new Texture2D(1, 1) { name = name };

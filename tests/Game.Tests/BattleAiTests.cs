@@ -9,8 +9,23 @@ using Xunit;
 // Battle AI and actions. BTree.Update ends a tree at once unless the battle's entity proxy holds the
 // caster, which takes a whole battle; so trees are built with BTree.Create, as skills build them, and
 // driven one level down through the root's BNode.Update, which is what BTree.Update calls each frame.
+[Collection("Frame")]
 public class BattleAiTests
 {
+    // A monster that reaches the rampart takes its rampart skill and the AI that casts it (AIDefine.NameToId.findEntity,
+    // a FloorUnitAi): in the example lost battle of main.lua (level 103) the monsters bite the rampart's life away and
+    // the battle is lost, sent and settled.
+    [Fact]
+    public void MonstersAtTheRampartLoseTheBattle()
+    {
+        string printed = StartTests.EnsureStarted();
+        Assert.Contains("lost battle: life\t20\tat logic frame\t203", printed);
+        Assert.Contains("lost battle: life\t0\tat logic frame\t219", printed);
+        Assert.Contains("lost battle: over\ttrue\tresult\t-1", printed);
+        Assert.Contains("lost battle: sent 16509\t-1\t103\t1\t14454\t0\t0", printed);
+        Assert.Contains("lost battle: settled\ttrue\tresult\t-1", printed);
+    }
+
     // A skill as a tree sees it: its per-node switches and waitEnd. Its constructor needs the battle's
     // config tables and a caster, so the object is made bare with only its node-switch table set.
     private static GeometryEntitySkill Skill()
@@ -225,5 +240,21 @@ public class BattleAiTests
     public void AiIdsTheFactoryDoesNotListAreMadeByReflection()
     {
         Assert.IsType<MountParrotUnitAi>(AIFactory.Instance.CreateAIBase((int)AIDefine.NameToId.MountParrotUnitAi));
+    }
+
+    // The arena battle against the robot main.lua enters (level 105): the robot's AI (BattleAiCtrl, the old model) plays
+    // the opponent's side by its rule rows: four draws in its operation order, then two merges of its pairs; the idle
+    // player's role is struck, the battle is lost, sent and settled.
+    [Fact]
+    public void ArenaRobotDrawsAndMergesToTheResult()
+    {
+        string printed = StartTests.EnsureStarted();
+        Assert.Contains("arena: logic frame\t36\trobot draws hero\t1001\tplaced\t1", printed);
+        Assert.Contains("arena: logic frame\t51\trobot draws hero\t1002\tplaced\t4", printed);
+        Assert.Contains("arena: logic frame\t67\trobot merges two into hero\t1002\tplaced\t4", printed);
+        Assert.Contains("arena: robot's draws\t4\tmerges\t2", printed);
+        Assert.Contains("arena: over\ttrue\tresult\t-1", printed);
+        Assert.Contains("arena: sent 16509\t-1\t105\t1\t13332\t1\t0", printed);
+        Assert.Contains("arena: settled\ttrue\tresult\t-1", printed);
     }
 }

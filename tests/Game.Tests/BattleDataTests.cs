@@ -162,4 +162,30 @@ public class BattleDataTests
         Assert.Null(proxy.GetFixedGenUnit(2, 13));
         Assert.Null(proxy.GetFixedGenUnit(3));
     }
+
+    [Fact]
+    public void PvpBattleRunsOnTheSingleBoardRoutesToItsResult()
+    {
+        // The PvP battle main.lua enters after the co-op one: its monsters walk the routes BattleDefine.routeConfig
+        // gives PvP; the opponent's reaches its rampart, the player wins, and the spar is sent, settled and left.
+        string printed = StartTests.EnsureStarted();
+        Assert.Contains("pvp: entered level 104 (type 3)\ttrue\tgroups (me, pk)\t1\t2\tisSimulateBattle\ttrue", printed);
+        Assert.Contains("pvp: over\ttrue\tresult\t1", printed);
+        Assert.Contains("pvp: sent 16509\t1\t104\t1\t13332\t1\t100", printed);
+        Assert.Contains("pvp: settled\ttrue\tresult\t1", printed);
+        Assert.Contains("pvp: left after\t161\tframes\tfalse", printed);
+    }
+
+    [Fact]
+    public void SkillPreviewPlacesTheTroopAndClearsItsMonsters()
+    {
+        string printed = StartTests.EnsureStarted();
+        // The troop AI placed hero 1002 by its base id on grid 57 and the troop's next hero, 1001, among the chapter's
+        // three stand monsters and the two hidden transition monsters.
+        Assert.Contains("preview: entered, running\ttrue\tstand monster\t6\ttransition monsters made\ttrue\t"
+            + "monsters [1,2,3,6,7,8] heroes [1001#1,1002#1] stand top true transition tops false", printed);
+        // ClearAllMonster kills the moving transition monsters, the gate monsters and the stand monsters alike.
+        Assert.Contains("preview: all monsters cleared\tmonsters [] heroes [1001#2,1002#2] stand top false", printed);
+        Assert.Contains("preview: left\tfalse\tfalse", printed);
+    }
 }

@@ -148,6 +148,60 @@ public class BattleSkillsTests : IDisposable
         Assert.Equal(150, monster.GetAttr(BattleDefine.Attr.crit));
     }
 
+    // The event's own registrations, as its class keeps them (EventBase.events).
+    class RampartHitEvent : PlaceHeroAddBuffEvent { public Dictionary<int, BattleEventParam> Events => events; }
+
+    [Fact]
+    public void RampartHitEventRunsOnceForARampartHitAndKeepsItsSecondHandlerOnItsOwnEvent()
+    {
+        // A level event adding buff 900001 to group 1's heroes each time group 1's rampart is hit ("城墙受击").
+        DT.LevelEventData.data_event_data[990201] = JsonConvert.DeserializeObject<LevelEventInfo>(
+            @"{""id"":990201,""event_type"":""放置英雄-添加Buff"",""param"":{""条件"":""城墙受击"",""BUFFID"":[900001]},""last_time"":0,""exec_interval_time"":[],""max_num"":10,""appends"":[]}");
+        var rampartHit = new RampartHitEvent();
+        rampartHit.InitEvent(990201, new Dictionary<string, object> { ["groupIndex"] = 1 });
+        rampartHit.OnAwake();
+        // The rampart-only handler on entity_be_atk; the second on its own event (the first commit's EntityExBeAtk).
+        Assert.True(rampartHit.Events[BattleDefine.Event.entity_be_atk].isRealRampart);
+        Assert.True(rampartHit.Events.ContainsKey(BattleDefine.Event.entity_ex_be_atk));
+        var events = Facade.GetCtrl<BattleEventCtrl>();
+        events.OnEntityBeHit(0, 0, -10, 0, 0, BattleDefine.HeroDmgType.none, 0, targetGroupIndex: 1);
+        Assert.Equal(10, rampartHit.GetRemainNum());
+        events.OnEntityBeHit(0, 0, -10, 0, 0, BattleDefine.HeroDmgType.none, 0, isRealRampart: true, targetGroupIndex: 1);
+        Assert.Equal(9, rampartHit.GetRemainNum());
+        rampartHit.RemoveEvent(0);
+    }
+
+    [Fact]
+    public void TriggerSkillBuffMakesAMonsterCastTheArmedSkillAndItsAiGoesOn()
+    {
+        // Skill 990301, a trigger skill (rel type 2) charged once, playing the example's strike (tree 1) on its
+        // caster's own kind (target type 13); buff 990302 (type 15, TriggerSkillBuff) arms it.
+        DT.SkillData.data_skill_base[990301] = JsonConvert.DeserializeObject<SkillInfo>(@"{""id"":990301,""skill_type"":1,""rel_type"":2,""extra_param"":{}}");
+        DT.SkillData.data_skill_lev[9903011] = JsonConvert.DeserializeObject<SkillLevInfo>(@"{""id"":990301,""lev"":1,""cooling_time"":1000,""interval_time"":1000,""target_num"":1,""priority_type"":7,""second_priority_type"":4,""atk_num"":1,""bullet_num"":1,""dmg_factor"":1000,""passives"":[],""lasting_passives"":[],""target_filter"":[],""pre_condition"":[],""geometry_atk_range"":{""type"":1,""radius"":1000},""geometry_dmg_range"":{""type"":1,""radius"":1000},""target_type"":13,""play_id"":1,""max_trigger_num"":1}");
+        DT.BuffData.data_buff[990302] = JsonConvert.DeserializeObject<BuffInfo>(@"{""id"":990302,""buff_type"":15,""last_time"":1000,""overlay_type"":-1,""max_num"":1,""layer_effects"":{},""exec_interval_time"":[0],""remove_cond"":[],""valid_cond"":[],""append_buffs"":[],""create_buffs_by_remove"":[],""param"":{""技能ID"":990301,""技能等级"":1,""次数"":1}}");
+        // The example's monster 2001 with its level template's attributes (1000 hp, attack 10).
+        var data = new MonsterEntityData { id = ++nextEntityId, baseId = 2001, entityType = BattleDefine.EntityType.monster, groupIndex = 1, lev = 1, attrCalLev = 1, attr = new EntityAttrDataInfo() };
+        Facade.GetProxy<BattleProxy>().SetUnitAttr(new UnitAttrData { baseId = 2001, attrDict = data.attr, lev = 1, attrCalLev = 1, groupIndex = 1, gateId = 1 });
+        var monster = new BattleNpcEntity(data);
+        var proxy = Facade.GetProxy<BattleEntityProxy>();
+        proxy.AddEntity(data.id, monster);
+        BuffBase.Create(990302, monster);
+        // The lock step's frames: buffs, AI, skill trees, skill cooling (BattleLockStepCtrl, UpdateSkillLogic).
+        for (int i = 0; i < 40; i++)
+        {
+            TickBuffs(1);
+            AIManager.Instance.UpdateLogic(BattleDefine.frameLen);
+            for (var node = proxy.skillList.First(); node != null; node = node.Next)
+            {
+                if (!node.Value.Key.isDelete && node.Value.Key.IsStart()) node.Value.Key.Update(BattleDefine.frameLen);
+            }
+            foreach (var skill in monster.GetSkills()) skill.UpdateLogic(BattleDefine.frameLen);
+        }
+        // Cast once, when its cooling ran out, on itself; its AI ran on after the attack.
+        Assert.Equal(990, monster.GetAttr(BattleDefine.Attr.hp));
+        Assert.False(monster.GetSkillById(990301).CanRelease());
+    }
+
     static Dictionary<string, DynamicValueInfo> Cond(string type, string key = null, int value = 0)
     {
         var cond = new Dictionary<string, DynamicValueInfo> { ["条件"] = new DynamicValueInfo(type) };

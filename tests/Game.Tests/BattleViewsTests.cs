@@ -67,6 +67,16 @@ public class BattleViewsTests
         Assert.Equal(1, AssetPool.GetAsset(path).referenceCount);
     }
 
+    [Fact]
+    public void ASkillIconPathGivesTheSpriteOfThatName()
+    {
+        EnsureStarted();
+        // The icon's folder is loaded and its sprites kept by their asset names, which carry no file extension.
+        Sprite icon = CSBattleEntrance.Instance.GetIconSprite("Textures/Icon/Single/skill_icon/10001.png");
+        Assert.True(icon != null);
+        Assert.Equal("10001", icon.name);
+    }
+
     [Theory]
     [InlineData(125, true, "02:05")]
     [InlineData(125, false, "2:05")]
@@ -147,5 +157,16 @@ public class BattleViewsTests
         Assert.Equal(540f, size.anchoredPosition.y);
         list.SetMaxCount(3);
         Assert.Equal(90f, size.sizeDelta.y);
+    }
+
+    // The player's operations in their own battle (main.lua, level 106), as a tap and a finger on the board give them:
+    // the summon button places a hero and charges its draw; a hero dragged onto its twin merges the two to star 2.
+    [Fact]
+    public void ASummonTapPlacesAHeroAndADragOntoItsTwinMergesThem()
+    {
+        string printed = StartTests.EnsureStarted();
+        Assert.Contains("ops: summon tapped: sp\t40\t->\t0\theroes placed\t3\t->\t4", printed);
+        Assert.Contains("ops: star 1 pair (found, grids)\ttrue\t57\t65", printed);
+        Assert.Contains("ops: 65 dragged onto 57: star 2 pair (found, grids)\ttrue\t57\t73", printed);
     }
 }

@@ -35,14 +35,15 @@ public class ComponentsTests
     }
 
     [Fact]
-    public void PooledFlyNumberMovesAndCompletesOnceEachTimeItIsPlayed()
+    public void PooledFlyNumberMovesScalesAndFadesItsOwnItemAndCompletesOnceEachTimeItIsPlayed()
     {
         FlyingItemBuilder.ClearFlyingItemAnimPools();
         FlyingItemBuilder.usePool = true;
-        var text = new GameObject("fly").AddComponent<TextMesh>();
         CSParallelTween first = null;
         for (int play = 0; play < 2; play++)
         {
+            // Each play is for another number's item: the second takes the tween the first gave back to the pool.
+            var text = new GameObject("fly" + play).AddComponent<TextMesh>();
             text.transform.localPosition = Vector3.zero;
             int completed = 0;
             CSParallelTween anim = null;
@@ -56,8 +57,9 @@ public class ComponentsTests
             Assert.NotEqual(Vector3.zero, text.transform.localPosition);
             for (int i = 0; i < 10; i++) Frame();
             Assert.Equal(1, completed);
-            // The scale track (a sequence) ran to its last step.
+            // The scale and alpha tracks (sequences) ran to their last steps.
             Assert.Equal(0.9f, text.transform.localScale.x, 3);
+            Assert.Equal(0f, text.color.a);
         }
         FlyingItemBuilder.usePool = false;
 

@@ -16,4 +16,15 @@ public class FrameSyncTests
         Assert.Contains("frame sync: op without action\tfalse\tValue cannot be null. (Parameter 'type')", printed);
         Assert.Contains("frame sync: co-op battle left\tfalse", printed);
     }
+
+    // The report replay: the example battle with one summon (op place_role_integrate), replayed from that op through
+    // BeginReplayBattle, ends as the battle did (the summon's hero helps: it ends before the battle without one, frame 198).
+    [Fact]
+    public void ReplayFromTheSummonOpEndsAsTheBattle()
+    {
+        string printed = StartTests.EnsureStarted();
+        Assert.Contains("replay: summon op at logic frame\t3\thero\t1\tgrid\t9", printed);
+        Assert.Contains("replay: the battle\tresult 1 logic frame 150 damage 3000 placed 3 16509 1 101 1 9900 3 100", printed);
+        Assert.Contains("replay: its replay\tresult 1 logic frame 150 damage 3000 placed 3 16509 1 101 1 9900 3 100", printed);
+    }
 }

@@ -359,12 +359,13 @@ namespace Game.Bussiness
         /// BattleLevelProxy.ReadGrid names. A single battle's 8-column board: seven columns from row 1
         /// down to 106..112. Co-op's 12-column board: the nine lines its monsters take
         /// (PveConfigGenUnit: group 2 on line 10 - n of group 1's n), columns 3..11 about the middle
-        /// column 7, from row 1 to 234..236.
+        /// column 7, from row 1 to 234..236. PvP: each side's board is the single battle's.
         /// </summary>
         public static Dictionary<BattleType, Dictionary<int, RougeConfigElement>> routeConfig = new Dictionary<BattleType, Dictionary<int, RougeConfigElement>>()
         {
             { BattleType.single, new Dictionary<int, RougeConfigElement>() { { 1, Route(2, 7, 106, 7) }, { 2, Route(2, 7, 106, 7) } } },
             { BattleType.cooperate, new Dictionary<int, RougeConfigElement>() { { 1, Route(3, 9, 234, 3) }, { 2, Route(3, 9, 234, 3) } } },
+            { BattleType.pvp, new Dictionary<int, RougeConfigElement>() { { 1, Route(2, 7, 106, 7) }, { 2, Route(2, 7, 106, 7) } } },
         };
 
         private static RougeConfigElement Route(int firstHead, int lines, int firstTail, int tails)

@@ -203,6 +203,59 @@ namespace Game.Bussiness
                 }
             },
             {
+                BattleDefine.FrameAction.place_role_integrate,
+                new List<FrameActionElement>
+                {
+                    new FrameActionElement()
+                    {
+                        // The op every draw sends (PlaceHeroById): the fields of place_role and its
+                        // own heroItemIndex and isSuitableHeroStar.
+                        name = "frameAction",
+                        type = BattleDefine.BinaryType.Integer
+                    },
+                    new FrameActionElement()
+                    {
+                        name = "grid",
+                        type = BattleDefine.BinaryType.Integer
+                    },
+                    new FrameActionElement()
+                    {
+                        name = "heroId",
+                        type = BattleDefine.BinaryType.Integer
+                    },
+                    new FrameActionElement()
+                    {
+                        name = "groupIndex",
+                        type = BattleDefine.BinaryType.Integer
+                    },
+                    new FrameActionElement()
+                    {
+                        name = "isPlaceBattleing",
+                        type = BattleDefine.BinaryType.Boolean
+                    },
+                    new FrameActionElement()
+                    {
+                        name = "drawSource",
+                        type = BattleDefine.BinaryType.Integer
+                    },
+                    new FrameActionElement()
+                    {
+                        name = "heroItemIndex",
+                        type = BattleDefine.BinaryType.Integer
+                    },
+                    new FrameActionElement()
+                    {
+                        name = "step",
+                        type = BattleDefine.BinaryType.Integer
+                    },
+                    new FrameActionElement()
+                    {
+                        name = "isSuitableHeroStar",
+                        type = BattleDefine.BinaryType.Boolean
+                    },
+                }
+            },
+            {
                 BattleDefine.FrameAction.place_role,
                 new List<FrameActionElement>
                 {

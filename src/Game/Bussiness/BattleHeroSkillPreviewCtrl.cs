@@ -637,7 +637,7 @@ namespace Game.Bussiness
             }
             else
             {
-                heroId = battlePvpProxy.GetHeroIdByBaseId(int.Parse(param.英雄ID));
+                heroId = battleProxy.GetHeroIdByBaseId(int.Parse(param.英雄ID));
             }
 
             // The grid is recorded even when no hero is found, so ResetTroop later clears

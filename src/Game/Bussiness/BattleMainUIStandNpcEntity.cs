@@ -77,7 +77,7 @@ namespace Game.Bussiness
         {
             // The grid is fixed once from the last position and never updated, since movement and
             // grid updates do nothing.
-            curFuckGrid = BattleBaseEntity.battleLevelProxy.PosToGrid(lastPos.x, lastPos.z);
+            curGrid = curFuckGrid = BattleBaseEntity.battleLevelProxy.PosToGrid(lastPos.x, lastPos.z);
         }
 
         public override void UpdateMoveLogic(int delta)

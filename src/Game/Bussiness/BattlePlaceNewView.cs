@@ -118,7 +118,7 @@ namespace Game.Bussiness
             BindEvent(OverBattle);
             BindEvent<int>(ReadyPlaceHero);
             BindEvent<int, int, PointerEventData>(DragPlaceHero);
-            BindEvent<long>(EnterSellOutMode);
+            BindEvent<int>(EnterSellOutMode);
             BindEvent<int>(ChangeAllowExchangeNum);
         }
         public override void OnCreate()
@@ -1232,7 +1232,7 @@ namespace Game.Bussiness
         /// Opens the sell window for the given number of milliseconds. Any earlier window is
         /// stopped first, so windows never stack.
         /// </summary>
-        private void EnterSellOutMode(long timeInMills)
+        private void EnterSellOutMode(int timeInMills)
         {
             StopDragSellOutModeTimer();
             allowRecallHero = true;

@@ -361,7 +361,7 @@ namespace Game.Bussiness
                 battleParam = new BattleEventParam();
                 battleParam.groupIndex = groupIndex;
                 battleParam.callParam = OnEntityBeAtk;
-                AddEvent(BattleDefine.Event.entity_be_atk, battleParam);
+                AddEvent(BattleDefine.Event.entity_ex_be_atk, battleParam);
             }
             else if (condition == "城墙血量攻击加成")
             {

@@ -79,7 +79,7 @@ namespace Game.Bussiness
             if (src.entityData.entityType != EntityType.hero && !AIBase.HasRelSkillAi(src))
             {
                 // Non-hero casters need a skill AI so the armed skill can actually be cast.
-                AIBase.Create((int)AIDefine.NameToId.FloorPveUnitAi, src); // the "放技能" (cast skill) AI
+                AIBase.Create((int)AIDefine.NameToId.FloorUnitAi, src); // AiType.SKILL: the cast-skill AI that needs no parameter (FloorPveUnitAi reads param's x/z)
             }
 
 
