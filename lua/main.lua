@@ -117,18 +117,37 @@ local function message16502(battleType, levelId, battleSeed, miscSeed, secondNam
 end
 -- Single-player level 101 against the monsters' side.
 local battle16502 = message16502(101, 101, 20240601, 20240602, "Monsters", "")
--- The server answers the battle's start request (16503) with its start (16511).
-local function answerStart(battle)
+-- The server answers the battle's start request (16503) with its start (16511), or, replaying a report, the battle is
+-- begun with the report's ops.
+local function answerStart(battle, replayOps)
     for i, protoId in ipairs(BattleSent) do
-        if protoId == 16503 then table.remove(BattleSent, i) battle:Recv16511({ uuid = "", flag = 1 }) break end
+        if protoId == 16503 then
+            table.remove(BattleSent, i)
+            if replayOps then battle:BeginReplayBattle(replayOps) else battle:Recv16511({ uuid = "", flag = 1 }) end
+            break
+        end
     end
 end
--- The server settles a battle (16510) with the end it sent (16509).
-local function settle(battle, sent)
+-- Every three seconds of a running battle and at its end: the logic frame, the damage dealt so far and any events
+-- notified meanwhile.
+local function printProgress(label, battle, frames)
+    if frames % 90 == 0 or battle:IsBattleOver() then
+        print(label .. ": logic frame", battle:GetBattleDefineInt("logicFrame"), "damage", battle:GetTotalDmg(), table.unpack(BattleEvents))
+        BattleEvents = {}
+    end
+end
+-- The battle is over and sent its end (16509: result, level, gate, time, kills, life left in %); the server settles it
+-- (16510) with what the battle sent, a PvP battle (its level_result's battle type) with both fighters.
+local function settle(label, battle, battleType, opponent)
+    print(label .. ": over", battle:IsBattleOver(), "result", battle:GetBattleResult())
+    local sent = Battle16509
+    print(label .. ": sent 16509", sent.result, sent.levelId, sent.gate, sent.time, sent.kill_num, sent.hp_rate)
+    local fighters = opponent and '{"id":1,"name":"Player","heroes":[]},{"id":2,"name":"' .. opponent .. '","heroes":[]}' or ""
     battle:SettleBattleResult(string.format('{"result":%d,"msg":"","uuid":"","season_score":0,'
-        .. '"season_change_score":0,"win_num":0,"battle_num":0,"fighter_info":[],"win_rewards":[],'
-        .. '"level_result":{"round":1,"gate":%d,"level_id":%d,"use_time":%d}}',
-        sent.result, sent.gate, sent.levelId, sent.time))
+        .. '"season_change_score":0,"win_num":0,"battle_num":0,"fighter_info":[%s],"win_rewards":[],'
+        .. '"level_result":{%s"round":1,"gate":%d,"level_id":%d,"use_time":%d}}', sent.result, fighters,
+        battleType and '"battle_type":' .. battleType .. ',' or "", sent.gate, sent.levelId, sent.time))
+    print(label .. ": settled", battle:IsBattleOver(), "result", battle:GetBattleResult())
 end
 -- The example battles run one after another, in the order they are added to Battles: each is a step function,
 -- called every frame from the time its predecessor has returned true until it returns true itself.
@@ -171,21 +190,10 @@ Battles[#Battles + 1] = function()
             BattleEvents = {}
             battleStage, battleFrames = "running", 0
         elseif battleStage == "running" then
-            -- Every three seconds: the logic frame, the damage dealt so far and any events notified meanwhile.
             battleFrames = battleFrames + 1
-            if battleFrames % 90 == 0 or battle:IsBattleOver() then
-                print("battle: logic frame", battle:GetBattleDefineInt("logicFrame"), "damage", battle:GetTotalDmg(),
-                    table.unpack(BattleEvents))
-                BattleEvents = {}
-            end
+            printProgress("battle", battle, battleFrames)
             if not battle:IsBattleOver() then return false end
-            print("battle: over", battle:IsBattleOver(), "result", battle:GetBattleResult())
-            -- The battle sent its end (16509: result, level, gate, time, kills, life left in %); the server settles
-            -- it (16510) with what the battle sent.
-            local sent = Battle16509
-            print("battle: sent 16509", sent.result, sent.levelId, sent.gate, sent.time, sent.kill_num, sent.hp_rate)
-            settle(battle, sent)
-            print("battle: settled", battle:IsBattleOver(), "result", battle:GetBattleResult())
+            settle("battle", battle)
             battleStage = "settled"
         elseif BattleWindow ~= nil then
             -- The settled battle opens its result window, which the player closes, leaving the battle.
@@ -314,11 +322,7 @@ Battles[#Battles + 1] = function()
             lostLife = life
         end
         if not battle:IsBattleOver() then return false end
-        print("lost battle: over", battle:IsBattleOver(), "result", battle:GetBattleResult())
-        local sent = Battle16509
-        print("lost battle: sent 16509", sent.result, sent.levelId, sent.gate, sent.time, sent.kill_num, sent.hp_rate)
-        settle(battle, sent)
-        print("lost battle: settled", battle:IsBattleOver(), "result", battle:GetBattleResult())
+        settle("lost battle", battle)
         lostStage = "settled"
     elseif BattleWindow ~= nil then
         print("lost battle: result window", BattleWindow, battle:GetBattleResultData())
@@ -366,19 +370,9 @@ Battles[#Battles + 1] = function()
         elseif pvpFrame == 40 then
             print("pvp: server's 16508, 16507, 16515 played, opponent's heroes placed", pvpPlaced, battle:GetPlaceHeroCount(2))
         end
-        if pvpFrame % 90 == 0 or battle:IsBattleOver() then
-            print("pvp: logic frame", battle:GetBattleDefineInt("logicFrame"), "damage", battle:GetTotalDmg(), table.unpack(BattleEvents))
-            BattleEvents = {}
-        end
+        printProgress("pvp", battle, pvpFrame)
         if not battle:IsBattleOver() then return false end
-        print("pvp: over", battle:IsBattleOver(), "result", battle:GetBattleResult())
-        local sent = Battle16509
-        print("pvp: sent 16509", sent.result, sent.levelId, sent.gate, sent.time, sent.kill_num, sent.hp_rate)
-        battle:SettleBattleResult(string.format('{"result":%d,"msg":"","uuid":"","season_score":0,"season_change_score":0,'
-            .. '"win_num":0,"battle_num":0,"win_rewards":[],"fighter_info":[{"id":1,"name":"Player","heroes":[]},'
-            .. '{"id":2,"name":"Opponent","heroes":[]}],"level_result":{"battle_type":3,"round":1,"gate":%d,"level_id":%d,'
-            .. '"use_time":%d}}', sent.result, sent.gate, sent.levelId, sent.time))
-        print("pvp: settled", battle:IsBattleOver(), "result", battle:GetBattleResult())
+        settle("pvp", battle, 3, "Opponent")
         pvpStage, pvpFrame = "settled", 0
     elseif battle:IsBattle() then
         pvpFrame = pvpFrame + 1
@@ -569,20 +563,10 @@ Battles[#Battles + 1] = function()
         if not battle:IsBeginBattle() and not battle:IsBattleOver() then return false end
         arenaFrame = arenaFrame + 1
         printRobotHeroes(battle)
-        if arenaFrame % 90 == 0 or battle:IsBattleOver() then
-            print("arena: logic frame", battle:GetBattleDefineInt("logicFrame"), "damage", battle:GetTotalDmg(), table.unpack(BattleEvents))
-            BattleEvents = {}
-        end
+        printProgress("arena", battle, arenaFrame)
         if not battle:IsBattleOver() then return false end
         print("arena: robot's draws", arenaDraws, "merges", arenaMerges)
-        print("arena: over", battle:IsBattleOver(), "result", battle:GetBattleResult())
-        local sent = Battle16509
-        print("arena: sent 16509", sent.result, sent.levelId, sent.gate, sent.time, sent.kill_num, sent.hp_rate)
-        battle:SettleBattleResult(string.format('{"result":%d,"msg":"","uuid":"","season_score":0,"season_change_score":0,'
-            .. '"win_num":0,"battle_num":0,"win_rewards":[],"fighter_info":[{"id":1,"name":"Player","heroes":[]},'
-            .. '{"id":2,"name":"Robot","heroes":[]}],"level_result":{"battle_type":1,"round":1,"gate":%d,"level_id":%d,'
-            .. '"use_time":%d}}', sent.result, sent.gate, sent.levelId, sent.time))
-        print("arena: settled", battle:IsBattleOver(), "result", battle:GetBattleResult())
+        settle("arena", battle, 1, "Robot")
         arenaStage = "settled"
     elseif BattleWindow ~= nil then
         print("arena: result window", BattleWindow)
@@ -624,12 +608,7 @@ Battles[#Battles + 1] = function()
         replayStage = "started"
         return false
     end
-    for i = #BattleSent, 1, -1 do
-        if BattleSent[i] == 16503 then
-            table.remove(BattleSent, i)
-            if replayRun == "battle" then battle:Recv16511({ uuid = "", flag = 1 }) else battle:BeginReplayBattle(replayOps) end
-        end
-    end
+    answerStart(battle, replayRun == "replay" and replayOps)
     if replayStage == "started" then
         if battle:GetPlaceHeroCount(1) < 2 then return false end
         if replayRun == "battle" then
@@ -643,9 +622,7 @@ Battles[#Battles + 1] = function()
         replayEnded[replayRun] = string.format("result %d logic frame %d damage %s placed %d 16509 %d %d %d %d %d %d",
             battle:GetBattleResult(), battle:GetBattleDefineInt("logicFrame"), tostring(battle:GetTotalDmg()), battle:GetPlaceHeroCount(1),
             sent.result, sent.levelId, sent.gate, sent.time, sent.kill_num, sent.hp_rate)
-        battle:SettleBattleResult(string.format('{"result":%d,"msg":"","uuid":"","season_score":0,'
-            .. '"season_change_score":0,"win_num":0,"battle_num":0,"fighter_info":[],"win_rewards":[],'
-            .. '"level_result":{"round":1,"gate":%d,"level_id":%d,"use_time":%d}}', sent.result, sent.gate, sent.levelId, sent.time))
+        settle("replay (" .. replayRun .. ")", battle)
         replayStage = "settled"
     elseif BattleWindow ~= nil then
         battle:CloseBattleResultWindow(BattleWindow)
