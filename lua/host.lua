@@ -533,14 +533,23 @@ configTables.skin_data.data_get_role = { [0] = { small_spine_id = 50001 } }
 configTables.level_short_gate_data.data_cop_hp_factor =
     { [1021] = { hp_factor = 1.0, new_hp_factor = 1.0, new_hp_factor2 = 1.0 } }
 
+-- A copy of a row with the given fields changed.
+local function rowOf(row, fields)
+    local copy = {}
+    for k, v in pairs(row) do copy[k] = v end
+    for k, v in pairs(fields) do copy[k] = v end
+    return copy
+end
+
 -- PvP battle: the rows of the example PvP battle main.lua enters after the lost one, a spar (the server's battle type 3)
 -- on level 104. The battle takes its mode from the level's level_type, not from the 16502's type: level 104 is PvP
 -- (level_type 1, plain sub type 0), the mode whose two sides BattlePvpProxy plays and whose frames the battle simulates
--- itself; its scene editor file StreamingAssets/json/scene/scene_104.json is level 101's board (each PvP side's board is
+-- itself; its scene editor file is level 101's (editor_id 101: each PvP side's board is
 -- the single battle's), its gate id the level id, one round of 60 s. Events 2 and 3 place the player's heroes, none the
 -- opponent's; its one gate sends a monster 2701 down line 1 on each side: the player's heroes kill theirs, the
 -- opponent's walks on to its rampart and strikes its role, whose side loses its life: the player wins.
 configTables.level_data.data_level_data[104] = level(104, "Example PvP", 1, 0, { 2, 3 })
+configTables.level_data.data_level_data[104].editor_id = 101
 configTables.level_data.data_counters[104] = { 60, 1, 1 }
 local pvpGate = gate(1, 1)
 pvpGate[19] = 2701
@@ -548,10 +557,8 @@ configTables.level_short_gate_data1.data_level_gate[104] = pvpGate
 -- Monster 2701: monster 2001 with a rampart skill. On reaching the rampart (BattleNpcEntity.AddAtkRampartSkill) it gets
 -- 27011, a normal attack (play tree 1) on its own side's role ("my strategy", target type 11) anywhere on the board,
 -- which takes the side's life (BattleReduceHpCtrl).
-local pvpMonster = {}
-for key, value in pairs(configTables.unit_data.data_unit_data[2001]) do pvpMonster[key] = value end
-pvpMonster.base_id, pvpMonster.rampart_skill_list = 2701, { { 27011, 1 } }
-configTables.unit_data.data_unit_data[2701] = pvpMonster
+configTables.unit_data.data_unit_data[2701] = rowOf(configTables.unit_data.data_unit_data[2001],
+    { base_id = 2701, rampart_skill_list = { { 27011, 1 } } })
 configTables.skill_data.data_skill_base[27011] = { id = 27011, skill_type = 1, rel_type = 0, extra_param = {} }
 local rampartStrike = skillLev(27011, 1, "Rampart strike", 30000)
 rampartStrike.target_type, rampartStrike.release_num, rampartStrike.play_id = 11, 0, 1
@@ -580,17 +587,10 @@ function WindowManager:GetCurWindow() return "" end
 function WindowManager:tempShowWindow(name) end
 
 -- lost battle: the rows of the example lost battle main.lua enters after the co-op one. Level 103: single player as
--- level 101, its scene editor file StreamingAssets/json/scene/scene_103.json (level 101's board), life 30, scene 26
+-- level 101, on its scene editor file (editor_id 101), life 30, scene 26
 -- (below); its one gate sends three of monster 2601 down line 1; like level 101 a mission of chapter 2.
--- A copy of a row with the given fields changed.
-local function rowOf(row, fields)
-    local copy = {}
-    for k, v in pairs(row) do copy[k] = v end
-    for k, v in pairs(fields) do copy[k] = v end
-    return copy
-end
 local lost = level(103, "Example lost", 5, 1, { 2, 3 })
-lost.scene_resource_id, lost.life = 26, 30
+lost.scene_resource_id, lost.life, lost.editor_id = 26, 30, 101
 configTables.level_data.data_level_data[103] = lost
 configTables.level_data.data_counters[103] = { 60, 1, 1 }
 configTables.level_short_gate_data1.data_level_gate[103] = gate(1, 3)
@@ -635,8 +635,9 @@ function MainuiCtrl:GetChapterId() return MainuiChapter end
 -- The heroes' skills in the preview (BattleProxy.InitHero takes main_ui_skills, level 1): the normal attack 10001.
 heroes[1001].main_ui_skills, heroes[1002].main_ui_skills = { 10001 }, { 10001 }
 -- Level 600001 (the level BuildEnterBattleData names): single (5), a mission level, its scene editor file
--- StreamingAssets/json/scene/scene_600001.json (level 101's board), its gate sends three monsters 2001 on line 1.
+-- level 101's (editor_id 101, a board under the battle camera), its gate sends three monsters 2001 on line 1.
 configTables.level_data.data_level_data[600001] = level(600001, "Main UI", 5, 1, emptyList)
+configTables.level_data.data_level_data[600001].editor_id = 101
 configTables.level_data.data_counters[600001] = { 60, 1, 1 }
 configTables.level_short_gate_data1.data_level_gate[600001] = gate(1, 3)
 -- Its mission row, as level 101's (BattleProxy.SetLevelConfig reads a single level's monster fixes there).
@@ -727,10 +728,11 @@ function ChargeCtrl:OnConfirmAdClicked(adId) end
 
 -- arena robot: the rows of the arena PvP battle against the robot main.lua enters after the ones above. Level 105 is an arena
 -- PvP level (level_type 1, level_sub_type 8, the sub type BattleAiCtrl picks the old robot model for), its scene editor
--- file StreamingAssets/json/scene/scene_105.json level 101's board, its gate id the level id, one round of 60 s and one
+-- file level 101's (editor_id 101), its gate id the level id, one round of 60 s and one
 -- gate sending a monster 2701 (with its rampart strike) down line 1 on each side. It places no hero: the player stays
 -- idle, so the player's monster strikes the player's role, while the robot draws its own heroes, which kill its monster.
 configTables.level_data.data_level_data[105] = level(105, "Example arena", 1, 8, emptyList)
+configTables.level_data.data_level_data[105].editor_id = 101
 configTables.level_data.data_counters[105] = { 60, 1, 1 }
 local arenaGate = gate(1, 1)
 arenaGate[19] = 2701
