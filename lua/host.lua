@@ -749,3 +749,30 @@ robotAi.data_bd_floor_factor[1] = { floor = 0, factor = 0.0 }
 -- The arena's Lua proxy: the player's arena rank (BattleReportCtrl reads it in an arena battle), 0: no robot report.
 ArenaProxy = {}
 function ArenaProxy:GetArenaData() return { arenaData = 0 } end
+
+-- template battle: the rows and Lua side of the server's template battle main.lua plays last. Level 107: co-op as level
+-- 102, on its board (scene_102.json), floor 27 of the co-op dungeon (the template debug view picks a co-op level by its
+-- floor); its one gate sends a monster 2001 down the middle line 5. The template server's template places the
+-- player's heroes.
+configTables.level_data.data_level_data[107] = level(107, "Example template", 2, 0, emptyList)
+configTables.level_data.data_level_data[107].editor_id = 102
+configTables.level_data.data_counters[107] = { 60, 1, 1 }
+configTables.level_short_gate_data1.data_level_gate[107] = gate(5, 1)
+configTables.dungeon_data.data_get_cooperate_level[107] = 27
+configTables.level_short_gate_data.data_cop_hp_factor[1071] = { hp_factor = 1.0, new_hp_factor = 1.0, new_hp_factor2 = 1.0 }
+-- The template battle's request to the server (16499) carries its level, seeds, equipment and generals: kept in
+-- Battle16499.
+function BattlePvpProxy:SendMsg(protoId, data)
+    BattleSent[#BattleSent + 1] = protoId
+    if protoId == 16499 then Battle16499 = data end
+end
+-- The windows' top canvas, where the template debug view shows: an empty object made when first asked, its transform
+-- kept in TopCanvas.
+local topCanvas
+function WindowManager:GetTopCanvas()
+    if topCanvas == nil then topCanvas, TopCanvas = LogicUtils.CreateEmptyObject(nil) end
+    return topCanvas
+end
+-- When the template battle ends every window is closed and the main UI checks that one shows: none here.
+function WindowManager:CloseAllWindow() BattleWindow = nil end
+function WindowManager:CheckEmptyWindow() end

@@ -639,6 +639,86 @@ Battles[#Battles + 1] = function()
     end
 end
 
+-- template battle: the server's template battle, last of the battles (once its start has come, the battle ignores every
+-- later 16511). Played as the game's template debug view plays it: CSBattleEntrance:ChangeTemplateDebugViewActive()
+-- shows the view (BattleTemplateDebugView) and asks the template server (stubs/TemplateServer, which the host starts)
+-- for its templates; the player opens their list, picks the first, clicks the floor field and types floor 27 of the
+-- co-op dungeon (Keys, which the start types on the keyboard: a backspace, 27, return), which chooses level 107
+-- (lua/host.lua), and taps send: the battle gets that template from the server and sends the template battle's request
+-- (16499: level, seeds, equipment, generals). The server's part is played here: it answers with the co-op battle (16502,
+-- type 2) of that level and seeds, and the battle's start request (16503) with 16499 flag 1. 3 s later the template
+-- battle begins, simulated, and the template's layout places the player's two heroes; they kill the monsters, and the
+-- battle, over, ends as a template battle: closed, it leaves for the main UI's battlefield (the hero skill preview),
+-- which is left in turn.
+-- The view's nodes, under the windows' top canvas (TopCanvas, lua/host.lua).
+local templateStage, templateFrames, templatePlaced = "show", 0
+local function templateNode(path) return CustomUnityUtils.FindNodeGameObject(TopCanvas, "BattleTemplateDebugView/" .. path) end
+local function templateText(path)
+    local text = CustomUnityUtils.FindTextComponent(TopCanvas, "BattleTemplateDebugView/" .. path)
+    return text and text.text
+end
+Battles[#Battles + 1] = function()
+    local battle = CSBattleEntrance.Instance
+    templateFrames = templateFrames + 1
+    if templateStage == "show" then
+        battle:ChangeTemplateDebugViewActive()
+        templateStage = "list"
+    elseif templateStage == "list" then
+        -- The list has come when the view's template line asks for a template.
+        if (templateText("Main/template/template_name") or "") == "" then return false end
+        CustomUnityUtils.PointerClickHandler(templateNode("Main/btn_select"))
+        CustomUnityUtils.PointerClickHandler(templateNode("Main/scr_template/content/item_template(Clone)/btn_select"))
+        print("template: list shown, picked", templateText("Main/template/template_name"))
+        CustomUnityUtils.PointerClickHandler(templateNode("Main/layer/txt_input"))
+        Keys = "\b27\n"
+        templateStage = "typing"
+    elseif templateStage == "typing" then
+        Keys = nil
+        templateStage = "typed"
+    elseif templateStage == "typed" then
+        print("template: floor 27 typed, level", templateText("Main/select_level/select_level_id"))
+        CustomUnityUtils.PointerClickHandler(templateNode("Main/btn_send"))
+        templateStage = "requested"
+    elseif templateStage == "requested" then
+        if Battle16499 == nil then return false end
+        local sent = Battle16499
+        print("template: sent 16499", sent.level_id, sent.battle_seed, sent.misc_seed, "view shown",
+            CustomUnityUtils.FindGameObject("BattleTemplateDebugView") ~= nil)
+        battle:EnterBattle(message16502(2, sent.level_id, sent.battle_seed, sent.misc_seed, "Partner",
+            hero:format(3, 1001, 250) .. "," .. hero:format(4, 1002, 250)))
+        print("template: entered", battle:IsBattle(), battle:IsCooperate())
+        templateStage = "entered"
+    elseif templateStage == "entered" then
+        for i, protoId in ipairs(BattleSent) do
+            if protoId == 16503 then
+                table.remove(BattleSent, i)
+                battle:Recv16499({ flag = 1, msg = "" })
+                templateStage, templateFrames = "starting", 0
+            end
+        end
+    elseif templateStage == "starting" then
+        if not battle:IsTemplateBattle() then return false end
+        BattleEvents = {}
+        print("template: begun after", templateFrames, "frames", battle:IsTemplateBattle(), "logic frame", battle:GetBattleDefineInt("logicFrame"))
+        templateStage, templateFrames = "running", 0
+    elseif templateStage == "running" then
+        -- The template's heroes (entity ids 100000000 + base id * 1000 + 1) once both are placed.
+        if templatePlaced == nil and battle:GetEntityBattleEntityProxy(101001001) ~= nil and battle:GetEntityBattleEntityProxy(101002001) ~= nil then
+            templatePlaced = battle:GetBattleDefineInt("logicFrame")
+            print("template: heroes 1001, 1002 placed at logic frame", templatePlaced)
+        end
+        printProgress("template", battle, templateFrames)
+        if battle:IsTemplateBattle() then return false end
+        print("template: ended and closed", battle:IsTemplateBattle(), "left for the main UI's battlefield", battle:IsHeroSkillPreview(), battle:IsBattle())
+        templateStage = "closed"
+    elseif battle:IsMainuiBattleEnterComplete() then
+        -- The main UI's battlefield, once entered, is left as the preview above is.
+        battle:ForceOverBattle()
+        print("template: main UI's battlefield left", battle:IsHeroSkillPreview(), battle:IsBattle())
+        return true
+    end
+end
+
 local finished = {}
 function Update(deltaTime, unscaledDeltaTime)
     if Done then return end

@@ -1,9 +1,12 @@
 // The host's part: what Unity does for the first scene. It makes the scene objects the game looks up (the
 // canvas container with its base canvas, the main camera with its CameraStoreInfo, the UI camera), puts the
 // first-scene behaviour on the GameObject "GameStart" and runs frames of 1/30 s, each after the player's finger is put
-// where the entry script says, until the entry script sets its global Done, the game quits, or MaxFrames have run.
+// where the entry script says and what it says is typed on the keyboard, until the entry script sets its global Done,
+// the game quits, or MaxFrames have run. Meanwhile the battle's template server stands in on this machine
+// (stubs/TemplateServer).
 // Exit code 0 on a clean end; 1 when an exception (a Lua error among them) left a frame or the script never finished.
 using System;
+using System.IO;
 using Game.Asset;
 using Game.Logic;
 using LuaInterface;
@@ -14,7 +17,7 @@ using UnityEngine.Rendering.Universal;
 
 public static class Program
 {
-    const int MaxFrames = 3500;
+    const int MaxFrames = 4600;
 
     public static int Main(string[] args)
     {
@@ -26,6 +29,10 @@ public static class Program
         Application.logMessageReceived += onLog;
         try
         {
+            // The battle's template server at the port of its address in BattleTemplateCtrl, serving the templates of
+            // its data file; stopped when the run ends.
+            using var templateServer = new TemplateServer.TemplateServer(6777,
+                Path.Combine(AppContext.BaseDirectory, "TemplateServer", "templates.json"));
             var canvas = new GameObject("CanvasContainer", typeof(RectTransform), typeof(Canvas));
             ((RectTransform)canvas.transform).sizeDelta = new Vector2(Screen.width, Screen.height);
             new GameObject("BaseCanvas", typeof(RectTransform), typeof(Canvas)).transform.SetParent(canvas.transform, false);
@@ -51,6 +58,8 @@ public static class Program
             while (!failed && !ScriptDone() && !Application.isQuitRequested && frames < MaxFrames)
             {
                 MoveFinger();
+                // The player's keyboard: it types in the frame what main.lua's global Keys says (nothing when nil).
+                Input.SetKeys(GameContext.GetInstance().LuaState?["Keys"] as string);
                 PlayerLoop.Step(1 / 30f);
                 frames++;
             }

@@ -177,6 +177,18 @@ public class BattleDataTests
     }
 
     [Fact]
+    public void TemplateBattleFromTheTemplateServerRunsToItsEndAndCloses()
+    {
+        // The template battle main.lua plays last: the template picked in the debug view comes from the template server
+        // stand-in, the server's 16499 (flag 1) begins it, its layout places the two heroes, they kill the monsters, and
+        // the battle ends as a template battle: closed, it leaves for the main UI's battlefield.
+        string printed = StartTests.EnsureStarted();
+        Assert.Contains("template: sent 16499\t107\t20240611\t20240612\tview shown\tfalse", printed);
+        Assert.Contains("template: heroes 1001, 1002 placed at logic frame\t6", printed);
+        Assert.Contains("template: ended and closed\tfalse\tleft for the main UI's battlefield\ttrue\ttrue", printed);
+    }
+
+    [Fact]
     public void SkillPreviewPlacesTheTroopAndClearsItsMonsters()
     {
         string printed = StartTests.EnsureStarted();
