@@ -117,14 +117,14 @@ local function message16502(battleType, levelId, battleSeed, miscSeed, secondNam
 end
 -- Single-player level 101 against the monsters' side.
 local battle16502 = message16502(101, 101, 20240601, 20240602, "Monsters", "")
--- The server answers the battle's start request (16503) with its start (16511), or, replaying a report, the battle is
--- begun with the report's ops.
-local function answerStart(battle, replayOps)
+-- The server answers the battle's start request (16503) with its start (16511), or with the answer given (a function);
+-- true once answered.
+local function answerStart(battle, answer)
     for i, protoId in ipairs(BattleSent) do
         if protoId == 16503 then
             table.remove(BattleSent, i)
-            if replayOps then battle:BeginReplayBattle(replayOps) else battle:Recv16511({ uuid = "", flag = 1 }) end
-            break
+            if answer then answer() else battle:Recv16511({ uuid = "", flag = 1 }) end
+            return true
         end
     end
 end
@@ -608,7 +608,8 @@ Battles[#Battles + 1] = function()
         replayStage = "started"
         return false
     end
-    answerStart(battle, replayRun == "replay" and replayOps)
+    -- Replayed, the battle is begun with the report's ops.
+    answerStart(battle, replayRun == "replay" and function() battle:BeginReplayBattle(replayOps) end)
     if replayStage == "started" then
         if battle:GetPlaceHeroCount(1) < 2 then return false end
         if replayRun == "battle" then
@@ -689,12 +690,8 @@ Battles[#Battles + 1] = function()
         print("template: entered", battle:IsBattle(), battle:IsCooperate())
         templateStage = "entered"
     elseif templateStage == "entered" then
-        for i, protoId in ipairs(BattleSent) do
-            if protoId == 16503 then
-                table.remove(BattleSent, i)
-                battle:Recv16499({ flag = 1, msg = "" })
-                templateStage, templateFrames = "starting", 0
-            end
+        if answerStart(battle, function() battle:Recv16499({ flag = 1, msg = "" }) end) then
+            templateStage, templateFrames = "starting", 0
         end
     elseif templateStage == "starting" then
         if not battle:IsTemplateBattle() then return false end
