@@ -149,6 +149,13 @@ local function settle(label, battle, battleType, opponent)
         battleType and '"battle_type":' .. battleType .. ',' or "", sent.gate, sent.levelId, sent.time))
     print(label .. ": settled", battle:IsBattleOver(), "result", battle:GetBattleResult())
 end
+-- The settled battle opens its result window, which the player closes, leaving the battle.
+local function leaveResult(label, battle)
+    print(label .. ": result window", BattleWindow, battle:GetBattleResultData())
+    battle:CloseBattleResultWindow(BattleWindow)
+    battle:OverBattle(false)
+    print(label .. ": left", battle:IsBattle())
+end
 -- The example battles run one after another, in the order they are added to Battles: each is a step function,
 -- called every frame from the time its predecessor has returned true until it returns true itself.
 Battles = {}
@@ -196,11 +203,7 @@ Battles[#Battles + 1] = function()
             settle("battle", battle)
             battleStage = "settled"
         elseif BattleWindow ~= nil then
-            -- The settled battle opens its result window, which the player closes, leaving the battle.
-            print("battle: result window", BattleWindow, battle:GetBattleResultData())
-            battle:CloseBattleResultWindow(BattleWindow)
-            battle:OverBattle(false)
-            print("battle: left", battle:IsBattle())
+            leaveResult("battle", battle)
             return true
         end
     end
@@ -325,10 +328,7 @@ Battles[#Battles + 1] = function()
         settle("lost battle", battle)
         lostStage = "settled"
     elseif BattleWindow ~= nil then
-        print("lost battle: result window", BattleWindow, battle:GetBattleResultData())
-        battle:CloseBattleResultWindow(BattleWindow)
-        battle:OverBattle(false)
-        print("lost battle: left", battle:IsBattle())
+        leaveResult("lost battle", battle)
         return true
     end
 end
