@@ -654,11 +654,11 @@ mainuiConst[3] = { val = { 250 } }
 mainuiConst[4] = { val = { 10 } }
 mainuiConst[8] = { val = { { { 2001, 10000 } } } }
 mainuiConst[9] = { val = { 0 } }
--- The level's troop AI ("上阵英雄", place a hero): hero 1002 on grid 57 at 0 ms, the troop's next hero ("随机") on a
--- free highland grid ("随机") at 1000 ms.
+-- The level's troop AI ("上阵英雄", place a hero): hero 1002 on grid 57 at 0 ms, the troop's next hero ("随机") on
+-- grid 65 at 1000 ms (a "随机" grid is drawn with Unity's unseeded Random: another each run).
 configTables.mainui_data.data_level = { [600001] = { level_id = 600001, name = "Main UI", troop_ai = {
     { ["参数"] = { ["英雄ID"] = "1002", ["格子"] = "57" }, ["时间"] = { 0 }, ["操作"] = "上阵英雄" },
-    { ["参数"] = { ["英雄ID"] = "随机", ["格子"] = "随机" }, ["时间"] = { 1000 }, ["操作"] = "上阵英雄" } } } }
+    { ["参数"] = { ["英雄ID"] = "随机", ["格子"] = "65" }, ["时间"] = { 1000 }, ["操作"] = "上阵英雄" } } } }
 -- The transition monsters (BattleMainMiniPanel): two monsters 2001, left and right of the fly node's centre (UI units).
 configTables.mainui_data.data_transition_monster = {
     [1] = { id = 1, base_id = 2001, pos_x = -100, pos_y = 0 },
