@@ -553,6 +553,7 @@ end
 Battles[#Battles + 1] = function()
     local battle = CSBattleEntrance.Instance
     if arenaStage == "enter" then
+        BattleEvents = {}
         battle:EnterBattle(arena16502)
         print("arena: entered level 105", battle:IsBattle(), "groups (me, robot)", battle:GetMeGroupIndex(), battle:GetPkGroupIndex())
         arenaStage = "running"
