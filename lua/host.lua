@@ -545,11 +545,11 @@ end
 -- on level 104. The battle takes its mode from the level's level_type, not from the 16502's type: level 104 is PvP
 -- (level_type 1, plain sub type 0), the mode whose two sides BattlePvpProxy plays and whose frames the battle simulates
 -- itself; its scene editor file is level 101's (editor_id 101: each PvP side's board is
--- the single battle's), its gate id the level id, one round of 60 s. Events 2 and 3 place the player's heroes, none the
--- opponent's; its one gate sends a monster 2701 down line 1 on each side: the player's heroes kill theirs, the
--- opponent's walks on to its rampart and strikes its role, whose side loses its life: the player wins.
+-- the single battle's), its gate id the level id, one round of 60 s, life 15. Events 2 and 3 place the player's heroes,
+-- none the opponent's; its one gate sends a monster 2701 down line 1 on each side: the player's heroes kill theirs, the
+-- opponent's walks on to its rampart and strikes its role for 10 until its side's life is gone: the player wins.
 configTables.level_data.data_level_data[104] = level(104, "Example PvP", 1, 0, { 2, 3 })
-configTables.level_data.data_level_data[104].editor_id = 101
+configTables.level_data.data_level_data[104].editor_id, configTables.level_data.data_level_data[104].life = 101, 15
 configTables.level_data.data_counters[104] = { 60, 1, 1 }
 local pvpGate = gate(1, 1)
 pvpGate[19] = 2701
@@ -750,7 +750,7 @@ robotAi.data_bd_floor_factor[1] = { floor = 0, factor = 0.0 }
 ArenaProxy = {}
 function ArenaProxy:GetArenaData() return { arenaData = 0 } end
 
--- template battle: the rows and Lua side of the server's template battle main.lua plays last. Level 107: co-op as level
+-- template battle: the rows and Lua side of the server's template battle main.lua plays. Level 107: co-op as level
 -- 102, on its board (scene_102.json), floor 27 of the co-op dungeon (the template debug view picks a co-op level by its
 -- floor); its one gate sends a monster 2001 down the middle line 5. The template server's template places the
 -- player's heroes.

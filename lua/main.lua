@@ -306,7 +306,16 @@ end
 -- for the two heroes; they walk down to the scene's rampart and bite it, so the level's life (30), which the battle's
 -- life label shows, falls until none is left: the battle is lost (result -1), sent, settled and left.
 local lost16502 = message16502(101, 103, 20240607, 20240608, "Monsters", "")
-local lostStage, lostLife = "enter"
+local lostStage = "enter"
+-- A side's life as the battle's life label (a path under its root node) shows it, each time it changes.
+local shownLife = {}
+local function printLife(label, battle, lifeLabel)
+    local life = CustomUnityUtils.FindTextComponent(battle:GetBattleDefineTransform("rootNodeTransform"), lifeLabel).text
+    if life ~= shownLife[label] then
+        print(label .. ": life", life, "at logic frame", battle:GetBattleDefineInt("logicFrame"))
+        shownLife[label] = life
+    end
+end
 Battles[#Battles + 1] = function()
     local battle = CSBattleEntrance.Instance
     if lostStage == "enter" then
@@ -317,13 +326,7 @@ Battles[#Battles + 1] = function()
     end
     answerStart(battle)
     if lostStage == "running" then
-        -- The rampart's life as the battle's life label shows it, each time it changes.
-        local life = CustomUnityUtils.FindTextComponent(battle:GetBattleDefineTransform("rootNodeTransform"),
-            "battle_canvas/LifeNode/sli_life/lbl_life").text
-        if life ~= lostLife then
-            print("lost battle: life", life, "at logic frame", battle:GetBattleDefineInt("logicFrame"))
-            lostLife = life
-        end
+        printLife("lost battle", battle, "battle_canvas/LifeNode/sli_life/lbl_life")
         if not battle:IsBattleOver() then return false end
         settle("lost battle", battle)
         lostStage = "settled"
@@ -338,9 +341,9 @@ end
 -- the player and the opponent, two heroes each, and the server's open day (extra_args key 0) 1. The battle simulates
 -- its own frames (BattleDefine.isSimulateBattle), so the server's 16508 every frame, and at frame 30 a place_role op
 -- for the opponent with its 16507 (op acknowledged) and 16515 (fast forward), change nothing. The player's heroes kill
--- the player's monster, the opponent's reaches its rampart and strikes its role: over, the battle sends 16509, the
--- server settles it (16510) as a spar (level_result.battle_type 3) of both fighters, and the battle is left without a
--- result window.
+-- the player's monster, the opponent's reaches its rampart and strikes its role, each strike taking 10 of its side's
+-- life (15, which the opponent's life label shows) until none is left: over, the battle sends 16509, the server settles
+-- it (16510) as a spar (level_result.battle_type 3) of both fighters, and the battle is left without a result window.
 local pvp16502 = message16502(3, 104, 20240605, 20240606, "Opponent", hero:format(3, 1001, 250) .. "," .. hero:format(4, 1002, 250),
     '{"key":0,"val":1}')
 local pvpStage, pvpFrame, pvpPlaced = "enter", 0
@@ -370,6 +373,7 @@ Battles[#Battles + 1] = function()
         elseif pvpFrame == 40 then
             print("pvp: server's 16508, 16507, 16515 played, opponent's heroes placed", pvpPlaced, battle:GetPlaceHeroCount(2))
         end
+        printLife("pvp", battle, "battle_canvas/EnemyLifeNode/sli_life/lbl_hp")
         printProgress("pvp", battle, pvpFrame)
         if not battle:IsBattleOver() then return false end
         settle("pvp", battle, 3, "Opponent")
@@ -579,70 +583,8 @@ Battles[#Battles + 1] = function()
     end
 end
 
--- report replay: the example battle (level 101) played again with one op of the player's, a summon (the tap on the
--- draw button, op place_role_integrate), then replayed from that op: entered with the same 16502, its start (16503)
--- answered not with 16511 but with CSBattleEntrance:BeginReplayBattle(ops), the recorded ops by logic frame as the
--- server's report holds them (each op a table of its layout's fields). The summon's op is read as the battle ran it:
--- its logic frame and hero (the guide's BattlePlaceHero of the player's side), the grid it took (the grids of the hero
--- and its twin, CheckSmartGrid, less the twin's: level 101 places 1001 on 57 and 1002 on 65), drawn (drawSource 1)
--- at step 1. Each run is settled and left; then the two are printed side by side (result, logic frame, damage, heroes
--- placed, the 16509 sent), and the replay flag BeginReplayBattle set is cleared, as nothing in the battle clears it.
-local replayStage, replayRun, replayOps, replayEnded = "enter", "battle", {}, {}
-local twinGrids = { [1001] = 57, [1002] = 65 }
-local guideEvent3 = PlayerGuideShadowUtils.TriggerEvent3
-PlayerGuideShadowUtils.TriggerEvent3 = function(event, groupIndex, heroId, entityId)
-    local battle = CSBattleEntrance.Instance
-    if replayStage == "summoned" and replayRun == "battle" and event == "BattlePlaceHero" and groupIndex == 1 then
-        local baseId = battle:GetRoleAttrBaseId(heroId)
-        local _, low, high = battle:CheckSmartGrid(baseId, 1)
-        local frame = battle:GetBattleDefineInt("logicFrame")
-        replayOps[frame] = { { frameAction = 37, grid = low == twinGrids[baseId] and high or low, heroId = heroId, groupIndex = 1,
-            isPlaceBattleing = true, drawSource = 1, heroItemIndex = 0, step = 1, isSuitableHeroStar = false } }
-        print("replay: summon op at logic frame", frame, "hero", heroId, "grid", replayOps[frame][1].grid)
-    end
-    guideEvent3(event, groupIndex, heroId, entityId)
-end
-Battles[#Battles + 1] = function()
-    local battle = CSBattleEntrance.Instance
-    if replayStage == "enter" then
-        battle:EnterBattle(battle16502)
-        replayStage = "started"
-        return false
-    end
-    -- Replayed, the battle is begun with the report's ops.
-    answerStart(battle, replayRun == "replay" and function() battle:BeginReplayBattle(replayOps) end)
-    if replayStage == "started" then
-        if battle:GetPlaceHeroCount(1) < 2 then return false end
-        if replayRun == "battle" then
-            CustomUnityUtils.PointerClickHandler(CustomUnityUtils.FindNodeGameObject(battle:GetUINode("BattleMainPanel",
-                "battle_run_node/op_node"), "btn_place_hero"))
-        end
-        replayStage = "summoned"
-    elseif replayStage == "summoned" then
-        if not battle:IsBattleOver() then return false end
-        local sent = Battle16509
-        replayEnded[replayRun] = string.format("result %d logic frame %d damage %s placed %d 16509 %d %d %d %d %d %d",
-            battle:GetBattleResult(), battle:GetBattleDefineInt("logicFrame"), tostring(battle:GetTotalDmg()), battle:GetPlaceHeroCount(1),
-            sent.result, sent.levelId, sent.gate, sent.time, sent.kill_num, sent.hp_rate)
-        settle("replay (" .. replayRun .. ")", battle)
-        replayStage = "settled"
-    elseif BattleWindow ~= nil then
-        battle:CloseBattleResultWindow(BattleWindow)
-        battle:OverBattle(false)
-    elseif not battle:IsBattle() then
-        if replayRun == "replay" then
-            print("replay: the battle", replayEnded.battle)
-            print("replay: its replay", replayEnded.replay)
-            print("replay: the same", replayEnded.battle == replayEnded.replay)
-            battle:SetBattleDefineBool("isReplayBattle", false)
-            return true
-        end
-        replayStage, replayRun = "enter", "replay"
-    end
-end
-
--- template battle: the server's template battle, last of the battles (once its start has come, the battle ignores every
--- later 16511). Played as the game's template debug view plays it: CSBattleEntrance:ChangeTemplateDebugViewActive()
+-- template battle: the server's template battle, entered once the arena battle is left. Played as the game's template
+-- debug view plays it: CSBattleEntrance:ChangeTemplateDebugViewActive()
 -- shows the view (BattleTemplateDebugView) and asks the template server (stubs/TemplateServer, which the host starts)
 -- for its templates; the player opens their list, picks the first, clicks the floor field and types floor 27 of the
 -- co-op dungeon (Keys, which the start types on the keyboard: a backspace, 27, return), which chooses level 107
@@ -714,6 +656,69 @@ Battles[#Battles + 1] = function()
         battle:ForceOverBattle()
         print("template: main UI's battlefield left", battle:IsHeroSkillPreview(), battle:IsBattle())
         return true
+    end
+end
+
+-- report replay, entered once the template battle is left, its start answered with 16511: the example battle (level
+-- 101) played again with one op of the player's, a summon (the tap on the draw button, op place_role_integrate), then
+-- replayed from that op: entered with the same 16502, its start (16503)
+-- answered not with 16511 but with CSBattleEntrance:BeginReplayBattle(ops), the recorded ops by logic frame as the
+-- server's report holds them (each op a table of its layout's fields). The summon's op is read as the battle ran it:
+-- its logic frame and hero (the guide's BattlePlaceHero of the player's side), the grid it took (the grids of the hero
+-- and its twin, CheckSmartGrid, less the twin's: level 101 places 1001 on 57 and 1002 on 65), drawn (drawSource 1)
+-- at step 1. Each run is settled and left; then the two are printed side by side (result, logic frame, damage, heroes
+-- placed, the 16509 sent), and the replay flag BeginReplayBattle set is cleared, as nothing in the battle clears it.
+local replayStage, replayRun, replayOps, replayEnded = "enter", "battle", {}, {}
+local twinGrids = { [1001] = 57, [1002] = 65 }
+local guideEvent3 = PlayerGuideShadowUtils.TriggerEvent3
+PlayerGuideShadowUtils.TriggerEvent3 = function(event, groupIndex, heroId, entityId)
+    local battle = CSBattleEntrance.Instance
+    if replayStage == "summoned" and replayRun == "battle" and event == "BattlePlaceHero" and groupIndex == 1 then
+        local baseId = battle:GetRoleAttrBaseId(heroId)
+        local _, low, high = battle:CheckSmartGrid(baseId, 1)
+        local frame = battle:GetBattleDefineInt("logicFrame")
+        replayOps[frame] = { { frameAction = 37, grid = low == twinGrids[baseId] and high or low, heroId = heroId, groupIndex = 1,
+            isPlaceBattleing = true, drawSource = 1, heroItemIndex = 0, step = 1, isSuitableHeroStar = false } }
+        print("replay: summon op at logic frame", frame, "hero", heroId, "grid", replayOps[frame][1].grid)
+    end
+    guideEvent3(event, groupIndex, heroId, entityId)
+end
+Battles[#Battles + 1] = function()
+    local battle = CSBattleEntrance.Instance
+    if replayStage == "enter" then
+        battle:EnterBattle(battle16502)
+        replayStage = "started"
+        return false
+    end
+    -- Replayed, the battle is begun with the report's ops.
+    answerStart(battle, replayRun == "replay" and function() battle:BeginReplayBattle(replayOps) end)
+    if replayStage == "started" then
+        if battle:GetPlaceHeroCount(1) < 2 then return false end
+        if replayRun == "battle" then
+            CustomUnityUtils.PointerClickHandler(CustomUnityUtils.FindNodeGameObject(battle:GetUINode("BattleMainPanel",
+                "battle_run_node/op_node"), "btn_place_hero"))
+        end
+        replayStage = "summoned"
+    elseif replayStage == "summoned" then
+        if not battle:IsBattleOver() then return false end
+        local sent = Battle16509
+        replayEnded[replayRun] = string.format("result %d logic frame %d damage %s placed %d 16509 %d %d %d %d %d %d",
+            battle:GetBattleResult(), battle:GetBattleDefineInt("logicFrame"), tostring(battle:GetTotalDmg()), battle:GetPlaceHeroCount(1),
+            sent.result, sent.levelId, sent.gate, sent.time, sent.kill_num, sent.hp_rate)
+        settle("replay (" .. replayRun .. ")", battle)
+        replayStage = "settled"
+    elseif BattleWindow ~= nil then
+        battle:CloseBattleResultWindow(BattleWindow)
+        battle:OverBattle(false)
+    elseif not battle:IsBattle() then
+        if replayRun == "replay" then
+            print("replay: the battle", replayEnded.battle)
+            print("replay: its replay", replayEnded.replay)
+            print("replay: the same", replayEnded.battle == replayEnded.replay)
+            battle:SetBattleDefineBool("isReplayBattle", false)
+            return true
+        end
+        replayStage, replayRun = "enter", "replay"
     end
 end
 

@@ -167,11 +167,15 @@ public class BattleDataTests
     public void PvpBattleRunsOnTheSingleBoardRoutesToItsResult()
     {
         // The PvP battle main.lua enters after the co-op one: its monsters walk the routes BattleDefine.routeConfig
-        // gives PvP; the opponent's reaches its rampart, the player wins, and the spar is sent, settled and left.
+        // gives PvP; the opponent's reaches its rampart and strikes its side's life of 15 away, 10 a strike, the player
+        // wins, and the spar is sent, settled and left.
         string printed = StartTests.EnsureStarted();
         Assert.Contains("pvp: entered level 104 (type 3)\ttrue\tgroups (me, pk)\t1\t2\tisSimulateBattle\ttrue", printed);
+        Assert.Contains("pvp: life\t15\tat logic frame\t0", printed);
+        Assert.Contains("pvp: life\t5\tat logic frame\t202", printed);
+        Assert.Contains("pvp: life\t0\tat logic frame\t218", printed);
         Assert.Contains("pvp: over\ttrue\tresult\t1", printed);
-        Assert.Contains("pvp: sent 16509\t1\t104\t1\t13332\t1\t100", printed);
+        Assert.Contains("pvp: sent 16509\t1\t104\t1\t14388\t1\t100", printed);
         Assert.Contains("pvp: settled\ttrue\tresult\t1", printed);
         Assert.Contains("pvp: left after\t161\tframes\tfalse", printed);
     }
@@ -179,9 +183,9 @@ public class BattleDataTests
     [Fact]
     public void TemplateBattleFromTheTemplateServerRunsToItsEndAndCloses()
     {
-        // The template battle main.lua plays last: the template picked in the debug view comes from the template server
-        // stand-in, the server's 16499 (flag 1) begins it, its layout places the two heroes, they kill the monsters, and
-        // the battle ends as a template battle: closed, it leaves for the main UI's battlefield.
+        // The template battle main.lua plays before the replay: the template picked in the debug view comes from the
+        // template server stand-in, the server's 16499 (flag 1) begins it, its layout places the two heroes, they kill the
+        // monsters, and the battle ends as a template battle: closed, it leaves for the main UI's battlefield.
         string printed = StartTests.EnsureStarted();
         Assert.Contains("template: sent 16499\t107\t20240611\t20240612\tview shown\tfalse", printed);
         Assert.Contains("template: heroes 1001, 1002 placed at logic frame\t6", printed);

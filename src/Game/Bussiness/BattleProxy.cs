@@ -1452,8 +1452,8 @@ namespace Game.Bussiness
                 attrDict[k.Value] = 0;
             }
 
-            // Max HP is set to 1 without the multiplier, and HP copies it.
-            attrDict[BattleDefine.Attr.max_hp] = 1;
+            // Max HP is 1, masked like the other attributes, and HP copies it.
+            attrDict[BattleDefine.Attr.max_hp] = 1 * encryptMultNum;
             attrDict[BattleDefine.Attr.hp] = attrDict[BattleDefine.Attr.max_hp];
 
             //BOSS伤害、物理伤害增加，由避难所 / 灵石提供

@@ -4288,6 +4288,7 @@ namespace Game.Bussiness
                 // cancelled first, so only one start happens.
                 templateBattleEnterTimer = TimerManager.Instance.AddTimer(1, 3f, (obj) =>
                  {
+                     templateBattleEnterTimer = null;
                      frame = 1;
                      BattleDefine.isSimulateBattle = true;
                      this.battleTemplateCtrl.BeginUpdateTemplate();
