@@ -464,9 +464,9 @@ end
 
 -- player's operations: a battle of its own (level 106, lua/host.lua), the player's side of hero 1001 alone (every draw
 -- and merge makes it), placed on grids 57 and 65 at star 1 and on 73 at star 2, one slow monster. The player's taps as
--- the game gets them: the summon button clicked (CSBattleEntrance:GetUINode), and the finger on the board (Finger, which
--- the start reads before each frame: a screen point and the object pressed, nil when lifted) pressed on the board's
--- collider at a grid's screen point, dragged (TouchManager) and lifted. Pairs of heroes alike are found with
+-- the game gets them: the finger (Finger, which the start reads before each frame: a screen point and the object
+-- pressed, nil when lifted) tapping the summon button (CSBattleEntrance:GetUINode), and on the board pressed on the
+-- board's collider at a grid's screen point, dragged (TouchManager) and lifted. Pairs of heroes alike are found with
 -- CSBattleEntrance:CheckSmartGrid (base id, star).
 local ops16502 = message16502(101, 106, 20240609, 20240610, "Monsters", "", nil, hero:format(1, 1001, 250))
 local opsStage, opsFrames, opsSp, opsPlaced = "enter", 0
@@ -495,10 +495,8 @@ Battles[#Battles + 1] = function()
         if battle:GetPlaceHeroCount(1) < 3 then return false end
         opsStage, opsFrames, opsSp, opsPlaced = "summon", 0, battle:GetExistSp(), battle:GetPlaceHeroCount(1)
     elseif opsStage == "summon" then
-        if opsFrames == 1 then
-            local opNode = battle:GetUINode("BattleMainPanel", "battle_run_node/op_node")
-            CustomUnityUtils.PointerClickHandler(CustomUnityUtils.FindNodeGameObject(opNode, "btn_place_hero"))
-        end
+        -- The finger on the summon button (its screen point here) for a frame, lifted.
+        swipe(battle, { x = 1099, y = 549, press = battle:GetUINode("BattleMainPanel", "battle_run_node/op_node/btn_place_hero") })
         if opsFrames < 10 then return false end
         print("ops: summon tapped: sp", opsSp, "->", battle:GetExistSp(), "heroes placed", opsPlaced, "->", battle:GetPlaceHeroCount(1))
         opsStage, opsFrames = "merge", 0

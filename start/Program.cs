@@ -80,9 +80,10 @@ public static class Program
 
     // The player's finger, as main.lua sets its global Finger: a screen point (x, y) and the object (a component of it)
     // the press lands on (press); nil when lifted. Before each frame the mouse is put there and, as the event system
-    // does, the object gets pointer down when the finger lands and pointer up when it lifts.
+    // does, the object gets pointer down when the finger lands and pointer up when it lifts, then the click if it lifts
+    // over that object (the press of its last frame down).
     static bool s_Held;
-    static GameObject s_Pressed;
+    static GameObject s_Pressed, s_Over;
 
     static void MoveFinger()
     {
@@ -90,14 +91,19 @@ public static class Program
         var at = finger == null ? Input.mousePosition : new Vector3(Convert.ToSingle(finger["x"]), Convert.ToSingle(finger["y"]), 0f);
         Input.SetMouse(at, finger != null);
         var pointer = new PointerEventData(EventSystem.current) { position = at };
+        var over = (finger?["press"] as Component)?.gameObject;
         if (finger != null && !s_Held)
         {
-            s_Pressed = (finger["press"] as Component)?.gameObject;
+            s_Pressed = over;
             if (s_Pressed != null) ExecuteEvents.Execute(s_Pressed, pointer, ExecuteEvents.pointerDownHandler);
         }
         else if (finger == null && s_Held && s_Pressed != null)
+        {
             ExecuteEvents.Execute(s_Pressed, pointer, ExecuteEvents.pointerUpHandler);
+            if (s_Over == s_Pressed) ExecuteEvents.Execute(s_Pressed, pointer, ExecuteEvents.pointerClickHandler);
+        }
         s_Held = finger != null;
+        s_Over = over;
     }
 
     static bool ScriptDone()

@@ -159,8 +159,8 @@ public class BattleViewsTests
         Assert.Equal(90f, size.sizeDelta.y);
     }
 
-    // The player's operations in their own battle (main.lua, level 106), as a tap and a finger on the board give them:
-    // the summon button places a hero and charges its draw; a hero dragged onto its twin merges the two to star 2.
+    // The player's operations in their own battle (main.lua, level 106), as the player's finger gives them: the summon
+    // button tapped places a hero and charges its draw; a hero dragged onto its twin merges the two to star 2.
     [Fact]
     public void ASummonTapPlacesAHeroAndADragOntoItsTwinMergesThem()
     {
