@@ -548,8 +548,9 @@ end
 -- the single battle's), its gate id the level id, one round of 60 s, life 15. Events 2 and 3 place the player's heroes,
 -- none the opponent's; its one gate sends a monster 2701 down line 1 on each side: the player's heroes kill theirs, the
 -- opponent's walks on to its rampart and strikes its role for 10 until its side's life is gone: the player wins.
-configTables.level_data.data_level_data[104] = level(104, "Example PvP", 1, 0, { 2, 3 })
-configTables.level_data.data_level_data[104].editor_id, configTables.level_data.data_level_data[104].life = 101, 15
+local pvp = level(104, "Example PvP", 1, 0, { 2, 3 })
+pvp.editor_id, pvp.life = 101, 15
+configTables.level_data.data_level_data[104] = pvp
 configTables.level_data.data_counters[104] = { 60, 1, 1 }
 local pvpGate = gate(1, 1)
 pvpGate[19] = 2701
