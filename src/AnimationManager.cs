@@ -86,15 +86,15 @@ public class AnimationManager
         }
         else
         {
-            // If the model's meshes are not cached yet, the animation is returned unloaded and is
-            // not registered here. LoadAssetFramesCallBack only completes animations found in
-            // dicAnimation, so the caller must keep or re-create it.
+            // If the model's meshes are not cached yet, the animation is registered and returned
+            // unloaded. LoadAssetFramesCallBack only completes animations found in dicAnimation.
             animation = new VerticesAnimation(meshFilter, modelId);
 
             //检查网格资源的合法性，如果没有缓存的网格数据，就放弃该数据的加载
             if (LoadMeshes(modelId, animNames[0]) == null)
             {
                 animation.isLoaded = false;
+                dicAnimation.Add(instanceId, animation);
                 return animation;
             }
 
