@@ -108,7 +108,7 @@ public static class CustomUnityUtils
     public static bool IsTransform(System.Object obj)
     {
         Type objType = obj.GetType();
-        return (objType == Il2cppType.TypeOfTransform || objType == Il2cppType.TypeOfTransform);
+        return (objType == Il2cppType.TypeOfTransform || objType == typeof(RectTransform));
     }
 
     /// <summary>
