@@ -237,6 +237,10 @@ namespace ElteVex.FlyText
             {
                 ttlSettingCount = NextPowerOfTwo(settings.Count);
                 // Unlike Init, this uses RGBAHalf, so curve values outside 0..1 are kept.
+                if (texture2DTemp != null)
+                {
+                    UnityEngine.Object.Destroy(texture2DTemp);
+                }
                 texture2DTemp = new Texture2D(128, ttlSettingCount, TextureFormat.RGBAHalf, false)
                 {
                     filterMode = FilterMode.Point
@@ -492,7 +496,10 @@ namespace ElteVex.FlyText
 
         public void Release()
         {
-            dataSet.Dispose();
+            if (dataSet.IsCreated)
+            {
+                dataSet.Dispose();
+            }
             if (mesh != null)
             {
                 UnityEngine.Object.Destroy(mesh);

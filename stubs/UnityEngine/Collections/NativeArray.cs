@@ -17,6 +17,8 @@ namespace Unity.Collections
 
         public void Dispose() { m_Items = null; }
 
+        public bool IsCreated { get { return m_Items != null; } }
+
         public int Length { get { return m_Items == null ? 0 : m_Items.Length; } }
 
         public T this[int index]
