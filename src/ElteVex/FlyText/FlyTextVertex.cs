@@ -103,8 +103,8 @@ namespace ElteVex.FlyText
             maxX += offsetX;
             offsetLu.Set(minX, maxY);
             offsetLd.Set(minX, minY);
-            offsetRu.Set(maxX, minY);
-            offsetRd.Set(maxX, maxY);
+            offsetRu.Set(maxX, maxY);
+            offsetRd.Set(maxX, minY);
         }
 
         public void InitChar(CharacterInfo charInfo, int offsetX, int uvIndex)
