@@ -181,7 +181,9 @@ public class EraserImageCS : MonoBehaviour, IPointerDownHandler, IPointerUpHandl
         if (temp == null)
         {
             Texture2D _sourceTex = (Texture2D)rawImage.texture;
-            temp = new Texture2D(_sourceTex.width, _sourceTex.height, TextureFormat.RGBA32, false);
+            int texWidth = _sourceTex != null ? _sourceTex.width : xpixel;
+            int texHeight = _sourceTex != null ? _sourceTex.height : ypixel;
+            temp = new Texture2D(texWidth, texHeight, TextureFormat.RGBA32, false);
         }
 
         colsLength = originCols.Length;
