@@ -157,10 +157,9 @@ namespace Game.Bussiness
                                     // 主方向到目标方向偏转值
                                     int targetLength = IntMath.Sqrt(targetOffsetX * targetOffsetX + targetOffsetZ * targetOffsetZ);
                                     // Gives the angle in degrees between the main direction and
-                                    // the target offset. The int division runs before the cast to
-                                    // double, so the cosine passed to Acos is truncated to -1, 0
-                                    // or 1.
-                                    targetAngle = RadiansToDegrees(System.Math.Acos((double)((targetOffsetX * dirX + targetOffsetZ * dirZ) / (dirLength * targetLength))));
+                                    // the target offset. The cosine is divided in double
+                                    // precision before it is passed to Acos.
+                                    targetAngle = RadiansToDegrees(System.Math.Acos((double)(targetOffsetX * dirX + targetOffsetZ * dirZ) / ((double)dirLength * targetLength)));
                                     
                                     int index = geoSkill.GetLoopDecoratorExcuteNum();
                                     int range1 = geoSkill.GetSkillTreeReleaseParamsInt("randomAngle");
