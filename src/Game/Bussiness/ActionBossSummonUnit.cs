@@ -135,8 +135,12 @@ namespace Game.Bussiness
                     targetGridList.Add(grid);
                 }
             }
-            // Picks a 1-based index from 1 to Count, then converts it to 0-based below. This
-            // assumes at least one candidate tile.
+            // Picks a 1-based index from 1 to Count, then converts it to 0-based below. No
+            // summon is made when there is no candidate tile.
+            if (targetGridList.Count == 0)
+            {
+                return;
+            }
             var randomIndex = BattleHelper.Random(1, targetGridList.Count);
             var grid2 = targetGridList[randomIndex - 1];
 
@@ -255,8 +259,7 @@ namespace Game.Bussiness
                 }
             }
             // The number of tiles found is both the number of summons and the divisor of the buff
-            // total. An empty list still summons once on the first tick, because the index check
-            // happens after creation.
+            // total. An empty list summons nothing and ends the node on the first tick.
             maxFixedFormationdIndex = fixedFormationCanSummonGridList.Count;
         }
 
@@ -267,6 +270,10 @@ namespace Game.Bussiness
             var groupIndex = baseEntity.entityData.groupIndex;
             // The index is incremented first and read as index minus 1, so after the last tile
             // fixedFormationdIndex equals maxFixedFormationdIndex.
+            if (fixedFormationCanSummonGridList.Count == 0)
+            {
+                return;
+            }
             fixedFormationdIndex += 1;
             var grid2 = fixedFormationCanSummonGridList[fixedFormationdIndex-1];
 
