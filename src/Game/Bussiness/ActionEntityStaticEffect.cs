@@ -224,6 +224,7 @@ namespace Game.Bussiness
             int createNum = 1;
             List<Transform> spineTransformList = null;
             bool isHero = entity.IsHero();
+            IEntityAble hostEntity = entity;
             VInt3 beginPos = skill.GetBeginPos();
             // Needs a begin position: a new empty attack entity is spawned there, removed after
             // lastingTime, and becomes the host of the effects.
@@ -270,7 +271,7 @@ namespace Game.Bussiness
                 {
                     // Heroes get one effect per spine transform; NPCs get a single transform and
                     // keep createNum unchanged.
-                    spineTransformList = ((BattleHeroEntity)entity).GetSpineTransformList();
+                    spineTransformList = ((BattleHeroEntity)hostEntity).GetSpineTransformList();
                     if (spineTransformList != null)
                     {
                         createNum = spineTransformList.Count;
@@ -278,7 +279,7 @@ namespace Game.Bussiness
                 }
                 else
                 {
-                    Transform transform = ((BattleNpcEntity)entity).GetSpineTransform();
+                    Transform transform = ((BattleNpcEntity)hostEntity).GetSpineTransform();
                     if (transform)
                         spineTransformList = new List<Transform> { transform };
                 }
@@ -427,7 +428,7 @@ namespace Game.Bussiness
                 {
                     if (GetBool("isHeroStepOffset"))
                     {
-                        var baseOffsetPos = BattleHeroEntity.dicStepEffectPosData[((BattleHeroEntity)entity).entityData.step];
+                        var baseOffsetPos = BattleHeroEntity.dicStepEffectPosData[((BattleHeroEntity)hostEntity).entityData.step];
                         posX = baseOffsetPos.x;
                         posY = baseOffsetPos.y;
                         posZ = baseOffsetPos.z;
@@ -785,6 +786,7 @@ namespace Game.Bussiness
                     item.DeleteMe();
                 }
             }
+            entityEffects.Clear();
         }
     }
 }
