@@ -63,8 +63,8 @@ namespace Game.Bussiness
             List<int> targets = this.GetCacheData<List<int>>("targets");
             if (targets == null || targets.Count == 0)
             {
-                // An empty list returns without setting isAttackCompleted, so a waiting node stays
-                // running.
+                // An empty list spawns nothing, so the node completes itself before returning.
+                isAttackCompleted = true;
                 return;
             }
 
