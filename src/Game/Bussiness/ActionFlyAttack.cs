@@ -121,10 +121,14 @@ namespace Game.Bussiness
                             var targetPos = VInt3.Pop(pos.x, pos.y, pos.z);
                             targetPosList.Add(targetPos);
                         }
+                        else
+                        {
+                            targetPosList.Add(null);
+                        }
                     }
 
-                    // Cached only when at least one target exists. Attack reads this list by the
-                    // same index as the targets list.
+                    // Cached only when the list has at least one entry. Attack reads this list by
+                    // the same index as the targets list.
                     if (targetPosList.Count > 0)
                     {
                         AddCacheData("targetPosList", targetPosList);
@@ -132,6 +136,7 @@ namespace Game.Bussiness
                 }
             }
 
+            targetPos = null;
             // The first entry is taken and removed from the returned list.
             var aryTargetPos = GetInput().skill.GetSkillParamsListInt3("aryTargetPos");
             if (aryTargetPos != null && aryTargetPos.Count > 0)
@@ -170,9 +175,9 @@ namespace Game.Bussiness
             // 等待发射的攻击实体执行完成 攻击实体都执行完目标模式为(锁定目标)的飞行攻击行为才结束
             if (isWaitAtkEntityFinish)
             {
-                // An empty list counts as unfinished, so waiting only ends after at least one
-                // projectile has been launched and all of them report IsFinish.
-                if (atkEntitys.Count == 0)
+                // An empty list counts as unfinished until Attack has run; after that, waiting
+                // ends once all launched projectiles report IsFinish.
+                if (atkEntitys.Count == 0 && !isAttack)
                 {
                     finish = false;
                 }
@@ -268,15 +273,15 @@ namespace Game.Bussiness
 
                 BattleBaseEntity targetEntity = battleEntityProxy.GetEntity(entityId);
 
-                // The snapshot from OnStart stands in when the live entity is gone. A target with
-                // neither is skipped.
+                // The snapshot from OnStart stands in when the live entity is gone. Outside
+                // distance mode, a target with neither is skipped.
                 VInt3 cachedPos = null;
                 if (targetMode == TargetMode.lock_target && targetPosList != null)
                 {
                     cachedPos = targetPosList[i];
                 }
 
-                if (targetEntity == null && cachedPos == null)
+                if (targetEntity == null && cachedPos == null && targetMode != TargetMode.distance)
                 {
                     continue;
                 }
@@ -294,7 +299,7 @@ namespace Game.Bussiness
                 entityData.skillLev = skill.skillLev;
                 entityData.transInfo = input.transInfo;
                 entityData.input = input;
-                entityData.delayAttackInterval = delayAttackInterval > 0 ? delayAttackInterval * (i - 1) : 0;
+                entityData.delayAttackInterval = delayAttackInterval > 0 ? delayAttackInterval * i : 0;
                 entityData.attr = EntityData.CreateAtkEntityAttr();
                 entityData.isEnergyAtk = input.isEnergyAtk;
                 entityData.tree = tree;
@@ -325,7 +330,7 @@ namespace Game.Bussiness
 
                 else
                 {
-                    if (targetEntity != null)
+                    if (targetEntity != null && targetMode != TargetMode.distance)
                     {
                         var pos = targetEntity.GetPos();
                         var targetPos = VInt3.Pop(pos.x, pos.y, pos.z);
