@@ -107,7 +107,7 @@ namespace Game.Bussiness
 
             if (isRandPosAtk)
             {
-                // Five x slots. Each pick removes its slot, so no column is hit twice in one run.
+                // Five x slots. Each pick removes its slot, so no column is hit twice until all five are used.
                 randIndexes = new List<int>(){-6, -3, 0, 3, 6};
             }
             else
@@ -172,6 +172,10 @@ namespace Game.Bussiness
             if (isRandPosAtk)
             {
                 // 随机跳动x:[-6,-3,0,3,6] *800, 随机跳动y: [1:3] * 800, 随机偏移高度z: [8:9] * 115
+                if (randIndexes.Count == 0)
+                {
+                    randIndexes.AddRange(new int[] { -6, -3, 0, 3, 6 });
+                }
                 int randIndex = BattleHelper.Random(0, randIndexes.Count - 1);
                 int randOffsetX = randIndexes[randIndex];
                 // Example: a start x of 10000 with slot -3 gives 7600. z moves up by 800 to 2400
