@@ -25,11 +25,13 @@ namespace Game.Bussiness {
 		/// </summary>
 		protected override BNodeState OnUpdate(int delta) {
 			if(!isAttack) {
+				childFinish = true;
 				Attack();
 				isAttack = true;
 			}
 			// With needWaitFinish set, the node stays running until something outside sets the
-			// public childFinish flag; without it, it succeeds in the same tick it attacks.
+			// public childFinish flag, unless no strike was launched; without it, it succeeds in
+			// the same tick it attacks.
 			if(GetBool("needWaitFinish")) {
 				if(childFinish) {
 					return BNodeState.success;
@@ -196,6 +198,7 @@ namespace Game.Bussiness {
 					attacthEntity.InitAttr("add_move_speed", 0);
 					attacthEntity.Create();
 					battleEntityProxy.AddAtkEntity(entityData.id, attacthEntity);
+					childFinish = false;
 				}
 			}
 			//小卫星
@@ -258,6 +261,7 @@ namespace Game.Bussiness {
 					attacthEntity.InitAttr("add_move_speed", 0);
 					attacthEntity.Create();
 					battleEntityProxy.AddAtkEntity(entityData.id, attacthEntity);
+					childFinish = false;
 
 					// A follow effect entity is created only when a non-zero follow_effectId is
 					// configured.
@@ -315,6 +319,7 @@ namespace Game.Bussiness {
 					attacthEntity.InitAttr("add_move_speed", 0);
 					attacthEntity.Create();
 					battleEntityProxy.AddAtkEntity(entityData.id, attacthEntity);
+					childFinish = false;
 
 					if(GetInt("follow_effectId") != 0) {
 						CreateFollowEffect(entityData, attacthEntity.addRate);
