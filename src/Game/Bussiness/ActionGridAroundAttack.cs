@@ -78,9 +78,9 @@ namespace Game.Bussiness {
 					Attack(grid);
 				}
 			}
-			// The node finishes once intervalIndex reaches the list length, so with n intervals
-			// only n-1 scheduled times are ever read.
-			if(intervalIndex >= attackInterval.Count) {
+			// The node finishes once intervalIndex passes the list length, so with n intervals
+			// all n scheduled times are read; an empty list finishes on the first update.
+			if(intervalIndex > attackInterval.Count || attackInterval.Count <= 0) {
 				return BNodeState.success;
 			}
 			return BNodeState.running;
@@ -96,7 +96,7 @@ namespace Game.Bussiness {
 				return;
 			}
 			intervalIndex++;
-			if(intervalIndex >= attackInterval.Count) {
+			if(intervalIndex > attackInterval.Count) {
 				return;
 			}
 			attackTime = attackInterval[intervalIndex - 1];
