@@ -242,11 +242,10 @@ namespace Game.Bussiness
                 int angle = BattleHelper.Random(120, 160) * sign / 100;
                 IntMath.VecRotationMatrix(tempDir, angle, tempDir);
                 lineAttackForward.Set(tempDir.x, 0, tempDir.y);
-                // Only four delays are listed, so an index above 4 here goes past the end of the
-                // array.
+                // Only four delays are listed, so an index above 4 reuses the last delay.
                 int[] startHideTimes = new int[] { 100, 150, 170, 200 };
                 //控制特效发射的锯齿启动
-                entityData.startHideTime = startHideTimes[index - 1];
+                entityData.startHideTime = startHideTimes[Math.Min(index, startHideTimes.Length) - 1];
             }
 
             var tempTargetGrid = VInt3.Pop();
