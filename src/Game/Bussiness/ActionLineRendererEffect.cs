@@ -270,9 +270,9 @@ namespace Game.Bussiness
                     int angle = 0;
                     if (bulletNum % 2 != 0)
                     {
-                        // For odd counts num = ceil(n/2), e.g. 3 lines give num 2 and angles -30,
-                        // -15, 0.
-                        int num = (int)Math.Ceiling((double)(bulletNum / 2f));
+                        // For odd counts num = floor(n/2), e.g. 3 lines give num 1 and angles -15,
+                        // 0, 15.
+                        int num = bulletNum / 2;
                         angle = (i - num) * spaceAngle;
                     }
                     else
