@@ -301,7 +301,10 @@ namespace Game.Bussiness
                 }
                 else if (skillId == 40602)
                 {
-                    IntMath.VecRotationMatrix(tempDir, angle.Value, tempDir);
+                    if (angle != null)
+                    {
+                        IntMath.VecRotationMatrix(tempDir, angle.Value, tempDir);
+                    }
                 }
                 else if (skillId == 50301)
                 {
@@ -443,9 +446,10 @@ namespace Game.Bussiness
 
                 var targets = GetCacheData<List<int>>("targets");
                 VInt3 targetPos = null;
-                if (targets != null && targets.Count > 0 && targets[0] != 0)
+                BattleBaseEntity targetEntity = (targets != null && targets.Count > 0 && targets[0] != 0) ? battleEntityProxy.GetEntity(targets[0]) : null;
+                if (targetEntity != null)
                 {
-                    VInt3 tempPos = battleEntityProxy.GetEntity(targets[0]).GetPos();
+                    VInt3 tempPos = targetEntity.GetPos();
                     targetPos = new VInt3(tempPos.x, 0, tempPos.z);
                 }
                 else
