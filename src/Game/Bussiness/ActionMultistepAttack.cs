@@ -49,8 +49,8 @@ namespace Game.Bussiness
                 stepIndex = 1;
                 stepNum = atkStep.Count;
                 // Step times are measured from the start and are never subtracted; e.g.
-                // [0,300,600] hits at 0, 300 and 600 ms. An empty list throws here.
-                attackWaitTime = atkStep[0];
+                // [0,300,600] hits at 0, 300 and 600 ms. An empty list fires no hit.
+                attackWaitTime = 0;
             }
             else if (isInterval)
             {
