@@ -210,6 +210,7 @@ namespace Game.Bussiness
                 }
                 else
                 {
+                    hitParam.finalDmgAppend = 0;
                     hitParam.finalDmgRatio = finalDmgRatio;
                 }
                 battleHitResultCtrl.HitResult(relEntityId, targetId, BattleDefine.HitType.skill, hitParam);
