@@ -69,6 +69,7 @@ namespace Game.Bussiness
                 }
             }
 
+            targetPos = null;
             var siegeParamPos = GetInput().skill.GetSkillParamsListInt3("aryTargetPos");
             if (siegeParamPos != null && siegeParamPos.Count > 0)
             {
@@ -98,10 +99,10 @@ namespace Game.Bussiness
             }
             if (isWaitAtkEntityFinish)
             {
-                // If waiting is required but no entity was spawned, the node keeps running.
+                // If waiting is required but no entity was spawned, the node keeps running only until the attack has been made.
                 if (atkEntitys.Count == 0)
                 {
-                    result = false;
+                    if (!isAttack) result = false;
                 }
                 else
                 {
