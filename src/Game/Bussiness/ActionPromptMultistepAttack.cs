@@ -48,9 +48,9 @@ namespace Game.Bussiness
         {
             if (isFollowAtkEntity )
             {
-                // followEntity is read once at start, so the node stays running as long as that
-                // reference is not null.
-                if(followEntity != null) return BNodeState.running;
+                // followEntity is read once at start; the node stays running until that entity has
+                // been deleted (its __delete clears isValid).
+                if(followEntity != null && followEntity.isValid) return BNodeState.running;
             }
 
             return BNodeState.success;
