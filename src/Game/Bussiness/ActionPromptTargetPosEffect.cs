@@ -65,9 +65,9 @@ namespace Game.Bussiness
             bool shouldContinue = false;
             if (isFollowAtkEntity)
             {
-                // In attack-follow mode the node keeps running while a follow entity is set, even
-                // after the duration.
-                shouldContinue = followEntity != null;
+                // In attack-follow mode the node keeps running while the follow entity is alive
+                // (not yet deleted), even after the duration.
+                shouldContinue = followEntity != null && followEntity.isValid;
             }
             // Otherwise it runs for effectLength ms unless effectBreak is set.
             if (timeCount < effectLength && !effectBreak)
