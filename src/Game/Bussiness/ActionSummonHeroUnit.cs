@@ -317,8 +317,8 @@ namespace Game.Bussiness
             var summonerHp = sourceEnt.GetTotalAttr(Attr.max_hp);
 
             var summonerEnt = battleChessProxy.GetRoleStrategyEntity(sourceGroupIndex);
-            // If no role entity exists, atk falls back to 0. relId further down still reads
-            // summonerEnt, so it needs the role to be present.
+            // If no role entity exists, atk falls back to 0. relId further down falls back to
+            // the summoner id in that case.
             var summonerAtk = summonerEnt != null ? summonerEnt.GetTotalAttr(Attr.phy_atk) : 0;
 
             var hp = IntMath.Divide(summonerHp * GetInt("hpFactor"), 1000);
@@ -396,7 +396,7 @@ namespace Game.Bussiness
                 entityData.id = battleEntityProxy.GetEntityUniqueId(sourceGroupIndex);
                 entityData.group = sourceEnt.entityData.group;
                 entityData.groupIndex = sourceGroupIndex;
-                entityData.relId = summonerEnt.entityData.id;
+                entityData.relId = summonerEnt != null ? summonerEnt.entityData.id : input.relEntityId;
                 entityData.skill = skill;
                 entityData.skillId = skill.skillId;
                 entityData.skillLev = skill.skillLev;
