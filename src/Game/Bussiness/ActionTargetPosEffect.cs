@@ -45,13 +45,13 @@ namespace Game.Bussiness
 
         protected override void __delete()
         {
+            OnFinish();
             skill = null;
 
             tposeRoot = null;
             tposeRootTransform = null;
             tpose = null;
 
-            OnFinish();
             base.__delete();
         }
 
@@ -78,6 +78,9 @@ namespace Game.Bussiness
             BTreeInput input = GetInput();
             skill = input.skill;
             VInt3 beginPos = skill.GetBeginPos();
+            posX = null;
+            posY = null;
+            posZ = null;
             // A fixed skill start point replaces the release position at the standard ground
             // height.
             if (beginPos != null && !skill.isRandomBeginPos)
