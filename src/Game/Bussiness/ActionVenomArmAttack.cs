@@ -377,6 +377,7 @@ namespace Game.Bussiness
                     tempDir.Set(trackAttackForward.x, trackAttackForward.z);
                     IntMath.VecRotationMatrix(tempDir, angle, tempDir);
                     trackAttackForward.Set(tempDir.x, 0, tempDir.y);
+                    pos.Set(atkPos.x + trackAttackForward.x, atkPos.y, atkPos.z + trackAttackForward.z);
                 }
                 // Arms shorter than baseWidth are stretched to it, along the possibly turned
                 // direction.
