@@ -51,7 +51,7 @@ namespace Game.Bussiness
             var playSpeed = input.playSpeed;
             // playSpeed is per mille: at 500 a wait of 1000 becomes 500. Values of 1000 and above
             // only scale when isNotSpeedUp is set.
-            if (isNotSpeedUp || playSpeed < 1000)
+            if (waitTime != -1 && (isNotSpeedUp || playSpeed < 1000))
                 waitTime = IntMath.Divide(waitTime * playSpeed, 1000);
         }
 
