@@ -94,7 +94,7 @@ namespace Game.Bussiness{
                 rangeMat.SetFloat("_Angle", 360);//默认角度
                 // In this mode half the radius sits inside the inner ring, so the ratio is
                 // doubled; 500 over 1000 gives 1.
-                rangeMat.SetFloat("_Width", rangeInfo.inRadius / rangeInfo.radius * 2f);//半径一半在内环，因此增大一倍
+                rangeMat.SetFloat("_Width", 1f * rangeInfo.inRadius / rangeInfo.radius * 2f);//半径一半在内环，因此增大一倍
                 rangeMat.SetFloat("_Offset", 0.5f);//偏移0.5,即圆心处于范围圆环中心
             }
            
