@@ -199,13 +199,13 @@ namespace Game.Bussiness
             if (results.Count < topN)
             {
                 // Only options not already found by a rule are added, so a rule score takes
-                // priority. Duplicates inside frequentCandidates itself are not removed.
+                // priority. Duplicates inside frequentCandidates itself are skipped as well.
                 var frequentCandidates = PredictFromFrequentItemsets(currentBdList, topN);
                 var existingBds = new HashSet<int>(results.Select(p => p.bd_option));
 
                 foreach (var fc in frequentCandidates)
                 {
-                    if (!existingBds.Contains(fc.bd_option))
+                    if (existingBds.Add(fc.bd_option))
                     {
                         results.Add(fc);
                     }
