@@ -342,8 +342,8 @@ namespace Game.Bussiness
         }
 
         /// <summary>
-        /// The path string is stored as the asset instead of the object, so the reference is always
-        /// counted and Pop returns the string, cast as an Object.
+        /// The loaded object is stored as the asset, and one reference is added when it is not
+        /// null, so Pop returns the object.
         /// </summary>
         void OnAssetLoaded(UnityEngine.Object obj, string path)
         {
@@ -356,7 +356,7 @@ namespace Game.Bussiness
             {
                 if (element.path == path)
                 {
-                    element.asset = path;
+                    element.asset = obj;
                     element.isloaded = true;
                     if (element.asset != null)
                     {
@@ -411,7 +411,10 @@ namespace Game.Bussiness
             {
                 return null;
             }
-            AssetManager.DecreaseReferenceCount(path);
+            if (element.asset != null)
+            {
+                AssetManager.DecreaseReferenceCount(path);
+            }
             object target = element.asset;
             if (element.type == AssetType.Prefab && target != null)
             {
