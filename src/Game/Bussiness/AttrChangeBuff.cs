@@ -210,14 +210,14 @@ namespace Game.Bussiness
                 }
                 return false;
             }
-            // Applies only while nothing is applied yet, and cancels only a positive total. A
-            // negative applied total is never cancelled here when the condition fails.
+            // Applies only while nothing is applied yet, and cancels any applied total when the
+            // condition fails.
             if (isCanValid && addValue == 0)
             {
                 ChangeAttr();
                 ShowEffect();
             }
-            else if (!isCanValid && addValue > 0)
+            else if (!isCanValid && addValue != 0)
             {
                 OnCancel();
                 HideEffect();
@@ -351,7 +351,7 @@ namespace Game.Bussiness
                 var resist = (int)bindEntity.GetTotalAttr(BattleDefine.Attr.reduce_move_speed_resist);
                 // Slow resistance in percent weakens slows. For example -40 with resist 25 becomes
                 // -30.
-                value += IntMath.Divide(resist * value, 100);
+                value -= IntMath.Divide(resist * value, 100);
             }
             if (isOverlay && angelOverlayFix != null)
             {
@@ -398,10 +398,10 @@ namespace Game.Bussiness
                 }
             }
             int loopSoundId = GetInt("循环音效ID");
-            if (loopSoundId != 0 && battlePvpProxy.IsPlaySound(bindEntity.entityData.groupIndex, loopSoundId))
+            if (loopSoundId != 0 && loopSoundPlayer == CSSoundManager.NULL_PLAYER && battlePvpProxy.IsPlaySound(bindEntity.entityData.groupIndex, loopSoundId))
             {
-                // Each apply starts a new loop, which overwrites the handle of any earlier sound
-                // without stopping it.
+                // The loop is started only once; later applies keep the sound that is already
+                // playing.
                 loopSoundPlayer = CSSoundManager.Instance.PlaySkill(loopSoundId, true);
             }
             if (ExistsParam("停止跳车") && canJumpCar && bindEntity.GetTotalAttr(BattleDefine.Attr.move_speed) <= 0)
