@@ -22,7 +22,7 @@ namespace Game.Bussiness
 
         public BNodeState Excute(int delta)
         {
-            BNodeState state = (childNodeList[0] as BNodeMessage).Update(delta);
+            BNodeState state = childNodeList[0].Update(delta);
             // Stays running until recvMaxCount messages arrive, whatever the child returns.
             if (recvCount < recvMaxCount)
             {
