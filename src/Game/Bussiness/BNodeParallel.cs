@@ -37,9 +37,9 @@ namespace Game.Bussiness
 
         public override void OnAwake()
         {
-            // Writes the mode into this node's param dictionary, so all_running is the mode every
-            // check reads.
-            ConfigUtils.SetParamInt(param, "mode", (int)Mode.all_running);
+            // Writes the configured mode into this node's param dictionary, so every check reads the
+            // same mode.
+            ConfigUtils.SetParamInt(param, "mode", GetInt("mode"));
             hybirdNum = GetInt("hybirdNum");
         }
 
