@@ -177,6 +177,8 @@ namespace Game.Bussiness
                 }
 
                 BNodeState s = root.Update(delta);
+                if (isDelete)
+                    return;
                 // SetOver(true) forces completion even while the root is still running.
                 if (!isOver && s != BNodeState.success && s != BNodeState.failure)
                     return;
@@ -251,7 +253,7 @@ namespace Game.Bussiness
         /// </summary>
         public static T Create<T>(SkillTreeInfo config) where T : BTree
         {
-            BTree tree = new BTree();
+            BTree tree = Activator.CreateInstance<T>();
             tree.baseId = config.id;
             foreach (var pair in config.nodes)
             {
@@ -291,7 +293,7 @@ namespace Game.Bussiness
             }
             // The tree has no input yet, so this update does nothing.
             tree.Update(0);
-            // The result is always a plain BTree; a T that is a subclass makes the cast throw.
+            // The result is an instance of T itself.
             return (T)(object)tree;
         }
 
