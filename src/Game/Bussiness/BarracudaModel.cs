@@ -265,7 +265,8 @@ namespace Game.Bussiness
             for (int i = 0; i < feature_names.Length; i++)
             {
                 string featureName = feature_names[i];
-                if (row.TryGetValue(featureName, out float val))
+                float val = 0;
+                if (featureName != null && row.TryGetValue(featureName, out val))
                 {
                     featuresScaled[i] = val;
                 }
@@ -415,9 +416,7 @@ namespace Game.Bussiness
                 // A missing synthesis output counts as 0.5, which just passes the 0.5 gate.
                 float synthProb = synthLogits.Length > 0 ? synthLogits[0] : 0.5f;
 
-                heroTensor.Dispose();
-                starTensor.Dispose();
-                synthTensor.Dispose();
+                // Peeked tensors belong to the worker, which reuses and frees them itself.
 
                 // 6. 动态掩码
                 ApplyDynamicMask(heroLogits, starLogits, boardState, heroLogitsMasked, starLogitsMasked);
