@@ -113,6 +113,7 @@ namespace Game.Bussiness
             {
                 this.callback(this);
             }
+            this.AutoHide();
             if (this.time >= 0)
             {
                 // Any earlier delete timer is removed first so showing twice never deletes the
