@@ -160,7 +160,7 @@ namespace Game.Bussiness
                         reduceLife = ConfigUtils.GetParamLong(adic, 2);
                     }
 
-                    if (curCount >= countMax)
+                    if (countMax != 0 && curCount >= countMax)
                     {
                         SetRemove(true);
                         return;
@@ -588,6 +588,7 @@ namespace Game.Bussiness
                 }
 
                 nextReleaseCoolingTime -= delta;
+                if (nextReleaseCoolingTime == 0) nextReleaseCoolingTime = -1;
             }
         }
 
