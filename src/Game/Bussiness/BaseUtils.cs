@@ -143,8 +143,8 @@ namespace Game.Bussiness
                     int temp = v % 10;
                     v = (int)Mathf.Floor((v / 10));
 
-                    string suffix = chn[temp];
-                    string subfix = sub[j];
+                    string suffix = temp == 0 ? null : chn[temp];
+                    string subfix = j > 0 && j <= sub.Length ? sub[j - 1] : null;
 
                     // A leading one in the tens place is dropped so the unit stands alone.
                     if (j == 1 && temp == 1) suffix = "";
@@ -153,10 +153,10 @@ namespace Game.Bussiness
                     {
                         if (j > 0 && subfix == null)
                         {
-                            subfix = sub[j - sub.Length];
+                            subfix = sub[j - 1 - sub.Length];
                             if (!hasUseWan)
                             {
-                                subfix = subfix + sub[4];
+                                subfix = subfix + sub[sub.Length - 1];
                                 hasUseWan = true;
                             }
                         }
@@ -490,7 +490,7 @@ namespace Game.Bussiness
         {
             //使用织布法之前进行编码转换，避免乱码
             str = str.Replace("\n", "\r\n");
-            str = str.Replace(str, @"(^[A-Za-z0-9])");
+            str = Regex.Replace(str, @"[^A-Za-z0-9 ]+", m => Uri.EscapeDataString(m.Value));
             str = str.Replace(" ", "+");
 
             return str;
