@@ -1363,12 +1363,12 @@ namespace Game.Bussiness
 
         public bool CheckNotSelectSomeRogue(RogueInfo rogueConfig, Dictionary<string, DynamicValueInfo> conditionParam, BattleAiRunElement runData)
         {
-            bool isPass = true;
+            bool isPass = false;
             foreach (int rogueId in ConfigUtils.GetParamIntArray(conditionParam, "肉鸽ID"))
             {
                 if (!runData.dicRogueCount.ContainsKey(rogueId))
                 {
-                    isPass = false;
+                    isPass = true;
                     break;
                 }
             }
@@ -2861,7 +2861,7 @@ namespace Game.Bussiness
                 }
             }
 
-            battleRogueCtrl.UseRogue(selectRogueInfo.rogueId, selectRogueInfo.index, groupIndex, BattleDefine.UseRogueType.normal);
+            battleRogueCtrl.UseRogue(selectRogueInfo.rogueId, selectRogueInfo.rogueIndex, groupIndex, BattleDefine.UseRogueType.normal);
 
             runData.lastUseRogue = BattleDefine.logicFrame;
             runData.sp = runData.sp - costSp;
@@ -3832,7 +3832,7 @@ namespace Game.Bussiness
                 int rogueBdId = Convert.ToInt32(v["bd_id"] ?? -1);
                 if (rogueBdId >= 0 && rogueBdId == bdId)
                 {
-                    rougueIndex = rogueBdId;
+                    rougueIndex = Convert.ToInt32(v["index"]);
                     break;
                 }
             }
@@ -3892,7 +3892,7 @@ namespace Game.Bussiness
             List<BattleAiRoguePool> tempData = new List<BattleAiRoguePool>();
             LuaTable rdata = ctx.LuaState.NewTable();
 
-            int tableIndex = 0;
+            int tableIndex = 1;
             foreach (BattleAiRoguePool v in tempRoguePoolData)
             {
                 int rogueId = v.rogueId;
@@ -3929,7 +3929,7 @@ namespace Game.Bussiness
                     }
                     tempRogueData["bd_hero"] = heroId;
                     tempRogueData["index"] = v.index;
-                    // This table is filled from key 0. The begin-round branch below replaces it
+                    // This table is filled from key 1. The begin-round branch below replaces it
                     // with keys 1 to 3.
                     rdata[tableIndex] = tempRogueData;
                     tableIndex++;
