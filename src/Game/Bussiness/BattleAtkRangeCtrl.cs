@@ -46,8 +46,8 @@ namespace Game.Bussiness
         /// Keyed by group index (1 or 2), then by the packed skill/step/grid key, so both sides
         /// keep separate caches.
         /// </summary>
-        private Dictionary<int, Dictionary<int, List<BattleAtkGridElement>>> heroAtkGrids =
-            new Dictionary<int, Dictionary<int, List<BattleAtkGridElement>>>();
+        private Dictionary<int, Dictionary<long, List<BattleAtkGridElement>>> heroAtkGrids =
+            new Dictionary<int, Dictionary<long, List<BattleAtkGridElement>>>();
         private Dictionary<int, Dictionary<int, Dictionary<int, int[][]>>> heroAtkRange =
             new Dictionary<int, Dictionary<int, Dictionary<int, int[][]>>>();
         
@@ -55,7 +55,7 @@ namespace Game.Bussiness
         /// One cache shared by the fixed, circle and fixed_grid lookups, each with its own key
         /// formula, so keys from different formulas can land on the same entry.
         /// </summary>
-        private Dictionary<int, BattleAtkDataElement> dicFixedAtkGrids = new Dictionary<int, BattleAtkDataElement>();
+        private Dictionary<long, BattleAtkDataElement> dicFixedAtkGrids = new Dictionary<long, BattleAtkDataElement>();
         private Dictionary<int, List<int>> dicNineAroundRange = new Dictionary<int, List<int>>();
         private Dictionary<int, List<int[]>> dicFixRange = new Dictionary<int, List<int[]>>();
         
@@ -99,8 +99,8 @@ namespace Game.Bussiness
         /// </summary>
         public override void ResetData()
         {
-            heroAtkGrids[1] = new Dictionary<int, List<BattleAtkGridElement>>();
-            heroAtkGrids[2] = new Dictionary<int, List<BattleAtkGridElement>>();
+            heroAtkGrids[1] = new Dictionary<long, List<BattleAtkGridElement>>();
+            heroAtkGrids[2] = new Dictionary<long, List<BattleAtkGridElement>>();
             heroAtkRange[1] = new Dictionary<int, Dictionary<int, int[][]>>();
             heroAtkRange[2] = new Dictionary<int, Dictionary<int, int[][]>>();
             dicFixedAtkGrids.Clear();
@@ -113,8 +113,8 @@ namespace Game.Bussiness
         
         public void Initialize() 
         {
-            heroAtkGrids[1] = new Dictionary<int, List<BattleAtkGridElement>>();
-            heroAtkGrids[2] = new Dictionary<int, List<BattleAtkGridElement>>();
+            heroAtkGrids[1] = new Dictionary<long, List<BattleAtkGridElement>>();
+            heroAtkGrids[2] = new Dictionary<long, List<BattleAtkGridElement>>();
             heroAtkRange[1] = new Dictionary<int, Dictionary<int, int[][]>>();
             heroAtkRange[2] = new Dictionary<int, Dictionary<int, int[][]>>();
             isPvp = battleProxy.battleType == BattleDefine.BattleType.pvp;
@@ -203,8 +203,8 @@ namespace Game.Bussiness
             RangeInfo rangeParam,int atkStep = 0, Func<int, bool> filterGrid = null) {
             // Packs the key as skill*1e8 + step*1e5 + atkStep*1000 + grid; e.g. skill 3, step 2,
             // grid 45 gives 300200045. Fields overlap once grid reaches 1000 or step reaches 1000,
-            // and the int product overflows for skill ids above about 21.
-            int fixKey = skillId * 100000000 + step * 100000 + curGrid;
+            // and the product is computed as a long, so large skill ids fit.
+            long fixKey = skillId * 100000000L + step * 100000L + curGrid;
             if (atkStep != 0) {
                 fixKey += atkStep * 1000;
             }
@@ -300,7 +300,7 @@ namespace Game.Bussiness
         public List<BattleAtkGridElement> GetEntityAtkGrids(int groupIndex, int curGrid, int skillId, int step, 
             RangeInfo rangeParam, int atkStep, Func<int, bool> filterGrid) {
             var heroHatGrids = heroAtkGrids[groupIndex];
-            int fixKey = skillId * 100000000 + step * 100000 + curGrid;
+            long fixKey = skillId * 100000000L + step * 100000L + curGrid;
             if (atkStep != 0) {
                 fixKey += atkStep * 1000;
             }
