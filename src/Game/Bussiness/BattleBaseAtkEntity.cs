@@ -927,7 +927,7 @@ namespace Game.Bussiness
             }
             else if (type == BattleDefine.AttrType.Base)
             {
-                var realAttrName = BattleDefine.AddAttrName.Dict[attrName];
+                var realAttrName = BattleDefine.BaseAttrName.Dict[attrName];
                 var temp = GetAttr(realAttrName);
                 temp += value;
                 SetAttr(realAttrName, temp);
