@@ -2020,6 +2020,8 @@ namespace Game.Bussiness {
 
                 SetAttr(attrName, maxHp + value);
                 SetAttr(Attr.hp, hp + value);
+                if (type == AttrType.None)
+                    return;
             }
 
             // A typed change goes into the attribute's Mult, Add, Base or Final_mult bucket and
