@@ -296,9 +296,9 @@ namespace Game.Bussiness
                 // further. The effect is mirrored so it faces the direction of travel.
                 var posX = pos.x - extraDetalX;
                 targetPos.Set(posX - detalX, pos.y, targetNormalPos.z);
-                // bulletEffect is created only when flyEffectId is nonzero, yet it is scaled here
-                // with no null check.
-                bulletEffect.SetScale(-1, 1, 1);
+                // bulletEffect is created only when flyEffectId is nonzero, so it is scaled here
+                // only when it exists.
+                bulletEffect?.SetScale(-1, 1, 1);
                 InitPos(posX, pos.y, targetNormalPos.z);
                 MoveToLockY(targetPos, OnMoveComplete);
             }
@@ -310,7 +310,7 @@ namespace Game.Bussiness
                 targetPos.Set(posX + detalX, pos.y, targetNormalPos.z);
                 InitPos(posX, pos.y, targetNormalPos.z);
                 MoveToLockY(targetPos, OnMoveComplete);
-                bulletEffect.SetScale(1, 1, 1);
+                bulletEffect?.SetScale(1, 1, 1);
             }
 
             if (audioId != 0 && battlePvpProxy.IsPlaySound(entityData.groupIndex, audioId))
