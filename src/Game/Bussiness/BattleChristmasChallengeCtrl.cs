@@ -258,7 +258,7 @@ namespace Game.Bussiness {
 						currentLevel = nextLevel;
 						isMaxLevel = maxLevel == currentLevel;
 						// 直接去掉本关对应的修正值
-						curDmgMin = IntMath.Divide(dmg_max * curDmgFixNum, 1000L);
+						curDmgMin = dmgNumByLevel;
 						// The top level has no fix entry of its own and reuses the previous
 						// level's corrections.
 						var tempCurrentLevel = currentLevel == maxLevel ? maxLevel - 1 : currentLevel;
@@ -319,7 +319,7 @@ namespace Game.Bussiness {
 			// Below the top level, the bar shows the damage left until the next threshold, counted
 			// from the previous threshold.
 			if (!isMaxLevel) { // 剔除到下一级boss需要的总积分
-				long maxDmgNum = IntMath.Divide(dmg_max * curDmgFixNum, 1000L); // 当前boss血量总积分
+				long maxDmgNum = IntMath.Divide(bossLevelConfig.dmg_max * curDmgFixNum, 1000L); // 当前boss血量总积分
 				currentDmg = dmgNum - levelMinDmg; // 伤害判定的积分
 				maxDmgLeast = maxDmgNum - levelMinDmg; // 当前等级最大boss需要伤害的积分
 				curDmgLeast = maxDmgLeast - currentDmg; // 当前等级boss距离下一级boss的伤害积分
