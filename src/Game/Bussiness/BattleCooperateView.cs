@@ -418,9 +418,8 @@ namespace Game.Bussiness
             {
                 buffList.Add(eventData.event_id);
             }
-            // Indexing the enter events throws when there are fewer events than the clicked slot
-            // index. That happens before the template list is checked.
-            int id = buffList[index];
+            // A slot index past the end of the enter events is treated as 0.
+            int id = buffList.Count > index ? buffList[index] : 0;
             // In template battles the template event list replaces the enter events, and a missing
             // entry is treated as 0.
             if (battleTemplateCtrl.isUseTemplateBattle)
