@@ -940,7 +940,7 @@ namespace Game.Bussiness
             //阻挡记录(1.技能关系位移特殊点 2.角色寻路 3.怪物预设路线)
             if (strategyUnitInfo.is_block_skill == 1 && !HitCooperateStrategyTower)
             {
-                battleLevelProxy.SetDicPvpCanMoveGrids(grid, groupIndex, false);
+                battleLevelProxy.SetDicPvpCanMoveGrids(groupIndex, grid, false);
                 isBlockSkill = true;
             }
 
