@@ -136,7 +136,7 @@ namespace Game.Bussiness
         private Dictionary<int, List<BattleHeroEntity>> dicGroupIndexGodzilla = new Dictionary<int, List<BattleHeroEntity>>() { [1] = new List<BattleHeroEntity>(), [2] = new List<BattleHeroEntity>() };
         private Dictionary<int, HashSet<int>> dicGroupIndexCrystalGolem = new Dictionary<int, HashSet<int>>() { [1] = new HashSet<int>(), [2] = new HashSet<int>() };//水晶魔像更换的水晶魔像数据
         /// <summary>
-        /// ResetData does not clear this table, so its values carry over into the next battle.
+        /// ResetData sets both sides back to 0 before the next battle.
         /// </summary>
         private Dictionary<int, int> originWallDamageImmunity = new Dictionary<int, int>() { [1] = 0, [2] = 0 };
 
@@ -180,6 +180,9 @@ namespace Game.Bussiness
 
             dicGroupIndexCrystalGolem[1].Clear();
             dicGroupIndexCrystalGolem[2].Clear();
+
+            originWallDamageImmunity[1] = 0;
+            originWallDamageImmunity[2] = 0;
 
             // Replaced with new instances rather than reset in place, so any reference obtained
             // before the reset keeps its old values.
