@@ -160,8 +160,8 @@ namespace Game.Bussiness
             // Integer division makes the scale step up in whole numbers. With radius 1000 and
             // growth 1500, the scale is 2. A damage radius of 0 throws.
             int scale = 1 + diffusionRadius / dmgRange.radius;
-            // This assumes bulletEffect exists. It is only created when effectId is nonzero.
-            this.bulletEffect.SetScale(scale, scale, scale);
+            // bulletEffect is only created when effectId is nonzero.
+            if (this.bulletEffect != null) this.bulletEffect.SetScale(scale, scale, scale);
         }
         private void Attack(int delta)
         {
