@@ -458,7 +458,7 @@ namespace Game.Bussiness
                 if (randStoreIds.Length >= 1)
                 {
                     //随机库的选择
-                    int randomStoreIndex = UnityEngine.Random.Range(0, randStoreIds.Length - 1);
+                    int randomStoreIndex = UnityEngine.Random.Range(0, randStoreIds.Length);
                     pvpRandomStoreId = randStoreIds[randomStoreIndex];
                 }
                 else
@@ -475,7 +475,7 @@ namespace Game.Bussiness
                     {
                         continue;
                     }
-                    int index = UnityEngine.Random.Range(0, item.barriers.Length - 1);
+                    int index = UnityEngine.Random.Range(0, item.barriers.Length);
                     int strategyId = item.barriers[index];
                     // This id equals heroPlatformStrategyId. These entries are not created here.
                     // They only mark grids that InitDefaultUnlockGrid later turns into unlocked
