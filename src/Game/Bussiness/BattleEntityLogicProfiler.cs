@@ -45,7 +45,7 @@ namespace Game.Bussiness
             {
                 sw.Stop();
 
-                var elapsedMilliseconds = sw.ElapsedMilliseconds;
+                var elapsedTicks = sw.ElapsedTicks;
                 // Only the text before the first ':' is used, so "Move:12" and "Move:7" add into
                 // one "Move" total. A name with no colon is used whole.
                 var key = name.Split(':')[0];
@@ -55,8 +55,8 @@ namespace Game.Bussiness
                 }
 
 
-                // Whole milliseconds from Stopwatch, so spans shorter than 1 ms add 0.
-                dicPerformance[key] += elapsedMilliseconds;
+                // Raw Stopwatch ticks, converted to milliseconds when printed.
+                dicPerformance[key] += elapsedTicks;
             }
         }
 
@@ -71,8 +71,9 @@ namespace Game.Bussiness
                 {
                     // The key becomes a format string for AppendFormat, so braces in a key break
                     // it.
-                    list.Add(new AryElement(data.Key + ":{0}", data.Value, 1));
-                    time += data.Value;
+                    var ms = data.Value * 1000 / Stopwatch.Frequency;
+                    list.Add(new AryElement(data.Key + ":{0}", ms, 1));
+                    time += ms;
                 }
 
                 list.Sort((x1, x2) => -x1.value.CompareTo(x2.value));
