@@ -1271,7 +1271,7 @@ namespace Game.Bussiness
 
             foreach (var kv in removeBuffList.Items())
             {
-                if (kv.Value.bindEntity.entityData != null || kv.Value.bindEntity.isValid)
+                if (kv.Value.bindEntity.entityData != null)
                 {
                     battleEventCtrl.OnRemoveBuff(kv.Value.buffId, kv.Value.bindEntity.entityData.id);
                 }
