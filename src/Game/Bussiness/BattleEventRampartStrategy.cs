@@ -778,6 +778,7 @@ namespace Game.Bussiness
                     updateAddLandmineTime = 0;
                     curAddLandmineTimes--;
                     AddStrategyFun(landmineAddParams[1]);
+                    curLandmineCount = math.min(curLandmineCount + landmineAddParams[1], grids.Count);
                     CheckNeedUpdateAddLandmine();
                 }
             }
