@@ -91,6 +91,11 @@ namespace Game.Bussiness
         {
             // Any face already shown is destroyed before the new prefab is loaded.
             Destroy();
+            if (assetLoader != null)
+            {
+                assetLoader.DeleteMe();
+                assetLoader = null;
+            }
             assetLoader = new AssetBatchLoader();
             assetLoader.AddListener(LoadEnd);
             assetLoader.LoadAll(new List<AssetBatchElement>{
