@@ -184,7 +184,7 @@ namespace Game.Bussiness
                 }
             }
             int targetScale = GetInt("targetScale", 0);
-            if (this.targetScale != 0)
+            if (targetScale != 0)
             {
                 curScale = 1000;
                 this.targetScale = targetScale;
