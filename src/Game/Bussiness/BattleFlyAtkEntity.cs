@@ -1727,7 +1727,7 @@ namespace Game.Bussiness
 				List<int> tmpAttackInterval = GetIntArray("attackInterval");
 				// Once the intervals are used up, the entity is marked to end, but this round's
 				// hits below still apply.
-				if (intervalIndex >= tmpAttackInterval.Count || tmpAttackInterval.Count == 0)
+				if (intervalIndex > tmpAttackInterval.Count || tmpAttackInterval.Count == 0)
 				{
 					if (delayRemoveTime > 0)
 					{
