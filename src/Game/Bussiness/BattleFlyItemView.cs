@@ -665,10 +665,16 @@ namespace Game.Bussiness
                 item.transform.SetActive(true);
 
                 const int offset = 50;
+                bool returned = false;
                 for (int i = 1; i <= 10; i++)
                 {
                     AddFlyItem(itemType.sp, i, uiPos, endTime, offset, () =>
                     {
+                        if (returned)
+                        {
+                            return;
+                        }
+                        returned = true;
                         if (item != null && !BaseUtils.IsNull(item.transform))
                         {
                             item.transform.SetSmartActive(false);
@@ -715,10 +721,16 @@ namespace Game.Bussiness
                 item.transform.SetActive(true);
 
                 const int offset = 20;
+                bool returned = false;
                 for (int i = 1; i <= 4; i++)
                 {
                     AddFlyItem(itemType.sp, i, uiPos, waitTime, offset, () =>
                     {
+                        if (returned)
+                        {
+                            return;
+                        }
+                        returned = true;
                         if (item != null && !BaseUtils.IsNull(item.transform))
                         {
                             item.transform.SetSmartActive(false);
@@ -1408,6 +1420,7 @@ namespace Game.Bussiness
                 item = new GateReadyItem();
                 item.obj = UnityEngine.Object.Instantiate(gateReadyItemTemplate);
                 item.transform = (RectTransform) item.obj.transform;
+                item.transform.SetParentNormalized(flyItemNode);
                 item.lblTime = item.transform.FindTextComponent("lbl_time");
             }
 
