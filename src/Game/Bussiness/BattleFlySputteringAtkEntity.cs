@@ -333,15 +333,14 @@ namespace Game.Bussiness
 		private void SetAttackTime()
 		{
 			// intervalIndex starts at 0 and is incremented before use, so the first call reads
-			// entry 0. The last entry is never used as a wait time, because reaching Count returns
-			// early and keeps the previous attackTime.
+			// entry 0. Once the index passes Count, the previous attackTime is kept.
 			List<int> intervalList = GetIntArray(ConstConfig.fattackInterval);
 			if (intervalList.Count <= 0)
 			{
 				return;
 			}
 			intervalIndex++;
-			if (intervalIndex >= intervalList.Count)
+			if (intervalIndex > intervalList.Count)
 			{
 				return;
 			}
@@ -548,7 +547,7 @@ namespace Game.Bussiness
 			List<int> intervalList = GetIntArray(ConstConfig.fattackInterval);
 			// Once the interval list is exhausted, this tick still performs its hit and then
 			// switches to the delayed-removal state.
-			if (intervalIndex >= intervalList.Count || intervalList.Count == 0)
+			if (intervalIndex > intervalList.Count || intervalList.Count == 0)
 			{
 				isAttacked = true;
 				isAttacking = false;
@@ -641,10 +640,11 @@ namespace Game.Bussiness
 		/// <returns></returns>
 		private bool IsCancel()
 		{
-			// Once the entity has landed, any tick where it is not already flagged for removal
-			// also ends in RemoveAtkEntity. A missing skill or caster forces removal at any stage.
+			// Once the entity has landed, any tick where it is not already flagged for removal and
+			// has no pending attack or delayed removal also ends in RemoveAtkEntity. A missing
+			// skill or caster forces removal at any stage.
 			bool isCheck = false;
-			if (!isRemove && isMoved)
+			if (!isRemove && isMoved && !isAttacking && !isAttacked)
 			{
 				isCheck = true;
 			}
