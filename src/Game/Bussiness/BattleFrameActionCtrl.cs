@@ -1473,8 +1473,8 @@ namespace Game.Bussiness
         }
 
         /// <summary>
-        /// Lowers a hero's star. If the hero is already invalid, the log reads heroAttr.step, which
-        /// assumes the attr still exists.
+        /// Lowers a hero's star. If the hero is already invalid, the log reads heroAttr.step, or 0
+        /// when the attr no longer exists.
         /// </summary>
         public void FallStepHero(BattleBaseFrameAction _data)
         {
@@ -1487,7 +1487,7 @@ namespace Game.Bussiness
             BattleHeroEntity heroEntity = (BattleHeroEntity)this.battleEntityProxy.GetEntity(heroUnionId);
             if (!this.battleChessProxy.IsVaildHero(heroUnionId))
             {
-                PrintUtils.LogColorFormat("FallStepHero时，英雄已经是移除状态.heroId[{0}] step[{1}] groupIndex[{2}]", heroUnionId, heroAttr.step, groupIndex);
+                PrintUtils.LogColorFormat("FallStepHero时，英雄已经是移除状态.heroId[{0}] step[{1}] groupIndex[{2}]", heroUnionId, heroAttr != null ? heroAttr.step : 0, groupIndex);
             }
             else
             {
@@ -3890,7 +3890,8 @@ namespace Game.Bussiness
             var relEntityId = args.relEntityId;
             var targetEntityId = args.targetEntityId;
             
-            var skill = battleEntityProxy.GetEntity(relEntityId).GetSkillById(skillId);
+            var relEntity = battleEntityProxy.GetEntity(relEntityId);
+            var skill = relEntity != null ? relEntity.GetSkillById(skillId) : null;
             if(skill != null)
             {
                 skill.SetCanRel(true, 0);
