@@ -316,11 +316,19 @@ namespace Game.Bussiness
         /// </summary>
         private void ShowBossBlood(bool flag)
         {
+            if (!isGoldDungeon)
+            {
+                return;
+            }
             bossNode.SetSmartActive(flag);
         }
 
         private void RefreshBossHp(float hp, float maxHp)
         {
+            if (!isGoldDungeon)
+            {
+                return;
+            }
             // Ratio of remaining health, 1 at full and 0 when dead. Nothing here guards against
             // maxHp being zero, so callers must send a positive maxHp.
             float newValue = hp / maxHp;
