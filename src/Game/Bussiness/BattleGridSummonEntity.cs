@@ -103,9 +103,9 @@ namespace Game.Bussiness
                 randomPosX += randomX;
                 randomPosZ += randomZ;
             }
-            // The height comes from the summoner. This assumes the summoner entity still exists,
-            // because it is dereferenced here without a null check.
-            InitPos(randomPosX, summonerEntity.posY, randomPosZ);
+            // The height comes from the summoner; if the summoner no longer exists, the current
+            // height of this unit is kept.
+            InitPos(randomPosX, summonerEntity != null ? summonerEntity.posY : posY, randomPosZ);
             SetEntityPos(randomPosX, randomPosZ);
             // The cell is set from targetGrid even when the scattered position drifts toward a
             // neighbouring cell.
