@@ -253,10 +253,10 @@ namespace Game.Bussiness
 
         public static bool CalcPercent(int percent)
         {
-            // Random(0, 100) can return 0, which always counts as a miss, so hits come from
+            // Random(1, 100) draws one of 100 values, so hits come from
             // 1..per.
             int per = CalPctValue(100, percent);
-            int rand = BattleHelper.Random(0, 100);
+            int rand = BattleHelper.Random(1, 100);
             return rand > 0 && rand <= per;
         }
 
@@ -624,9 +624,9 @@ namespace Game.Bussiness
         {
             for (int i = tbl.Count - 1; i >= 1; i--)
             {
-                // Upper bound i - 1 excludes i itself, so no element stays in place; this gives a
-                // cyclic shuffle, not Fisher-Yates.
-                int x = Random(0, i - 1);
+                // Upper bound i includes i itself, so an element may stay in place; this gives a
+                // Fisher-Yates shuffle.
+                int x = Random(0, i);
                 T cur = tbl[x];
                 tbl[x] = tbl[i];
                 tbl[i] = cur;
