@@ -88,9 +88,9 @@ namespace Game.Bussiness
             copyDataAttr.equipNum = 0;
             if (this.states != null)
             {
-                // states is assigned by reference, so changes through either instance are visible
-                // in both.
-                copyDataAttr.states = this.states;
+                // states is copied into a new dictionary, so adding or removing states on one
+                // instance does not reach the other.
+                copyDataAttr.states = new Dictionary<ExitBattleState, object>(this.states);
             }
             copyDataAttr.maskStatus = this.maskStatus;
             copyDataAttr.isAssist = this.isAssist;
