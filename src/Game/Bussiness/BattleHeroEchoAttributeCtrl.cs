@@ -379,6 +379,8 @@ namespace Game.Bussiness
 
             this.globalHandles[4120] = this.CreateEvent;
 
+            this.globalHandles[4121] = this.CreateEvent;
+
             this.globalHandles[4126] = this.CreateEvent;
             this.globalHandles[4127] = this.CreateEvent;
             this.globalHandles[4022] = this.ChangeRampartAttr;
@@ -721,10 +723,9 @@ namespace Game.Bussiness
             bool existBase = this.dicBaseAttrIdToName.TryGetValue(attrId, out string attrBaseName);
             bool existAdd = this.dicAddAttrIdToName.TryGetValue(attrId, out string attrAddName);
             bool existMult = this.dicMultAttrIdToName.TryGetValue(attrId, out string attrMultName);
-            // The guard only fires when the id is found in the mult table alone. An id found in
-            // none of the four tables passes, leaves finalAttrName null, and reaches SetAttr with
-            // a null name.
-            if (!exist && !existBase && !existAdd && existMult)
+            // An id found in none of the four tables has no attribute name, so nothing is
+            // changed.
+            if (!exist && !existBase && !existAdd && !existMult)
             {
                 return;
             }
@@ -1052,7 +1053,7 @@ namespace Game.Bussiness
             bool existBase = this.dicBaseAttrIdToName.TryGetValue(attrId, out string attrBaseName);
             bool existAdd = this.dicAddAttrIdToName.TryGetValue(attrId, out string attrAddName);
             bool existMult = this.dicMultAttrIdToName.TryGetValue(attrId, out string attrMultName);
-            if (!exist && !existBase && !existAdd && existMult)
+            if (!exist && !existBase && !existAdd && !existMult)
             {
                 return;
             }
