@@ -459,7 +459,7 @@ namespace Game.Bussiness
                             Vector3 spinePos1 = spinePosArray[i];
                             cloneSpineObjs.Add(gameObject1);
                             CustomUnityUtils.SetLocalPosition(gameObject1.transform, spinePos1.x, spinePos1.y, spinePos1.z);
-                            var shadowTran = shadowTrans[i - 1];
+                            var shadowTran = shadowTrans[i];
                             if (shadowTran)
                             {
                                 shadowTran.GetComponent<Renderer>().enabled = true;
