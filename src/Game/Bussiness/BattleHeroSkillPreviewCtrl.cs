@@ -402,7 +402,7 @@ namespace Game.Bussiness
                 {
                     int tmpId = (bossId > 0) ? bossId : eliteId;
                     var bossData = Game.BussinessData.DT.UnitData.data_unit_data[tmpId];
-                    var monsterConfig = (LuaTable)((LuaTable)((LuaTable)ctx.LuaState["MainuinewcanvasviewMainuiTransformData"])["get_data_base"])["monsterConfig.model_id"];
+                    var monsterConfig = (LuaTable)((LuaTable)((LuaTable)ctx.LuaState["MainuinewcanvasviewMainuiTransformData"])["get_data_base"])[bossData.model_id];
 
                     int tmpOffsetX = 0;
                     int tmpOffsetZ = 0;
