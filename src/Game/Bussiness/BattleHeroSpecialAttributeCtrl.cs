@@ -1056,8 +1056,7 @@ namespace Game.Bussiness
 				return;
 
 			// Set and change also move condition.needNum, but only for the loop-count and
-			// skill-finish conditions, and needNum is always increased by value, even here in the
-			// set handler.
+			// skill-finish conditions; here in the set handler needNum is set to value.
 			if (ConfigUtils.ExistsParam(passive.condParam, "次数"))
 				passive.condParam["次数"].SetInt(value);
 
@@ -1066,7 +1065,7 @@ namespace Game.Bussiness
 			{
 				if (passive.condition != null)
 				{
-					passive.condition.needNum = passive.condition.needNum + value;
+					passive.condition.needNum = value;
 				}
 			}
 		}
