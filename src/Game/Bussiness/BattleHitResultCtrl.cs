@@ -1339,7 +1339,6 @@ namespace Game.Bussiness
                             {
                                 battleResultProxy.AddHeroDmg(roleStrategyEntityBaseId, dmgValue, dmgCost, atkEntityGroupIndex, entity);
                             }
-                            battleResultProxy.AddHeroDmg(roleStrategyEntityBaseId, dmgValue, dmgCost, atkEntityGroupIndex, entity);
                             CheckCheat(resultValue);
                         }
                         else if (atkEntity.entityData.entityType != BattleDefine.EntityType.monster)
