@@ -723,6 +723,7 @@ namespace Game.Bussiness
             dicPvpRoundWin.Clear();
             totalMonsterCount = 0;
             totalMonsterHp = 0;
+            dicGateMonsterHp.Clear();
             missionKillMonsterTotalHp = 0;
             dicSettleGateIdArrayGateId = new Dictionary<int, List<int>>();
 
@@ -1385,7 +1386,7 @@ namespace Game.Bussiness
                             // HP comes from the template for this gate's level and is scaled by
                             // the unit and gate HP factors. The result is truncated to a whole
                             // number before the ratio is applied.
-                            hpValue = IntMath.Divide(hpValue * (long)(unitInfo.hp_factor * gate.hpFactor * gate.hpFactor), 1);
+                            hpValue = IntMath.Divide(hpValue * (long)(unitInfo.hp_factor * gate.hpFactor), 1);
                             if (pvpMonsterGenHpRatio != 0)
                             {
                                 // The ratio is in parts per thousand. 1000 HP with a ratio of 200
@@ -1473,7 +1474,7 @@ namespace Game.Bussiness
                 aryGateList.Add(gate.gateId, gate);
             }
 
-            var tail = aryGateList[aryGateList.Count];
+            var tail = aryGateList.Count > 0 ? aryGateList.Last().Value : new GateElement();
             maxGateId = tail.gateId;
             maxSettleGateId = tail.settleGateId;
             PrintUtils.LogColorFormat("maxGateId:{0}, maxSettleGateId:{1}", maxGateId, maxSettleGateId);
@@ -2986,7 +2987,8 @@ namespace Game.Bussiness
         {
             foreach (var info in gridAttr[groupIndex])
             {
-                RemoveGridEntity(entity, info.Key, groupIndex);
+                if (info.Value.entitys.Contains(entity.entityData.id))
+                    RemoveGridEntity(entity, info.Key, groupIndex);
             }
         }
 
