@@ -433,11 +433,11 @@ namespace Game.Bussiness {
 				// Without catapults, running out of penetration removes the projectile. With
 				// catapults, it also waits until every jump has been used.
 				if (catapultMaxNum <= 0) {
-					if (penetrateNum < 0){
+					if (!numEndAllHit && penetrateNum < 0){
 						SetRemove(true);
 					}
 				} else {
-					if (penetrateNum < 0 && catapultNum <= 0) {
+					if (!numEndAllHit && penetrateNum < 0 && catapultNum <= 0) {
 						SetRemove(true);
 					}
 				}
