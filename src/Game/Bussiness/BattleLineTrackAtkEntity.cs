@@ -1764,6 +1764,7 @@ namespace Game.Bussiness
                         lastingTime = lastingTime + delayLastingTime;
                         delayLastingTime = 0;
                         isKeep = true;
+                        isRemove = false;
                         return;
                     }
                 }
