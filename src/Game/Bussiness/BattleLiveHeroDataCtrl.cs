@@ -233,11 +233,11 @@ namespace Game.Bussiness
                     int name = echoAttr.name;
                     int fixValue = battleAttrChangeCtrl.GetAttrValue(name, echoAttr.val);
                     bool isCheck = true;
-                    // Careers listed in checkCareer never receive the named bonus attributes; the
+                    // Attributes listed in checkCareer apply only to their mapped career; the
                     // remaining checks gate mode-specific attributes by battle type.
-                    if (checkCareer.ContainsKey(i))
+                    if (checkCareer.TryGetValue(name, out HeroEnum.Career onlyCareer))
                     {
-                        isCheck = false;
+                        isCheck = onlyCareer == (HeroEnum.Career)i;
                     }
                     else if (name == BattleDefine.AttrID.BATTLE_TYPE_DMG_INCREASE || name == 4103)
                     {
