@@ -395,6 +395,8 @@ namespace Game.Bussiness
 					}
 
 					Facade.GetFacade<BattleFacade>().NotifyEvent("ChangeServerFrameTipsActive", false);
+					isShowExceedError = false;
+					isTryReconnect = false;
 				}
 
 				{
