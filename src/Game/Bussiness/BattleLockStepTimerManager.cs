@@ -41,7 +41,7 @@ namespace Game.Bussiness
                 return timerAction;
             }
 
-            timerAction = CreateTimer(count, time, callback);
+            timerAction = CreateTimer(count, time, callback, timerId);
             timerAction.waitNextFrame = true;
             nextFrameTimerList.PushBack(timerAction);
             // Registered in timerDict at once, so GetTimer and RemoveTimer find it while it is
@@ -61,7 +61,7 @@ namespace Game.Bussiness
 
             // Same as AddTimerByNextFrame, except time is read as a frame-based amount with no
             // conversion.
-            timerAction = CreateTimer(count, time, callback, 0, true);
+            timerAction = CreateTimer(count, time, callback, timerId, true);
             timerAction.waitNextFrame = true;
             nextFrameTimerList.PushBack(timerAction);
             this.timerDict[timerAction.id] = timerAction;
@@ -89,7 +89,7 @@ namespace Game.Bussiness
         {
             LockStepTimerAction lockStepTimerAction = new LockStepTimerAction();
             lockStepTimerAction.Init(count, time, callback, isFrameTime);
-            // CreateTimer is only called here with timerId 0, so ids come from the counter.
+            // A nonzero timerId is used as given; otherwise ids come from the counter.
             lockStepTimerAction.id = timerId != 0 ? timerId : GetUniqueId();
             return lockStepTimerAction;
         }
