@@ -77,9 +77,9 @@ namespace Game.Bussiness
 
         private void OnCloseClick()
         {
-            // Closes the view registered under the BattleLogPanel name, not this panel's own name,
+            // Closes the view registered under this panel's own name,
             // and does not resume the battle.
-            ViewManager.Instance.CloseView(nameof(BattleLogPanel));
+            ViewManager.Instance.CloseView(nameof(BattleLogAttrPanel));
         }
 
         protected override void OnHide()
