@@ -133,6 +133,11 @@ namespace Game.Bussiness
                 i++;
             }
 
+            for (; i < aryHeroItem.Count; i++)
+            {
+                ToLuaShortcut.SetSmartActive(aryHeroItem[i].transform, false);
+            }
+
             // Even rows get a transparent background and odd rows an opaque one, giving
             // alternating stripes.
             if (index % 2 == 0)
