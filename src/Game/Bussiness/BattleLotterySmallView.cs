@@ -694,9 +694,9 @@ namespace Game.Bussiness
 		}
 
 		/// <summary>
-		/// Cards appear from 2.4 s, 0.1 s apart by slot index. Slot 0 is never filled: the coin
-		/// card takes slot 1 and the bonus cards follow, so at most two cards fit, e.g. coin plus
-		/// one bonus, or two bonuses without coin.
+		/// Cards appear from 2.4 s, 0.1 s apart by slot index. The coin card takes slot 0 and the
+		/// bonus cards follow, so at most three cards fit, e.g. coin plus two bonuses, or three
+		/// bonuses without coin.
 		/// </summary>
 		private void ShowRogue()
 		{
@@ -744,7 +744,7 @@ namespace Game.Bussiness
 				aryAnims.Add(o);
 			};
 
-			int index = 1;
+			int index = 0;
 			if (lotteryData.coin_count > 0)
 			{
 				RogueItem rogueItem = null;
