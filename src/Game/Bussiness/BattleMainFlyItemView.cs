@@ -141,9 +141,9 @@ namespace Game.Bussiness
             var seq = new global::CSSequenceTween(new global::CSLeanBase[] { t1, t2 });
             seq.Play();
 
-            // Keyed by millisecond start time; two coins started in the same millisecond share a
-            // key.
-            dicCoinAnims.PushBack(Utils.GetTimeInMillisecond(), seq);
+            // Keyed by expected millisecond finish time; two coins finishing in the same
+            // millisecond share a key.
+            dicCoinAnims.PushBack(Utils.GetTimeInMillisecond() + (long)((0.05f * index + 0.3f) * 1000), seq);
         }
         #endregion
 
