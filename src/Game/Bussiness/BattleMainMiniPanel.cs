@@ -168,9 +168,8 @@ namespace Game.Bussiness
             }
             var zNodeInX = coinZ;
             zNodeInX = zNodeInX + coinZDelta;
-            // The clone is always parented to bottomUI, even in ice world, where the null check
-            // above tested bottomGoldUI.
-            var coin = AssetMgrProxy.Instance.CloneGameObjectByParent(coinEffectLoader.effectObject, BattleDefine.bottomUI.transform);
+            // The clone is parented to the node chosen and checked above.
+            var coin = AssetMgrProxy.Instance.CloneGameObjectByParent(coinEffectLoader.effectObject, uiNode);
             BaseUtils.ChangeLayers(coin, KvData.Layer.customLayer3);
             var coinTransform = coin.transform;
             // The world position is set first, then only the local z is overwritten, so x and y
