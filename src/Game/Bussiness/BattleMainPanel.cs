@@ -984,7 +984,7 @@ namespace Game.Bussiness
                 {
                     int[] item = properties[i];
                     item[0] = item[0] * -1;
-                    item[1] = item[2] * -1;
+                    item[1] = item[1] * -1;
                     properties[i] = item;
                 }
             }
