@@ -170,8 +170,9 @@ namespace Game.Bussiness
 
             if (!entity.IsState(BattleDefine.EntityState.die))
             {
-                // The id was just removed, so this check only fires if Remove left it in place.
-                if (isCheck && specOutMap.Contains(entity.entityData.id))
+                var specInMap = this.specInGroup[specType];
+                // An id already in the in-list is not added again.
+                if (isCheck && specInMap.Contains(entity.entityData.id))
                 {
                     PrintUtils.LogColorFormat("OnDispel,SpecType[{0}],Id[{1}]为啥会在InMap", specType, entity.entityData.id);
                     return;
@@ -180,7 +181,7 @@ namespace Game.Bussiness
                 {
                     PrintUtils.LogErrorFormat("OnDispel,SpecType[{0}],Id[{1}]加入InMap", specType, entity.entityData.id);
                 }
-                specOutMap.PushHead(entity.entityData.id, entity);
+                specInMap.PushHead(entity.entityData.id, entity);
             }
         }
 
@@ -206,7 +207,8 @@ namespace Game.Bussiness
             specInMap.Remove(entity.entityData.id);
             if (!entity.IsState(BattleDefine.EntityState.die))
             {
-                if (isCheck && specInMap.Contains(entity.entityData.id))
+                var specOutMap = this.specOutGroup[specType];
+                if (isCheck && specOutMap.Contains(entity.entityData.id))
                 {
                     PrintUtils.LogColorFormat("OnHit,SpecType[{0}],Id[{1}]为啥会在OutMap", specType, entity.entityData.id);
                     return;
@@ -215,7 +217,7 @@ namespace Game.Bussiness
                 {
                     PrintUtils.LogErrorFormat("OnHit,SpecType[{0}],Id[{1}]加入OutMap", specType, entity.entityData.id);
                 }
-                specInMap.PushBack(entity.entityData.id, entity);
+                specOutMap.PushBack(entity.entityData.id, entity);
             }
         }
 
