@@ -517,9 +517,9 @@ namespace Game.Bussiness
 
                 //PK需要特殊处理(找的时候，要让自己和对方的格子统一，选择距离自己最近的目标)
                 var sortMax = new Dictionary<int, int> { { 1, 0 }, { 2, 0 } };
-                // Grids 61 to 173 go only into the group that owns them. sortMax records how deep
+                // Grids 61 to 172 go only into the group that owns them. sortMax records how deep
                 // each group's buckets were filled so they can be copied across below.
-                for (int i = 61; i <= 173; i++)
+                for (int i = 61; i <= 172; i++)
                 {
                     for (int j = 1; j <= 2; j++)
                     {
@@ -987,7 +987,7 @@ namespace Game.Bussiness
                                     }
                                     continue;
                                 }
-                                if (dicHitBossOrElite.Contains(entity.entityData.id))
+                                if (dicHitBossOrElite.Contains(entity.entityData.id) || separateCheck(entity))
                                 {
                                     continue;
                                 }
