@@ -206,7 +206,7 @@ namespace Game.Bussiness
 
         /// <summary>
         /// Removes a dead entity from every in and out map of its side. The row count is lowered
-        /// once per status type, whether or not the entity was still waiting for that status.
+        /// only for the status types the entity was still waiting for.
         /// </summary>
         public void OnMonsterDie(BattleBaseEntity entity)
         {
@@ -226,9 +226,13 @@ namespace Game.Bussiness
                 {
                     PrintUtils.LogErrorFormat("SpecType[{0}],Id[{1}]死亡出InMap", i, entity.entityData.id);
                 }
+                bool wasWaiting = battleMap.Contains(entity.entityData.id);
                 battleMap.Remove(entity.entityData.id);
-                int row = battleLevelProxy.dicGridToRow[entity.curGrid];
-                ChangeRowCount(row, (BuffDefine.SpecType)i, -1, groupIndex);
+                if (wasWaiting)
+                {
+                    int row = battleLevelProxy.dicGridToRow[entity.curGrid];
+                    ChangeRowCount(row, (BuffDefine.SpecType)i, -1, groupIndex);
+                }
             }
             dicSpecMap = dicOutGroup[entity.entityData.groupIndex];
             for (int i = 1; i <= dicSpecMap.Count; i++)
@@ -342,10 +346,11 @@ namespace Game.Bussiness
             var list = new List<BattleBaseEntity>();
             foreach (var node in dicOutGroup[groupIndex][specType].Items())
             {
-                if (dicRangeGrid != null)
+                if (dicRangeGrid != null && !dicRangeGrid.ContainsKey(node.Value.curGrid))
                 {
-                    _ = dicRangeGrid[node.Value.curGrid];
+                    continue;
                 }
+                list.Add(node.Value);
             }
             return list;
         }
