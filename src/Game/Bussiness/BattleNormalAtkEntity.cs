@@ -198,7 +198,7 @@ namespace Game.Bussiness
                 }
 
                 battleHitResultCtrl.HitResult(entityData.relId, entityId, BattleDefine.HitType.skill, battleHitParam);
-                battleEffectCtrl.PlayHitEffect(entityData.relId, entityId, GetInt("effectId", 0),
+                battleEffectCtrl.PlayHitEffect(entityData.relId, entityId, hitEffectId,
                     GetInt("boneType", 0), GetBool("isBreakBone"), GetInt("effectLastTime", 0), hitAudioId);
                 isPlayAudio = true;
             }
