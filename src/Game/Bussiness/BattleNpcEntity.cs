@@ -783,7 +783,7 @@ namespace Game.Bussiness
 			if (effectId != 0)
 				bindEffectIdList.Add(effectId);
 
-			Game.BussinessData.SpineData.SpineInfo spineData = Game.BussinessData.DT.SpineData.data_get_spine[modelId];
+			Game.BussinessData.SpineData.SpineInfo spineData = Game.BussinessData.DT.SpineData.data_get_spine[this.modelId];
 
 			// vscale
 			float vscale = spineData.scale == 100 ? 1 : spineData.scale / 140f;
