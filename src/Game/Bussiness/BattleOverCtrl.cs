@@ -742,7 +742,10 @@ namespace Game.Bussiness
 					checkFinishTimer = TimerManager.Instance.AddTimer(4, 0.8f, OnCheckFinish);
 				};
 				System.Action<float> action = delegate (float val) {
-					oppositeEntity.SetAnimSpeed(val);
+					if (oppositeEntity != null)
+					{
+						oppositeEntity.SetAnimSpeed(val);
+					}
 				};
 				// The dialog node is activated at zero scale so the scale tween can pop it in from
 				// nothing.
@@ -788,7 +791,10 @@ namespace Game.Bussiness
 					checkFinishTimer = TimerManager.Instance.AddTimer(4, 0.8f, OnCheckFinish);
 				};
 				System.Action<float> action = delegate (float val) {
-					selfEntity.SetAnimSpeed(val);
+					if (selfEntity != null)
+					{
+						selfEntity.SetAnimSpeed(val);
+					}
 				};
 				BattleDefine.pvpEndDialogNode1.gameObject.SetActive(true);
 				CustomUnityUtils.SetLocalScale(BattleDefine.pvpEndDialogNode1, 0.0f, 0.0f, 1.0f);
@@ -1033,6 +1039,7 @@ namespace Game.Bussiness
 						}
 						bd = null;
 					}
+					return;
 				}
 				// Only set on the non-forced path, which keeps ReturnResultData from opening a
 				// second window.
