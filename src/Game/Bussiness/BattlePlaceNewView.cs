@@ -313,10 +313,9 @@ namespace Game.Bussiness
                                 {
                                     BattleBaseEntity heroEntity = battleEntityProxy.GetEntity(heroUnionId);
                                     BattleHeroAttr heroAttr = battleChessProxy.GetHeroAttr(heroUnionId);
-                                    // heroEntity is dereferenced here before the null check on the
-                                    // next line, so an entity missing for a valid hero id throws
-                                    // at this point.
-                                    int groupIndex = heroEntity.entityData.groupIndex;
+                                    // An entity missing for a valid hero id gives group 0 here and
+                                    // is skipped by the null check on the next line.
+                                    int groupIndex = heroEntity != null ? heroEntity.entityData.groupIndex : 0;
                                     if (heroEntity != null && battlePvpProxy.IsMe(groupIndex))
                                     {
                                         if (IsMatchMerge(dragHeroAttr, heroAttr))
@@ -556,7 +555,7 @@ namespace Game.Bussiness
                 BattleHeroEntity selectHeroEntity = battleEntityProxy.GetEntity(selectGridHeroUnionId) as BattleHeroEntity;
                 // For a drop on an empty cell, selectGridHeroUnionId is 0 and selectHeroEntity may
                 // be null before GetHeroForbidMerge is called.
-                if (heroEntity.GetHeroForbidMerge() || selectHeroEntity.GetHeroForbidMerge())
+                if (heroEntity.GetHeroForbidMerge() || (selectHeroEntity != null && selectHeroEntity.GetHeroForbidMerge()))
                 {
                     ClearDrag();
                     return;
@@ -685,6 +684,7 @@ namespace Game.Bussiness
         private bool Options(int currentGrid, int selectGrid, out int selectGridHeroUnionId, out OptResult notMaxStep)
         {
             bool result = false;
+            allowExchange = false;
             selectGridHeroUnionId = 0;
             notMaxStep = OptResult.Ignore;
             if (selectGrid == 0)
