@@ -290,11 +290,11 @@ namespace Game.Bussiness
             }
             if (effectEnemyRoleMan == null)
             {
-                effectEnemyRoleMan = UIUtils.CreateEffectLoader(new CreateUIEffectLoaderParam() { effectId = 410179, parent = imgPvpSelfArrow, sortingOrder = sortingOrder, active = false, });
+                effectEnemyRoleMan = UIUtils.CreateEffectLoader(new CreateUIEffectLoaderParam() { effectId = 410179, parent = imgPvpEnemyArrow, sortingOrder = sortingOrder, active = false, });
             }
             if (effectSelfRoleWoman == null)
             {
-                effectSelfRoleWoman = UIUtils.CreateEffectLoader(new CreateUIEffectLoaderParam() { effectId = 410966, parent = imgPvpEnemyArrow, sortingOrder = sortingOrder, active = false, });
+                effectSelfRoleWoman = UIUtils.CreateEffectLoader(new CreateUIEffectLoaderParam() { effectId = 410966, parent = imgPvpSelfArrow, sortingOrder = sortingOrder, active = false, });
             }
             if (effectEnemyRoleWoman == null)
             {
