@@ -621,7 +621,7 @@ namespace Game.Bussiness
             if (isRemove)
             {
                 //触发实体销毁事件-监听需要移除所有关联了该实体的脉冲状态事件
-                battleEventCtrl.OnAtkEntityEnd(this, entityData.relId, entityData.skill.skillId, GetPos());
+                battleEventCtrl.OnAtkEntityEnd(this, entityData.relId, entityData.skillId, GetPos());
                 //从实体管理器中移除
                 battleEntityProxy.RemoveAtkEntity(this, true);
             }
