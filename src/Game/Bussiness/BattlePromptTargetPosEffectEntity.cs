@@ -101,7 +101,7 @@ namespace Game.Bussiness
                     VInt3 followPos = followEntity.GetPos();
                     // Positions are in thousandths of a unit. Only x and z follow the target, and
                     // height is left as it was.
-                    effect.SetPos(followPos.x * 0.001f, null, followPos.z * 0.001f);
+                    if (effect != null) effect.SetPos(followPos.x * 0.001f, null, followPos.z * 0.001f);
                 }
 
                 // While this countdown is non-zero the follow target is dropped each frame. When
@@ -133,7 +133,7 @@ namespace Game.Bussiness
                     // is zero.
                     float progress = 1f * hideTimeCount / calHideTotalTime;  // 算得比例
                     scale = Mathf.Max( 1f - progress, 0f );
-                    effect.SetScale(null, null, scale); // 比例越来越小，最低到0
+                    if (effect != null) effect.SetScale(null, null, scale); // 比例越来越小，最低到0
                 }
             }
         }
