@@ -676,7 +676,7 @@ namespace Game.Bussiness
             {
                 price = buyRogueSequenceData[buyRogueSequenceData.Count - 1];
             }
-            else
+            else if (buyRogueCountLast > 0)
             {
                 price = buyRogueSequenceData[buyRogueCountLast - 1];
             }
