@@ -980,9 +980,8 @@ namespace Game.Bussiness
 
                 if (battleProxy.IsCooperate() && isWin)
                 {
-                    // dict is a SortedDictionary, so this looks up the key Count-1, not the last
-                    // item by position.
-                    gate = dict[dict.Count - 1].gateId;
+                    // dict is a SortedDictionary, so the last item by position is the last gate.
+                    gate = dict.Last().Value.gateId;
                     gateId = gate;
                 }
             }
@@ -3563,7 +3562,7 @@ namespace Game.Bussiness
             BattleDefine.RougeConfigElement routeConfig = GetRouteConfig(groupIndex, battleProxy.battleType);
             List<int> path = null;
             lineStepGrid = new List<List<int>>();
-            pointList = new List<VInt3>();
+            if (pointList == null) pointList = new List<VInt3>();
             int head = 0;
 
             if (battleProxy.battleType == BattleDefine.BattleType.cooperate)
