@@ -450,7 +450,7 @@ namespace Game.Bussiness
             dicDefenseSkillData["血量比"] = hpRate / 100f;
             dicDefenseSkillData["时间"] = Mathf.FloorToInt(this.battleLockStepCtrl.GetAccumulatedTime() / 1000);
             LuaTable aryDefenseSkillActiveData = ((LuaTable)dicDefenseSkillActiveData["主动释放数据"]);
-            aryDefenseSkillActiveData[aryDefenseSkillActiveData.Length] = dicDefenseSkillData;
+            aryDefenseSkillActiveData[aryDefenseSkillActiveData.Length + 1] = dicDefenseSkillData;
         }
 
         public void ReportUseMountSkill(int groupIndex, int mountId)
@@ -1874,14 +1874,14 @@ namespace Game.Bussiness
         }
 
         /// <summary>
-        /// The timer only advances while the counter is already above zero. Once it passes
+        /// The timer advances while arena reporting is enabled. Once it passes
         /// arnaReportFrameLength (2000) it resets to 0 and sends a snapshot with action type none.
         /// For example, with delta 33 the snapshot fires on the tick that takes the counter past
         /// 2000.
         /// </summary>
         public void Update(int delta) {
             if (this.isNeedReportArenaData
-                && this.curArnaReportFrameLength > 0
+                && this.curArnaReportFrameLength >= 0
             ) {
                 this.curArnaReportFrameLength += delta;
                 if (this.curArnaReportFrameLength > this.arnaReportFrameLength) {
@@ -2115,7 +2115,7 @@ namespace Game.Bussiness
                 if (actionType == BattleDefine.RobotReportActionType.defense) {
                     string defenseActiveKey = actionId.ToString();
                     object activeTimes = actArgs[defenseActiveKey];
-                    actArgs[defenseActiveKey] = activeTimes != null ? (int)activeTimes + 1 : 1;
+                    actArgs[defenseActiveKey] = activeTimes != null ? Convert.ToInt32(activeTimes) + 1 : 1;
                 }
             }
             else {
@@ -2316,7 +2316,7 @@ namespace Game.Bussiness
 
         public void AddSelectedRogueData(int groupIndex, int rogueId) {
             // Only the local player's BD picks are recorded.
-            if (groupIndex != this.battlePvpProxy.groupIndex) {
+            if (groupIndex != this.battlePvpProxy.groupIndex || this.arySelectedBdList == null) {
                 return;
             }
             RogueInfo rogueInfo = this.battleRogueCtrl.GetRogueConfig(rogueId);
