@@ -184,6 +184,7 @@ namespace Game.Bussiness
             this.dicUsedRogueBattleInfoValue.Clear();
             this.dicTroopHeroTag.Clear();
             this.dicHeroRogueNum.Clear();
+            this.dicHeroFreeRogueNum.Clear();
             this.dicPlaceHeroStarRoguePoolData.Clear();
             this.useRogueDataList.Clear();
             this.getRogueDataList.Clear();
@@ -257,11 +258,10 @@ namespace Game.Bussiness
                     RoguePoolElement extraRoguePool = new RoguePoolElement();
                     extraRoguePool.rogueId = info.rogue_id;
                     extraRoguePool.weight = info.weight;
-                    // Extra-pool index starts at 1, while CountUseRogue reads
-                    // extraRoguePoolData[rogueIndex] as a 0-based list index, so the stored index
-                    // and the list position differ by one.
-                    extraRoguePool.index = this.extraRoguePoolData.Count + 1;
-                    extraRoguePool.rogueIndex = this.extraRoguePoolData.Count + 1;
+                    // Extra-pool index is the element's list position, since CountUseRogue reads
+                    // extraRoguePoolData[rogueIndex] as a 0-based list index.
+                    extraRoguePool.index = this.extraRoguePoolData.Count;
+                    extraRoguePool.rogueIndex = this.extraRoguePoolData.Count;
                     extraRoguePool.isHeroRogue = false;
                     this.dicExtraRoguePoolData[extraRoguePool.rogueId] = extraRoguePool;
                     this.extraRoguePoolData.Add(extraRoguePool);
@@ -280,7 +280,8 @@ namespace Game.Bussiness
                         {
                             rogueId = info.rogue_id,
                             weight = info.weight,
-                            index = roguePoolDatas.Count + 1,
+                            index = roguePoolDatas.Count,
+                            rogueIndex = roguePoolDatas.Count,
                             isHeroRogue = false
                         });
                     }
@@ -713,6 +714,16 @@ namespace Game.Bussiness
                                             item.realWeight = item.weight;
                                         }
                                         item.weight = 0;
+                                    }
+                                }
+                            }
+                            else
+                            {
+                                foreach(var item in canSelectHeroRogueDatas)
+                                {
+                                    if(item.realWeight != 0)
+                                    {
+                                        item.weight = item.realWeight;
                                     }
                                 }
                             }
@@ -1765,8 +1776,7 @@ namespace Game.Bussiness
             if (rogueConfig.tag == 2)
             {
                 int star = ConfigUtils.GetParamInt(rogueConfig.battle_info_param, "星级", 0);
-                // Star pool indices start at 1 while this reads the list by position, so the
-                // element at position rogueIndex is the one after the card itself.
+                // Star pool indices are list positions, so this reads the card itself.
                 rogueData = this.dicPlaceHeroStarRoguePoolData[star][rogueIndex];
             }
             else if (rogueConfig.tag == 4)
