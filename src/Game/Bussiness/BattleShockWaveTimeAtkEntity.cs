@@ -229,9 +229,14 @@ namespace Game.Bussiness
                         // itself, so this value is overwritten on the next step.
                         this.poolEffectId = GetInt("returnFlyEffectId");
                     }
-                    else
+                    else if (attackDelayTime == null)
                     {
                         this.isRemove = true;
+                    }
+                    else
+                    {
+                        // The last cell's hit is still pending: no further step is taken past the end.
+                        attackInterval = int.MaxValue;
                     }
                 }
             }
