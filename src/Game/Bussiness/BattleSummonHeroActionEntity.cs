@@ -859,12 +859,16 @@ namespace Game.Bussiness {
                 
                 VInt3 nextPos = lastPos + vec3.NormalizeTo(deltaPos);
                 SetFrameTargetPos(nextPos.x,nextPos.y,nextPos.z);
-                summonEntity.SetFrameTargetPos(nextPos.x,nextPos.y,nextPos.z);
+                if (summonEntity != null) {
+                    summonEntity.SetFrameTargetPos(nextPos.x,nextPos.y,nextPos.z);
+                }
             }
             else
             {
                 SetFrameTargetPos(targetPos.x, targetPos.y, targetPos.z);
-                summonEntity.SetFrameTargetPos(targetPos.x, targetPos.y, targetPos.z);
+                if (summonEntity != null) {
+                    summonEntity.SetFrameTargetPos(targetPos.x, targetPos.y, targetPos.z);
+                }
                 moveRate = 1000;
             }
         }
