@@ -247,9 +247,8 @@ namespace Game.Bussiness
                         }
                     }
                     
-                    // The switch to CallHero happens once the index reaches Count - 1, so the last
-                    // layout entry may never be checked for opening in this phase.
-                    if (updateStatusIndex + 1 >= curGridGroups.Count)
+                    // The switch to CallHero happens once the index has passed every layout entry.
+                    if (updateStatusIndex >= curGridGroups.Count)
                     {
                         updateStatusIndex = 0;
                         updataStatus = UpdataStatus.CallHero;
@@ -435,7 +434,7 @@ namespace Game.Bussiness
                     equipInfo["enhance_level"] = (int)item[1];
                     
                     var attrInfos = ctx.LuaState.NewTable();
-                    if (item[2] != null)
+                    if (item[2] != null && item[2].Type != JTokenType.Null)
                     {
                         List<List<int>> aryInfo1 = item[2].ToObject<List<List<int>>>();
                         for (int i = 0; i < aryInfo1.Count; i++)
@@ -450,7 +449,7 @@ namespace Game.Bussiness
                     equipInfo["attr_list"] = attrInfos;
                     
                     var entryInfos = ctx.LuaState.NewTable();
-                    if (item[3] != null)
+                    if (item[3] != null && item[3].Type != JTokenType.Null)
                     {
                         List<List<int>> aryInfo2 = item[3].ToObject<List<List<int>>>();
                         for (int i = 0; i < aryInfo2.Count; i++)
@@ -465,7 +464,7 @@ namespace Game.Bussiness
                     equipInfo["entry_list"] = entryInfos;
                     
                     var gemInfos = ctx.LuaState.NewTable();
-                    if (item[4] != null)
+                    if (item[4] != null && item[4].Type != JTokenType.Null)
                     {
                         List<List<int>> aryInfo4 = item[4].ToObject<List<List<int>>>();
                         for (int i = 0; i < aryInfo4.Count; i++)
@@ -512,7 +511,7 @@ namespace Game.Bussiness
                             extra_args["val"] = val;
                         }
 
-                        if (aryKeyVal[2] != null)
+                        if (aryKeyVal[2] != null && aryKeyVal[2].Type != JTokenType.Null)
                         {
                             List<List<int>> aryInfo3 = aryKeyVal[2].ToObject<List<List<int>>>();
                             if (aryInfo3.Count > 0)
