@@ -278,6 +278,7 @@ namespace Game.Bussiness
 		void OnChangeTemplateModelClicked()
 		{
             battleTemplateCtrl.ChangeTemplateUrlModel();
+            selectId = -1;
             ShowTemplateDebugView();
         }
         void OnChangeDebug()
