@@ -50,8 +50,8 @@ namespace Game.Bussiness
             }
             else
             {
-                // runError is set before the frame and cleared after it. If anything escapes the
-                // catch, the flag stays true and the next frame reports a fatal error.
+                // runError is set before the frame and cleared after it completes. If the frame
+                // throws, the flag stays true and the next frame reports a fatal error.
                 this.runError = true;
                 try
                 {
@@ -87,6 +87,7 @@ namespace Game.Bussiness
                     PrintUtils.LogError("战斗运行报错[" + e.Message + "]");
 
                     Debug.LogException(e);
+                    return;
                 }
 
                 this.runError = false;
