@@ -22,8 +22,7 @@ namespace Game.Bussiness
         public GameObject obj;
         public LevelEventInfo eventConfig;
         /// <summary>
-        /// Only ShowBuffItemsAnim reads this, and OnCacheObject never assigns it, so it must be set
-        /// before the entry animation runs.
+        /// Only ShowBuffItemsAnim reads this, and OnCacheObject assigns it when the slot is built.
         /// </summary>
         public CanvasGroup canvasGroup;
         /// <summary>
@@ -121,6 +120,7 @@ namespace Game.Bussiness
                 TowerBufferItem buffItem = new TowerBufferItem();
                 buffItem.transform = (RectTransform)buffNode.Find("item" + i);
                 buffItem.obj = buffItem.transform.gameObject;
+                buffItem.canvasGroup = buffItem.obj.GetComponent<CanvasGroup>();
                 buffItem.imgIcon = CustomUnityUtils.GetNodeImageComponent(buffItem.transform, "img_icon");
                 buffItem.button = CustomUnityUtils.GetButtonComponent(buffItem.transform);
                 buffItem.button.SetClick(ShowBuffItemTips, i - 1);
