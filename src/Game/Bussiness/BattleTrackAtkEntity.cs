@@ -324,10 +324,10 @@ namespace Game.Bussiness
                 return;
             }
             // intervalIndex is 1-based here: the first call sets attackTime to attackInterval[0].
-            // When the index reaches the list count, attackTime becomes 999999, so the last entry
-            // of attackInterval is never used as a wait and attacks effectively stop.
+            // When the index passes the list count, attackTime becomes 999999 and attacks
+            // effectively stop.
             intervalIndex++;
-            if (intervalIndex >= attackInterval.Count)
+            if (intervalIndex > attackInterval.Count)
             {
                 attackTime = 999999;
             }
@@ -776,8 +776,8 @@ namespace Game.Bussiness
                 if (isUniverseRing && continuousAttackDmgRatio.HasValue && attackMode == AttackMode.continuous)
                 {
                     // battleHitParam is shared across the loop, so a finalDmgRatio set for one
-                    // target carries into the next. Because of this the continuous bonus can add
-                    // up across targets within one call.
+                    // target carries into the next. The continuous bonus is taken off again after
+                    // each hit so that it does not add up across targets within one call.
                     if (battleHitParam.finalDmgRatio != 0)
                     {
                         battleHitParam.finalDmgRatio += continuousAttackDmgRatio.Value;
@@ -791,6 +791,7 @@ namespace Game.Bussiness
                 battleHitResultCtrl.HitResult(entityData.relId, item2, BattleDefine.HitType.skill, battleHitParam, entityData.id);
                 if (flag)
                 {
+                    battleHitParam.finalDmgRatio -= continuousAttackDmgRatio.Value;
                     battleEffectCtrl.PlayHitEffect(entityData.relId, item2, 301507, GetInt("hit_boneType", 0), GetBool("hit_isBreakBone"), 300, hitAudioId);
                 }
                 else
