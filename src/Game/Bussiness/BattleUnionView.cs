@@ -448,14 +448,19 @@ namespace Game.Bussiness
             }
 
             this.selfLifeNode = null;
-            this.isShowMonsterTips = false;
             this.newMonsterCount = 0;
             this.currentNewMonsterIndex = 0;
             this.isMonsterSpeedUp = false;
 
             // The seen ids are saved before the timer is removed and the loaders are released.
             this.SaveUnitTipsId(); //保存已经看过的怪物Tips Id
+            this.isShowMonsterTips = false;
             this.RemoveUpdateEntityTipsTimer(); //删除实体叹号更新计时器
+            if (checkNewMonsterEvent != null)
+            {
+                BaseViewExtend.battleEventCtrl.RemoveListener(34, checkNewMonsterEvent);
+                checkNewMonsterEvent = null;
+            }
             foreach (var detailItem in this.aryEntityTipsDetailMonsterItems)
             {
                 if (detailItem.spineLoader != null)
@@ -792,6 +797,10 @@ namespace Game.Bussiness
                     imgSelfCooperateLifeIconTrans = FindRectTransform(selfCooperateLifeNode, "sli_life/lbl_life/img_icon");
                     sliSelfCooperateShield = selfCooperateLifeNode.GetNodeSliderComponent("sli_shield");
                     this.lblSelfCooperateShield = selfCooperateLifeNode.FindTextComponent("sli_life/lbl_shield");
+                }
+                if (selfCooperateLifeNode == null)
+                {
+                    return;
                 }
 
                 this.lblSelfCooperateLife.text = lifeText;
@@ -1732,6 +1741,7 @@ namespace Game.Bussiness
                 };
 
                 //-- 添加移动完成看见怪
+                checkNewMonsterEvent = args;
                 BaseViewExtend.battleEventCtrl.AddListener(34, args);
             }
 
