@@ -1199,13 +1199,13 @@ namespace Game.Bussiness
                 //英雄方向重新计算并偏移
                 if (battleProxy.IsPvpFlipEntity(entity.entityData.groupIndex))
                 {
-                    offsetPos.z += 600;
+                    offsetPos = VInt3.Pop(offsetPos.x, offsetPos.y, offsetPos.z + 600);
                     VInt3 posOffset = pos + VInt3.Pop(0, 0, -600);
                     return IntMath.Transform(offsetPos, forward, posOffset);
                 }
                 else
                 {
-                    offsetPos.z -= 600;
+                    offsetPos = VInt3.Pop(offsetPos.x, offsetPos.y, offsetPos.z - 600);
                     VInt3 posOffset2 = pos + VInt3.Pop(0, 0, 600);
                     return IntMath.Transform(offsetPos, forward, posOffset2);
                 }
