@@ -93,7 +93,7 @@ namespace Game.Bussiness
                 isRotate = GetBool("isRotate");
             }
             
-            targetScale = GetInt("targetScale");
+            targetScale = ExistsParam("targetScale") ? GetInt("targetScale") : (int?)null;
 
             GameObject platformObject = ConfigUtils.GetParamGameObject(param, "clonePlatformObject");
             if (platformObject != null)
