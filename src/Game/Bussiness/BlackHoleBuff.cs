@@ -148,9 +148,10 @@ namespace Game.Bussiness
                 }
                 if (resistRatio != 0)
                 {
-                    // With a prior real resist the ratio becomes real*1000/resist; resist 0 would
-                    // divide by zero here.
-                    resistRatio = IntMath.Divide(resistRatio * 1000, resist);
+                    // With a prior real resist the ratio becomes real*1000/resist, capped at 1000;
+                    // resist 0 keeps the real resist.
+                    if (resist != 0)
+                        resistRatio = Mathf.Min(IntMath.Divide(resistRatio * 1000, resist), 1000);
                 }
                 else
                 {
