@@ -201,9 +201,9 @@ namespace Game.Bussiness
                 return true;
             }
             
-            // Returns the entity's CanTakeAttack result directly, so the buff is removed whenever
-            // that call returns true.
-            return targetEntity.CanTakeAttack();
+            // Returns the negated CanTakeAttack result, so the buff is removed whenever
+            // that call returns false.
+            return !targetEntity.CanTakeAttack();
         }
 
         /// <summary>
