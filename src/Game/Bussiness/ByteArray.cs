@@ -71,7 +71,7 @@ namespace Game.Bussiness
 
         public long getAvailable()
         {
-            return this.buf.Position - 1;
+            return this.buf.Length - this.buf.Position;
         }
 
         public long getPos()
@@ -360,15 +360,15 @@ namespace Game.Bussiness
         //将传入的 ByteArray 中部分追加到自己 buf上
         public void writeBytes(ByteArray bytes, int offset, int length)
         {
-            int total = (int)this.buf.Length;
-            // Nothing is appended while this buffer is empty. available and the offset check are
-            // computed from this buffer, not from bytes.
+            int total = (int)bytes.getLen();
+            // Nothing is appended while the source buffer is empty. available and the offset check
+            // are computed from bytes.
             if (total == 0)
             {
                 return;
             }
 
-            int available = (int)(total - this.buf.Position);
+            int available = (int)(total - bytes.getPos());
             if (offset >= total) offset = 0;
             if ((length == 0) || (length > available)) length = available;
 
@@ -386,7 +386,7 @@ namespace Game.Bussiness
         //读取一个字符
         public char readChar()
         {
-            byte[] temp = this.readBuf(1);
+            byte[] temp = this.readBuf(2);
             return BitConverter.ToChar(temp, 0);
         }
 
@@ -469,9 +469,9 @@ namespace Game.Bussiness
 
         public void OnReset()
         {
-            // Only rewinds the stream. The length is kept, so later writes overwrite the old bytes
-            // in place and leave any tail beyond them.
+            // Rewinds and empties the stream, so later writes start from an empty buffer.
             this.buf.Position = 0;
+            this.buf.SetLength(0);
         }
     }
 }
