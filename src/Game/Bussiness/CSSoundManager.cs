@@ -1370,7 +1370,7 @@ namespace Game.Bussiness
 
         /// <summary>
         /// Pause mode lowers BGM by pauseVolme and pauses skill sounds. Leaving it resumes them and
-        /// fades BGM back to the saved volume over 0.3 s. The pauseModel flag keeps repeat calls
+        /// fades BGM back to the saved volume over 0.3 s, or restores web BGM to it at once. The pauseModel flag keeps repeat calls
         /// from stacking the drop or overwriting oldVolume.
         /// </summary>
         public void SetPauseVolmeModel(bool isOpen)
@@ -1413,7 +1413,7 @@ namespace Game.Bussiness
                         skillWebPlayer.pauseModel = false;
 
                         bgmWebPlayer.pauseModel = false;
-                        AddBgmVolmeSetting(bgmWebPlayer.audioSource.GetVolume(), bgmWebPlayer.oldVolume, 0.3f, null);
+                        bgmWebPlayer.audioSource.SetVolume(bgmWebPlayer.oldVolume);
                     }
                 }
             }
