@@ -65,9 +65,7 @@ namespace Game.Bussiness
             {
                 var curHeroElement = battleLiveHeroDataCtrl.GetHeroData(groupIndex, baseId);
                 var num = GetInt("个数");
-                // GetHeroData is not null-checked here, so the hero data must exist when this
-                // runs.
-                var fieldHeroNum = curHeroElement.heroCount;
+                var fieldHeroNum = curHeroElement != null ? curHeroElement.heroCount : 0;
                 var heroList = FindHeroEntityPool.Get();
                 battleEntityProxy.GetHeroListByGroupIndex(groupIndex, heroList, needVirtualHero: true);
                 var supportCfg = battleHeroEchoAttributeCtrl.GetSupportToGodzilla(groupIndex);
@@ -298,7 +296,7 @@ namespace Game.Bussiness
             {
                 var curHeroElement = battleLiveHeroDataCtrl.GetHeroData(groupIndex, baseId);
                 var num = GetInt("个数");
-                var fieldHeroNum = curHeroElement.heroCount;
+                var fieldHeroNum = curHeroElement != null ? curHeroElement.heroCount : 0;
                 var supportCfg = battleHeroEchoAttributeCtrl.GetSupportToGodzilla(groupIndex);
                 int num2 = 0;
                 if (isSupportToGodzilla && supportCfg != null)
@@ -359,7 +357,7 @@ namespace Game.Bussiness
                 {
                     // The cast and later member use assume the entity still exists and is a hero.
                     BattleHeroEntity heroEntity = (BattleHeroEntity)battleEntityProxy.GetEntity(param.entityId);
-                    var isTargerHero = true;
+                    var isTargerHero = baseId == heroEntity.entityData.baseId && battleChessProxy.IsVaildHero(heroEntity.entityData.id);
                     if (isNeedRedGodzilla)
                     {
                         isTargerHero = isTargerHero && heroEntity.GetEntityData().isRedGodzilla;
