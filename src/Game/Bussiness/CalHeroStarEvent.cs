@@ -191,16 +191,17 @@ namespace Game.Bussiness
                 {
                     if (topEntity.Count > i)
                     {
+                        int rankNum = newSummonNum;
                         if (fixPerList != null && fixPerList.Count > i)
                         {
-                            newSummonNum = BattleHelper.CalPctValue(newSummonNum, fixPerList[i]);
+                            rankNum = BattleHelper.CalPctValue(newSummonNum, fixPerList[i]);
                         }
 
                         foreach (int buffId in numBuffIds)
                         {
                             BuffBase.Create(buffId, topEntity[i], new Dictionary<string, object>()
                             {
-                                ["fixValue"] = newSummonNum,
+                                ["fixValue"] = rankNum,
                             });
                         }
                     }
@@ -216,7 +217,7 @@ namespace Game.Bussiness
                 return;
             }
             int summonNum = groupSummon[_groupIndex].num;
-            int redNum = battleLiveHeroDataCtrl.GetHeroData(_groupIndex, heroBaseId).heroCount;
+            int redNum = battleLiveHeroDataCtrl.GetHeroData(_groupIndex, heroBaseId)?.heroCount ?? 0;
             var supportToGodzilla = battleHeroEchoAttributeCtrl.GetSupportToGodzilla(_groupIndex);
             int supportNum = 0;
             if (isSupportToGodzilla && supportToGodzilla != null)
@@ -249,16 +250,17 @@ namespace Game.Bussiness
                 {
                     if (topEntity.Count > i)
                     {
+                        int rankNum = newSummonNum;
                         if (fixPerList != null && fixPerList.Count > i)
                         {
-                            newSummonNum = BattleHelper.CalPctValue(newSummonNum, fixPerList[i]);
+                            rankNum = BattleHelper.CalPctValue(newSummonNum, fixPerList[i]);
                         }
 
                         foreach (int buffId in numBuffIds)
                         {
                             BuffBase.Create(buffId, topEntity[i], new Dictionary<string, object>()
                             {
-                                ["fixValue"] = newSummonNum,
+                                ["fixValue"] = rankNum,
                             });
                         }
                     }
@@ -506,6 +508,8 @@ namespace Game.Bussiness
                     {
                         judeBaseId = hero.entityData.baseId == 40004;
                     }
+                    if (entity == hero)
+                        continue;
                     // topEntity is kept in descending step order. The changed hero is inserted
                     // before the first entry with a lower step, and the existing entries keep
                     // their order after it.
@@ -1012,6 +1016,8 @@ namespace Game.Bussiness
                     gridIndex = 2;
                     headGrid = path[gridIndex];
                     this.gridIndex = gridIndex;
+                    oldLineId = line;
+                    lineId = copLineId;
                 }
             }
 
@@ -1270,6 +1276,8 @@ namespace Game.Bussiness
             {
                 if (battleChessProxy.IsVaildHero(entity.entityData.id))
                 {
+                    if (entity == hero)
+                        continue;
                     if (!hadMaxStar && hero.entityData.baseId == heroBaseId)
                     {
                         if (hero.GetEntityData().isRedGodzilla)
@@ -1332,12 +1340,12 @@ namespace Game.Bussiness
                     int finalNum = groupSummon[groupIndex].num;
                     if (fixPerList != null && fixPerList.Count > i)
                     {
-                        hero.GetEntityData().godzillaFixPer = fixPerList[i];
+                        entity.GetEntityData().godzillaFixPer = fixPerList[i];
                         finalNum = BattleHelper.CalPctValue(finalNum, fixPerList[i]);
                     }
                     else
                     {
-                        hero.GetEntityData().godzillaFixPer = 100;
+                        entity.GetEntityData().godzillaFixPer = 100;
                     }
                     if (finalNum > 0)
                     {
@@ -1354,7 +1362,7 @@ namespace Game.Bussiness
                 }
                 else
                 {
-                    hero.GetEntityData().godzillaFixPer = 0;
+                    entity.GetEntityData().godzillaFixPer = 0;
                     foreach (int buffId in buffIds)
                     {
                         BuffBase buffBase = entity.GetBuffById(buffId);
@@ -1391,6 +1399,8 @@ namespace Game.Bussiness
             {
                 if (battleChessProxy.IsVaildHero(entity.entityData.id))
                 {
+                    if (entity == hero && hero.GetEntityData().isRedGodzilla)
+                        continue;
                     if ((!hadMaxStar)&&hero.GetEntityData().isRedGodzilla && param.newStep > entity.entityData.step)
                     {
                         hadMaxStar = true;
@@ -1872,13 +1882,14 @@ namespace Game.Bussiness
             }
             FindHeroEntityPool.Release(heros);
 
-            // Everyone recorded at the previous extremum is stripped before the new extremum group
-            // is granted. Heroes still at the same level are re-added in the step after this.
-            if (newExtremumStar != groupSummon[groupIndex].extremumStar)
+            // Previous holders that are not in the new extremum group are stripped before that
+            // group is granted.
+            starByEntity.TryGetValue(newExtremumStar, out var keptEntityList);
+            foreach (var id in groupSummon[groupIndex].aryExtremumStarEntityId)
             {
-                foreach (var id in groupSummon[groupIndex].aryExtremumStarEntityId)
+                var entity = battleEntityProxy.GetEntity(id);
+                if (keptEntityList == null || !keptEntityList.Exists(e => e.entityData.id == id))
                 {
-                    var entity = battleEntityProxy.GetEntity(id);
                     RemovePassiveAndBuff(entity);
                 }
             }
@@ -1965,7 +1976,7 @@ namespace Game.Bussiness
         {
             // The rescan runs only when matching heroes are alive but the recorded holder is no
             // longer valid.
-            int num = battleLiveHeroDataCtrl.GetHeroData(groupIndex, heroBaseId).heroCount;
+            int num = battleLiveHeroDataCtrl.GetHeroData(groupIndex, heroBaseId)?.heroCount ?? 0;
             int tempHeroUnionId = groupSummon[groupIndex].maxStarEntityId;
             if (num > 0 && tempHeroUnionId != 0 && tempHeroUnionId != 0 && !battleChessProxy.IsVaildHero(tempHeroUnionId))
             {
