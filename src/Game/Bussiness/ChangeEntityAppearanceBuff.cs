@@ -60,8 +60,8 @@ namespace Game.Bussiness
                 weaponIdNum = equipInfo.ContainsKey(weaponId) ? equipInfo[weaponId] : 0;
             }
 
-            // When both weapon ID and scale are configured, the key ends up as "weaponScale" while
-            // the ID is still applied under that key.
+            // When both weapon ID and scale are configured, the recorded key ends up as
+            // "weaponScale", while each value is applied under its own key.
             if (weaponScale != 0)
             {
                 appearanceParamKey = "weaponScale";
@@ -78,12 +78,12 @@ namespace Game.Bussiness
 
                 if (weaponScaleNum != 0)
                 {
-                    ((BattleHeroEntity)bindEntity).ChangeAppearanceParams(appearanceParamKey, weaponScaleNum);
+                    ((BattleHeroEntity)bindEntity).ChangeAppearanceParams("weaponScale", weaponScaleNum);
                 }
 
                 if (weaponIdNum != 0)
                 {
-                    int lastWeaponId = ((BattleHeroEntity)bindEntity).GetAppearanceParamsInt(appearanceParamKey);
+                    int lastWeaponId = ((BattleHeroEntity)bindEntity).GetAppearanceParamsInt("weaponID");
                     // With no weapon recorded yet, slot 1 of the hero's equip table is taken as
                     // the default to restore to.
                     if (lastWeaponId == 0 && weaponId != 0)
@@ -91,7 +91,7 @@ namespace Game.Bussiness
 
                     appearanceParam.lastSetValue = lastWeaponId;
 
-                    ((BattleHeroEntity)bindEntity).SetAppearanceParamsInt(appearanceParamKey, weaponIdNum);
+                    ((BattleHeroEntity)bindEntity).SetAppearanceParamsInt("weaponID", weaponIdNum);
                 }
 
                 appearanceParams.Add(appearanceParam);
@@ -106,8 +106,9 @@ namespace Game.Bussiness
             // ends.
             if (ExistsParam("移除还原"))
             {
-                foreach (var appearanceParam in appearanceParams)
+                for (int i = appearanceParams.Count - 1; i >= 0; i--)
                 {
+                    var appearanceParam = appearanceParams[i];
                     string key = appearanceParam.key;
                     float changeValue = appearanceParam.changeValue;
                     float setValue = appearanceParam.setValue;
@@ -115,11 +116,11 @@ namespace Game.Bussiness
                     // Scale was applied as a delta, so removal subtracts the same amount.
                     if(changeValue != 0)
                     {
-                        ((BattleHeroEntity)bindEntity).ChangeAppearanceParams(key, -changeValue);
+                        ((BattleHeroEntity)bindEntity).ChangeAppearanceParams("weaponScale", -changeValue);
                     }
                     if (setValue != 0)
                     {
-                        ((BattleHeroEntity)bindEntity).SetAppearanceParamsFloat(key, appearanceParam.lastSetValue);
+                        ((BattleHeroEntity)bindEntity).SetAppearanceParamsInt("weaponID", (int)appearanceParam.lastSetValue);
                     }
                 }
             }
