@@ -93,7 +93,7 @@ namespace Game.Bussiness
         {
           var entityId = ConfigUtils.GetParamInt(this.param, "entityId", 0);
           var entity1 = battleEntityProxy.GetEntity(entityId);
-          if (entity1.entityData.id != sourceEntity.entityData.id)
+          if (entity1 == null || entity1.entityData.id != sourceEntity.entityData.id)
           {
             return 0;
           }
@@ -101,7 +101,7 @@ namespace Game.Bussiness
 
         if (dmgType != BattleDefine.HeroDmgType.none)
         {
-          if (dmgType != (BattleDefine.HeroDmgType)((BattleHeroEntity)sourceEntity).GetConfigData().main_attr_type)
+          if (!sourceEntity.IsHero() || dmgType != (BattleDefine.HeroDmgType)((BattleHeroEntity)sourceEntity).GetConfigData().main_attr_type)
           {
             return 0;
           }
