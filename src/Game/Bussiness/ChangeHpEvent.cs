@@ -118,9 +118,9 @@ namespace Game.Bussiness
                     {
                         fixHpPermil = item[2];
                         baseHp = item[3];
-                        // minHp takes the row's upper bound; it is subtracted from max life in
+                        // minHp takes the row's lower bound; it is subtracted from max life in
                         // HandleChange.
-                        minHp = item[1];
+                        minHp = item[0];
                         break;
                     }
                 }
@@ -187,6 +187,10 @@ namespace Game.Bussiness
 
         protected override void OnUpdate(int delta)
         {
+            if (GetString("条件") != "不被攻击")
+            {
+                return;
+            }
             // Once the countdown reaches zero it stays there, and notBeAtk stays true until damage
             // resets it.
             if (countTime <= 0)
