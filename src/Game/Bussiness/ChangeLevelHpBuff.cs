@@ -114,7 +114,8 @@ namespace Game.Bussiness
 			if (finalChangeValue > 0)
 			{
 				var roleEntity = battleChessProxy.GetRoleStrategyEntity(groupIndex);
-				finalChangeValue = battleEventCtrl.OnIncreaseHp(0, roleEntity.entityData.id, finalChangeValue);
+				if (roleEntity != null)
+					finalChangeValue = battleEventCtrl.OnIncreaseHp(0, roleEntity.entityData.id, finalChangeValue);
 			}
 			
 			if (battleProxy.IsCooperate())
