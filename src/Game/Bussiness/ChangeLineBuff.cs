@@ -218,7 +218,7 @@ namespace Game.Bussiness
                     jumpAction.DeleteMe();
                     jumpAction = null;
                 }
-                showAnimTime = ConfigUtils.GetParamInt(configParam, "时间", 0);
+                showAnimTime = Math.Max(ConfigUtils.GetParamInt(configParam, "时间", 0), 1);
             }
         }
     }
