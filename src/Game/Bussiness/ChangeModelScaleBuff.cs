@@ -110,6 +110,7 @@ namespace Game.Bussiness
             else
             {
                 scaleCount += value;
+                isRollback = false;
             }
 
 
