@@ -87,6 +87,7 @@ namespace Game.Bussiness
             {
                 //场上存在的小怪立刻设置
                 if (groupIndex == 0) return;
+                if (attrEventType == null) return;
                 List<BattleNpcEntity> entities = FindNpcEntityPool.Get();
                 battleEntityProxy.GetMonsterListByGroupIndex(groupIndex, entities);
                 foreach (var entity in entities)
@@ -105,6 +106,7 @@ namespace Game.Bussiness
             else if ((unitType == "双方英雄召唤物") && GetString("条件") == "召唤")
             {
                 if (groupIndex == 0) return;
+                if (attrEventType == null) return;
                 //双方英雄召唤物立刻设置(BOSS)
                 int groupIndex_1 = (groupIndex == 1) ? 2 : 1;
                 List<BattleNpcEntity> entities_1 = FindNpcEntityPool.Get();
