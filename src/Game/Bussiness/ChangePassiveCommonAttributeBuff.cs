@@ -5,6 +5,7 @@ namespace Game.Bussiness
     public class ChangePassiveCommonAttributeBuff : BuffBase
     {
         int changedPassiveId;
+        int appliedArcherFix;
 
         public override void OnAwake()
         {
@@ -64,12 +65,13 @@ namespace Game.Bussiness
                         }
                     }
                     FindHeroEntityPool.Release(entities);
-                    if (archerCnt > 0)
+                    if (archerCnt > 0 || appliedArcherFix != 0)
                     {
                         // Adds specialArgs[1] for each archer, capped at specialArgs[2]. For
-                        // example 2 archers at 3 with a cap of 5 add 5. Each reset adds it again.
+                        // example 2 archers at 3 with a cap of 5 add 5. Each reset replaces the previous addition.
                         int fix = System.Math.Min(specialArgs[1] * archerCnt, specialArgs[2]);
-                        int newTimes = ConfigUtils.GetParamInt(passive.condParam, "次数", 0) + fix;
+                        int newTimes = ConfigUtils.GetParamInt(passive.condParam, "次数", 0) - appliedArcherFix + fix;
+                        appliedArcherFix = fix;
                         ConfigUtils.SetParamInt(passive.condParam, "次数", newTimes);
                         passive.condition.needNum = newTimes;
                     }
