@@ -44,11 +44,12 @@ namespace Game.Bussiness
                 {
                     if (ConfigUtils.GetParamString(cond, "条件") == "概率")
                     {
-                        // Subtracts the same stored value. If a reset is followed by destroy, the
-                        // value is subtracted twice.
+                        // Subtracts the same stored value. The passive is cleared afterwards so a
+                        // later destroy does not subtract it again.
                         cond["概率"].SetInt(ConfigUtils.GetParamInt(cond, "概率") - value);
                     }
                 }
+                passive = null;
             }
         }
     }
