@@ -41,9 +41,8 @@ namespace Game.Bussiness
             if (methodType == null || (methodType == "新手" && playerGuideCtrl.IsLimitPKHeroAtk()))
             {
                 int targetValue = GetInt("数值",0);
-                // Only 固定值 or 百分比 set a value. With 类型 absent or 新手 neither matches, so this
-                // returns 0.
-                if (methodType == "固定值")
+                // Inside this branch 类型 is absent or 新手, so the configured value is used as is.
+                if (methodType != "百分比")
                 {
                     resultValue = targetValue;
                 }
