@@ -271,8 +271,13 @@ namespace Game.Bussiness
                     int change_target_num = this.GetInt("目标数量", 0);
                     if (change_target_num != 0)
                     {
-                        // The raw target count is subtracted here, not the fixValue-scaled amount
-                        // that was added.
+                        // The same fixValue scaling as in apply keeps the subtraction equal to
+                        // what was added.
+                        if (this.ExistsParam("修正数量")
+                            && ConfigUtils.ExistsParam(param, "fixValue"))
+                        {
+                            change_target_num *= ConfigUtils.GetParamInt(this.param, "fixValue", 0);
+                        }
                         skill.SetTempTargetNum(skill.GetTargetNum(false) - change_target_num);
                     }
                     int change_atk_num = this.GetInt("攻击数量", 0);
@@ -332,8 +337,12 @@ namespace Game.Bussiness
                     if (this.ExistsParam("几何攻击范围百分比"))
                     {
                         int change_geo_atk_range_percent = this.GetInt("几何攻击范围百分比", 0);
-                        // This reverts the unscaled percent, while apply multiplied it by fixValue
-                        // when that param was present.
+                        // This reverts the percent scaled by fixValue, as apply did when that
+                        // param was present.
+                        if (ConfigUtils.ExistsParam(param, "fixValue"))
+                        {
+                            change_geo_atk_range_percent *= ConfigUtils.GetParamInt(this.param, "fixValue", 0);
+                        }
                         skill.ChangeGeometryAtkRangePercent(-change_geo_atk_range_percent);
                     }
                     int change_all_atk_speed = this.GetInt("冷却时间", 0);
