@@ -54,11 +54,11 @@ namespace Game.Bussiness
             {
                 int differX = deltaX;
                 int differZ = deltaZ;
-                int deltaMoveDistanceX = moveDistance;
+                int deltaMoveDistanceX = IntMath.Divide(Math.Abs(differX) * moveDistance, distance);
                 // Z is scaled by distance. For example, deltaZ 300, moveDistance 200 and distance
                 // 500 gives 120.
                 int deltaMoveDistanceZ = IntMath.Divide(differZ * moveDistance, distance);
-                // X takes the full moveDistance, with only its sign following the direction. The
+                // X is scaled by distance from its magnitude, with its sign following the direction. The
                 // original comment: if the difference is below 0, negate the increment.
                 if (differX < 0)
                 {
