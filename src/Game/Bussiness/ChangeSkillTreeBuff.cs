@@ -692,7 +692,7 @@ namespace Game.Bussiness
                                     for (int i = 0; i < waitResetParams.Count; i++)
                                     {
                                         var waitResetParamsItem = waitResetParams[i];
-                                        if (waitResetParamsItem.key == key)
+                                        if (waitResetParamsItem.key == key && waitResetParamsItem.value == lastSetValue)
                                         {
                                             skill.SetSkillParamsObject(key, waitResetParamsItem.lastSetValue);
                                             lastSetValue = waitResetParamsItem.lastSetValue;
