@@ -218,7 +218,14 @@ namespace Game.Bussiness
                     int posX = tinyPos.x;
                     int posZ = tinyPos.z;
 
-                    battleProxy.ChangeExistSp(valueSp);
+                    if (this.groupIndex == battlePvpProxy.groupIndex)
+                    {
+                        battleProxy.ChangeExistSp(valueSp);
+                    }
+                    else
+                    {
+                        battleAiCtrl.ChangeSp(battlePvpProxy.pkGroupIndex, valueSp);
+                    }
                     SceneEffect sceneEffect = new SceneEffect(groupIndex);
                     sceneEffect.SetLoadedCallback((GameObject effect, object obj) => {
                         string changeNum = "+" + valueSp;
