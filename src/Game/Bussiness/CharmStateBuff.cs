@@ -258,7 +258,7 @@ namespace Game.Bussiness
                 }
             }
             
-            bindEntity.MoveToLockY(targetPos, null);
+            bindEntity.MoveToLockY(targetPos, OnMoveTargetComplete);
             bindEntity.RotateToPos(targetPos, false, 0);
         }
         /// <summary>
