@@ -150,6 +150,7 @@ namespace Game.Bussiness
             {
                 ClearAutoReleaser();
                 PrintUtils.LogErrorFormat("设置CircleIcon[{0}]的Image时，Image组件为空\n[{1}]", path, debug == null ? "" : debug.ToString());
+                return;
             }
 
             // One reference count is taken per completed load; Releaser gives back one.
