@@ -46,11 +46,10 @@ namespace Game.Bussiness
 			{
 				foreach (int buffId in buffIdList)
 				{
-					// Any listed effect already on the holder removes this effect itself, not the
-					// listed one.
+					// Any listed effect already on the holder is marked for removal.
 					if (bindEntity.GetBuffById(buffId) != null)
 					{
-						SetRemove(true);
+						bindEntity.GetBuffById(buffId).SetRemove(true);
 					}
 				}
 			}
