@@ -10,8 +10,8 @@ namespace Game.Bussiness
         private Material lineMat;
 
         /// <summary>
-        /// The cloned line object is destroyed along with this link. The shared material is left
-        /// alone.
+        /// The cloned line object and its material instance are destroyed along with this link.
+        /// The shared material is left alone.
         /// </summary>
         protected override void __delete()
         {
@@ -22,6 +22,12 @@ namespace Game.Bussiness
                 Object.Destroy(lineObj);
                 lineObj = null;
             }
+
+            if (lineMat != null)
+            {
+                Object.Destroy(lineMat);
+                lineMat = null;
+            }
         }
 
         protected override void OnCreate()
@@ -30,9 +36,9 @@ namespace Game.Bussiness
             lineObj.transform.SetParentNormalized(BattleDefine.rangeNode.transform);
             lineObj.ChangeLayers(KvData.Layer.customLayer3);
             lineRender = lineObj.GetLineRendererGameObject();
-            // sharedMaterial is edited in place, so color and grey changes affect every renderer
-            // that uses this material.
-            lineMat = lineRender.sharedMaterial;
+            // material gives this renderer its own instance, so color and grey changes affect
+            // only this line.
+            lineMat = lineRender.material;
 
             lineRender.startWidth = 0.8f;
             lineRender.endWidth = 0.8f;
