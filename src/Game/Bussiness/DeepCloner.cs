@@ -105,9 +105,10 @@ namespace Game.Bussiness
 
             public Expression CreateCloneExpression(Expression original)
             {
-                // Value-type and string elements are copied element by element; other elements are
+                // Value-type, string, array, abstract and interface elements, and elements without a
+                // parameterless constructor, are copied element by element; other elements are
                 // deep-copied one by one.
-                if(this.elementType.IsValueType || this.elementType == typeof(string))
+                if(this.elementType.IsValueType || this.elementType == typeof(string) || this.elementType.IsAbstract || this.elementType.GetConstructor(Type.EmptyTypes) == null)
                 {
                     return Expression.Call(GetType().GetMethod("DuplicateArray", BindingFlags.NonPublic | BindingFlags.Static).MakeGenericMethod(this.elementType), original);
 
@@ -166,12 +167,35 @@ namespace Game.Bussiness
 
             public Expression CreateCloneExpression(Expression original)
             {
-                if (this.elementType.IsValueType || this.elementType == typeof(string))
+                var genericArgs = this.elementType.GetGenericArguments();
+                if (genericArgs[1].IsValueType || genericArgs[1] == typeof(string) || genericArgs[1].IsAbstract || genericArgs[1].GetConstructor(Type.EmptyTypes) == null)
                 {
-                    return Expression.Call(GetType().GetMethod("DuplicateArray", BindingFlags.NonPublic | BindingFlags.Static).MakeGenericMethod(this.elementType), original);
+                    return Expression.Call(GetType().GetMethod("DuplicateDictionary", BindingFlags.NonPublic | BindingFlags.Static).MakeGenericMethod(genericArgs), original);
 
                 }
-                return Expression.Call(GetType().GetMethod("CloneArray", BindingFlags.NonPublic | BindingFlags.Static).MakeGenericMethod(this.elementType), original);
+                return Expression.Call(GetType().GetMethod("CloneDictionary", BindingFlags.NonPublic | BindingFlags.Static).MakeGenericMethod(genericArgs), original);
+            }
+
+            private static Dictionary<TKey, TValue> DuplicateDictionary<TKey, TValue>(Dictionary<TKey, TValue> original)
+            {
+                if (original == null)
+                    return null;
+
+                return new Dictionary<TKey, TValue>(original, original.Comparer);
+            }
+
+            private static Dictionary<TKey, TValue> CloneDictionary<TKey, TValue>(Dictionary<TKey, TValue> original)
+            {
+                if (original == null)
+                    return null;
+
+                var clone = new Dictionary<TKey, TValue>(original.Count, original.Comparer);
+                foreach (var pair in original)
+                {
+                    clone.Add(pair.Key, DeepCloner.DeepClone(pair.Value));
+                }
+
+                return clone;
             }
 
             private static T[] CloneArray<T>(T[] originalArray) where T : class, new()
