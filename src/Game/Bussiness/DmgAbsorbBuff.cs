@@ -114,8 +114,8 @@ namespace Game.Bussiness
         var absorbConfigParam = ConfigUtils.GetParamString(buffBase.configParam, "方式");
         // holdValue is the share of the incoming damage this shield may take; a drained shield
         // adds its remainder back to final and the next one takes the rest.
-        long holdValue = BattleUtils.CalConfValue(final, absorbConfigParam,
-          ConfigUtils.GetParamInt(buffBase.configParam, "数值"));
+        long holdValue = System.Math.Min(-final, BattleUtils.CalConfValue(-final, absorbConfigParam,
+          ConfigUtils.GetParamInt(buffBase.configParam, "数值")));
         if (buffBase.curHp <= holdValue)
         {
           holdValue = buffBase.curHp;
@@ -126,7 +126,7 @@ namespace Game.Bussiness
         else if (buffBase.curHp > holdValue)
         {
           buffBase.curHp = buffBase.curHp - holdValue;
-          final = 0;
+          final += holdValue;
           exhaust = false;
           break;
         }
