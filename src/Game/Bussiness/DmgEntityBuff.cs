@@ -161,9 +161,9 @@ namespace Game.Bussiness
                     if (healTimes > 0)
                     {
                         // Both factors are per mille, hence the /1,000,000. For example, value
-                        // 1000, coefficient 500 and 1000 give 500. The int cast truncates large
-                        // products.
-                        calValue = IntMath.Divide((int)(calValue * healTimesCoefficientsList[healTimes - 1] * healTimesCoefficient), 1000000);
+                        // 1000, coefficient 500 and 1000 give 500. The product is computed in
+                        // long.
+                        calValue = IntMath.Divide(calValue * healTimesCoefficientsList[healTimes - 1] * (long)healTimesCoefficient, 1000000);
                         bindEntity.ChangeLastHealInfo(false, healTargetId);
                     }
                 }
