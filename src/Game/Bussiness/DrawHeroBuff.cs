@@ -49,10 +49,10 @@ namespace Game.Bussiness
             {
                 idList = battlePvpProxy.pkRoleList;
             }
-            // When lastStep is set the draw uses one below the current step, otherwise lastStep -
-            // 1; the result is at least 1, e.g. step 3 gives 2.
+            // When lastStep is set the draw uses lastStep - 1, otherwise one below the current
+            // step; the result is at least 1, e.g. step 3 gives 2.
             int heroStep = entiytData.lastStep;
-            if (heroStep != 0)
+            if (heroStep == 0)
             {
                 heroStep = bindEntity.entityData.step - 1;
             }
@@ -162,8 +162,8 @@ namespace Game.Bussiness
                         geometrySkill.SetCanRel(true);
                     }
 
-                    // In this branch "BUFFID" is passed as initLev and the buff id is 0.
-                    return OnFetchSelectHero(fightHeroId, groupIndex, GetInt("BUFFID"), 0);
+                    // In this branch heroStep is passed as initLev and "BUFFID" as the buff id.
+                    return OnFetchSelectHero(fightHeroId, groupIndex, heroStep, GetInt("BUFFID"));
                 }
                 else
                 {
@@ -218,7 +218,7 @@ namespace Game.Bussiness
                     {
                         var pos = bindEntity.GetRenderPos();
                         var effect = new SceneEffect(bindEntity.entityData.groupIndex);
-                        effect.SetLoadedCallback(EffectCallback, null);
+                        effect.SetLoadedCallback(EffectCallback, addEnergyValue);
                         effect.Play(pos, fxId);
                         EffectManager.Instance.AddHostingEffect(effect);
                     }
