@@ -507,7 +507,7 @@ namespace Game.Bussiness
 
             // The model is placed under the first descendant named "spine", inactive ones
             // included. Its skin id is read from DicEffectSpineId, so a venomSpineSkinID without a
-            // table entry has no key to read.
+            // table entry attaches no model.
             if (EffectDefine.DicEffectSpineId.ContainsKey(assetId) || venomSpineSkinID != 0)
             {
                 Transform modelSlot = null;
@@ -525,13 +525,13 @@ namespace Game.Bussiness
                     }
                 }
 
-                if (modelSlot != null)
+                int skinId;
+                if (modelSlot != null && EffectDefine.DicEffectSpineId.TryGetValue(assetId, out skinId))
                 {
                     var tposeManager = TposeManager.Instance;
                     tposeRoot = BattleUtils.GetEmptyObject(out tposeRootTransform);
                     CustomUnityUtils.SetParentNormalizedPosition(tposeRootTransform, modelSlot, 0, 0, 0);
 
-                    int skinId = EffectDefine.DicEffectSpineId[assetId];
                     int modelId = skinId;
                     int exInfo = skinId;
 
