@@ -207,7 +207,10 @@ namespace Game.Bussiness
                         // The popped object is cached under its path, so later Object requests for
                         // the same path can clone it.
                         obj = value.loader.Pop(value.path, value.parent) as GameObject;
-                        AddCache(value.path, obj);
+                        if (obj)
+                        {
+                            AddCache(value.path, obj);
+                        }
                     }
                     else if (value.instantType == EffectDefine.InstantType.Pool)
                     {
