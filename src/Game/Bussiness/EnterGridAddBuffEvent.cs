@@ -26,6 +26,8 @@ namespace Game.Bussiness
         /// destroy.
         /// </summary>
         private HashSet<int> addBuffEntitys = new HashSet<int>();
+        // Ids of units whose max HP has already been reduced by the mission HP factor.
+        private HashSet<int> hpFixedEntitys = new HashSet<int>();
         // 猛兽之巢关卡特殊状态记录
         private bool isCheckKillOut;
         
@@ -191,7 +193,8 @@ namespace Game.Bussiness
                 return 0;
 
             // 对猛兽之巢品质关做特殊处理，缩小boss格子的血量
-            bool isAddBuff = this.isCheckKillOut && ((BattleNpcEntity)entity).GetEntityData().missionFixHp != 0f;
+            bool isAddBuff = this.isCheckKillOut && ((BattleNpcEntity)entity).GetEntityData().missionFixHp != 0f
+                && hpFixedEntitys.Add(entityId);
             if (isAddBuff)
             {
                 long oldHpLimit = entity.GetTotalAttr(BattleDefine.Attr.max_hp);
