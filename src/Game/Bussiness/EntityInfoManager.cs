@@ -184,9 +184,9 @@ namespace Game.Bussiness{
         
         public bool IsWaterCell(int modelId)
         {
-            // If modelId is not in dict, entityInfo stays null and the next line throws.
+            // If modelId is not in dict, entityInfo stays null and false is returned.
             EntityInfoManager.Instance.dict.TryGetValue(modelId, out var entityInfo);
-            if (entityInfo.exInfo3 == BattleDefine.quadTag && modelId == 20220540)
+            if (entityInfo != null && entityInfo.exInfo3 == BattleDefine.quadTag && modelId == 20220540)
             {
                 return true;
             }
@@ -197,7 +197,7 @@ namespace Game.Bussiness{
         public bool IsGrassCell(int modelId)
         {
             EntityInfoManager.Instance.dict.TryGetValue(modelId, out var entityInfo);
-            if (entityInfo.exInfo3 == BattleDefine.quadTag && modelId == 20220541)
+            if (entityInfo != null && entityInfo.exInfo3 == BattleDefine.quadTag && modelId == 20220541)
             {
                 return true;
             }
