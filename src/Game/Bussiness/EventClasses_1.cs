@@ -237,8 +237,11 @@ namespace Game.Bussiness
                                     newAryLine.Add(tmpAryLineId[j]);
                                 }
                             }
-                            int randomIndex = BattleHelper.Random(0, newAryLine.Count - 1);
-                            handLine = newAryLine[randomIndex];
+                            if (newAryLine.Count > 0)
+                            {
+                                int randomIndex = BattleHelper.Random(0, newAryLine.Count - 1);
+                                handLine = newAryLine[randomIndex];
+                            }
                         }
                     }
                     // The last two picks shift along even when no re-roll happened, so each
@@ -313,7 +316,7 @@ namespace Game.Bussiness
                 return OptResult.False;
             }
 
-            CreateMonster();
+            battleFrameActionCtrl.AddCreateOppositeUnit(CreateMonster());
 
             return OptResult.True;
         }
