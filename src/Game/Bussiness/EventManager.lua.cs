@@ -261,7 +261,7 @@ namespace Game.Bussiness
 			if (!isRemove) { return; }
 			for (int i = 0; i < childs.Count; i++)
 			{
-				childs[i].SetRemove(true);
+				childs[i]?.SetRemove(true);
 			}
 		}
 
