@@ -231,8 +231,8 @@ namespace Game.Bussiness
                 {
                     foreach (var entity in list)
                     {
-                        // Both slots are checked even when venomCount is 1.
-                        if (entity.entityData.id == venomTop[0] || entity.entityData.id == venomTop[1])
+                        // The second slot is checked only when venomCount is 2.
+                        if (entity.entityData.id == venomTop[0] || (venomCount == 2 && entity.entityData.id == venomTop[1]))
                         {
                             //添加增幅BUFF
                             foreach (var buffId in buffIds)
@@ -253,6 +253,8 @@ namespace Game.Bussiness
                             }
                         }
                     }
+                    curVenomTop[0] = venomTop[0];
+                    curVenomTop[1] = venomTop[1];
                 }
                 FindHeroEntityPool.Release(list);
                 return OptResult.True;
@@ -307,8 +309,8 @@ namespace Game.Bussiness
                     {
                         foreach (var gId in gs)
                         {
-                            // Only the first hero found in a row is recorded, and the row is keyed
-                            // by that grid id in the row table below.
+                            // Only the first hero found in a row is recorded, and the row is found
+                            // again by that grid id below.
                             GridAttrElement grid = battleLevelProxy.GetGridAttr(gId, groupIndex);
                             if (grid.placeEntityId != 0 &&
                                 battleEntityProxy.GetEntity(grid.placeEntityId).entityData.entityType == BattleDefine.EntityType.hero)
@@ -320,10 +322,14 @@ namespace Game.Bussiness
                     }
                     
 
-                    // Random is 1-based and inclusive. If no row holds a hero the count is 0, and
-                    // the index lookup below then fails.
+                    // Random is 1-based and inclusive. If no row holds a hero nothing is chosen.
+                    if (existHeroRowFirstGridIDs.Count == 0)
+                    {
+                        FindHeroEntityPool.Release(list);
+                        return OptResult.True;
+                    }
                     var selectIndexs = BattleHelper.Random(1, existHeroRowFirstGridIDs.Count);
-                    var gridIds = grids[existHeroRowFirstGridIDs[selectIndexs - 1]];
+                    var gridIds = rowList.Find(r => r.Contains(existHeroRowFirstGridIDs[selectIndexs - 1]));
 
                     targetGrids = gridIds;
                     calTime = 0; //目标格子的时间
