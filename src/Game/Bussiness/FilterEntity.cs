@@ -298,7 +298,9 @@ namespace Game.Bussiness
         /// <returns></returns>
         static bool CheckSameRow(BattleBaseEntity entity, SkillTargetFilterInfo param, IEntityAble relEntity)
         {
-            // Reads relEntity.curGrid with no null check, so this filter needs a related entity.
+            // Without a related entity this never matches, so nothing is filtered out.
+            if (relEntity == null)
+                return false;
             int row = battleLevelProxy.GetGridRow(entity.curGrid);
             int mainRow = battleLevelProxy.GetGridRow(relEntity.curGrid);
             return row == mainRow;
