@@ -500,7 +500,7 @@ namespace Game.Bussiness
 		public List<int> excludeEntityIds;
 		/// <summary>
 		/// The collections here are cleared on Reset but never replaced. excludeEntityIds holds the
-		/// caller's list, so clearing it on Reset also empties that caller's list.
+		/// caller's list, so it is set to null before release instead of being cleared.
 		/// </summary>
 		public HashSet<int> lowPriority;
 		/** 不优先精英怪或boss*/
@@ -990,6 +990,7 @@ namespace Game.Bussiness
 
 			// The param is released after the search, so this code must not keep any reference to
 			// it.
+			findParam.excludeEntityIds = null;
 			FindEntityParamPool.Release(findParam);
 
 			return rangeEntitys;
@@ -1042,6 +1043,7 @@ namespace Game.Bussiness
 			findParam.attrDmgType = baseConfig.dmg_type;
 			findParam.specSign = config.spec_sign;
 			findParam.priorityEliteAndBoss = data.priorityEliteAndBoss;
+			findParam.noPriorityEliteAndBoss = data.noPriorityEliteAndBoss;
 			findParam.isSummonPriority = data.isSummonPriority;
 
 			if (findParam.transInfo == null)
