@@ -104,11 +104,11 @@ namespace Game.Bussiness
                 }
             }
             
-            // No side check is made here, so a hero_platform of either groupIndex matches rampart.
+            // No side check is made here, so a rampart of either groupIndex matches rampart.
             if (targetType == BattleDefine.TargetType.rampart)
             {
                 //我方的城墙
-                if (targetEntity.entityData.subType == BattleDefine.EntitySubType.hero_platform)
+                if (targetEntity.entityData.subType == BattleDefine.EntitySubType.rampart)
                 {
                     return true;
                 }
@@ -214,7 +214,7 @@ namespace Game.Bussiness
             if (targetType == BattleDefine.TargetType.all_monster)
             {
                 //怪物全体
-                return entity.entityData.entityType == BattleDefine.EntityType.monster;
+                return targetEntity.entityData.entityType == BattleDefine.EntityType.monster;
             }
             
             // Any target type not handled above, or a type whose condition failed, gives false.
