@@ -354,7 +354,7 @@ namespace Game.Bussiness
                 {
                     var otherGroupIndex = battleEntityProxy.GetOppositeGroupIndex(groupIndex);
                     Dictionary<string, object> param2 = new Dictionary<string, object>();
-                    param2["groupIndex"] = groupIndex;
+                    param2["groupIndex"] = otherGroupIndex;
                     foreach (var eventId in endEvents)
                     {
                         // Event 60011101 is not repeated for the other group in co-op.
