@@ -85,11 +85,11 @@ namespace Game.Bussiness
         /// 恢复移动
         public void RecoverMove()
         {
-            // Undoes the attack once: clears the transmiting state, re-enables movement and faces
+            // Undoes the attack once: clears the move-while-casting state, re-enables movement and faces
             // the target.
             if (!isAttack) return;
 
-            bindEntity.ClearState(BattleDefine.EntityState.transmiting);
+            bindEntity.ClearState(BattleDefine.EntityState.move_rel_skill);
             bindEntity.SetMovable(true);
             bindEntity.RotateToTarget();
             isAttack = false;
