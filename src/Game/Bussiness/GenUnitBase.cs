@@ -400,6 +400,7 @@ namespace Game.Bussiness
         public void UpdateWaitEnterUnits(int delta)
         {
             var removeIndexList = new List<int>();
+            this.dicGroupIndexGenFlag.Clear();
             for (var i = 0; i < waitEnterUnits.Count; i++)
             {
                 var unit = waitEnterUnits[i];
@@ -474,7 +475,7 @@ namespace Game.Bussiness
                     num = 210045;
                 }
                 
-                BuffBase.Create(num, entity, param.ToParams(), false);
+                BuffBase.Create(num, entity, param == null ? null : param.ToParams(), false);
                 entity.firstSpeedUp = true;
                 return;
             }
@@ -496,7 +497,7 @@ namespace Game.Bussiness
                         num = 210041;
                     }
                    
-                    BuffBase.Create(num, entity, param.ToParams(), false);
+                    BuffBase.Create(num, entity, param == null ? null : param.ToParams(), false);
                     entity.firstSpeedUp = true;
                     return;
                 }
@@ -540,6 +541,7 @@ namespace Game.Bussiness
             }
             else if (battleType == BattleDefine.BattleType.single)
             {
+                battleProxy = (battleProxy ?? Facade.GetProxy<BattleProxy>());
                 if (battleProxy.IsSingleMission())
                 {
                     genUnit = new SingleConfigGenUnit(gate, roundInfo);
