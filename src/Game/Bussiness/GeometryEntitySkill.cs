@@ -534,7 +534,8 @@ namespace Game.Bussiness
             setRelDir = setRelDirV31;
         }
         else if(relDirType == SkillDefine.GeometryRelDirType.place_gird && ConfigUtils.ExistsParam(baseConfig.extra_param,"目标格子")){
-            int targetGrid = ConfigUtils.GetParamInt(baseConfig.extra_param,"目标格子",0);
+            List<int> targetGrids = ConfigUtils.GetParamIntArray(baseConfig.extra_param,"目标格子");
+            int targetGrid = battleProxy.IsCooperate() ? targetGrids[1] : targetGrids[0];
             TinyPos gridPos = battleLevelProxy.GetGridPos(targetGrid);
             int dirX = gridPos.x;
             int dirZ = gridPos.z;
