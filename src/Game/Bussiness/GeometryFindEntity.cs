@@ -374,7 +374,7 @@ namespace Game.Bussiness
                     // 12702 and 12706 skip the support rules and the second group. A support's
                     // other skills narrow the list through SupportFindFriend.
                     if (ignoreSupport)
-                        SortMulCondRand(aryEntityList, findParam);
+                        aryEntityList = SortMulCondRand(aryEntityList, findParam);
                     else if (commonEntity.IsSupport()) aryEntityList = SupportFindFriend(aryEntityList, findParam);
                 }
                 else if (commonEntity.GetEntityType() == BattleDefine.EntityType.monster)
@@ -648,6 +648,7 @@ namespace Game.Bussiness
                                 aryEntityList.Clear();
                             }
 
+                            aryEntityList.Remove(sneerEntity);
                             aryEntityList.Insert(0, sneerEntity);
                         }
                     }
@@ -736,7 +737,8 @@ namespace Game.Bussiness
 
                     var filterOk = HandleTargetFilter(findParam, entityBaseData, commonEntity);
 
-                    if (!isExcludeEntityId && !filterOk && !dicBoss.ContainsKey(entityBaseData.entityData.id))
+                    if (!isExcludeEntityId && !filterOk && !dicBoss.ContainsKey(entityBaseData.entityData.id) &&
+                        !(needCheckLastAtkTarget && entityBaseData.entityData.id == lastAtkEntityId))
                     {
                         if (FindEntityUtils.IsCanSelect(entityBaseData, operateType,
                                 findParam.isSkillFirstFind,
