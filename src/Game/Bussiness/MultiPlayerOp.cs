@@ -456,9 +456,7 @@ namespace Game.Bussiness
             }
             if (canUnlockGrids.Count > 0)
             {
-                // Range(int,int) excludes its max, so the last candidate is never chosen and a
-                // single candidate always gives index 0.
-                int unLockIndex = UnityEngine.Random.Range(0, canUnlockGrids.Count - 1);
+                int unLockIndex = UnityEngine.Random.Range(0, canUnlockGrids.Count);
                 unlockGrid = canUnlockGrids[unLockIndex];
             }
             if (unlockGrid == 0)
