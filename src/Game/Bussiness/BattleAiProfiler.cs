@@ -48,9 +48,8 @@ namespace Game.Bussiness
             if (isStatistic)
             {
                 sw.Stop();
-                // Whole milliseconds only, so steps shorter than 1 ms add 0 but still raise the
-                // call count.
-                var elapsedMilliseconds = sw.ElapsedMilliseconds;
+                // Raw Stopwatch ticks, converted to milliseconds when printed.
+                var elapsedTicks = sw.ElapsedTicks;
                 if (!dicPerformance.ContainsKey(key))
                 {
                     dicPerformance.Add(key, 0);
@@ -64,7 +63,7 @@ namespace Game.Bussiness
 
                 // Both dictionaries always gain a key together, which PrintPerformance relies on
                 // when it indexes dicCounter.
-                dicPerformance[key] += elapsedMilliseconds;
+                dicPerformance[key] += elapsedTicks;
                 dicCounter[key] += 1;
             }
         }
@@ -80,8 +79,9 @@ namespace Game.Bussiness
                 {
                     // The key plus ":{0}" becomes a format string for AppendFormat, so a key
                     // containing braces would break the format.
-                    list.Add(new AryElement(data.Key + ":{0}", data.Value, dicCounter[data.Key]));
-                    time += data.Value;
+                    var ms = data.Value * 1000 / Stopwatch.Frequency;
+                    list.Add(new AryElement(data.Key + ":{0}", ms, dicCounter[data.Key]));
+                    time += ms;
                 }
 
                 // Negated comparison sorts by total time in descending order.

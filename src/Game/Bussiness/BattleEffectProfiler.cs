@@ -48,9 +48,8 @@ namespace Game.Bussiness
             if (isStatistic)
             {
                 sw.Stop();
-                // Whole milliseconds only, so sub-millisecond spans add 0 but still count as a
-                // call.
-                var elapsedMilliseconds = sw.ElapsedMilliseconds;
+                // Raw Stopwatch ticks, converted to milliseconds when printed.
+                var elapsedTicks = sw.ElapsedTicks;
                 if (!dicPerformance.ContainsKey(key))
                 {
                     dicPerformance.Add(key, 0);
@@ -64,7 +63,7 @@ namespace Game.Bussiness
 
                 // The key always exists in both dictionaries here, which PrintPerformance relies
                 // on when reading dicCounter.
-                dicPerformance[key] += elapsedMilliseconds;
+                dicPerformance[key] += elapsedTicks;
                 dicCounter[key] += 1;
             }
         }
@@ -80,8 +79,9 @@ namespace Game.Bussiness
                 {
                     // The key becomes part of a format string, so braces in a key would break
                     // AppendFormat.
-                    list.Add(new AryElement(data.Key + ":{0}", data.Value, dicCounter[data.Key]));
-                    time += data.Value;
+                    var ms = data.Value * 1000 / Stopwatch.Frequency;
+                    list.Add(new AryElement(data.Key + ":{0}", ms, dicCounter[data.Key]));
+                    time += ms;
                 }
 
                 list.Sort((x1, x2) => -x1.value.CompareTo(x2.value));

@@ -49,8 +49,8 @@ namespace Game.Bussiness
             if (isStatistic)
             {
                 sw.Stop();
-                // Whole milliseconds, so very short spans add 0 but still raise the count.
-                var elapsedMilliseconds = sw.ElapsedMilliseconds;
+                // Raw Stopwatch ticks, converted to milliseconds when printed.
+                var elapsedTicks = sw.ElapsedTicks;
                 if (!dicPerformance.ContainsKey(key))
                 {
                     dicPerformance.Add(key, 0);
@@ -64,7 +64,7 @@ namespace Game.Bussiness
 
                 // Both dictionaries gain the key together, which PrintPerformance depends on when
                 // indexing dicCounter.
-                dicPerformance[key] += elapsedMilliseconds;
+                dicPerformance[key] += elapsedTicks;
                 dicCounter[key] += 1;
             }
         }
@@ -79,8 +79,9 @@ namespace Game.Bussiness
                 foreach (var data in dicPerformance)
                 {
                     // The key becomes a format string, so braces in a key break AppendFormat.
-                    list.Add(new AryElement(data.Key + ":{0}", data.Value, dicCounter[data.Key]));
-                    time += data.Value;
+                    var ms = data.Value * 1000 / Stopwatch.Frequency;
+                    list.Add(new AryElement(data.Key + ":{0}", ms, dicCounter[data.Key]));
+                    time += ms;
                 }
 
                 list.Sort((x1, x2) => -x1.value.CompareTo(x2.value));

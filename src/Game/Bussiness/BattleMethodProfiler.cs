@@ -47,8 +47,8 @@ namespace Game.Bussiness
             if (isStatistic)
             {
                 sw.Stop();
-                // Whole milliseconds, so sub-millisecond calls add 0 to the total but still count.
-                var elapsedMilliseconds = sw.ElapsedMilliseconds;
+                // Raw Stopwatch ticks, converted to milliseconds when printed.
+                var elapsedTicks = sw.ElapsedTicks;
                 if (!dicPerformance.ContainsKey(key))
                 {
                     dicPerformance.Add(key, 0);
@@ -61,7 +61,7 @@ namespace Game.Bussiness
 
                 // Keys are always added to both dictionaries, which PrintPerformance needs when
                 // reading dicCounter.
-                dicPerformance[key] += elapsedMilliseconds;
+                dicPerformance[key] += elapsedTicks;
                 dicCounter[key] += 1;
             }
         }
@@ -77,8 +77,9 @@ namespace Game.Bussiness
                 {
                     // The key is used inside a format string, so braces in a key would break
                     // AppendFormat.
-                    list.Add(new AryElement(data.Key + ":{0}", data.Value, dicCounter[data.Key]));
-                    time += data.Value;
+                    var ms = data.Value * 1000 / Stopwatch.Frequency;
+                    list.Add(new AryElement(data.Key + ":{0}", ms, dicCounter[data.Key]));
+                    time += ms;
                 }
 
                 list.Sort((x1, x2) => -x1.value.CompareTo(x2.value));

@@ -47,15 +47,15 @@ namespace Game.Bussiness
             {
                 sw.Stop();
 
-                // Whole milliseconds only, so short spans add 0.
-                var elapsedMilliseconds = sw.ElapsedMilliseconds;
+                // Raw Stopwatch ticks, converted to milliseconds when printed.
+                var elapsedTicks = sw.ElapsedTicks;
                 if (!dicPerformance.ContainsKey(key))
                 {
                     dicPerformance.Add(key, 0);
                 }
 
 
-                dicPerformance[key] += elapsedMilliseconds;
+                dicPerformance[key] += elapsedTicks;
             }
         }
 
@@ -70,8 +70,9 @@ namespace Game.Bussiness
                 {
                     // The key is used as a format string, so braces in a key would break
                     // AppendFormat.
-                    list.Add(new AryElement(data.Key + ":{0}", data.Value, 1));
-                    time += data.Value;
+                    var ms = data.Value * 1000 / Stopwatch.Frequency;
+                    list.Add(new AryElement(data.Key + ":{0}", ms, 1));
+                    time += ms;
                 }
 
                 list.Sort((x1, x2) => -x1.value.CompareTo(x2.value));
