@@ -628,10 +628,10 @@ namespace Game.Bussiness
                 aryAnims.Add(seq);
             };
 
-            // Slot 0 is never filled here. The coin card, when there is one, takes slot 1, and
-            // each perk takes the next slot. With three items, a coin reward leaves room for only
-            // one perk card. Perks past the last slot are skipped but still advance startIdx.
-            int startIdx = 1;
+            // The coin card, when there is one, takes slot 0, and each perk takes the next slot.
+            // With three items, a coin reward leaves room for two perk cards. Perks past the last
+            // slot are skipped but still advance startIdx.
+            int startIdx = 0;
             if (lotteryData.coin_count > 0)
             {
                 RogueItem item = null;
