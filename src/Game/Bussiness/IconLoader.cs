@@ -193,6 +193,7 @@ namespace Game.Bussiness
             {
                 ClearAutoReleaser();
                 PrintUtils.LogErrorFormat("设置Icon[{0}]的Image时，Image组件为空\n[{1}]", path, debug == null ? "" : debug.ToString());
+                return;
             }
 
             isLoaded = true;
