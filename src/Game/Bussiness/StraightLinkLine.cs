@@ -32,6 +32,12 @@ namespace Game.Bussiness
                 GameObject.Destroy(lineObj);
                 lineObj = null;
             }
+
+            if (lineMat != null)
+            {
+                GameObject.Destroy(lineMat);
+                lineMat = null;
+            }
         }
 
         protected override void OnCreate()
@@ -39,7 +45,7 @@ namespace Game.Bussiness
             lineObj = AssetMgrProxy.Instance.CloneGameObject(BattleDefine.rangeLine, false);
             CustomUnityUtils.SetParentNormalized(lineObj.transform, BattleDefine.rangeNode.transform);
             lineRender = CustomUnityUtils.GetLineRendererGameObject(lineObj);
-            lineMat = lineRender.sharedMaterial;
+            lineMat = lineRender.material;
 
             // Config row 77 is read as an int array: index 1 sets both the line width and the
             // tween argument, index 2 sets the horizontal texture tiling.
