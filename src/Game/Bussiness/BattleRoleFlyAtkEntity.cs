@@ -189,15 +189,14 @@ namespace Game.Bussiness
         private void SetAttackTime()
         {
             // intervalIndex counts from 1 after the first call, so attackTime reads the previous
-            // slot and the last interval entry is never read; once the index reaches Count,
-            // attackTime stays where it was.
+            // slot; once the index passes Count, attackTime stays where it was.
             if (attackInterval.Count <= 0)
             {
                 return;
             }
 
             intervalIndex++;
-            if (intervalIndex >= attackInterval.Count)
+            if (intervalIndex > attackInterval.Count)
             {
                 return;
             }
@@ -432,7 +431,7 @@ namespace Game.Bussiness
             if (aryTarget != null && hitTime >= hitPreTime)
             {
             	// The last volley flags removal but still deals its hits this tick.
-            	if (intervalIndex >= attackInterval.Count || attackInterval.Count == 0)
+            	if (intervalIndex > attackInterval.Count || attackInterval.Count == 0)
             	{
             	    isRemove = true;
             	    isAttacking = false;
