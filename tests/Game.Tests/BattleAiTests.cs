@@ -146,6 +146,9 @@ public class BattleAiTests
         input.skill.waitEnd = 7;
         Assert.Equal(BNodeState.success, wait.Update(50));
         Assert.Equal(0, input.skill.waitEnd);
+
+        // Below normal speed the endless wait is not shortened into an end.
+        Assert.Equal(BNodeState.running, Tree(7, Input(500), Wait(7, -1)).nodeDict[7].Update(50));
     }
 
     private static SkillRelTransInfo At(int x, int z, int dirX = 0, int dirZ = 1000)

@@ -97,6 +97,21 @@ public class BattleDataTests
     }
 
     [Fact]
+    public void AHundredPercentChanceAlwaysHits()
+    {
+        BattleDefine.random = new SRandom(20240601);
+        BattleDefine.logicRandom = true;
+        try
+        {
+            Assert.All(Enumerable.Range(0, 1000), _ => Assert.True(BattleHelper.CalcPercent(100)));
+        }
+        finally
+        {
+            BattleDefine.logicRandom = false;
+        }
+    }
+
+    [Fact]
     public void ShuffleOutsideALogicFrameThrows()
     {
         BattleDefine.logicRandom = false;

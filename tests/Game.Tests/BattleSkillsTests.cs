@@ -105,6 +105,17 @@ public class BattleSkillsTests : IDisposable
     }
 
     [Fact]
+    public void RaisingMaxHpRaisesItAndHpByTheAmountOnce()
+    {
+        var monster = NewMonster(100);
+        monster.InitAttr(BattleDefine.Attr.max_hp, 1000);
+        monster.InitAttr(BattleDefine.Attr.hp, 800);
+        monster.ChangeAttr(BattleDefine.Attr.max_hp, 100);
+        Assert.Equal(1100, monster.GetAttr(BattleDefine.Attr.max_hp));
+        Assert.Equal(900, monster.GetAttr(BattleDefine.Attr.hp));
+    }
+
+    [Fact]
     public void SameBuffAgainUnderResetTimeRestartsItsTimeWithoutAddingTwice()
     {
         var monster = NewMonster(100);
