@@ -30,6 +30,15 @@ namespace Game.Bussiness
         };
 
         /// <summary>
+        /// Value types, strings, and types DeepClone cannot build (abstract, interface, array, or
+        /// without a parameterless constructor) are copied as they are, not deep-copied.
+        /// </summary>
+        private static bool IsCopiedAsIs(Type type)
+        {
+            return type.IsValueType || type == typeof(string) || type.IsAbstract || type.GetConstructor(Type.EmptyTypes) == null;
+        }
+
+        /// <summary>
         /// 深拷贝接口
         /// </summary>
         public static T DeepClone<T>(T original)
@@ -108,7 +117,7 @@ namespace Game.Bussiness
                 // Value-type, string, array, abstract and interface elements, and elements without a
                 // parameterless constructor, are copied element by element; other elements are
                 // deep-copied one by one.
-                if(this.elementType.IsValueType || this.elementType == typeof(string) || this.elementType.IsAbstract || this.elementType.GetConstructor(Type.EmptyTypes) == null)
+                if(IsCopiedAsIs(this.elementType))
                 {
                     return Expression.Call(GetType().GetMethod("DuplicateArray", BindingFlags.NonPublic | BindingFlags.Static).MakeGenericMethod(this.elementType), original);
 
@@ -168,7 +177,7 @@ namespace Game.Bussiness
             public Expression CreateCloneExpression(Expression original)
             {
                 var genericArgs = this.elementType.GetGenericArguments();
-                if (genericArgs[1].IsValueType || genericArgs[1] == typeof(string) || genericArgs[1].IsAbstract || genericArgs[1].GetConstructor(Type.EmptyTypes) == null)
+                if (IsCopiedAsIs(genericArgs[1]))
                 {
                     return Expression.Call(GetType().GetMethod("DuplicateDictionary", BindingFlags.NonPublic | BindingFlags.Static).MakeGenericMethod(genericArgs), original);
 
@@ -196,33 +205,6 @@ namespace Game.Bussiness
                 }
 
                 return clone;
-            }
-
-            private static T[] CloneArray<T>(T[] originalArray) where T : class, new()
-            {
-                if (originalArray == null)
-                    return null;
-
-                int length = originalArray.Length;
-                T[] cloneArray = new T[length];
-
-                for (int i = 0; i < length; i++)
-                {
-                    cloneArray[i] = DeepCloner.DeepClone(originalArray[i]);
-                }
-
-                return cloneArray;
-            }
-
-            private static T[] DuplicateArray<T>(T[] originalArray)
-            {
-                if (originalArray == null)
-                    return null;
-
-                T[] cloneArray = new T[originalArray.Length];
-                Array.Copy(originalArray, cloneArray, originalArray.Length);
-
-                return cloneArray;
             }
         }
 
