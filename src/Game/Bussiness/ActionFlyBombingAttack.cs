@@ -41,6 +41,8 @@ namespace Game.Bussiness
         private int flyIntervalCount;
         private bool isRandPosAtk;
         private List<int> randIndexes;
+        // The five x slots of a random-position drop.
+        private static readonly int[] randSlots = { -6, -3, 0, 3, 6 };
         #region override
 
         protected override void __delete()
@@ -108,7 +110,7 @@ namespace Game.Bussiness
             if (isRandPosAtk)
             {
                 // Five x slots. Each pick removes its slot, so no column is hit twice until all five are used.
-                randIndexes = new List<int>(){-6, -3, 0, 3, 6};
+                randIndexes = new List<int>(randSlots);
             }
             else
             {
@@ -174,7 +176,7 @@ namespace Game.Bussiness
                 // 随机跳动x:[-6,-3,0,3,6] *800, 随机跳动y: [1:3] * 800, 随机偏移高度z: [8:9] * 115
                 if (randIndexes.Count == 0)
                 {
-                    randIndexes.AddRange(new int[] { -6, -3, 0, 3, 6 });
+                    randIndexes.AddRange(randSlots);
                 }
                 int randIndex = BattleHelper.Random(0, randIndexes.Count - 1);
                 int randOffsetX = randIndexes[randIndex];
