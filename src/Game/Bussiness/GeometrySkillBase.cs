@@ -961,8 +961,8 @@ namespace Game.Bussiness
             }
             else
             {
-                // The value accumulates in "atkAddRadius", and the range below uses the
-                // accumulated total.
+                // The value accumulates in "atkAddRadius". A fresh copy of the range takes the
+                // accumulated total, while an existing temp range takes only this delta.
                 ChangeSkillParamsInt("atkAddRadius", value);
                 int atkAddRadius = GetSkillParamsInt("atkAddRadius");
                 // An existing temp range is modified in place; otherwise a copy is taken so the
@@ -975,7 +975,7 @@ namespace Game.Bussiness
                 // Only circle ranges change; other types keep only the accumulated param.
                 if (range.type == RangeDefine.RangeType.circle)
                 {
-                    range.radius = range.radius + atkAddRadius;
+                    range.radius = range.radius + (tempAtkRange == null ? atkAddRadius : value);
                     SetTempAtkRange(range);
                     // Skill 33100 also moves "distance" by the same delta, keeping it in step with
                     // the radius.
@@ -1032,7 +1032,8 @@ namespace Game.Bussiness
                 // The new range starts from the untouched configured atkRange each time, so it
                 // uses the accumulated gridAtkRange rather than growing on top of an earlier temp
                 // range.
-                RangeInfo range = new RangeInfo(atkRange.type, (DynamicValueInfo)null);
+                List<List<int>> arrList = new List<List<int>>();
+                RangeInfo range = new RangeInfo(atkRange.type, new DynamicValueInfo(arrList));
                 // dic records every cell seen, so a cell reached from more than one base cell is
                 // appended to the range only once.
                 Dictionary<int, Dictionary<int, bool>> dic = new Dictionary<int, Dictionary<int, bool>>();
@@ -1043,6 +1044,10 @@ namespace Game.Bussiness
                     if (!dic.ContainsKey(baseX))
                     {
                         dic[baseX] = new Dictionary<int, bool>();
+                    }
+                    if (!dic[baseX].ContainsKey(baseY))
+                    {
+                        arrList.Add(new List<int>(){baseX, baseY});
                     }
                     dic[baseX][baseY] = true;
                     List<int> addX = null;
@@ -1093,7 +1098,7 @@ namespace Game.Bussiness
                                     if (!cacheDic.ContainsKey(posY))
                                     {
                                         cacheDic[posY] = true;
-                                        range.range.SetArrayInt(new List<int>(){posX, posY});
+                                        arrList.Add(new List<int>(){posX, posY});
                                     }
                                 }
                             }
@@ -1620,6 +1625,10 @@ namespace Game.Bussiness
                 if (probSkillParams.ContainsKey(key))
                 {
                     probSkillParams.Remove(key);
+                }
+                if (key == "targetNum")
+                {
+                    extraTargetNum = 0;
                 }
             }
             else
