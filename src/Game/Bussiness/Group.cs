@@ -103,8 +103,9 @@ namespace Game.Bussiness
             // its current position and facing.
             if (GeometryFindEntity.IsInRange(enterEntity.GetPos(), config.geometry_range, rangeTransInfo))
             {
-                // Unlike InRangeAddBuffBuff there is no Contains check here, so a repeated enter
-                // event creates the child buffs again.
+                // A unit that already holds the child buffs is not given them twice.
+                if (inRangeEntitys.Contains(param.id))
+                    return 0;
                 inRangeEntitys.PushBack(param.id, true);
 
                 var targetEffectId = 0;
