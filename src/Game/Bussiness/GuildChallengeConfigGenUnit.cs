@@ -138,8 +138,7 @@ namespace Game.Bussiness
                     if (lastLine == path || lastLine2 == path)
                     {
                         // With exactly two lanes, both can be the recent ones. The filtered list
-                        // would then be empty, so this branch depends on the recent lanes not
-                        // covering every configured lane.
+                        // would then be empty, and the rolled lane is kept.
                         if (totalPath.Count >= 2)
                         {
                             List<int> tempTotalPath = new List<int>();
@@ -151,8 +150,11 @@ namespace Game.Bussiness
                                 }
                             }
 
-                            var randomLine = BattleHelper.Random(0, tempTotalPath.Count - 1);
-                            path = tempTotalPath[randomLine];
+                            if (tempTotalPath.Count > 0)
+                            {
+                                var randomLine = BattleHelper.Random(0, tempTotalPath.Count - 1);
+                                path = tempTotalPath[randomLine];
+                            }
                         }
                     }
 
