@@ -810,11 +810,11 @@ namespace Game.Bussiness
 
                 // This local shadows the field hitNum; the field is not touched in this mode.
                 int hitNum = IntMath.DivideFloor(careerBDNum, limitCount);
-                // Buffs are refreshed only when a new whole stack is reached. dicHitNum is not
-                // written here, so lastHitNum stays at 0 and every pick with at least one stack
-                // passes.
+                // Buffs are refreshed only when a new whole stack is reached; the new count is
+                // stored in dicHitNum for later picks and hero changes.
                 if (hitNum > lastHitNum)
                 {
+                    dicHitNum[career] = hitNum;
                     List<BattleHeroEntity> bHeroList = FindHeroEntityPool.Get();
                     battleEntityProxy.GetHeroListByGroupIndex<BattleHeroEntity>(groupIndex, bHeroList);
                     foreach (var bHero in bHeroList)
@@ -868,9 +868,9 @@ namespace Game.Bussiness
                 }
                 else
                 {
-                    // This indexer throws when a pick without a hero id is missing from the career
-                    // pick table.
-                    career = BattleDefine.DicCareerBD[param.rogueId.Value];
+                    // A pick without a hero id that is missing from the career pick table stays
+                    // none and is ignored.
+                    career = BattleDefine.DicCareerBD.ContainsKey(param.rogueId.Value) ? BattleDefine.DicCareerBD[param.rogueId.Value] : HeroEnum.Career.none;
                 }
 
                 if (career == HeroEnum.Career.none && heroId == 0) { return 0; }
@@ -1323,7 +1323,8 @@ namespace Game.Bussiness
                 return 0;
             }
 
-            // dicHeroCareerCount is not cleared here, so counts accumulate over every call.
+            // dicHeroCareerCount is rebuilt from the current board on every call.
+            dicHeroCareerCount.Clear();
             foreach (var hero in heroList)
             {
                 int tempCareer = hero.GetConfigData().career;
@@ -1350,9 +1351,9 @@ namespace Game.Bussiness
             bool filterCareer(int career)
             {
                 bool has = false;
-                // Checks positions 1..needNum of the count-sorted list; position 0, the top
-                // career, is never matched, and targets.Count must exceed i.
-                for (int i = 1; i <= needNum; i++)
+                // Checks the first needNum positions of the count-sorted list, starting with the
+                // top career; targets.Count must exceed i.
+                for (int i = 0; i < needNum; i++)
                 {
                     if(targets.Count > i && targets[i].career == career)
                     {
