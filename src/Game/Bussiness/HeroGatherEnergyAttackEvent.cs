@@ -174,10 +174,16 @@ namespace Game.Bussiness
             {
                 return result;
             }
-            // The precondition is evaluated for its side effects; result is never assigned here.
-            if (!skill.IsDisable())
+            // A usable skill whose precondition passes supplies the targets in its range; a hero with
+            // no target starts no cluster.
+            if (!skill.IsDisable() && skill.CheckoutPreCond())
             {
-                skill.CheckoutPreCond();
+                result = GeometrySkillSelector.SkillFindEntity(entity, skill.GetAtkRange(), skill, null);
+                if (result.Count == 0)
+                {
+                    FindListIntPool.Release(result);
+                    result = null;
+                }
             }
             return result;
         }
