@@ -225,9 +225,8 @@ namespace Game.Bussiness
                     }
                 }
 
-                // Assumes dicWarriorUnionIds exists whenever triggerWarriorAddBuff is non-zero,
-                // which is true only when "首次34星" is configured.
-                if (triggerWarriorAddBuff != 0)
+                // dicWarriorUnionIds exists only when "首次34星" is configured.
+                if (triggerWarriorAddBuff != 0 && dicWarriorUnionIds != null)
                 {
                     foreach (var pair in dicWarriorUnionIds)
                     {
@@ -342,10 +341,13 @@ namespace Game.Bussiness
         private long OnChangeHeroStepEvent(BattleEventCallParam _param, int eventType)
         {
             BattleEventChangeHeroStepCallParam param = (BattleEventChangeHeroStepCallParam)_param;
-            OnAddHero(param, eventType);
+            if (param.groupIndex == groupIndex)
+            {
+                OnAddHero(param, eventType);
+            }
 
-            // The step-change handler still calls OnAddHero before this early exit. addStar2 is
-            // never set in this file, so this exit is never taken.
+            // The step-change handler calls OnAddHero for its own group before this early exit.
+            // addStar2 is never set in this file, so this exit is never taken.
             if (addStar2 && addStar3 && addStar4)
             {
                 return 0; //  直接返回
