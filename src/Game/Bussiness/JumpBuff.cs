@@ -188,10 +188,12 @@ namespace Game.Bussiness
 					var atkEntity = battleEntityProxy.GetEntity(atkId);
 					if (atkEntity != null)
 					{
-						// Assumes the attacker has the AI registered under 1020; the cast result
-						// is used without a null check.
-						var parrotUnitAi = (MountParrotUnitAi)atkEntity.GetAI(1020);
-						forward = parrotUnitAi.GetAttackForward();
+						// Uses the attacker's facing when it has the AI registered under 1020.
+						var parrotUnitAi = atkEntity.GetAI(1020) as MountParrotUnitAi;
+						if (parrotUnitAi != null)
+						{
+							forward = parrotUnitAi.GetAttackForward();
+						}
 					}
 				}
 			}
