@@ -144,8 +144,8 @@ namespace Game.Bussiness
 				FindHeroEntityPool.Release (heros);
 			}
 			// Once the cap is reached, the event stops listening. A cap of 0 is never matched
-			// here, because overlayNum stays 0.
-			if (maxOverlayNum != -1 && overlayNum >= maxOverlayNum) {
+			// here, because it means unlimited stacks.
+			if (maxOverlayNum != 0 && overlayNum >= maxOverlayNum) {
 				isRemoveKillUnitEvent = true;
 			}
 		}
