@@ -74,8 +74,8 @@ public class LineMove : MoveBase
             bindEntity.UpdateRange();
             if (isChangeScale)
             {
-                // Integer division; because addDist < dist here, len is always 0.
-                int len = addDist / dist;
+                // Fraction of the whole line covered after this step.
+                float len = 1 - (float) (dist - addDist) / maxLen;
                 float value = startScale * (1 - len) + endScale * len + (1 - Mathf.Abs((len - 0.5f) * 2)) * heightChangeScale;
                 bindEntity.SetScale((int) (value * 1000), null);
             }
