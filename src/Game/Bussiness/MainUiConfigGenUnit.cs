@@ -60,7 +60,7 @@ namespace Game.Bussiness
 
                 gate.isShowLine = true;
             }
-            if (!gate.isCreate) return;
+            if (!gate.isCreate || finish) return;
 
             // Runs once per gate. The merge count is set on the first configured lane, using the
             // gate's full monster count.
