@@ -294,6 +294,7 @@ namespace Game.Bussiness
 
             if (clickGrid != grid)
             {
+                ClearDrag();
                 return;
             }
             
@@ -344,6 +345,7 @@ namespace Game.Bussiness
             }
             if (gridAttr == null)
             {
+                ClearDrag();
                 return;
             }
 
@@ -405,6 +407,7 @@ namespace Game.Bussiness
                 if (critValList.Count > 0)
                 {
                     battleFacade.NotifyEvent("ShowCritGridTips", grid, critValList);
+                    ClearDrag();
                     return;
                 }
             }
