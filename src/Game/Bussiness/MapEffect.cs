@@ -105,8 +105,8 @@ namespace Game.Bussiness
         }
 
         /// <summary>
-        /// Drops the loader and undoes one reference-count increase per path recorded in
-        /// iconConfigList.
+        /// Drops a pending loader, or, once NeedIconLoaded has raised the counts, undoes one
+        /// increase per path recorded in iconConfigList.
         /// </summary>
         public void ClearIconLoader()
         {
@@ -115,9 +115,13 @@ namespace Game.Bussiness
                 assetDrawIconLoader.DeleteMe();
                 assetDrawIconLoader = null;
             }
-            for (int i = 0; i < iconConfigList.Count; i++)
+            else
             {
-                AssetMgrProxy.Instance.DecreaseReferenceCount(iconConfigList[i]);
+                // Only a finished load (NeedIconLoaded) raised the counts; a pending loader did not.
+                for (int i = 0; i < iconConfigList.Count; i++)
+                {
+                    AssetMgrProxy.Instance.DecreaseReferenceCount(iconConfigList[i]);
+                }
             }
             iconConfigList.Clear();
         }
@@ -470,7 +474,10 @@ namespace Game.Bussiness
                 }
                 else
                 {
-                    // No isLoading check here, unlike the other effects.
+                    if (BattleDefine.monsterEnterSelfEffect.isLoading)
+                    {
+                        return;
+                    }
                     effect = AssetMgrProxy.Instance.CloneGameObjectByParent(BattleDefine.monsterEnterSelfEffect.effectObject, mapEffectNode);
                 }
 
@@ -485,6 +492,10 @@ namespace Game.Bussiness
                 }
                 else
                 {
+                    if (BattleDefine.monsterEnterEnemyEffect.isLoading)
+                    {
+                        return;
+                    }
                     effect = AssetMgrProxy.Instance.CloneGameObjectByParent(BattleDefine.monsterEnterEnemyEffect.effectObject, mapEffectNode);
                 }
             }
