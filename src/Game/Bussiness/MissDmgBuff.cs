@@ -29,10 +29,10 @@ namespace Game.Bussiness
         {
             BattleEventCheckMissDmgCallParam param = (BattleEventCheckMissDmgCallParam)_param;
             // Judging by this branch, 1 means the damage is dodged and 0 means it lands. Note that
-            // an invalid condition returns 1.
+            // an invalid condition returns 0.
             if (BuffValid.Instance.IsValid(this, config.valid_cond, new BuffValidParam { entityId = bindEntity.entityData.id, targetId = bindEntity.entityData.id }) == false)
             {
-                return 1;
+                return 0;
             }
             if (excludeCareers.TryGetValue((int)param.relCareer, out bool value) && value)
             {
