@@ -91,6 +91,10 @@ namespace Game.Bussiness
         {
             StopHpNumAnim();
             StopDialogueAction();
+            if (dialogueNode != null)
+            {
+                dialogueNode.SetSmartActive(false);
+            }
         }
 
         protected override void OnBindLastingEvent()
@@ -255,7 +259,7 @@ namespace Game.Bussiness
         public override void InitHp()
         {
             if (!showBlood || !isEnableBlood) return;
-            float maxHp = entity.GetAttr(BattleDefine.Attr.max_hp);
+            float maxHp = entity.GetTotalAttr(BattleDefine.Attr.max_hp);
             maxhpR = maxHp;
             hpR = maxHp;
             showhpR = maxHp;
@@ -280,11 +284,12 @@ namespace Game.Bussiness
 
         public override void RefreshHp()
         {
-            if (!showBlood || !isEnableBlood) return;
+            if ((!showBlood || !isEnableBlood) && !battleProxy.IsSingleGoldDungeon()) return;
             float maxHp = entity.GetTotalAttr(BattleDefine.Attr.max_hp);
             float hp = entity.GetTotalAttr(BattleDefine.Attr.hp);
             maxhpR = maxHp;       
             hpR = hp;
+            perSegment = maxHp / maxSegmentCount;
             // The smallest per-frame step of the animated values is 0.1% of max hp, never below 1.
             // For example, max 50000 steps by 50 and max 500 steps by 1.
             stepHp = Mathf.Max(1f, Mathf.Floor(maxHp * 0.001f));
@@ -426,8 +431,8 @@ namespace Game.Bussiness
 
             int segment = currentSegment;
             // The segment is the lost fraction times 10, rounded up. For example, max 1000 with
-            // showhpR 750 gives 2.5, which rounds to 3. Full hp gives 0.
-            currentSegment = Mathf.Max(0, Mathf.CeilToInt(((maxhpR - showhpR) / maxhpR) * 10));
+            // showhpR 750 gives 2.5, which rounds to 3. It never goes below 1, so full hp gives 1.
+            currentSegment = Mathf.Max(1, Mathf.CeilToInt(((maxhpR - showhpR) / maxhpR) * 10));
             if (segment != currentSegment)
             {
                 // On the last segment there is nothing underneath, so img_hp1 is hidden and only
@@ -441,8 +446,7 @@ namespace Game.Bussiness
                 {
                     transBossHp1.SetSmartActive(true);
                     string name1 = null;
-                    // These range checks keep the sprite index inside the table. At segment 0
-                    // name2 stays null and img_hp2 keeps its sprite.
+                    // These range checks keep the sprite index inside the table.
                     if (currentSegment >= 0 && (currentSegment + 1) <= aryHpImage.Length)
                     {
                         name1 = aryHpImage[currentSegment];
