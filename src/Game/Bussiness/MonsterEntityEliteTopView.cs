@@ -164,6 +164,10 @@ namespace Game.Bussiness
         {
             StopHpNumAnim();
             StopDialogueAction();
+            if (dialogueNode != null)
+            {
+                dialogueNode.SetSmartActive(false);
+            }
         }
 
         public override void BindEntity(BattleBaseEntity entity)
@@ -324,7 +328,7 @@ namespace Game.Bussiness
                 return;
             }
 
-            float max_hp = entity.GetAttr(BattleDefine.Attr.max_hp);
+            float max_hp = entity.GetTotalAttr(BattleDefine.Attr.max_hp);
 
             maxhpR = max_hp;
             hpR = max_hp;
@@ -364,6 +368,7 @@ namespace Game.Bussiness
             float hp = entity.GetTotalAttr(BattleDefine.Attr.hp);
             maxhpR = max_hp;
             hpR = hp;
+            perSegment = max_hp / maxSegmentCount;
 
             // The per-frame minimum step is 0.1% of max hp and at least 1, e.g. max 5000 gives 5.
             // Without it the easing could crawl toward the target without reaching it.
