@@ -207,8 +207,8 @@ namespace Game.Bussiness
 
             SetBloodState(true);
 
-            // offsetShowY is never reset, so a view bound to small monsters again drops a further
-            // 40 each time.
+            // offsetShowY starts from -15 on every bind, and small monsters sit a further 40 lower.
+            offsetShowY = -15;
             if (FindEntityUtils.IsSmallMonster(entity))
             {
                 offsetShowY -= 40;
