@@ -77,6 +77,9 @@ namespace Game.Bussiness {
             // Kills the pending close timer, so a reused view is not switched off by an earlier
             // bubble's timer.
             StopDialogueAction();
+            if (dialogueNode != null) {
+                dialogueNode.SetSmartActive(false);
+            }
         }
 
         protected override void OnBindLastingEvent() {
