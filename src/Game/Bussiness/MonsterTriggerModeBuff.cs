@@ -42,16 +42,6 @@ namespace Game.Bussiness
 				}
 			}
 
-			if (GetInt("当前血量百分比") != 0 && param.buffIds != null) {
-				foreach (var buffId in param.buffIds) {
-					var buff = bindEntity.GetBuffById(buffId);
-					if (buff != null && buff.IsConfigDizziness()) {
-						var deltaTime = BattleHelper.CalPctValue(buff.lastTime, GetInt("当前血量百分比"));
-						buff.lastTime += deltaTime;
-						buff.realLastTime = buff.lastTime;
-					}
-				}
-			}
 			if (GetInt("当前血量百分比") != 0) {
 				// Damage is negative and scales with current HP, not maximum HP; it is dealt by
 				// the entity to itself.
