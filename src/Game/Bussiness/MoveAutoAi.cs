@@ -470,8 +470,8 @@ namespace Game.Bussiness
                 msg = "AI参数不存在[AI.MoveAutoAi]";
                 return false;
             }
-            // Validation fails when routeIndex is positive.
-            if (param.routeIndex > 0)
+            // Validation fails when routeIndex is not positive.
+            if (param.routeIndex <= 0)
             {
                 msg = "AI路径索引参数不存在[AI.MoveAutoAi]";
                 return false;
