@@ -194,7 +194,7 @@ namespace Game.Bussiness
                 {
                     if (dir1 == BattleDefine.Dir.right)
                     {
-                        if (gridDic.Contains(nextGridId + 9))
+                        if (!gridDic.Contains(nextGridId + 9))
                         {
                             this.targetPos.z += pixel_per_grid;
                         }
