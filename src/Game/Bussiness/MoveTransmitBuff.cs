@@ -49,6 +49,13 @@ namespace Game.Bussiness
 
         protected override bool OnExecute()
         {
+            // 在传送的时候也不让重复触发
+            if (transmiting)
+            {
+                // Returning false while this buff's own transmit runs keeps it from re-triggering
+                // a second jump.
+                return false;
+            }
             // An entity already mid-transmit is left alone, and true ends this buff without moving
             // it.
             if (bindEntity.IsState(BattleDefine.EntityState.transmiting))
@@ -58,14 +65,6 @@ namespace Game.Bussiness
             if (bindEntity.IsState(BattleDefine.EntityState.disable_be_atk_select))
             {
                 return true;
-            }
-
-            // 在传送的时候也不让重复触发
-            if (transmiting)
-            {
-                // Returning false while this buff's own transmit runs keeps it from re-triggering
-                // a second jump.
-                return false;
             }
 
             // Index 1 is the front grid of the lane; it is used when "格子数" is 0 or the entity has
