@@ -412,6 +412,8 @@ namespace Game.Bussiness
             List<int> checkList = new List<int>();
             checkList.Add(battleLevelProxy.GetGridByDir(grid, BattleDefine.Dir.up));
             checkList.Add(battleLevelProxy.GetGridByDir(grid, BattleDefine.Dir.down));
+            checkList.Add(battleLevelProxy.GetGridByDir(grid, BattleDefine.Dir.left));
+            checkList.Add(battleLevelProxy.GetGridByDir(grid, BattleDefine.Dir.right));
 
             foreach (int gridIndex in checkList)
             {
