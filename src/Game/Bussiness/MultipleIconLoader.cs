@@ -75,11 +75,11 @@ namespace Game.Bussiness
 
         private void Load()
         {
-            // The loader is kept only as a local variable, so this.assetLoader stays null and
-            // __delete cannot cancel this batch.
+            // The loader is kept in this.assetLoader so __delete can cancel this batch.
             Action callback = () => { this.InitDict(); };
 
             AssetBatchLoader loader = new AssetBatchLoader();
+            this.assetLoader = loader;
             loader.AddListener(callback);
             loader.LoadAll(this.resList);
         }
@@ -186,7 +186,7 @@ namespace Game.Bussiness
         public void SetIconNativeSize(bool isNativeSize)
         {
             this.isSetNativeSize = isNativeSize;
-            if (this.isSetNativeSize)
+            if (this.isSetNativeSize && this.defaultName != null)
             {
                 this.SetIcon(this.defaultName);
             }
