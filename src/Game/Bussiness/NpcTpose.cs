@@ -166,13 +166,12 @@ namespace Game.Bussiness
             }
            
             int modelId = setting.modelId;
-            // eneityInfo is read without the hasEneitiyInfo check, so a modelId missing from the
-            // table throws here.
-            if (skin == null && eneityInfo.spineTexture == null)
+            // A modelId missing from the table queues nothing here; BuildTpose handles that case.
+            if (skin == null && eneityInfo != null && eneityInfo.spineTexture == null)
             {
                 elements.Add(new AssetBatchElement() { path = skinPath, type = AssetType.Object });
             }
-            if (IsSpine(eneityInfo))
+            if (eneityInfo != null && IsSpine(eneityInfo))
             {
                 // spine骨骼动画模型文件
                 if(eneityInfo.skeletonData == null)
@@ -182,9 +181,9 @@ namespace Game.Bussiness
 
                 if(eneityInfo.spineTexture == null) // 为null才加载
                 {
-                    // exInfo2 holds the number of extra skins and must parse as an integer,
-                    // otherwise int.Parse throws.
-                    int countSkin = int.Parse(eneityInfo.exInfo2);
+                    // exInfo2 holds the number of extra skins; a value that does not parse
+                    // counts as no extra skins.
+                    int.TryParse(eneityInfo.exInfo2, out int countSkin);
                     if (countSkin > 0)
                     {
                         for (int i = 1; i <= countSkin; i++)
@@ -583,9 +582,8 @@ namespace Game.Bussiness
             if (IsSpine(eneityInfo) && skeletonAnimation != null && bTag)
             {
                 string[] heroSkin = null;
-                // Count is compared with index, so index must be below the number of entries even
-                // though keys start at 1.
-                if (heroSkinDict.Count > index)
+                // Only an index present as a key in the table is read; keys start at 1.
+                if (heroSkinDict.ContainsKey(index))
                 {
                     heroSkin = heroSkinDict[index];
                 }
