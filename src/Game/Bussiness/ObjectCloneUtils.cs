@@ -65,18 +65,17 @@ namespace Game.Bussiness
         {
             object outVal = null;
             Type t = source.GetType();
-            // A generic Dictionary with any type arguments matches here, but the cast below
-            // succeeds only for Dictionary<string, object>.
+            // Any generic Dictionary matches here and is copied into a new one of the same type.
             if (t.IsGenericType && t.GetGenericTypeDefinition() == StaticType.TypeOfDictionaryGen)
             {
-                var dictionary = (Dictionary<string, object>)source;
-                Dictionary<string, object> temp = new Dictionary<string, object>();
-                foreach (var each in dictionary)
+                var dictionary = (System.Collections.IDictionary)source;
+                var temp = (System.Collections.IDictionary)Activator.CreateInstance(t);
+                foreach (System.Collections.DictionaryEntry each in dictionary)
                 {
-                    // Each value is copied recursively, but temp is never assigned to outVal, so
-                    // this branch returns null.
+                    // Each value is copied recursively into temp.
                     temp[each.Key] = CloneEach(each.Value);
                 }
+                outVal = temp;
 
             }
             else if (t.IsGenericType && t.GetGenericTypeDefinition() == StaticType.TypeOfListGen)
@@ -122,11 +121,17 @@ namespace Game.Bussiness
                 }
                 else if (generic[0] == StaticType.TypeOfListDictionaryStringObject)
                 {
-                    outVal = CloneUtils.Copytab((List<Dictionary<string, object>>)source);
+                    var lists = (List<List<Dictionary<string, object>>>)source;
+                    var temp = new List<List<Dictionary<string, object>>>();
+                    foreach (var each in lists)
+                    {
+                        temp.Add((List<Dictionary<string, object>>)CloneEach(each));
+                    }
+                    outVal = temp;
                 }
                 else if (generic[0] == StaticType.TypeOfDictionaryStringObject)
                 {
-                    outVal = CloneUtils.Copytab((Dictionary<string, object>)source);
+                    outVal = CloneUtils.Copytab((List<Dictionary<string, object>>)source);
                 }
                 else
                 {
