@@ -152,6 +152,9 @@ namespace Game.Bussiness {
         bool ChangeAtkStep(Passive passive, BattleBaseEntity entity, Dictionary<string, DynamicValueInfo> configParam, BattleEventCallParam condParam) {
             int skillId = GetIntSkillId(configParam);
             var skill = entity.GetSkillById(skillId);
+            if (skill == null) {
+                return false;
+            }
             var stepNum = skill.GetSkillParamsInt("atkStep");
             // Each call adds one attack step, and the count is held at the configured maximum.
             stepNum = Math.Min(ConfigUtils.GetParamInt(configParam, "最大值"), stepNum + 1);
