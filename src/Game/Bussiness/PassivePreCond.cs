@@ -309,8 +309,8 @@ namespace Game.Bussiness
         // 是否达成范围条件
         protected bool TargetInRange(Passive passive, Dictionary<string, DynamicValueInfo> preParam, BattleEventCallParam condParam)
         {
-            // Both the attacker and a target id are needed. The target lookup that follows is not
-            // null-checked, so the target id must belong to a live entity.
+            // Both the attacker and a target id are needed. A target id with no live entity
+            // fails the check.
             if (condParam.atkEntity == null || !condParam.targetId.HasValue)
             {
                 return false;
@@ -319,7 +319,12 @@ namespace Game.Bussiness
             var atkEntity = condParam.atkEntity;
 
             var srcPos = atkEntity.GetPos();
-            var destPos = battleEntityProxy.GetEntity(targetId).GetPos();
+            var targetEntity = battleEntityProxy.GetEntity(targetId);
+            if (targetEntity == null)
+            {
+                return false;
+            }
+            var destPos = targetEntity.GetPos();
 
             // The range test runs from the attacker's position and its facing on the XZ plane,
             // using the passive's own range.
@@ -397,13 +402,13 @@ namespace Game.Bussiness
         }
 
         /// <summary>
-        /// This runs the same overlay-reached test as BuffOverlay. The only difference is the
-        /// fallback to the bind entity when there is no target.
+        /// Same as BuffValid's 目标BUFF层数少于 (Condition.LessBuffOverlayNum), falling back to the
+        /// bind entity when there is no target.
         /// </summary>
         protected bool BuffOverlayLess(Passive passive, Dictionary<string, DynamicValueInfo> preParam, BattleEventCallParam condParam)
         {
             var targetId = condParam.targetId ?? 0;
-            return Condition.ReachBuffOverlayNum(targetId == 0 ? passive.bindEntity.entityData.id : targetId, preParam.GetParamInt("BUFFID", 0), preParam.GetParamInt("层数", 0));
+            return Condition.LessBuffOverlayNum(targetId == 0 ? passive.bindEntity.entityData.id : targetId, preParam.GetParamInt("BUFFID", 0), preParam.GetParamInt("层数", 0));
         }
 
         //目标是否存在冰冻效果
@@ -626,9 +631,8 @@ namespace Game.Bussiness
         {
             var targetId = condParam.targetId ?? 0;
             var entityId = targetId != 0 ? targetId : passive.bindEntity.entityData.id;
-            // The cast comes before the IsHero check, so a non-hero entity throws an
-            // InvalidCastException here instead of returning false.
-            var heroEntity = (BattleHeroEntity)this.battleEntityProxy.GetEntity(entityId);
+            // A non-hero entity gives null here, so the check below returns false.
+            var heroEntity = this.battleEntityProxy.GetEntity(entityId) as BattleHeroEntity;
 
             if (heroEntity == null || !heroEntity.IsHero())
             {
@@ -909,8 +913,7 @@ namespace Game.Bussiness
                 return false;
             }
 
-            // This returns IsBoss as it stands, even though the key is "目标非Boss".
-            return FindEntityUtils.IsBoss(entity);
+            return !FindEntityUtils.IsBoss(entity);
         }
 
         private bool IsNotBossOrElite(Passive passive, Dictionary<string, DynamicValueInfo> preParam, BattleEventCallParam condParam)
@@ -970,13 +973,17 @@ namespace Game.Bussiness
             var grid = 0;
             var targetId = condParam.targetId ?? 0;
             // The entity is chosen in this order: the target, then the event's first entity, then
-            // self. The entity is used without a null check.
+            // self. A missing entity fails the check.
             var entityId = targetId != 0 ? targetId : (condParam.firstEntityId ?? 0);
             if (entityId == 0)
             {
                 entityId = passive.bindEntity.entityData.id;
             }
             var entity = this.battleEntityProxy.GetEntity(entityId);
+            if (entity == null)
+            {
+                return false;
+            }
             var curGrid = entity.curGrid;
             grid = entity.rampartLength;
 
