@@ -435,8 +435,8 @@ namespace Game.Bussiness
             //满足主线波数前品质条件，就开始执行
             if (ExistsParams("主线波数前"))
             {
-                // Both checks read the same 主线波数前 key. Together they set running whenever the key
-                // is present.
+                // Both checks read the same 主线波数前 key. Together they set running only while the
+                // settled gate is within the limit.
                 if (battlePvpProxy.settleGateId <= GetInt("主线波数前", 0))
                 {
                     running = true;
@@ -445,7 +445,7 @@ namespace Game.Bussiness
 
             if (ExistsParams("主线波数前"))
             {
-                if (battlePvpProxy.settleGateId >= GetInt("主线波数前", 0))
+                if (battlePvpProxy.settleGateId <= GetInt("主线波数前", 0))
                 {
                     running = true;
                 }
@@ -1328,9 +1328,9 @@ namespace Game.Bussiness
         private long OnRelSkillEvent(BattleEventCallParam _param, int eventType)
         {
             int entityId = (_param as BattleEventRelSkillCallParam).relId;
-            // Only a cast by the tracked highest-star hero applies the buffs. With 限制条件 unset,
-            // maxStarEntityId stays 0 and only a relId of 0 would match.
-            if (entityId == maxStarEntityId)
+            // With 限制条件 set, only a cast by the tracked highest-star hero applies the buffs.
+            // Without it, any listened cast applies them.
+            if (!isLimitMaxStar || entityId == maxStarEntityId)
             {
                 var targetEntity = battleEntityProxy.GetEntity(entityId);
                 if(targetEntity != null)
@@ -1397,7 +1397,7 @@ namespace Game.Bussiness
                 {
                     //之前上场的英雄不在场或者就是自己的情况下
                     var fieldHeroEntities = FindHeroEntityPool.Get();
-                    battleEntityProxy.GetHeroListByGroupIndex(groupIndex, fieldHeroEntities);
+                    battleEntityProxy.GetHeroListByGroupIndex(this.groupIndex, fieldHeroEntities);
 
                     oldStep = 0;
                     entityId = 0;
@@ -1647,13 +1647,13 @@ namespace Game.Bussiness
                     }
                 }
 
-                // The placed hero gets one buff per merge counted so far, mergerCount times, and
+                // The placed hero gets one buff per completed step so far, overNum times, and
                 // only once at least one full step (overNum > 0) has been reached.
                 if (overNum > 0)
                 {
                     foreach (int v in buffIds)
                     {
-                        for (int i = 1; i <= mergerCount; i++)
+                        for (int i = 1; i <= overNum; i++)
                         {
                             BuffBase.Create(v, heroEntity, new Dictionary<string, object>(){
                                 { "targetId" , heroEntity.entityData.id}
