@@ -129,6 +129,11 @@ namespace Game.Bussiness
         private long OnCreateUnit(BattleEventCallParam _param, int eventType)
         {
             var param = (BattleEventCreateUnitCallParam)_param;
+            // create_unit is broadcast to every group, so the other side's summons are skipped.
+            if (param.groupIndex != groupIndex)
+            {
+                return 0;
+            }
             int uuid = param.id;
             var entity = battleEntityProxy.GetEntity(uuid);
 
