@@ -113,10 +113,10 @@ namespace Game.Bussiness{
                 // x1000.
                 float point = (point1x * point2y - point1y * point2x) / 2000f;
                 pC += point;
-                // Dividing by 3000 instead of 3 cancels the extra 1000 in point, so after dividing
+                // The extra 1000 in point cancels against the same factor in pC, so after dividing
                 // by pC the centroid is back in thousandths.
-                cX += point * (point1x + point2x) / 3000f;
-                cY += point * (point1y + point2y) / 3000f;
+                cX += point * (point1x + point2x) / 3f;
+                cY += point * (point1y + point2y) / 3f;
             }
 
             // Collinear or degenerate points give pC of 0, and the centroid then becomes NaN.
@@ -129,12 +129,12 @@ namespace Game.Bussiness{
             abBox.centerPosY = abBox.minY + abBox.height * 0.5f;
 
             int posX = 0, posY = 0;
-            // This loop covers n-1 edges and never adds the closing edge back to the first point,
-            // so its triangle slot stays empty.
-            for (int i = 1; i <= rangeInfo.pos.Length - 1; i++)
+            // This loop covers all n edges, wrapping the closing edge back to the first point by
+            // modulo.
+            for (int i = 1; i <= rangeInfo.pos.Length; i++)
             {
                 int point1x = posX + rangeInfo.pos[i - 1].x, point1y = posY + rangeInfo.pos[i - 1].y;
-                int point2x = posX + rangeInfo.pos[i].x, point2y = posY + rangeInfo.pos[i].y;
+                int point2x = posX + rangeInfo.pos[i % rangeInfo.pos.Length].x, point2y = posY + rangeInfo.pos[i % rangeInfo.pos.Length].y;
                 // pos starts at -1 so that pos+1 to pos+3 are the three slots of this fan
                 // triangle.
                 int pos = ((i - 1) * 3) - 1;
@@ -150,11 +150,10 @@ namespace Game.Bussiness{
                 uv[pos + 2] = new Vector2((float)(Math.Abs(abBox.minX - point2x) / abBox.width), (float)(Math.Abs(abBox.minY - point2y) / abBox.height));
                 uv[pos + 3] = new Vector2((float)(Math.Abs(abBox.minX - abBox.polCenterPosX) / abBox.width), (float)(Math.Abs(abBox.minY - abBox.polCenterPosY) / abBox.height));
 
-                // The indices point one slot back from this triangle's vertices; the first
-                // triangle gets index -1.
-                triangle[pos + 1] = pos;
-                triangle[pos + 2] = pos + 1;
-                triangle[pos + 3] = pos + 2;
+                // The indices point at this triangle's own three vertices.
+                triangle[pos + 1] = pos + 1;
+                triangle[pos + 2] = pos + 2;
+                triangle[pos + 3] = pos + 3;
             }
             meshFilter.mesh = new Mesh
             {
