@@ -90,6 +90,7 @@ namespace Game.Bussiness
             // 更新这波怪开始出怪时间
             var sortList = new List<GenUnitSortElement>();
             int bossId = 0;
+            int bossCount = 0;
 
             // Each npcList entry is [baseId] or [baseId, count]; a missing count means one unit.
             for (int lp = 0; lp < gate.npcList.Length; lp++)
@@ -103,6 +104,7 @@ namespace Game.Bussiness
                     // Only the last boss entry in npcList survives, since each boss overwrites
                     // bossId and a boss's count is ignored.
                     bossId = npcBaseId;
+                    bossCount++;
                 }
                 else
                 {
@@ -122,8 +124,8 @@ namespace Game.Bussiness
                 int lineId = 5;
                 CreateUnit(gate, lineId, gate.startRound, gate.gateId, bossId, 1, 1, gate.monsterInterval, 0);
 
-                // A boss counts as one created entry toward npcList.Length.
-                gate.createCount += 1;
+                // Each boss entry counts as one created entry toward npcList.Length.
+                gate.createCount += bossCount;
             }
             foreach (var item in sortList)
             {
