@@ -150,6 +150,7 @@ namespace Game.Bussiness
             // 更新这波怪开始出怪时间
             var sortList = new List<GenUnitSortElement>();
             int bossId = 0;
+            int bossCount = 0;
 
 
 
@@ -175,6 +176,7 @@ namespace Game.Bussiness
                 {
                     // As in PVE, only the last boss entry is kept and its count is ignored.
                     bossId = npcBaseId;
+                    bossCount++;
                 }
                 else
                 {
@@ -201,8 +203,8 @@ namespace Game.Bussiness
                 int lineId = 4;
                 CreateUnit(gate, lineId, gate.startRound, gate.gateId, bossId, 1, 1, gate.monsterInterval, 0);
                 CreateUnit(gate, lineId, gate.startRound, gate.gateId, bossId, 2, 1, gate.monsterInterval, 0);
-                // A boss counts once toward npcList.Length even though two are created.
-                gate.createCount += 1;
+                // Each boss entry counts once toward npcList.Length even though two are created.
+                gate.createCount += bossCount;
                 // Recording line 4 makes the first normal unit avoid repeating it.
                 battlePvpProxy.lastLineId = 4;
             }
@@ -212,7 +214,7 @@ namespace Game.Bussiness
                 int baseId = item.baseId;
                 var aryLineArry = new List<int>();
                 // With a boss present, lines 3 to 5 are skipped; if every gate line is in that
-                // range, the list is empty and the index below throws.
+                // range, all gate lines are used instead.
                 foreach (var curLineId in aryLine)//Boss阻挡了的就不能出
                 {
                     if (bossId != 0 && curLineId >= 3 && curLineId <= 5)
@@ -220,6 +222,10 @@ namespace Game.Bussiness
                         continue;
                     }
                     aryLineArry.Add(curLineId);
+                }
+                if (aryLineArry.Count == 0)
+                {
+                    aryLineArry.AddRange(aryLine);
                 }
 
                 //首个怪兽随机出兵
