@@ -44,7 +44,7 @@ namespace Game.Bussiness
             aryFinalHero.Clear();
             if (_count == -1)
             {
-                for (int i = 0; i < _count; i++)
+                while (_lstTempHero.Count > 0)
                 {
                     int _index = BattleHelper.RandomHero(0, _lstTempHero.Count - 1);
                     aryFinalHero.Add(_lstTempHero[_index]);
