@@ -157,10 +157,10 @@ namespace Game.Bussiness
                 _hitParam.groupIndex = _npc.entityData.groupIndex;
                 _hitParam.buffCrit = _buffCrit;
                 _hitParam.isEnergyAtk = ConfigUtils.GetParamBool(param, "isEnergyAtk");
-                battleHitResultCtrl.HitResult(entityId, _targetId, BattleDefine.HitType.buff, _hitParam);
+                battleHitResultCtrl.HitResult(_npc.entityData.id, _targetId, BattleDefine.HitType.buff, _hitParam);
                 if (_hitParam.resultValue < 0 )
                 {
-                    battleEffectCtrl.PlayHitEffect(entityId, _targetId, BattleDefine.commonHitEffectId);
+                    battleEffectCtrl.PlayHitEffect(_npc.entityData.id, _targetId, BattleDefine.commonHitEffectId);
                 }
 
                 // 施加持续伤害类Buff
