@@ -47,13 +47,13 @@ namespace Game.Bussiness
                 if (tempIds != null) { ids = tempIds; }
             }
 
-            if (ids != null)
+            if (ids != null && bindEntity.IsHero())
             {
                 ((BattleHeroEntity)bindEntity).SetMergeSkillIds(ids);
             }
 
             var angelNatureName = GetString("天使特性");
-            if(angelNatureName!=null)
+            if(angelNatureName!=null && bindEntity.IsHero())
             {
                 // The name must exist in NameToNature, otherwise the dictionary lookup throws.
                 int angelNature = HeroEnum.NameToNature[angelNatureName];
