@@ -71,9 +71,9 @@ namespace Game.Bussiness
 
                 if (oldSkill != null)
                 {
-                    // When a non-zero level is configured, it is replaced by the old skill's
-                    // level, so the new skill inherits it.
-                    if (newSkillLevel != 0)
+                    // When no level is configured, the old skill's level is taken, so the new
+                    // skill inherits it.
+                    if (newSkillLevel == 0)
                     {
                         newSkillLevel = oldSkill.skillLev;
                     }
