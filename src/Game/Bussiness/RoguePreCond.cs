@@ -330,8 +330,12 @@ namespace Game.Bussiness
         bool CheckHeroBreakStep(RogueInfo rogueConfig, Dictionary<string, DynamicValueInfo> conditionParam)
         {
             // Looks up the hero named by the upgrade itself, not by the condition. With no such
-            // hero on the field, heroRole is null and reading step throws.
+            // hero on the field, the condition is false.
             var heroRole = battleProxy.GetRoleAttrByBaseId(rogueConfig.hero_id);
+            if (heroRole == null)
+            {
+                return false;
+            }
             var value = conditionParam.GetParamInt("数值", 0);
             string compare = conditionParam.GetParamString("判断");
             return JudgeValue(heroRole.baseData.step, value, compare);
