@@ -194,9 +194,9 @@ namespace Game.Bussiness
                 delta = UnityEngine.Time.unscaledDeltaTime;
             }
 
-            // moveIndex is checked against pointCount, so this runs only after the last point has
-            // been passed.
-            if (moveObjects[0].moveIndex > pointCount)
+            // moveIndex reaches pointCount at the last point, so this runs once the route has been
+            // walked; an empty route never ends here.
+            if (pointCount > 0 && moveObjects[0].moveIndex >= pointCount)
             {
                 // waitDestoyTime is never set in this class, so it starts at 0 and removal happens
                 // on the first update after the end.
@@ -277,7 +277,7 @@ namespace Game.Bussiness
                             moveObject.transform.gameObject.SetSmartActive(true);
                         }
                         
-                        // Advancing past pointCount ends the route, and the end check in Update
+                        // Reaching pointCount ends the route, and the end check in Update
                         // then catches it.
                         moveObject.moveIndex += 1;
                         if (moveObject.moveIndex < pointCount)
