@@ -173,7 +173,7 @@ namespace Game.Bussiness
             {
                 return false;
             }
-            if (IsBlock(grid) == true)
+            if (grid != targetGrid && IsBlock(grid) == true)
             {
                 return false;
             }
