@@ -19,6 +19,7 @@ namespace Game.Bussiness
         /// -1 means no settle is pending. Any other value counts down before the result is applied.
         /// </summary>
         private int delaySettleTime = -1;
+        private BattleDefine.BattleResult pendingResult;
 
         private string condition;
 
@@ -102,7 +103,7 @@ namespace Game.Bussiness
                 }
                 else
                 {
-                    battlePvpProxy.SetBattleResult(battleResult, false);
+                    battlePvpProxy.SetBattleResult(pendingResult, false);
                     SetRemove();
                 }
             }
@@ -187,6 +188,10 @@ namespace Game.Bussiness
         /// </summary>
         private void SettleBattle()
         {
+            if (delaySettleTime != -1)
+            {
+                return;
+            }
             int delayTime = GetInt("延迟结算时间", 0);
             if (delayTime == 0)
             {
@@ -195,6 +200,7 @@ namespace Game.Bussiness
             }
             else
             {
+                pendingResult = battleResult;
                 delaySettleTime = delayTime;
             }
         }
