@@ -46,6 +46,12 @@ namespace Game.Bussiness
             {
                 atkEntity = battleEntityProxy.GetEntity(ConfigUtils.GetParamInt(param, "entityId", 0));
             }
+            if (atkEntity == null)
+            {
+                SetRemove(true);
+                isNotAdd = true;
+                return;
+            }
             distance = GetInt("数值", 0);
             speed = GetInt("速度", 0);
             // When ComputeControlRatio cancels, entityPos stays unset and movement is never
