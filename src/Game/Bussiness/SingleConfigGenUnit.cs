@@ -189,9 +189,9 @@ namespace Game.Bussiness
                 int lineId0 = ids[BattleHelper.Random(0, ids.Count-1)];
                 int lastLineId = GenUnitBase.battlePvpProxy.lastLineId;
                 int lastLineId2 = GenUnitBase.battlePvpProxy.lastLineId2;
-                // This branch runs when a previous lane exists and overwrites both history slots
-                // without any avoidance; avoidance runs only when lastLineId is 0.
-                if (lastLineId != 0 )
+                // This branch runs when no previous lane exists and fills both history slots
+                // without any avoidance; avoidance runs only when a previous lane exists.
+                if (lastLineId == 0 )
                 {
                     GenUnitBase.battlePvpProxy.lastLineId = lineId0;
                     GenUnitBase.battlePvpProxy.lastLineId2 = lineId0;
@@ -210,12 +210,16 @@ namespace Game.Bussiness
                                     idsRand.Add(ids[i]);
                                 }
                             }
-                            // The index picks from ids, not idsRand, so the chosen lane can still
-                            // repeat the last one; an empty idsRand yields index 0 and then -1.
-                            int randIdx = BattleHelper.Random(1,idsRand.Count);
-                            lineId0 = ids[randIdx - 1];
+                            // Rerolls among the lanes that match neither of the last two; with none
+                            // left the first pick stands.
+                            if (idsRand.Count > 0)
+                            {
+                                int randIdx = BattleHelper.Random(1,idsRand.Count);
+                                lineId0 = idsRand[randIdx - 1];
+                            }
                         }
                     }
+                    GenUnitBase.battlePvpProxy.lastLineId2 = lastLineId;
                     GenUnitBase.battlePvpProxy.lastLineId = lineId0;
                 }
                 int lineId = lineId0;
