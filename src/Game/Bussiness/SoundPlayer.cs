@@ -209,6 +209,7 @@ namespace Game.Bussiness
                                 oldPlayer.Stop();
                                 oldPlayer.volume = settingVolume;
                                 oldPlayer.mute = isMute;
+                                oldPlayer.loop = isLoop;
                                 oldPlayer.time = 0;
                                 oldPlayer.Play();
                                 return oldPlayer;
@@ -222,6 +223,7 @@ namespace Game.Bussiness
                         playerItem.Stop();
                         playerItem.volume = settingVolume;
                         playerItem.mute = isMute;
+                        playerItem.loop = isLoop;
                         playerItem.time = 0;
                         playerItem.Play();
                         return playerItem;
