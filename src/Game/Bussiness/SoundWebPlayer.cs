@@ -81,6 +81,11 @@ namespace Game.Bussiness
             }
             float clipVolme = setting.sound_volme_max;
             float allVolume = settingCtrl.data.allVolume * 0.01f * CSSoundManager.Instance.VolmeCtrlNum;
+            float playVolume = clipVolme * 0.01f * allVolume;
+            if (pauseModel)
+            {
+                playVolume -= pauseVolme;
+            }
             string clipkey = string.Format("{0}_{1}", setting.sound_type, setting.sound_id);
             // Before any reuse, every live context whose state is 3 or 4 is disposed and marked.
             foreach (var playinfo in playerList)
@@ -109,6 +114,7 @@ namespace Game.Bussiness
                     }
                     playinfo.soundctx.Load(clipkey, soundPath, true);
                     playinfo.soundctx.SetLoop(isLoop);
+                    playinfo.soundctx.SetVolume(playVolume);
                     playinfo.soundctx.Play();
                     playinfo.startTime = Logic.Utils.GetTimeInMillisecond();
                     playinfo.isDispose = false;
@@ -119,6 +125,7 @@ namespace Game.Bussiness
             WXAudioContext soundctx = new WXAudioContext();
             soundctx.Load(clipkey, soundPath, true);
             soundctx.SetLoop(isLoop);
+            soundctx.SetVolume(playVolume);
             soundctx.Play();
             soundInfo.isDispose = false;
             soundInfo.soundctx = soundctx;
