@@ -107,6 +107,11 @@ namespace Game.Bussiness
                 return true;
             }
 
+            if (isBaseAttr) {
+                ChangeAttr(mainSkillId);
+                return true;
+            }
+
             foreach (var pair in listenSkillList.Items()) {
                 var skillId = pair.Key;
                 ChangeAttr(skillId);
@@ -261,7 +266,7 @@ namespace Game.Bussiness
 
         protected override void OnReset()
         {
-            // Base mode applied the change for each listed skill but reverts only once here.
+            // Base mode applied the change once and reverts only once here.
             if (isBaseAttr) {
                 this.CancelChangeAttr(mainSkillId);
             }
