@@ -190,6 +190,10 @@ namespace Game.Bussiness
                 TimerManager.Instance.RemoveTimer(this.SetNextAnimationTimer);
                 this.SetNextAnimationTimer = null;
             }
+            if (this.animationStateCompleteEvent != null)
+            {
+                this.animationStateCompleteEvent.RemoveAllListeners();
+            }
         }
 
         /// <summary>
@@ -288,7 +292,7 @@ namespace Game.Bussiness
                 }
                 if (this.animationName != null)
                 {
-                    SetAnimation(this.animationName, Define.Boolean2OptResult(this.isLoop));
+                    SetAnimation(this.animationName);
                 }
 
                 if (!string.IsNullOrEmpty(this.nextLoopActionName))
