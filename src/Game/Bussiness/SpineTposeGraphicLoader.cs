@@ -201,7 +201,7 @@ namespace Game.Bussiness
                     npcMat = null;
                 }
             }
-            if (useSkinId!=0)
+            if (useSkinId!=0 || isRecruitType)
             {
                 if (npcMat)
                 {
@@ -347,6 +347,10 @@ namespace Game.Bussiness
                 if (useSkinId != 0)
                 {
                     material = new Material(CSModelShaderManager.Instance.SpineGraphicShader);
+                }
+                else if (isRecruitType)
+                {
+                    material = new Material(CSModelShaderManager.Instance.SpineGraphicSceneShader);
                 }
                 else if (entityInfo.UIMaterial)
                 {
@@ -553,7 +557,8 @@ namespace Game.Bussiness
         }
 
         /// <summary>
-        /// Puts back the base texture, which recruit texture swaps may have replaced on npcMat.
+        /// Puts back the figure's own texture (base or selected skin), which recruit texture swaps
+        /// may have replaced on npcMat.
         /// </summary>
         private void ResetSilhouette()
         {
@@ -563,7 +568,7 @@ namespace Game.Bussiness
             bool flag = EntityInfoManager.Instance.dict.TryGetValue(spineId, out entityInfo);
             if (flag)
             {
-                npcMat.SetTexture("_MainTex", entityInfo.spineTexture);
+                npcMat.SetTexture("_MainTex", useSkinId != 0 ? skin : entityInfo.spineTexture);
             }
         }
 
