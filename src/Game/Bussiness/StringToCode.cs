@@ -26,8 +26,7 @@ namespace Game.Bussiness
                 Regex reg1 = new Regex(@"(?<=\.).*(?=<)");              //Facade函数名字
                 Regex reg2 = new Regex(@"(?<=<).*(?=>)");               //类型名字
                 Regex reg3 = new Regex(@"(?<=\(\)\.).*(?=\()");         //类的函数名字
-                // With no arguments the match is empty, and the later int parse of the empty
-                // string throws.
+                // With no arguments the match is empty, which yields an empty argument list.
                 Regex reg4 = new Regex(@"(?is)(?<=\()[^\)]+(?=\))");    //()中的参数
 
                 Match m1 = reg1.Match(str);
@@ -67,7 +66,7 @@ namespace Game.Bussiness
                 var facadeFunct = Type.GetType("Game.Bussiness.Facade").GetMethod(facadeFunc).MakeGenericMethod(type);
 
                 //解析参数
-                string[] Parm = funcParm.Split(',');
+                string[] Parm = string.IsNullOrEmpty(funcParm) ? new string[0] : funcParm.Split(',');
                 object[] parms = new object[Parm.Length];
                 for (int i = 0; i < Parm.Length; i++)
                 {
