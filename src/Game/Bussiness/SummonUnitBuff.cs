@@ -9,16 +9,16 @@ namespace Game.Bussiness
         private int relatedLevAtkFixValue;
 
         /// <summary>
-        /// Summons one unit from the configured "单位ID". With "方式" set to "原地复活" it first queues a
-        /// revive at the bound entity's own route and grid, then also queues the regular summon, so
-        /// that mode produces two create actions.
+        /// Summons one unit from the configured "单位ID". With "方式" set to "原地复活" it instead queues a
+        /// revive at the bound entity's own route and grid and skips the regular summon, so
+        /// that mode produces one create action.
         /// </summary>
         protected override bool OnExecute()
         {
             //原地复活
             if (GetString("方式") == "原地复活")
             {
-                Revive();
+                return Revive();
             }
 
             int curRound = battleProxy.curRound;
