@@ -174,17 +174,21 @@ namespace Game.Bussiness
 		}
 		static void UnPackStruct<T>(StringBuilder stringBuilder, T data, int tabNum = 0)
 		{
-			// Vector2, Vector3, Quaternion and DictionaryEntry are printed through ToString("G10")
-			// to show up to ten significant digits instead of dumping their fields.
+			// Vector2, Vector3 and Quaternion are printed through ToString("G10") to show up to
+			// ten significant digits instead of dumping their fields; DictionaryEntry has no such
+			// overload and goes on to the paths below.
 			if (ClassifyCondition(data, dataType.SpecialStruct))
 			{
 				var method = data.GetType().GetMethod("ToString", new[] { typeof(string) });
-				stringBuilder.AppendFormat(" {0},", method.Invoke(data, new[] { "G10" }));
-				return;
+				if (method != null)
+				{
+					stringBuilder.AppendFormat(" {0},", method.Invoke(data, new[] { "G10" }));
+					return;
+				}
 			}
 			// A struct that keeps ValueType's ToString is dumped field by field; one that
 			// overrides ToString prints that text instead.
-			if (data.GetType().GetMethod("ToString").DeclaringType == typeof(ValueType))
+			if (data.GetType().GetMethod("ToString", Type.EmptyTypes).DeclaringType == typeof(ValueType))
 			{
 				UnPackObject(stringBuilder, data, tabNum);
 			}
@@ -254,7 +258,7 @@ namespace Game.Bussiness
 			if (ClassifyCondition(t, dataType.Class) || ClassifyCondition(t, dataType.Struct))
 			{
 				// Static fields are included, so static state of a type is repeated in every
-				// instance dump.
+				// instance dump; a static field holding an instance of its own type is skipped.
 				var fields = t.GetType().GetFields(BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Instance | BindingFlags.Static);
 				foreach (FieldInfo info in fields)
 				{
@@ -263,7 +267,7 @@ namespace Game.Bussiness
 					if (info != null && !info.Name.EndsWith("k__BackingField"))
 					{
 						var value = info.GetValue(t);
-						if (value != null)
+						if (value != null && !(info.IsStatic && info.DeclaringType.IsInstanceOfType(value)))
 						{
 							// Null fields are omitted entirely rather than printed as null.
 							UnpackSubObj(info, value, stringBuilder, tabNum);
