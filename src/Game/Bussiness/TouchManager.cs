@@ -147,9 +147,9 @@ namespace Game.Bussiness
                 data.SetLastPos(touch.position);
                 NoticeListen(TouchDefine.TouchEvent.begin, fingerId, data.GetLastPos());
             }
-            else if (touch.phase == TouchPhase.Ended)
+            else if (touch.phase == TouchPhase.Ended || touch.phase == TouchPhase.Canceled)
             {
-                // Only Ended clears the down state; Canceled is not handled.
+                // Ended and Canceled both clear the down state.
                 data.SetIsDown(false);
                 NoticeListen(TouchDefine.TouchEvent.cancel, fingerId, touch.position);
             }
