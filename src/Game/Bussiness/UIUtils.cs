@@ -174,7 +174,7 @@ namespace Game.Bussiness
         public static void SetCenter(RectTransform rect)
         {
             rect.anchorMin = new Vector2(0.5f, rect.anchorMin.y);
-            rect.anchorMax = new Vector2(0.5f, rect.anchorMin.y);
+            rect.anchorMax = new Vector2(0.5f, rect.anchorMax.y);
             rect.pivot = new Vector2(0.5f, rect.pivot.y);
             rect.anchoredPosition = new Vector2(0, rect.anchoredPosition.y);
         }
