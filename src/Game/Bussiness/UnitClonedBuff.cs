@@ -122,7 +122,7 @@ namespace Game.Bussiness
             }
 
             // Grids holding a barrier or a hero platform for this group are left out. If every
-            // candidate is excluded, the i % count below divides by zero.
+            // candidate is excluded, the source's own grid is used instead.
             var toGrids = new List<int>();
 
             //判断是否是墙和英雄，是以后就不做召唤准备
@@ -134,6 +134,10 @@ namespace Game.Bussiness
                 {
                     toGrids.Add(sourceGrid);
                 }
+            }
+            if (toGrids.Count == 0)
+            {
+                toGrids.Add(grid);
             }
 
 
@@ -227,9 +231,11 @@ namespace Game.Bussiness
 
                 cloneEntityData.entityType = entityData.entityType;
                 cloneEntityData.isFly = entityData.isFly;
-                // This overwrites the level chosen just above with the source's own level again.
-                // Only gateId keeps the week-challenge value.
-                cloneEntityData.lev = (int)entityData.lev;
+                // Outside the week challenge the level comes from the source's own level.
+                if (!battleProxy.IsSingleWeekChallenge())
+                {
+                    cloneEntityData.lev = (int)entityData.lev;
+                }
                 cloneEntityData.attrCalLev = (int)entityData.attrCalLev;
                 cloneEntityData.groupIndex = (sbyte)groupIndex;
                 cloneEntityData.config = data;
