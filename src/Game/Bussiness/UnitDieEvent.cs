@@ -100,12 +100,12 @@ namespace Game.Bussiness
         private int curDelta;
         private bool isBeingCD;
         /// <summary>
-        /// The event cooldown only runs while isBeingCD is set. With a cooldown of 0 it never
-        /// clears on its own, so one reset blocks every later one.
+        /// The event cooldown only runs while isBeingCD is set. With a cooldown of 0 it
+        /// clears on the next update.
         /// </summary>
         protected override void OnUpdate(int delta)
         {
-            if (isBeingCD && cd != 0)
+            if (isBeingCD)
             {
                 curDelta += delta;
                 if (curDelta >= cd)
