@@ -125,7 +125,7 @@ namespace Game.Bussiness
             {
                 if (roleMountId!=0 && Game.BussinessData.DT.SkinData.data_get_mount.TryGetValue(roleMountId, out var info))
                 {
-                    FastVertModelPool.Instance.Push(string.Format("Mount/{0}/{1}.prefab", info.ui_skin_id,info.ui_skin_id), mountObj);
+                    FastTposeModelPool.Instance.Push(string.Format("Mount/{0}/{1}.prefab", info.ui_skin_id,info.ui_skin_id), mountObj);
 
                 }
                 mountObj = null;
@@ -815,10 +815,6 @@ namespace Game.Bussiness
             {
                 return;
             }
-            if (equipId == nowEquipId)
-            {
-                return;
-            }
 
             EntityInfo equipInfo;
             if (!EntityInfoManager.Instance.dict.TryGetValue(equipId, out equipInfo))
@@ -865,6 +861,7 @@ namespace Game.Bussiness
             // The unit material comes first, then the main equipment, then each sub-effect, in the
             // order they were bound.
             renderer.sharedMaterials = materialsList.ToArray();
+            nowEquipId = equipId;
         }
         public void BreakBuild()
         {
