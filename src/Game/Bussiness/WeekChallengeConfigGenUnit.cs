@@ -191,7 +191,7 @@ namespace Game.Bussiness
                 else
                 {
                     // Rerolls among the lanes that match neither of the last two. With two or
-                    // fewer lanes idsRand can be empty and the random index fails.
+                    // fewer lanes idsRand can be empty, and then the first pick stands.
                     if (lastLineId == lineId0 || lastLineId2 == lineId0)
                     {
                         if (ids.Count >= 2)
@@ -204,8 +204,11 @@ namespace Game.Bussiness
                                     idsRand.Add(ids[i]);
                                 }
                             }
-                            int randIdx = BattleHelper.Random(0,idsRand.Count-1);
-                            lineId0 = idsRand[randIdx];
+                            if (idsRand.Count > 0)
+                            {
+                                int randIdx = BattleHelper.Random(0,idsRand.Count-1);
+                                lineId0 = idsRand[randIdx];
+                            }
                         }
                     }
                     // Shifts the history so the next unit avoids the last two lanes.
