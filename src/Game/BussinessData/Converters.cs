@@ -681,6 +681,14 @@ namespace Game.BussinessData
                             {
                                 conditionDictItem[item.Key] = new DynamicValueInfo(f);
                             }
+                            else if (item.Value is double d)
+                            {
+                                conditionDictItem[item.Key] = new DynamicValueInfo((float)d);
+                            }
+                            else if (item.Value is bool b)
+                            {
+                                conditionDictItem[item.Key] = new DynamicValueInfo(b);
+                            }
                             else if (item.Value is string str)
                             {
                                 conditionDictItem[item.Key] = new DynamicValueInfo(str);
