@@ -464,9 +464,8 @@ namespace Game.BussinessData
         }
 
         /// <summary>
-        /// Each dictionary must hold the keys "id" and "weight", and each value must unbox straight
-        /// to int. A missing key or another boxed numeric type throws. An empty list gives an empty
-        /// result.
+        /// Each dictionary must hold the keys "id" and "weight", and each value must convert to
+        /// int. A missing key throws. An empty list gives an empty result.
         /// </summary>
         public List<WeightElement> ToListWeight()
         {
@@ -476,8 +475,8 @@ namespace Game.BussinessData
             foreach (var item in listDic)
             {
                 WeightElement weight = new WeightElement();
-                weight.id = (int)item["id"];
-                weight.weight = (int)item["weight"];
+                weight.id = Convert.ToInt32(item["id"]);
+                weight.weight = Convert.ToInt32(item["weight"]);
                 result.Add(weight);
             }
             return result;
@@ -859,9 +858,20 @@ namespace Game.BussinessData
             {
                 newDynamicValueInfo = new DynamicValueInfo();
                 newDynamicValueInfo.type = DynamicValueType.Dictionary;
-                Dictionary<string, object> oldValue = GetDictionary();
-                Dictionary<string, object> newValue = CloneDictionary(oldValue);
-                newDynamicValueInfo.value = newValue;
+                if (value is Dictionary<int, int>)
+                {
+                    newDynamicValueInfo.value = new Dictionary<int, int>(GetIntDictionary());
+                }
+                else if (value is Dictionary<int, long>)
+                {
+                    newDynamicValueInfo.value = new Dictionary<int, long>(GetIntLongDictionary());
+                }
+                else
+                {
+                    Dictionary<string, object> oldValue = GetDictionary();
+                    Dictionary<string, object> newValue = CloneDictionary(oldValue);
+                    newDynamicValueInfo.value = newValue;
+                }
             }
             else if (type == DynamicValueType.ArrayInt)
             {
