@@ -84,8 +84,8 @@ namespace Game.BussinessData
         public int[] lev_up_val_ratio;
         public Dictionary<string, object> dicArgs;
         /// <summary>
-        /// Copies way, value, args and target into a new instance; args and target get new
-        /// containers, so changes to the clone's lists do not reach this one.
+        /// Copies way, value, args, target, lev_up_val_ratio and dicArgs into a new instance; each
+        /// collection gets a new container, so changes to the clone's lists do not reach this one.
         /// </summary>
         public object Clone()
         {
@@ -111,6 +111,14 @@ namespace Game.BussinessData
                     int v = this.target[i];
                     o.target[i] = v;
                 }
+            }
+            if (this.lev_up_val_ratio != null)
+            {
+                o.lev_up_val_ratio = (int[])this.lev_up_val_ratio.Clone();
+            }
+            if (this.dicArgs != null)
+            {
+                o.dicArgs = new Dictionary<string, object>(this.dicArgs);
             }
             return o;
         }
