@@ -178,6 +178,7 @@ public class HotUpdateView
     /// </summary>
     private void ProgressInner(string text, float progress)
     {
+        if (progressBar == null) return;
         progressBar.gameObject.SetActive(true);
 
         if (isUseFakeProgress)
