@@ -126,8 +126,8 @@ public class HeroEntityTopContainer
             return;
 
         element.transNormalHp.SetLocalScale(hpScaleX, scaleY, 1f);
-        // Same width argument as the shield name suggests, but it scales the damage-progress bar.
-        element.transProgress.SetLocalScale(shieldScaleX, scaleY, 1f);
+        // The shield width scales the normal shield bar.
+        element.transNormalShield.SetLocalScale(shieldScaleX, scaleY, 1f);
     }
 
     /// <summary>
