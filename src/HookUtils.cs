@@ -11,10 +11,12 @@ public class HookUtils
     static bool isStart = false;
     static double totalTime = 0.0;
     static Stopwatch watch = new Stopwatch();
+    static int depth = 0;
 
     public static void Start()
     {
         totalTime = 0.0;
+        depth = 0;
         isStart = true;
     }
 
@@ -24,15 +26,26 @@ public class HookUtils
         {
             return;
         }
-        // Reset before Start makes each Begin/End pair time only its own span. A nested Begin
-        // restarts the outer span.
-        watch.Reset();
-        watch.Start();
+        // Reset before Start makes each outermost Begin/End pair time only its own span. A nested
+        // Begin is timed within the outer span.
+        if (depth++ == 0)
+        {
+            watch.Reset();
+            watch.Start();
+        }
     }
 
     public static void End(string methodName)
     {
         if (!isStart)
+        {
+            return;
+        }
+        if (depth > 0)
+        {
+            depth--;
+        }
+        if (depth > 0)
         {
             return;
         }
