@@ -435,7 +435,7 @@ public class LogicUtils
         float width = 0;
         for (int i = 0; i < content.Length; i++)
         {
-            font.GetCharacterInfo(content[i], out info, text.fontSize);
+            font.GetCharacterInfo(content[i], out info, text.fontSize, text.fontStyle);
             width += info.advance;
         }
 
