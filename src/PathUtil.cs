@@ -40,14 +40,15 @@ public static class PathUtil
             return null;
         }
         const string resourcePath = "Resources";
-        // Last match, so the innermost Resources folder wins; +1 skips the following separator:
+        // Last match, so the innermost Resources folder wins; +2 skips the separators around it:
         // ".../Resources/UI/a.png" gives "UI/a.png".
-        var startIndex = fullPath.LastIndexOf(resourcePath);
+        var path = "/" + Replace(fullPath);
+        var startIndex = path.LastIndexOf("/" + resourcePath + "/");
         if (startIndex == -1)
         {
             return null;
         }
-        return Replace(fullPath.Substring(startIndex + resourcePath.Length + 1));
+        return Replace(path.Substring(startIndex + resourcePath.Length + 2));
     }
     
     /// <summary>
@@ -78,12 +79,13 @@ public static class PathUtil
 
         const string assetPath = "Assets";
         // Last match too: "D:\Proj\Assets\a.png" gives "Assets/a.png".
-        var startIndex = fullPath.LastIndexOf(assetPath);
+        var path = "/" + Replace(fullPath) + "/";
+        var startIndex = path.LastIndexOf("/" + assetPath + "/");
         if (startIndex == -1)
         {
             return null;
         }
 
-        return Replace(fullPath.Substring(startIndex));
+        return Replace(path.Substring(startIndex + 1, path.Length - startIndex - 2));
     }
 }
