@@ -100,9 +100,22 @@ namespace Spine {
 			{
 				// Both filters now share one mesh instance.
 				ownMeshFilter.sharedMesh = referenceMeshFilter.sharedMesh;
-				// This overwrites the material set in CloneSpine, so mat shows only until the
-				// first update.
-				ownRenderer.sharedMaterials = referenceRenderer.sharedMaterials;
+				// The source's materials are copied every update, so mat from CloneSpine shows only until
+				// the first update; a listed replacement takes its original's place.
+				Material[] sourceMaterials = referenceRenderer.sharedMaterials;
+				Material[] materials = new Material[sourceMaterials.Length];
+				for (int i = 0; i < sourceMaterials.Length; ++i) {
+					Material source = sourceMaterials[i];
+					Material result = source;
+					foreach (MaterialReplacement replacement in replacementMaterials) {
+						if (replacement.originalMaterial == source) {
+							result = replacement.replacementMaterial;
+							break;
+						}
+					}
+					materials[i] = result;
+				}
+				ownRenderer.sharedMaterials = materials;
 			}
         }
 	}
