@@ -95,9 +95,9 @@ public class VerticesAnimation
                 int interval = Mathf.FloorToInt(timeDuration);
                 if (interval >= 1)
                 {
-                    // The modulo wraps a jump that overshoots the end. The end check above only
-                    // runs on the next Update.
-                    int index = (animationIndex + interval) % length;
+                    // A looping clip wraps a jump that overshoots the end; a one-shot clip holds at
+                    // its last frame. The end check above only runs on the next Update.
+                    int index = isLoop ? (animationIndex + interval) % length : Mathf.Min(animationIndex + interval, length - 1);
                     animationIndex = index;
                     SelectFrame(animationIndex);
                     // The fractional frame left over is turned back into milliseconds and
