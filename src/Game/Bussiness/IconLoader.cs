@@ -143,6 +143,7 @@ namespace Game.Bussiness
             // Set before loading because SetSingleSprite and Releaser both read it.
             this.encrypt = encrypt;
  
+            resList.Clear();
             resList.Add(new AssetBatchElement() { path = path, type = AssetType.Object, holdTime = 60 });
 
             assetLoader = null;
@@ -311,12 +312,12 @@ namespace Game.Bussiness
         {
             var img = image;
             this.ClearAutoReleaser();
+            Releaser();
             moudle = null;
             image = null;
             this.name = null;
             callback = null;
             resList.Clear();
-            Releaser();
             if (img != null)
             {
                 // The mask material is cleared along with the sprite state, so a reused image
