@@ -94,8 +94,7 @@ namespace Game.Bussiness
             this.moudle = module;
             this.nativeSize = nativeSize;
  
-            // resList is cleared only in OnReset, so every reload without a reset adds one more
-            // element to the batch.
+            resList.Clear();
             resList.Add(new AssetBatchElement() { path = path, type = AssetType.Object, holdTime = 60 });
 
             assetLoader = null;
