@@ -105,14 +105,22 @@ namespace Game.BussinessData
                                                     {
                                                         one[v.Key] = new DynamicValueInfo((float)v.Value);
                                                     }
+                                                    else if (v.Value is double)
+                                                    {
+                                                        one[v.Key] = new DynamicValueInfo((float)(double)v.Value);
+                                                    }
+                                                    else if (v.Value is bool)
+                                                    {
+                                                        one[v.Key] = new DynamicValueInfo((bool)v.Value);
+                                                    }
                                                     else if (v.Value is string)
                                                     {
                                                         one[v.Key] = new DynamicValueInfo((string)v.Value);
                                                     }
                                                     else
                                                     {
-                                                        // Values of other types, such as double or bool, are
-                                                        // logged and left out of that entry.
+                                                        // Values of any other type are logged and left out of
+                                                        // that entry.
                                                         PrintUtils.LogErrorFormat("未知类型,key:{0},value:{1},type:{2}", v.Key, v.Value, v.Value.GetType());
                                                     }
                                                 }
