@@ -1179,6 +1179,11 @@ namespace Game.Bussiness
                 CalceStarCountBuffEvent();
                 return 0;
             }
+            // create_unit is broadcast to every group, so the other side's summons are skipped.
+            if (param.groupIndex != groupIndex)
+            {
+                return 0;
+            }
 
             int entityId = param.id;
             BattleBaseEntity entity = battleEntityProxy.GetEntity(entityId);
