@@ -69,8 +69,8 @@ namespace Game.Bussiness
                 return AppendBase10(sb, val);
             }
             // 20 slots are enough for a ulong in base 10 or higher; base 2 needs up to 64 digits,
-            // so small bases overflow this buffer.
-            Span<char> span = stackalloc char[MAX_DIGITS_ULONG];
+            // so the buffer has one slot per bit of a ulong.
+            Span<char> span = stackalloc char[sizeof(ulong) * 8];
             int index = 0;
             while (val > 0)
             {
