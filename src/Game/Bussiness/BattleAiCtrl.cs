@@ -1379,6 +1379,10 @@ namespace Game.Bussiness
         public bool CheckHeroBreakStep(RogueInfo rogueConfig, Dictionary<string, DynamicValueInfo> conditionParam, BattleAiRunElement runData)
         {
             BattleHeroAttr heroAttr = this.battlePvpProxy.GetRoleAttrByBaseId(rogueConfig.hero_id);
+            if (heroAttr == null)
+            {
+                return false;
+            }
             int value = ConfigUtils.GetParamInt(conditionParam, "数值", 0);
             string judgeType = ConfigUtils.GetParamString(conditionParam, "判断");
             return this.JudgeValue(heroAttr.baseData.step, value, judgeType);
