@@ -42,8 +42,13 @@ namespace Game.Bussiness
 
             int relEntityId = ConfigUtils.GetParamInt(param, "entityId");
             relEntity = battleEntityProxy.GetEntity(relEntityId);
-            // The caster is dereferenced here, so the entityId param must resolve to a live
-            // entity.
+            // A caster that no longer resolves leaves nothing to pull towards.
+            if (relEntity == null)
+            {
+                SetRemove(true);
+                notCreateBlackHole = true;
+                return;
+            }
             VInt3 relEntityPos = relEntity.GetPos();
             relGrid = relEntity.curGrid;
 
