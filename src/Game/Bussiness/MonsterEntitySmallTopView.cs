@@ -31,6 +31,9 @@ namespace Game.Bussiness {
             // Kills the pending close timer, so a view hidden and reused from the pool is not
             // switched off later by an earlier bubble's timer.
             StopDialogueAction();
+            if (dialogueNode != null) {
+                dialogueNode.SetSmartActive(false);
+            }
         }
 
         protected override void __delete() {
