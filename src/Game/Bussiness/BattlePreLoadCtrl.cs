@@ -250,8 +250,8 @@ namespace Game.Bussiness
 
             // Mirrors the texture loading rules for each unit kind. The extra textures are named
             // id*10+i for i from 1 to exInfo2. For example, id 4010 with exInfo2 "2" releases
-            // 40101 and 40102 under folder 4010. int.Parse throws if exInfo2 is not an integer
-            // text, and that would abort the rest of teardown.
+            // 40101 and 40102 under folder 4010. An exInfo2 that is not an integer text counts as
+            // no extra textures.
             foreach(var kv in EntityInfoManager.Instance.dict)
             {
                 int id = kv.Key;
@@ -274,7 +274,7 @@ namespace Game.Bussiness
                             string path1 = string.Format("Unit/{0}/{1}.png", id, id);
                             AssetMgrProxy.Instance.DecreaseReferenceCount(path1);
 
-                            int additionalTextureCount = int.Parse(info.exInfo2);
+                            int.TryParse(info.exInfo2, out int additionalTextureCount);
                             if (additionalTextureCount > 0)
                             {
                                 for(int i = 1; i<=additionalTextureCount; i++)
@@ -299,7 +299,7 @@ namespace Game.Bussiness
                         string path1 = string.Format("Unit/{0}/{1}.png", id, id);
                         AssetMgrProxy.Instance.DecreaseReferenceCount(path1);
 
-                        int additionalTextureCount = int.Parse(info.exInfo2);
+                        int.TryParse(info.exInfo2, out int additionalTextureCount);
                         if (additionalTextureCount > 0)
                         {
                             for(int i = 1; i<=additionalTextureCount; i++)

@@ -528,9 +528,8 @@ namespace Game.Bussiness{
         //有皮肤
         public bool IsMutiSkins(EntityInfo eneityInfo)
         {
-            // exInfo2 must be an integer string, or this throws. A value of "-1" or "0" means
-            // there are no skins.
-            return int.Parse(eneityInfo.exInfo2) > 0;
+            // A value of "-1" or "0", or one that is not an integer, means there are no skins.
+            return int.TryParse(eneityInfo.exInfo2, out int count) && count > 0;
         }
 
         public Texture GetMainUIScene(int index)
