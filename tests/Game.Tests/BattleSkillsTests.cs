@@ -213,6 +213,53 @@ public class BattleSkillsTests : IDisposable
         Assert.False(monster.GetSkillById(990301).CanRelease());
     }
 
+    [Fact]
+    public void WideningASkillsRangeAddsEachIncreaseOnce()
+    {
+        // Skill 990401 hits a fixed range of one cell (0,2); skill 990402 a circle of radius 1000.
+        DT.SkillData.data_skill_base[990401] = JsonConvert.DeserializeObject<SkillInfo>(@"{""id"":990401,""skill_type"":1,""rel_type"":1,""extra_param"":{}}");
+        DT.SkillData.data_skill_base[990402] = DT.SkillData.data_skill_base[990401];
+        const string lev = @"{""id"":ID,""lev"":1,""cooling_time"":1000,""interval_time"":1000,""target_num"":1,""priority_type"":7,""second_priority_type"":4,""atk_num"":1,""bullet_num"":1,""dmg_factor"":1000,""passives"":[],""lasting_passives"":[],""target_filter"":[],""pre_condition"":[],""geometry_atk_range"":RANGE,""geometry_dmg_range"":{""type"":1,""radius"":1000},""target_type"":13,""play_id"":1}";
+        DT.SkillData.data_skill_lev[9904011] = JsonConvert.DeserializeObject<SkillLevInfo>(lev.Replace("ID", "990401").Replace("RANGE", @"{""type"":" + (int)RangeDefine.RangeType.Fixed + @",""range"":[[0,2]]}"));
+        DT.SkillData.data_skill_lev[9904021] = JsonConvert.DeserializeObject<SkillLevInfo>(lev.Replace("ID", "990402").Replace("RANGE", @"{""type"":1,""radius"":1000}"));
+        var grid = new GeometryEntitySkill(990401, 1, NewMonster(0));
+        grid.ChangeGridAtkRange(1);
+        // The configured cell stays, and the row beyond it gains its three neighbours.
+        Assert.Equal(new[] { "-1,3", "0,2", "0,3", "1,3" }, grid.GetAtkRange().range.GetArrayArrayInt().Select(c => c[0] + "," + c[1]).OrderBy(c => c));
+        var circle = new GeometryEntitySkill(990402, 1, NewMonster(0));
+        circle.ChangeCycleRadius(100);
+        circle.ChangeCycleRadius(100);
+        Assert.Equal(1200, circle.GetAtkRange().radius);
+    }
+
+    [Fact]
+    public void DodgeBuffDodgesOnlyWhileItsConditionHolds()
+    {
+        // Buff 990501 (type 6, MissDmgBuff) dodges any damage while its unit holds no buff 900001.
+        DT.BuffData.data_buff[990501] = JsonConvert.DeserializeObject<BuffInfo>(@"{""id"":990501,""buff_type"":6,""classify"":""dodge"",""last_time"":1000,""overlay_type"":-1,""max_num"":0,""layer_effects"":{},""exec_interval_time"":[0],""remove_cond"":[],""valid_cond"":[],""append_buffs"":[],""create_buffs_by_remove"":[],""param"":{""伤害方式"":""任意"",""概率"":0}}");
+        DT.BuffData.data_buff[990501].valid_cond = new List<List<Dictionary<string, DynamicValueInfo>>> { new List<Dictionary<string, DynamicValueInfo>> { Cond("不存在BUFF", "BUFFID", 900001) } };
+        var events = Facade.GetCtrl<BattleEventCtrl>();
+        var free = NewMonster(0);
+        BuffBase.Create(990501, free);
+        Assert.True(events.CheckMissDmg(0, free.entityData.id, 0, 0, HeroEnum.Career.archer));
+        var held = NewMonster(0);
+        BuffBase.Create(990501, held);
+        BuffBase.Create(900001, held);
+        Assert.False(events.CheckMissDmg(0, held.entityData.id, 0, 0, HeroEnum.Career.archer));
+    }
+
+    [Fact]
+    public void PullWhoseAttackerIsGoneIsRemovedAndLeavesTheUnitMovable()
+    {
+        // Buff 990502 (type 20, FollowMoveBuff) pulls its unit towards the attacker named by "entityId".
+        DT.BuffData.data_buff[990502] = JsonConvert.DeserializeObject<BuffInfo>(@"{""id"":990502,""buff_type"":20,""last_time"":1000,""overlay_type"":-1,""max_num"":1,""layer_effects"":{},""exec_interval_time"":[0],""remove_cond"":[],""valid_cond"":[],""append_buffs"":[],""create_buffs_by_remove"":[],""param"":{""数值"":1000,""速度"":1000}}");
+        var monster = NewMonster(0);
+        BuffBase.Create(990502, monster, new Dictionary<string, object> { ["entityId"] = 987654321 });
+        TickBuffs(1);
+        Assert.Null(monster.GetBuffById(990502));
+        Assert.False(monster.IsState(BattleDefine.EntityState.disable_move));
+    }
+
     static Dictionary<string, DynamicValueInfo> Cond(string type, string key = null, int value = 0)
     {
         var cond = new Dictionary<string, DynamicValueInfo> { ["条件"] = new DynamicValueInfo(type) };

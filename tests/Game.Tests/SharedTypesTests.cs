@@ -37,6 +37,19 @@ public class SharedTypesTests
     }
 
     [Fact]
+    public void CloneEachCopiesADictionaryOfAnyTypeIntoANewOne()
+    {
+        var source = new Dictionary<string, object> { ["n"] = 1, ["inner"] = new Dictionary<string, object> { ["s"] = "x" } };
+        var copy = (Dictionary<string, object>)Game.Bussiness.ObjectCloneUtils.CloneEach(source);
+        Assert.NotSame(source["inner"], copy["inner"]);
+        Assert.Equal("x", ((Dictionary<string, object>)copy["inner"])["s"]);
+        var ints = new Dictionary<int, int> { [1] = 1 };
+        var intsCopy = (Dictionary<int, int>)Game.Bussiness.ObjectCloneUtils.CloneEach(ints);
+        intsCopy[1] = 5;
+        Assert.Equal(1, ints[1]);
+    }
+
+    [Fact]
     public void IntMathDividesTruncatingFlooringAndCeiling()
     {
         Assert.Equal(30, IntMath.Divide(3700, 120));
