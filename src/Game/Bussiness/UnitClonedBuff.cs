@@ -231,11 +231,6 @@ namespace Game.Bussiness
 
                 cloneEntityData.entityType = entityData.entityType;
                 cloneEntityData.isFly = entityData.isFly;
-                // Outside the week challenge the level comes from the source's own level.
-                if (!battleProxy.IsSingleWeekChallenge())
-                {
-                    cloneEntityData.lev = (int)entityData.lev;
-                }
                 cloneEntityData.attrCalLev = (int)entityData.attrCalLev;
                 cloneEntityData.groupIndex = (sbyte)groupIndex;
                 cloneEntityData.config = data;
