@@ -174,8 +174,8 @@ namespace Game.Bussiness
             {
                 return result;
             }
-            // A usable skill whose precondition passes supplies the targets in its range; a hero with
-            // no target starts no cluster.
+            // A usable skill whose precondition passes supplies the targets in its range; a hero
+            // with no target starts no cluster.
             if (!skill.IsDisable() && skill.CheckoutPreCond())
             {
                 result = GeometrySkillSelector.SkillFindEntity(entity, skill.GetAtkRange(), skill, null);
