@@ -1,1 +1,37 @@
-namespace Game.Bussiness{public class SkillEntityCreateCountCond:PassiveCondBase{private BattleEventParam eventParam;public override void OnAwake(){needNum=GetInt("次数");eventParam=new BattleEventParam{callParam=OnEvent,entityId=bindPassive.bindEntity.entityData.id,skillId=GetInt("技能ID")};battleEventCtrl.AddListener(119,eventParam);}public override void OnDestroy(){if(eventParam!=null){battleEventCtrl.RemoveListener(119,eventParam);eventParam=null;}}public long OnEvent(BattleEventCallParam param,int eventType){++count;if(count<needNum){return 0;}count=0;CondComplete(param);return 1;}}}
+namespace Game.Bussiness
+{
+    public class SkillEntityCreateCountCond : PassiveCondBase
+    {
+        private BattleEventParam eventParam;
+        public override void OnAwake()
+        {
+            needNum = GetInt("次数");
+            eventParam = new BattleEventParam
+            {
+                callParam = OnEvent,
+                entityId = bindPassive.bindEntity.entityData.id,
+                skillId = GetInt("技能ID")
+            };
+            battleEventCtrl.AddListener(119, eventParam);
+        }
+        public override void OnDestroy()
+        {
+            if (eventParam != null)
+            {
+                battleEventCtrl.RemoveListener(119, eventParam);
+                eventParam = null;
+            }
+        }
+        public long OnEvent(BattleEventCallParam param, int eventType)
+        {
+            ++count;
+            if (count < needNum)
+            {
+                return 0;
+            }
+            count = 0;
+            CondComplete(param);
+            return 1;
+        }
+    }
+}
