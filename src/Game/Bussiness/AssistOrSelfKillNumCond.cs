@@ -23,26 +23,26 @@ namespace Game.Bussiness
                 callParam = OnEvent,
                 entityId = bindPassive.bindEntity.entityData.id
             };
-            battleEventCtrl.AddListener(66, eventParam1);
+            battleEventCtrl.AddListener(BattleDefine.Event.assist_kill_unit, eventParam1);
 
             eventParam2 = new BattleEventParam
             {
                 callParam = OnEvent,
                 entityId = bindPassive.bindEntity.entityData.id
             };
-            battleEventCtrl.AddListener(67, eventParam2);
+            battleEventCtrl.AddListener(BattleDefine.Event.kill_unit, eventParam2);
         }
 
         public override void OnDestroy()
         {
             if (eventParam1 != null)
             {
-                battleEventCtrl.RemoveListener(66, eventParam1);
+                battleEventCtrl.RemoveListener(BattleDefine.Event.assist_kill_unit, eventParam1);
                 eventParam1 = null;
             }
             if (eventParam2 != null)
             {
-                battleEventCtrl.RemoveListener(67, eventParam2);
+                battleEventCtrl.RemoveListener(BattleDefine.Event.kill_unit, eventParam2);
                 eventParam2 = null;
             }
         }

@@ -37,7 +37,7 @@ namespace Game.Bussiness
             }
 
             // Listens on event 11; the field values above act as the filter for this entity.
-            battleEventCtrl.AddListener(11, eventParam1);
+            battleEventCtrl.AddListener(BattleDefine.Event.atk_move_complete, eventParam1);
         }
 
         public long OnEvent(BattleEventCallParam param, int eventType)
@@ -50,7 +50,7 @@ namespace Game.Bussiness
         {
             if (eventParam1 != null)
             {
-                battleEventCtrl.RemoveListener(11, eventParam1);
+                battleEventCtrl.RemoveListener(BattleDefine.Event.atk_move_complete, eventParam1);
                 eventParam1 = null;
             }
         }

@@ -19,7 +19,7 @@ namespace Game.Bussiness
                 skillId = GetInt("技能ID", 0),
                 entityId = bindPassive.bindEntity.entityData.id,
             };
-            battleEventCtrl.AddListener(12, eventParam1);
+            battleEventCtrl.AddListener(BattleDefine.Event.atk_move_init, eventParam1);
         }
 
         public long OnEvent(BattleEventCallParam param, int eventType)
@@ -32,7 +32,7 @@ namespace Game.Bussiness
         {
             if (eventParam1 != null)
             {
-                battleEventCtrl.RemoveListener(12, eventParam1);
+                battleEventCtrl.RemoveListener(BattleDefine.Event.atk_move_init, eventParam1);
                 eventParam1 = null;
             }
         }

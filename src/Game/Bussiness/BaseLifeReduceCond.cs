@@ -18,14 +18,14 @@ namespace Game.Bussiness
                 callParam = OnEvent,
                 groupIndex = bindPassive.bindEntity.entityData.groupIndex
             };
-            battleEventCtrl.AddListener(16, eventParam);
+            battleEventCtrl.AddListener(BattleDefine.Event.base_life_change, eventParam);
         }
 
         public override void OnDestroy()
         {
             if (eventParam != null)
             {
-                battleEventCtrl.RemoveListener(16, eventParam);
+                battleEventCtrl.RemoveListener(BattleDefine.Event.base_life_change, eventParam);
                 eventParam = null;
             }
         }

@@ -458,7 +458,7 @@ namespace Game.Bussiness
             this.RemoveUpdateEntityTipsTimer(); //删除实体叹号更新计时器
             if (checkNewMonsterEvent != null)
             {
-                BaseViewExtend.battleEventCtrl.RemoveListener(34, checkNewMonsterEvent);
+                BaseViewExtend.battleEventCtrl.RemoveListener(BattleDefine.Event.unit_enter_grid, checkNewMonsterEvent);
                 checkNewMonsterEvent = null;
             }
             foreach (var detailItem in this.aryEntityTipsDetailMonsterItems)
@@ -1742,7 +1742,7 @@ namespace Game.Bussiness
 
                 //-- 添加移动完成看见怪
                 checkNewMonsterEvent = args;
-                BaseViewExtend.battleEventCtrl.AddListener(34, args);
+                BaseViewExtend.battleEventCtrl.AddListener(BattleDefine.Event.unit_enter_grid, args);
             }
 
             if (isFirst)
@@ -1855,7 +1855,7 @@ namespace Game.Bussiness
                 {
                     if (checkNewMonsterEvent != null)
                     {
-                        BaseViewExtend.battleEventCtrl.RemoveListener(34, checkNewMonsterEvent);
+                        BaseViewExtend.battleEventCtrl.RemoveListener(BattleDefine.Event.unit_enter_grid, checkNewMonsterEvent);
                         checkNewMonsterEvent = null;
                     }
                     UpdateEntityTipsNode();

@@ -20,7 +20,7 @@ namespace Game.Bussiness
             // The listener exists only in "执行" mode, so it is removed only when it was added.
             if (gateStartEventIter != null)
             {
-                battleEventCtrl.RemoveListener(104, gateStartEventIter);
+                battleEventCtrl.RemoveListener(BattleDefine.Event.gate_start, gateStartEventIter);
                 gateStartEventIter = null;
             }
             base.__delete();
@@ -70,7 +70,7 @@ namespace Game.Bussiness
                 {
                     callParam = OnGateStartEvent
                 };
-                battleEventCtrl.AddListener(104, gateStartEventIter);
+                battleEventCtrl.AddListener(BattleDefine.Event.gate_start, gateStartEventIter);
                 
                 return;
             }

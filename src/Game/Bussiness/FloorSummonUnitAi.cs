@@ -21,7 +21,7 @@ namespace Game.Bussiness
         {
             if (eventParam != null)
             {
-                battleEventCtrl.RemoveListener(98, eventParam);
+                battleEventCtrl.RemoveListener(BattleDefine.Event.unit_enter_range, eventParam);
                 eventParam = null;
             }
 
@@ -46,7 +46,7 @@ namespace Game.Bussiness
             eventParam = new BattleEventParam();
             eventParam.groupIndex = bindEntity.entityData.groupIndex;
             eventParam.callParam = OnUnitEnterRange;
-            battleEventCtrl.AddListener(98, eventParam);
+            battleEventCtrl.AddListener(BattleDefine.Event.unit_enter_range, eventParam);
         }
 
         /// <summary>

@@ -158,7 +158,7 @@ namespace Game.Bussiness
             ClearMonsterNoticeData();
             eventParam = new BattleEventParam();
             eventParam.callParam = OnMonsterDieEvent;
-            battleEventCtrl.AddListener(67, eventParam);
+            battleEventCtrl.AddListener(BattleDefine.Event.kill_unit, eventParam);
             dicMonsterDieNum.Clear();
             dicMonsterDieNum[1] = 0;
             dicMonsterDieNum[2] = 0;
@@ -272,7 +272,7 @@ namespace Game.Bussiness
             unitQueue.Clear();
             if (eventParam != null)
             {
-                battleEventCtrl.RemoveListener(67, eventParam);
+                battleEventCtrl.RemoveListener(BattleDefine.Event.kill_unit, eventParam);
                 eventParam = null;
             }
             dicMonsterDieNum.Clear();

@@ -25,7 +25,7 @@ namespace Game.Bussiness
                         entityId = bindPassive.bindEntity.entityData.id,
                         callParam = OnZeroHP
                     };
-                    battleEventCtrl.AddListener(40, eventParam);
+                    battleEventCtrl.AddListener(BattleDefine.Event.pre_ready_die, eventParam);
                 }
             }
         }
@@ -33,7 +33,7 @@ namespace Game.Bussiness
         {
             if (eventParam != null)
             {
-                battleEventCtrl.RemoveListener(40, eventParam);
+                battleEventCtrl.RemoveListener(BattleDefine.Event.pre_ready_die, eventParam);
                 eventParam = null;
             }
         }

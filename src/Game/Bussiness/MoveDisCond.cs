@@ -29,13 +29,13 @@ namespace Game.Bussiness
                 callParam = OnEvent,
                 entityId = bindPassive.bindEntity.entityData.id,
             };
-            battleEventCtrl.AddListener(63, eventParam);
+            battleEventCtrl.AddListener(BattleDefine.Event.move_dis, eventParam);
         }
         public override void OnDestroy()
         {
             if (eventParam != null)
             {
-                battleEventCtrl.RemoveListener(63, eventParam);
+                battleEventCtrl.RemoveListener(BattleDefine.Event.move_dis, eventParam);
                 eventParam = null;
             }
         }

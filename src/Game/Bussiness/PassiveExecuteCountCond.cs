@@ -16,11 +16,11 @@ namespace Game.Bussiness
                 entityId = bindPassive.bindEntity.entityData.id,
                 passiveId = GetInt("被动ID"),
             };
-            battleEventCtrl.AddListener(108, eventParam);
+            battleEventCtrl.AddListener(BattleDefine.Event.execute_passive, eventParam);
         }
         public override void OnDestroy()
         {
-            battleEventCtrl.RemoveListener(108, eventParam);
+            battleEventCtrl.RemoveListener(BattleDefine.Event.execute_passive, eventParam);
         }
         public long OnEvent(BattleEventCallParam param, int eventType)
         {

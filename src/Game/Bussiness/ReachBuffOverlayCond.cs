@@ -21,14 +21,14 @@ namespace Game.Bussiness
                 entityId = bindPassive.bindEntity.entityData.id,
                 buffId = GetInt("BUFFID", 0)
             };
-            battleEventCtrl.AddListener(65, eventParam);
+            battleEventCtrl.AddListener(BattleDefine.Event.buff_overlay_change, eventParam);
         }
 
         public override void OnDestroy()
         {
             if (eventParam != null)
             {
-                battleEventCtrl.RemoveListener(65, eventParam);
+                battleEventCtrl.RemoveListener(BattleDefine.Event.buff_overlay_change, eventParam);
                 eventParam = null;
             }
         }

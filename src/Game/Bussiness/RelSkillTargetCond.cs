@@ -13,14 +13,14 @@ namespace Game.Bussiness
             eventParam.entityId = 0;
             // The -2 default passes through GetInt because it is non-zero.
             eventParam.skillId = GetInt("技能ID", -2);
-            battleEventCtrl.AddListener(13, eventParam);
+            battleEventCtrl.AddListener(BattleDefine.Event.rel_skill, eventParam);
         }
 
         public override void OnDestroy()
         {
             if (eventParam != null)
             {
-                battleEventCtrl.RemoveListener(13, eventParam);
+                battleEventCtrl.RemoveListener(BattleDefine.Event.rel_skill, eventParam);
                 eventParam = null;
             }
         }

@@ -15,13 +15,13 @@ namespace Game.Bussiness
                 entityId = GetInt("单位ID"),
                 entityType = BattleDefine.ConfigEntityType[GetString("单位类型")]
             };
-            battleEventCtrl.AddListener(60, eventParam);
+            battleEventCtrl.AddListener(BattleDefine.Event.remove_entity, eventParam);
         }
         public override void OnDestroy()
         {
             if (eventParam != null)
             {
-                battleEventCtrl.RemoveListener(60, eventParam);
+                battleEventCtrl.RemoveListener(BattleDefine.Event.remove_entity, eventParam);
                 eventParam = null;
             }
         }

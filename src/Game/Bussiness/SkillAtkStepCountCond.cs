@@ -18,13 +18,13 @@ namespace Game.Bussiness
                 entityId = bindPassive.bindEntity.entityData.id,
                 skillId = GetInt("技能ID")
             };
-            battleEventCtrl.AddListener(17, eventParam);
+            battleEventCtrl.AddListener(BattleDefine.Event.skill_atk_step, eventParam);
         }
         public override void OnDestroy()
         {
             if (eventParam != null)
             {
-                battleEventCtrl.RemoveListener(17, eventParam);
+                battleEventCtrl.RemoveListener(BattleDefine.Event.skill_atk_step, eventParam);
                 eventParam = null;
             }
         }

@@ -22,12 +22,12 @@ namespace Game.Bussiness
             relSkillEventParam.entityId = bindPassive.bindEntity.entityData.id;
             relSkillEventParam.skillId = GetInt("技能ID", -2);
             relSkillEventParam.callParam = OnRelSkill;
-            battleEventCtrl.AddListener(13, relSkillEventParam);
+            battleEventCtrl.AddListener(BattleDefine.Event.rel_skill, relSkillEventParam);
             skillAtkEventParam = new BattleEventParam();
             skillAtkEventParam.entityId = bindPassive.bindEntity.entityData.id;
             skillAtkEventParam.skillId = GetInt("技能ID", -2);
             skillAtkEventParam.callParam = OnSkillAtk;
-            battleEventCtrl.AddListener(9, skillAtkEventParam);
+            battleEventCtrl.AddListener(BattleDefine.Event.skill_atk, skillAtkEventParam);
         }
 
         private long OnRelSkill(BattleEventCallParam param, int eventType)
@@ -71,12 +71,12 @@ namespace Game.Bussiness
         {
             if (relSkillEventParam != null)
             {
-                battleEventCtrl.RemoveListener(13, relSkillEventParam);
+                battleEventCtrl.RemoveListener(BattleDefine.Event.rel_skill, relSkillEventParam);
                 relSkillEventParam = null;
             }
             if (skillAtkEventParam != null)
             {
-                battleEventCtrl.RemoveListener(9, skillAtkEventParam);
+                battleEventCtrl.RemoveListener(BattleDefine.Event.skill_atk, skillAtkEventParam);
                 skillAtkEventParam = null;
             }
         }

@@ -20,13 +20,13 @@ namespace Game.Bussiness
                 entityId = bindPassive.bindEntity.entityData.id,
                 skillId = GetInt("技能ID")
             };
-            battleEventCtrl.AddListener(32, eventParam);
+            battleEventCtrl.AddListener(BattleDefine.Event.rel_skill_complete, eventParam);
         }
         public override void OnDestroy()
         {
             if (eventParam != null)
             {
-                battleEventCtrl.RemoveListener(32, eventParam);
+                battleEventCtrl.RemoveListener(BattleDefine.Event.rel_skill_complete, eventParam);
                 eventParam = null;
             }
         }

@@ -12,13 +12,13 @@ namespace Game.Bussiness
                 entityId = bindPassive.bindEntity.entityData.id,
                 skillId = GetInt("技能ID")
             };
-            battleEventCtrl.AddListener(119, eventParam);
+            battleEventCtrl.AddListener(BattleDefine.Event.atk_entity_create, eventParam);
         }
         public override void OnDestroy()
         {
             if (eventParam != null)
             {
-                battleEventCtrl.RemoveListener(119, eventParam);
+                battleEventCtrl.RemoveListener(BattleDefine.Event.atk_entity_create, eventParam);
                 eventParam = null;
             }
         }

@@ -17,7 +17,7 @@ namespace Game.Bussiness
                 entityId = bindPassive.bindEntity.entityData.id,
                 skillId = GetInt("技能ID", 0)
             };
-            battleEventCtrl.AddListener(20, eventParam);
+            battleEventCtrl.AddListener(BattleDefine.Event.skill_kill_unit, eventParam);
         }
 
         /// <summary>
@@ -25,7 +25,7 @@ namespace Game.Bussiness
         /// </summary>
         public override void OnDestroy()
         {
-            battleEventCtrl.RemoveListener(20, eventParam);
+            battleEventCtrl.RemoveListener(BattleDefine.Event.skill_kill_unit, eventParam);
         }
 
         /// <summary>

@@ -15,13 +15,13 @@ namespace Game.Bussiness
                 entityId = bindPassive.bindEntity.entityData.id,
                 skillId = GetInt("技能ID")
             };
-            battleEventCtrl.AddListener(13, eventParam);
+            battleEventCtrl.AddListener(BattleDefine.Event.rel_skill, eventParam);
         }
         public override void OnDestroy()
         {
             if (eventParam != null)
             {
-                battleEventCtrl.RemoveListener(13, eventParam);
+                battleEventCtrl.RemoveListener(BattleDefine.Event.rel_skill, eventParam);
                 eventParam = null;
             }
         }

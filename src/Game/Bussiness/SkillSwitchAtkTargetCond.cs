@@ -18,12 +18,12 @@ namespace Game.Bussiness
                 entityId = bindPassive.bindEntity.entityData.id,
                 skillId = GetInt("技能ID", 0)
             };
-            battleEventCtrl.AddListener(9, eventParam);
+            battleEventCtrl.AddListener(BattleDefine.Event.skill_atk, eventParam);
         }
 
         public override void OnDestroy()
         {
-            battleEventCtrl.RemoveListener(9, eventParam);
+            battleEventCtrl.RemoveListener(BattleDefine.Event.skill_atk, eventParam);
         }
 
         /// <summary>

@@ -11,13 +11,13 @@ namespace Game.Bussiness
                 entityId = bindPassive.bindEntity.entityData.id,
                 skillId = GetInt("技能ID")
             };
-            battleEventCtrl.AddListener(14, eventParam);
+            battleEventCtrl.AddListener(BattleDefine.Event.skill_tree_loop, eventParam);
         }
         public override void OnDestroy()
         {
             if (eventParam != null)
             {
-                battleEventCtrl.RemoveListener(14, eventParam);
+                battleEventCtrl.RemoveListener(BattleDefine.Event.skill_tree_loop, eventParam);
                 eventParam = null;
             }
         }

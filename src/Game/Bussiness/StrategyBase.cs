@@ -44,7 +44,7 @@ namespace Game.Bussiness
                 eventParam.callParam = OnBeHit;
                 // Listens for event type 48 on the bound entity. Each call to OnBeHit takes
                 // exactly 1 HP.
-                battleEventCtrl.AddListener(48, eventParam);
+                battleEventCtrl.AddListener(BattleDefine.Event.strategy_be_hit, eventParam);
             }
         }
 
