@@ -15,7 +15,7 @@ namespace Game.Bussiness
                 entityId = bindEntity.entityData.id,
                 callParam = OnEntityPreDie
             };
-            AddEvent((int)BattleDefine.Event.pre_die, eventParam);
+            AddEvent(BattleDefine.Event.pre_die, eventParam);
         }
 
         protected long OnEntityPreDie(BattleEventCallParam _param, int eventType)

@@ -45,7 +45,7 @@ namespace Game.Bussiness
             {
                 ev.groupIndex = 0;
             }
-            AddEvent((int)BattleDefine.Event.fix_change_life, ev);
+            AddEvent(BattleDefine.Event.fix_change_life, ev);
 
             if (way == "扭转乾坤")
             {

@@ -41,12 +41,12 @@ namespace Game.Bussiness
             enterEventParam = new BattleEventParam();
             enterEventParam.groupIndex = groupIndex;
             enterEventParam.callParam = OnUnitEnterRange;
-            battleEventCtrl.AddListener((int)BattleDefine.Event.unit_enter_range, enterEventParam);
+            battleEventCtrl.AddListener(BattleDefine.Event.unit_enter_range, enterEventParam);
             //--------------------------监听单位离开指定动态范围内事件---------------------
             exitEventParam = new BattleEventParam();
             exitEventParam.groupIndex = groupIndex;
             exitEventParam.callParam = OnUnitExitRange;
-            battleEventCtrl.AddListener((int)BattleDefine.Event.unit_exit_range, exitEventParam);
+            battleEventCtrl.AddListener(BattleDefine.Event.unit_exit_range, exitEventParam);
         }
 
         protected override void OnUpdate(int delta)
@@ -187,12 +187,12 @@ namespace Game.Bussiness
         {
             if (enterEventParam != null)
             {
-                battleEventCtrl.RemoveListener((int)BattleDefine.Event.unit_enter_range, enterEventParam);
+                battleEventCtrl.RemoveListener(BattleDefine.Event.unit_enter_range, enterEventParam);
                 enterEventParam = null;
             }
             if (exitEventParam != null)
             {
-                battleEventCtrl.RemoveListener((int)BattleDefine.Event.unit_exit_range, exitEventParam);
+                battleEventCtrl.RemoveListener(BattleDefine.Event.unit_exit_range, exitEventParam);
                 exitEventParam = null;
             }
 
@@ -224,7 +224,7 @@ namespace Game.Bussiness
             eventParam = new BattleEventParam();
             eventParam.groupIndex = bindEntity.entityData.groupIndex;
             eventParam.callParam = OnUnitEnterRange;
-            battleEventCtrl.AddListener((int)BattleDefine.Event.unit_enter_range, eventParam);
+            battleEventCtrl.AddListener(BattleDefine.Event.unit_enter_range, eventParam);
         }
         protected override void OnUpdate(int delta)
         {
@@ -288,7 +288,7 @@ namespace Game.Bussiness
         {
             if (eventParam != null)
             {
-                battleEventCtrl.RemoveListener((int)BattleDefine.Event.unit_enter_range, eventParam);
+                battleEventCtrl.RemoveListener(BattleDefine.Event.unit_enter_range, eventParam);
                 eventParam = null;
             }
         }
@@ -359,13 +359,13 @@ namespace Game.Bussiness
             enterEventParam = new BattleEventParam();
             enterEventParam.groupIndex = groupIndex;
             enterEventParam.callParam = OnUnitEnterRange;
-            battleEventCtrl.AddListener((int)BattleDefine.Event.unit_enter_range, enterEventParam);
+            battleEventCtrl.AddListener(BattleDefine.Event.unit_enter_range, enterEventParam);
 
             //--------------------------监听单位离开指定的格子事件---------------------
             exitEventParam = new BattleEventParam();
             exitEventParam.groupIndex = groupIndex;
             exitEventParam.callParam = OnUnitExitRange;
-            battleEventCtrl.AddListener((int)BattleDefine.Event.unit_exit_range, exitEventParam);
+            battleEventCtrl.AddListener(BattleDefine.Event.unit_exit_range, exitEventParam);
 
             //-----------------------初始化目标-----------------------------
             var list = new List<BattleBaseEntity>();
@@ -406,7 +406,7 @@ namespace Game.Bussiness
             {
                 var param = new BattleEventUnitEnterRangeCallParam();
                 param.id = entity.entityData.id;
-                OnUnitEnterRange(param, (int)BattleDefine.Event.unit_enter_range);
+                OnUnitEnterRange(param, BattleDefine.Event.unit_enter_range);
             }
         }
 
@@ -506,12 +506,12 @@ namespace Game.Bussiness
         {
             if (enterEventParam != null)
             {
-                battleEventCtrl.RemoveListener((int)BattleDefine.Event.unit_enter_range, enterEventParam);
+                battleEventCtrl.RemoveListener(BattleDefine.Event.unit_enter_range, enterEventParam);
                 enterEventParam = null;
             }
             if (exitEventParam != null)
             {
-                battleEventCtrl.RemoveListener((int)BattleDefine.Event.unit_exit_range, exitEventParam);
+                battleEventCtrl.RemoveListener(BattleDefine.Event.unit_exit_range, exitEventParam);
                 exitEventParam = null;
             }
 
@@ -551,13 +551,13 @@ namespace Game.Bussiness
             // The set starts empty. Until the first update fills it, no grid event can match.
             enterEventParam.listenGrids = listenGrids;
             enterEventParam.callParam = OnUnitEnterGrid;
-            battleEventCtrl.AddListener((int)BattleDefine.Event.unit_enter_grid, enterEventParam);
+            battleEventCtrl.AddListener(BattleDefine.Event.unit_enter_grid, enterEventParam);
 
             //--------------------------监听单位离开指定的格子事件---------------------
             exitEventParam = new BattleEventParam();
             exitEventParam.listenGrids = listenGrids;
             exitEventParam.callParam = OnUnitExitGird;
-            battleEventCtrl.AddListener((int)BattleDefine.Event.unit_exit_grid, exitEventParam);
+            battleEventCtrl.AddListener(BattleDefine.Event.unit_exit_grid, exitEventParam);
         }
 
         protected override bool OnExecute()
@@ -717,12 +717,12 @@ namespace Game.Bussiness
         {
             if (enterEventParam != null)
             {
-                battleEventCtrl.RemoveListener((int)BattleDefine.Event.unit_enter_grid, enterEventParam);
+                battleEventCtrl.RemoveListener(BattleDefine.Event.unit_enter_grid, enterEventParam);
                 enterEventParam = null;
             }
             if (exitEventParam != null)
             {
-                battleEventCtrl.RemoveListener((int)BattleDefine.Event.unit_exit_grid, exitEventParam);
+                battleEventCtrl.RemoveListener(BattleDefine.Event.unit_exit_grid, exitEventParam);
                 exitEventParam = null;
             }
 

@@ -60,7 +60,7 @@ namespace Game.Bussiness
         {
             // Every mode listens to hero step changes; the handler dispatches on way, so modes
             // that need other triggers subscribe extra events below.
-            AddEvent((int)BattleDefine.Event.change_hero_step, new Game.Bussiness.BattleEventParam { callParam = OnHeroChangeEvent });
+            AddEvent(BattleDefine.Event.change_hero_step, new Game.Bussiness.BattleEventParam { callParam = OnHeroChangeEvent });
             hitNum = 0;
             buffIds = GetIntList("BUFFID");
             
@@ -106,7 +106,7 @@ namespace Game.Bussiness
 
             if (way == "没空格子")
             {
-                AddEvent((int)BattleDefine.Event.open_grid, new BattleEventParam { callParam = OnOpenGridEvent });
+                AddEvent(BattleDefine.Event.open_grid, new BattleEventParam { callParam = OnOpenGridEvent });
                 // Evaluated once at awake so the buff state is correct before the first grid
                 // update arrives; 22 is passed as the event type with no param.
                 OnOpenGridEvent(null, 22);
@@ -114,14 +114,14 @@ namespace Game.Bussiness
             }
             else if(way == "BD个数")
             {
-                AddEvent((int)BattleDefine.Event.use_rogue, new Game.Bussiness.BattleEventParam { callParam = OnUseRogueEvent, groupIndex = groupIndex });
+                AddEvent(BattleDefine.Event.use_rogue, new Game.Bussiness.BattleEventParam { callParam = OnUseRogueEvent, groupIndex = groupIndex });
 
             }
             else if(way == "同英雄或职业BD个数"|| way == "同职业每BD个数")
             {
                 dicHitNum.Clear();
                 dicCareerBDCount.Clear();
-                AddEvent((int)BattleDefine.Event.use_rogue, new Game.Bussiness.BattleEventParam { callParam = OnUseRogueEvent, groupIndex = groupIndex });
+                AddEvent(BattleDefine.Event.use_rogue, new Game.Bussiness.BattleEventParam { callParam = OnUseRogueEvent, groupIndex = groupIndex });
 
                 if(way == "同职业每BD个数")
                 {
@@ -144,7 +144,7 @@ namespace Game.Bussiness
             }
             else if(way == "合作输出高")
             {
-                AddEvent((int)BattleDefine.Event.gate_start, new Game.Bussiness.BattleEventParam { callParam = OnGateStartEvent });
+                AddEvent(BattleDefine.Event.gate_start, new Game.Bussiness.BattleEventParam { callParam = OnGateStartEvent });
                 layerNum = 0;
                 layerPkNum = 0;
                 // Cap for both sides' layer counters; with 0 no layer is ever gained.
@@ -152,7 +152,7 @@ namespace Game.Bussiness
             }
             else if(way == "龙魂最多")
             {
-                AddEvent((int)BattleDefine.Event.dragon_change, new Game.Bussiness.BattleEventParam { callParam = OnDragonChangeEvent, groupIndex = groupIndex });
+                AddEvent(BattleDefine.Event.dragon_change, new Game.Bussiness.BattleEventParam { callParam = OnDragonChangeEvent, groupIndex = groupIndex });
                 maxEntity = null;
                 maxDragon = 0;
                 // Picks an initial holder immediately instead of waiting for the first dragon

@@ -78,7 +78,7 @@ namespace Game.Bussiness
             }
 
             ev.callParam = OnInvincibleShieldCheckEvent;
-            AddEvent((int)BattleDefine.Event.invincible_shield_check, ev);
+            AddEvent(BattleDefine.Event.invincible_shield_check, ev);
 
             if (this.ExistsParams("首次34星"))
             {
@@ -88,7 +88,7 @@ namespace Game.Bussiness
                     // Only a RemoveHero listener is registered. Warriors get into
                     // dicWarriorUnionIds through OnAddHero, which runs from the step-change
                     // handler.
-                    AddEvent((int)BattleDefine.Event.remove_hero, new BattleEventParam()
+                    AddEvent(BattleDefine.Event.remove_hero, new BattleEventParam()
                     {
                         callParam = OnRemoveHero
                     });
@@ -100,7 +100,7 @@ namespace Game.Bussiness
                 addStar3 = false;
                 addStar4 = false;
 
-                AddEvent((int)BattleDefine.Event.change_hero_step, new BattleEventParam()
+                AddEvent(BattleDefine.Event.change_hero_step, new BattleEventParam()
                 {
                     callParam = OnChangeHeroStepEvent
                 });
@@ -111,7 +111,7 @@ namespace Game.Bussiness
             if (addRampartProbInvincible != 0)
             {
                 maxAddRPI = GetInt("战士最大加成概率");
-                AddEvent((int)BattleDefine.Event.battle_hero_change, new BattleEventParam()
+                AddEvent(BattleDefine.Event.battle_hero_change, new BattleEventParam()
                 {
                     callParam = OnBattleHeroChangeEvent
                 });
@@ -129,7 +129,7 @@ namespace Game.Bussiness
                     ev.groupIndex = 0;
                 }
 
-                AddEvent((int)BattleDefine.Event.base_shield_change, ev);
+                AddEvent(BattleDefine.Event.base_shield_change, ev);
             }
 
             //盾的持续特效

@@ -91,50 +91,50 @@ namespace Game.Bussiness
         //条件类绑定事件类型
         public static Dictionary<string, int> ConditionEventIndex = new Dictionary<string, int>
         {
-            { "技能准备攻击", (int)BattleDefine.Event.skill_ready_atk},
+            { "技能准备攻击", BattleDefine.Event.skill_ready_atk},
             { "技能攻击", BattleDefine.Event.skill_atk},
             { "buff攻击", BattleDefine.Event.buff_atk},
-            { "弹道抵达", (int)BattleDefine.Event.atk_move_complete},
-            { "弹道初始化", (int)BattleDefine.Event.atk_move_init },
-            {"修改击杀数量",(int)BattleDefine.Event.change_kill_num },
-            {"技能击杀单位",(int)BattleDefine.Event.skill_kill_unit },
-            {"BUFF击杀单位",(int)BattleDefine.Event.buff_kill_unit },
-            {"击杀单位",(int)BattleDefine.Event.kill_unit },
-            { "前置准备致死", (int)BattleDefine.Event.pre_ready_die},
-            {"前置致死",(int)BattleDefine.Event.pre_die },
-            { "召唤物消失", (int)BattleDefine.Event.summon_disappear},
-            {"释放技能",(int)BattleDefine.Event.rel_skill },
-            {"触发技能",(int)BattleDefine.Event.trigger_skill },
-            { "受击", (int)BattleDefine.Event.entity_be_atk},
-            { "技能受击", (int)BattleDefine.Event.be_skill_dmg},
-            {"技能暴击",(int)BattleDefine.Event.skill_crit },
-            {"技能暴击后",(int)BattleDefine.Event.skill_crit_after },
-            {"技能攻击后",(int)BattleDefine.Event.skill_atk_after },
-            {"被技能暴击",(int)BattleDefine.Event.do_skill_dmg_crit },
-            {"技能暴击击杀",(int)BattleDefine.Event.skill_crit_kill },
-            {"移除BUFF",(int)BattleDefine.Event.remove_buff },
-            {"执行被动",(int)BattleDefine.Event.execute_passive },
+            { "弹道抵达", BattleDefine.Event.atk_move_complete},
+            { "弹道初始化", BattleDefine.Event.atk_move_init },
+            {"修改击杀数量",BattleDefine.Event.change_kill_num },
+            {"技能击杀单位",BattleDefine.Event.skill_kill_unit },
+            {"BUFF击杀单位",BattleDefine.Event.buff_kill_unit },
+            {"击杀单位",BattleDefine.Event.kill_unit },
+            { "前置准备致死", BattleDefine.Event.pre_ready_die},
+            {"前置致死",BattleDefine.Event.pre_die },
+            { "召唤物消失", BattleDefine.Event.summon_disappear},
+            {"释放技能",BattleDefine.Event.rel_skill },
+            {"触发技能",BattleDefine.Event.trigger_skill },
+            { "受击", BattleDefine.Event.entity_be_atk},
+            { "技能受击", BattleDefine.Event.be_skill_dmg},
+            {"技能暴击",BattleDefine.Event.skill_crit },
+            {"技能暴击后",BattleDefine.Event.skill_crit_after },
+            {"技能攻击后",BattleDefine.Event.skill_atk_after },
+            {"被技能暴击",BattleDefine.Event.do_skill_dmg_crit },
+            {"技能暴击击杀",BattleDefine.Event.skill_crit_kill },
+            {"移除BUFF",BattleDefine.Event.remove_buff },
+            {"执行被动",BattleDefine.Event.execute_passive },
             
-            {"总攻击前",(int)BattleDefine.Event.atk_all_before },
-            {"攻击实体攻击",(int)BattleDefine.Event.atk_entity_atk },
-            {"攻击实体首次攻击",(int)BattleDefine.Event.atk_entity_first_atk },
-            {"攻击实体每个目标首次攻击",(int)BattleDefine.Event.atk_entity_all_target_first_atk },
-            {"攻击实体转向",(int)BattleDefine.Event.atk_entity_turn_toward },
-            {"攻击实体移动开始",(int)BattleDefine.Event.atk_entity_move_begin },
-            {"攻击实体移动完成",(int)BattleDefine.Event.atk_entity_move_complete },
-            {"攻击实体间隔时间",(int)BattleDefine.Event.atk_entity_interval_time},
-            {"攻击实体移动开始间隔时间",(int)BattleDefine.Event.atk_entity_move_begin_interval_time },
-            {"攻击实体结束",(int)BattleDefine.Event.atk_entity_end },
-            {"攻击实体结束前",(int)BattleDefine.Event.atk_entity_end_before },
-            {"攻击实体统一暴击",(int)BattleDefine.Event.atk_entity_same_crit },
-            {"攻击实体统一暴击计算后",(int)BattleDefine.Event.atk_entity_after_same_crit },
-            {"攻击实体分裂",(int)BattleDefine.Event.atk_entity_split },
-            {"攻击实体反弹",(int)BattleDefine.Event.atk_entity_rebound },
-            { "标记攻击实体攻击",(int)BattleDefine.Event.mark_atk_entity_atk},
+            {"总攻击前",BattleDefine.Event.atk_all_before },
+            {"攻击实体攻击",BattleDefine.Event.atk_entity_atk },
+            {"攻击实体首次攻击",BattleDefine.Event.atk_entity_first_atk },
+            {"攻击实体每个目标首次攻击",BattleDefine.Event.atk_entity_all_target_first_atk },
+            {"攻击实体转向",BattleDefine.Event.atk_entity_turn_toward },
+            {"攻击实体移动开始",BattleDefine.Event.atk_entity_move_begin },
+            {"攻击实体移动完成",BattleDefine.Event.atk_entity_move_complete },
+            {"攻击实体间隔时间",BattleDefine.Event.atk_entity_interval_time},
+            {"攻击实体移动开始间隔时间",BattleDefine.Event.atk_entity_move_begin_interval_time },
+            {"攻击实体结束",BattleDefine.Event.atk_entity_end },
+            {"攻击实体结束前",BattleDefine.Event.atk_entity_end_before },
+            {"攻击实体统一暴击",BattleDefine.Event.atk_entity_same_crit },
+            {"攻击实体统一暴击计算后",BattleDefine.Event.atk_entity_after_same_crit },
+            {"攻击实体分裂",BattleDefine.Event.atk_entity_split },
+            {"攻击实体反弹",BattleDefine.Event.atk_entity_rebound },
+            { "标记攻击实体攻击",BattleDefine.Event.mark_atk_entity_atk},
             //行为树
-            { "行为树循环", (int)BattleDefine.Event.skill_tree_loop},
-            {"行为树单次循环开始",(int)BattleDefine.Event.skill_tree_loop_begin },
-            {"行为树单次循环结束",(int)BattleDefine.Event.skill_tree_loop_end },
+            { "行为树循环", BattleDefine.Event.skill_tree_loop},
+            {"行为树单次循环开始",BattleDefine.Event.skill_tree_loop_begin },
+            {"行为树单次循环结束",BattleDefine.Event.skill_tree_loop_end },
             
             
         };
@@ -165,48 +165,48 @@ namespace Game.Bussiness
         /// </summary>
         public static Dictionary<int, Type> ConditionEventClassIndex = new Dictionary<int, Type>()
         {
-            { (int)BattleDefine.Event.skill_ready_atk, typeof(BattleEventSkillReadyAtkCallParam)},//技能
+            { BattleDefine.Event.skill_ready_atk, typeof(BattleEventSkillReadyAtkCallParam)},//技能
             { BattleDefine.Event.skill_atk, typeof(BattleEventSkillAtkCallParam)},//技能
             { BattleDefine.Event.buff_atk, typeof(BattleEventBuffAtkCallParam)},//buff 攻击Call
-            { (int)BattleDefine.Event.atk_move_complete, typeof(BattleEventAtkMoveCompleteCallParam)},
-            { (int)BattleDefine.Event.atk_move_init , typeof(BattleEventAtkMoveInitCallParam)},
-            {(int)BattleDefine.Event.change_kill_num,typeof(BattleEventChangeKillNumCallParam) },
-            {(int)BattleDefine.Event.skill_kill_unit,typeof(BattleEventSkillKillUnitCallParam) },
-            {(int)BattleDefine.Event.buff_kill_unit,typeof(BattleEventBuffKillUnitCallParam) },
-            {(int)BattleDefine.Event.kill_unit,typeof(BattleEventKillUnitCallParam) },
-            { (int)BattleDefine.Event.pre_ready_die, typeof(BattleEventPreReadyDieCallParam)},
-            { (int)BattleDefine.Event.pre_die, typeof(BattleEventPreDieCallParam)},
-            { (int)BattleDefine.Event.summon_disappear, typeof(BattleEventSummonNormalDisappearCallParam)},//召唤物普通消失
-            {(int)BattleDefine.Event.rel_skill,typeof(BattleEventRelSkillCallParam) },
-            {(int)BattleDefine.Event.trigger_skill,typeof(BattleEventTriggerSkillCallParam) },
-            { (int)BattleDefine.Event.entity_be_atk, typeof(BattleEventEntityBeHitCallParam)},
-            { (int)BattleDefine.Event.be_skill_dmg, typeof(BattleEventBeSkillDmgCallParam)},//技能伤害
-            { (int)BattleDefine.Event.skill_crit, typeof(BattleEventSkillCritCallParam)},
-            { (int)BattleDefine.Event.skill_crit_after, typeof(BattleEventSkillCritAfterCallParam)},
-            { (int)BattleDefine.Event.skill_atk_after, typeof(BattleEventSkillAtkAfterCallParam)},
-            { (int)BattleDefine.Event.do_skill_dmg_crit, typeof(BattleEventDoSkillDmgCritCallParam)},
-            { (int)BattleDefine.Event.skill_crit_kill, typeof(BattleEventSkillCritCallParam)},
-            { (int)BattleDefine.Event.remove_buff, typeof(BattleEventRemoveBuffCallParam)},//移除BUFF
-            { (int)BattleDefine.Event.execute_passive, typeof(BattleEventPassiveExecutCallParam)},//被动执行
+            { BattleDefine.Event.atk_move_complete, typeof(BattleEventAtkMoveCompleteCallParam)},
+            { BattleDefine.Event.atk_move_init , typeof(BattleEventAtkMoveInitCallParam)},
+            {BattleDefine.Event.change_kill_num,typeof(BattleEventChangeKillNumCallParam) },
+            {BattleDefine.Event.skill_kill_unit,typeof(BattleEventSkillKillUnitCallParam) },
+            {BattleDefine.Event.buff_kill_unit,typeof(BattleEventBuffKillUnitCallParam) },
+            {BattleDefine.Event.kill_unit,typeof(BattleEventKillUnitCallParam) },
+            { BattleDefine.Event.pre_ready_die, typeof(BattleEventPreReadyDieCallParam)},
+            { BattleDefine.Event.pre_die, typeof(BattleEventPreDieCallParam)},
+            { BattleDefine.Event.summon_disappear, typeof(BattleEventSummonNormalDisappearCallParam)},//召唤物普通消失
+            {BattleDefine.Event.rel_skill,typeof(BattleEventRelSkillCallParam) },
+            {BattleDefine.Event.trigger_skill,typeof(BattleEventTriggerSkillCallParam) },
+            { BattleDefine.Event.entity_be_atk, typeof(BattleEventEntityBeHitCallParam)},
+            { BattleDefine.Event.be_skill_dmg, typeof(BattleEventBeSkillDmgCallParam)},//技能伤害
+            { BattleDefine.Event.skill_crit, typeof(BattleEventSkillCritCallParam)},
+            { BattleDefine.Event.skill_crit_after, typeof(BattleEventSkillCritAfterCallParam)},
+            { BattleDefine.Event.skill_atk_after, typeof(BattleEventSkillAtkAfterCallParam)},
+            { BattleDefine.Event.do_skill_dmg_crit, typeof(BattleEventDoSkillDmgCritCallParam)},
+            { BattleDefine.Event.skill_crit_kill, typeof(BattleEventSkillCritCallParam)},
+            { BattleDefine.Event.remove_buff, typeof(BattleEventRemoveBuffCallParam)},//移除BUFF
+            { BattleDefine.Event.execute_passive, typeof(BattleEventPassiveExecutCallParam)},//被动执行
            
-            { (int)BattleDefine.Event.atk_all_before, typeof(BattleEventAtkAllBeforeCallParam) },//总攻击前
-            {(int)BattleDefine.Event.atk_entity_atk,typeof(BattleEventAtkEntityAtkCallParam) },//攻击实体攻击
-            {(int)BattleDefine.Event.atk_entity_first_atk,typeof(BattleEventAtkEntityFirstAtkCallParam) },//攻击实体首次攻击
-            {(int)BattleDefine.Event.atk_entity_turn_toward,typeof(BattleEventAtkEntityTurnTowardCallParam) },//攻击实体转向
-            {(int)BattleDefine.Event.atk_entity_move_begin,typeof(BattleEventAtkEntityMoveBeginCallParam) },//攻击实体移动开始
-            {(int)BattleDefine.Event.atk_entity_move_begin_interval_time,typeof(BattleEventAtkEntityMoveBeginIntervalTimeCallParam) },//攻击实体移动开始间隔时间
-            {(int)BattleDefine.Event.atk_entity_move_complete,typeof(BattleEventAtkEntityMoveCompleteCallParam) },//攻击实体移动完成
-            {(int)BattleDefine.Event.atk_entity_interval_time,typeof(BattleEventAtkEntityIntervalTimeCallParam) },//攻击实体间隔时间
-            {(int)BattleDefine.Event.atk_entity_end,typeof(BattleEventAtkEntityEndCallParam) },//攻击实体结束时
-            {(int)BattleDefine.Event.atk_entity_end_before,typeof(BattleEventAtkEntityEndBeforeCallParam) },//攻击实体结束之前
-            {(int)BattleDefine.Event.atk_entity_same_crit,typeof(BattleEventAtkEntitySameCritCallParam) },//攻击实体统一暴击
-            {(int)BattleDefine.Event.atk_entity_after_same_crit,typeof(BattleEventAtkEntityAfterSameCritCallParam) },//攻击实体统一暴击计算后
-            { (int)BattleDefine.Event.skill_tree_loop, typeof(BattleEventSkillTreeLoopCallParam)},//行为树循环
-            {(int)BattleDefine.Event.skill_tree_loop_begin,typeof(BattleEventSkillTreeBeginLoopCallParam) },//行为树单次循环开始
-            {(int)BattleDefine.Event.skill_tree_loop_end,typeof(BattleEventSkillTreeEndLoopCallParam) },//行为树单次循环结束
+            { BattleDefine.Event.atk_all_before, typeof(BattleEventAtkAllBeforeCallParam) },//总攻击前
+            {BattleDefine.Event.atk_entity_atk,typeof(BattleEventAtkEntityAtkCallParam) },//攻击实体攻击
+            {BattleDefine.Event.atk_entity_first_atk,typeof(BattleEventAtkEntityFirstAtkCallParam) },//攻击实体首次攻击
+            {BattleDefine.Event.atk_entity_turn_toward,typeof(BattleEventAtkEntityTurnTowardCallParam) },//攻击实体转向
+            {BattleDefine.Event.atk_entity_move_begin,typeof(BattleEventAtkEntityMoveBeginCallParam) },//攻击实体移动开始
+            {BattleDefine.Event.atk_entity_move_begin_interval_time,typeof(BattleEventAtkEntityMoveBeginIntervalTimeCallParam) },//攻击实体移动开始间隔时间
+            {BattleDefine.Event.atk_entity_move_complete,typeof(BattleEventAtkEntityMoveCompleteCallParam) },//攻击实体移动完成
+            {BattleDefine.Event.atk_entity_interval_time,typeof(BattleEventAtkEntityIntervalTimeCallParam) },//攻击实体间隔时间
+            {BattleDefine.Event.atk_entity_end,typeof(BattleEventAtkEntityEndCallParam) },//攻击实体结束时
+            {BattleDefine.Event.atk_entity_end_before,typeof(BattleEventAtkEntityEndBeforeCallParam) },//攻击实体结束之前
+            {BattleDefine.Event.atk_entity_same_crit,typeof(BattleEventAtkEntitySameCritCallParam) },//攻击实体统一暴击
+            {BattleDefine.Event.atk_entity_after_same_crit,typeof(BattleEventAtkEntityAfterSameCritCallParam) },//攻击实体统一暴击计算后
+            { BattleDefine.Event.skill_tree_loop, typeof(BattleEventSkillTreeLoopCallParam)},//行为树循环
+            {BattleDefine.Event.skill_tree_loop_begin,typeof(BattleEventSkillTreeBeginLoopCallParam) },//行为树单次循环开始
+            {BattleDefine.Event.skill_tree_loop_end,typeof(BattleEventSkillTreeEndLoopCallParam) },//行为树单次循环结束
 
-            {(int)BattleDefine.Event.atk_entity_all_target_first_atk,typeof(BattleEventAtkEntityAllTargetFirstAtkCallParam) },//攻击实体每个目标第一次被攻击
-            {(int)BattleDefine.Event.atk_entity_split,typeof(BattleEventAtkEntitySplitCallParam) },//攻击实体分裂
+            {BattleDefine.Event.atk_entity_all_target_first_atk,typeof(BattleEventAtkEntityAllTargetFirstAtkCallParam) },//攻击实体每个目标第一次被攻击
+            {BattleDefine.Event.atk_entity_split,typeof(BattleEventAtkEntitySplitCallParam) },//攻击实体分裂
            
         };
     }

@@ -31,7 +31,7 @@ namespace Game.Bussiness
             // runs for this condition.
             if (condition == "英雄派遣物")
             {                
-                AddEvent((int)BattleDefine.Event.create_unit, new BattleEventParam
+                AddEvent(BattleDefine.Event.create_unit, new BattleEventParam
                 {
                     entityType = BattleDefine.EntityType.hero_summon, 
                     callParam  = OnCreateUnit
@@ -40,7 +40,7 @@ namespace Game.Bussiness
             }
             else
             {
-                AddEvent((int)BattleDefine.Event.place_hero, new BattleEventParam
+                AddEvent(BattleDefine.Event.place_hero, new BattleEventParam
                 {
                     groupIndex = groupIndex, 
                     callParam  = OnEvent

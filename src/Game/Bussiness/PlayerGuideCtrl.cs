@@ -135,7 +135,7 @@ namespace Game.Bussiness
                 groupIndex = BattleDefine.GroupIndex.player_1,
             };
             Facade.GetCtrl<BattleEventCtrl>().AddListener(
-                (int)BattleDefine.Event.queue_create_unit, 
+                BattleDefine.Event.queue_create_unit, 
                 param);
             
             // 基地被扣血
@@ -145,7 +145,7 @@ namespace Game.Bussiness
                 groupIndex = BattleDefine.GroupIndex.player_1,
             };
             Facade.GetCtrl<BattleEventCtrl>().AddListener(
-                (int)BattleDefine.Event.change_reduce_level_hp, 
+                BattleDefine.Event.change_reduce_level_hp, 
                 param2);
         }
         

@@ -26,18 +26,18 @@ namespace Game.Bussiness
             {
                 callParam = OnPvpSendPig
             };
-            AddEvent((int)BattleDefine.Event.pvp_send_pig, pvpSendPigEventParam);
+            AddEvent(BattleDefine.Event.pvp_send_pig, pvpSendPigEventParam);
             placeHeroEventParam = new BattleEventParam()
             {
                 groupIndex = BattleDefine.GroupIndex.player_2,
                 callParam = OnPlaceHeroEvent
             };
-            AddEvent((int)BattleDefine.Event.place_hero, placeHeroEventParam);
+            AddEvent(BattleDefine.Event.place_hero, placeHeroEventParam);
             gateStartEventParam = new BattleEventParam()
             {
                 callParam = OnGateStartEvent
             };
-            AddEvent((int)BattleDefine.Event.round_start, gateStartEventParam);
+            AddEvent(BattleDefine.Event.round_start, gateStartEventParam);
             fixValue = 0;
             buffIds = GetIntList("BUFFID");
             isRunning = true;

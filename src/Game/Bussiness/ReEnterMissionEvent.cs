@@ -26,18 +26,18 @@ namespace Game.Bussiness
         {
             if (null != enterGridEventIter)
             {
-                battleEventCtrl.RemoveListener((int)BattleDefine.Event.unit_enter_grid, enterGridEventIter);
+                battleEventCtrl.RemoveListener(BattleDefine.Event.unit_enter_grid, enterGridEventIter);
                 enterGridEventIter = null;
             }
 
             if (null != exitGridEventIter)
             {
-                battleEventCtrl.RemoveListener((int)BattleDefine.Event.unit_exit_grid, exitGridEventIter);
+                battleEventCtrl.RemoveListener(BattleDefine.Event.unit_exit_grid, exitGridEventIter);
                 exitGridEventIter = null;
             }
             if (null != gateStartEventIter)
             {
-                battleEventCtrl.RemoveListener((int)BattleDefine.Event.gate_start, gateStartEventIter);
+                battleEventCtrl.RemoveListener(BattleDefine.Event.gate_start, gateStartEventIter);
                 gateStartEventIter = null;
             }
             base.__delete();
@@ -49,17 +49,17 @@ namespace Game.Bussiness
             {
                 callParam = OnUnitEnterGrid
             };
-            battleEventCtrl.AddListener((int)BattleDefine.Event.unit_enter_grid, enterGridEventIter);
+            battleEventCtrl.AddListener(BattleDefine.Event.unit_enter_grid, enterGridEventIter);
             exitGridEventIter = new BattleEventParam()
             {
                 callParam = OnUnitExitGird
             };
-            battleEventCtrl.AddListener((int)BattleDefine.Event.unit_exit_grid, exitGridEventIter);
+            battleEventCtrl.AddListener(BattleDefine.Event.unit_exit_grid, exitGridEventIter);
             gateStartEventIter = new BattleEventParam()
             {
                 callParam = OnGateStartEvent
             };
-            battleEventCtrl.AddListener((int)BattleDefine.Event.gate_start, gateStartEventIter);
+            battleEventCtrl.AddListener(BattleDefine.Event.gate_start, gateStartEventIter);
             isRunning = false;
             opening = false;
             count1 = 0;

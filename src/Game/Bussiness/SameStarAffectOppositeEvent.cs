@@ -24,7 +24,7 @@ namespace Game.Bussiness
             {
                 callParam = OnEvent,
             };
-            AddEvent((int)BattleDefine.Event.battle_hero_change, heroChangeEventParam);
+            AddEvent(BattleDefine.Event.battle_hero_change, heroChangeEventParam);
         }
 
         /// <summary>

@@ -28,7 +28,7 @@ namespace Game.Bussiness
         {
             baseId = GetInt("英雄ID", 0);
             buffs = GetInt2DList("BUFFID");
-            AddEvent((int)BattleDefine.Event.battle_hero_change, new BattleEventParam()
+            AddEvent(BattleDefine.Event.battle_hero_change, new BattleEventParam()
             {
                 callParam = OnEvent,
             });

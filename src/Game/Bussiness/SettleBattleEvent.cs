@@ -38,7 +38,7 @@ namespace Game.Bussiness
                 {
                     callParam = OnKillUnitEvent
                 };
-                AddEvent((int)BattleDefine.Event.kill_unit, killUnitEventParam);
+                AddEvent(BattleDefine.Event.kill_unit, killUnitEventParam);
             }
             else if (condition == "存在英雄星级")
             {
@@ -49,7 +49,7 @@ namespace Game.Bussiness
                 {
                     callParam = OnChangeHeroStep
                 };
-                AddEvent((int)BattleDefine.Event.change_hero_step, changeHeroStepEventParam);
+                AddEvent(BattleDefine.Event.change_hero_step, changeHeroStepEventParam);
             }
             else if (condition == "拥有召唤币")
             {
@@ -65,7 +65,7 @@ namespace Game.Bussiness
                 {
                     callParam = OnUseSkillComplete,
                 };
-                AddEvent((int)BattleDefine.Event.rel_skill_complete, trainUseSkillCompleteCallParam);
+                AddEvent(BattleDefine.Event.rel_skill_complete, trainUseSkillCompleteCallParam);
             }
         }
 

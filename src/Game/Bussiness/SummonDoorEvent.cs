@@ -36,7 +36,7 @@ namespace Game.Bussiness
             {
                 callParam = OnEvent,
             };
-            AddEvent((int)BattleDefine.Event.battle_hero_change, heroChangeEventParam);
+            AddEvent(BattleDefine.Event.battle_hero_change, heroChangeEventParam);
         }
 
         // 每波上场触发，因此需要跟踪英雄的数量变化

@@ -24,7 +24,7 @@ namespace Game.Bussiness
             var param = new BattleEventParam();
             param.listenGrids = listenGrids;
             param.callParam = OnUnitEnterGrid;
-            AddEvent((int)BattleDefine.Event.unit_enter_grid,param);
+            AddEvent(BattleDefine.Event.unit_enter_grid,param);
         }
 
         protected long OnUnitEnterGrid(BattleEventCallParam _param,int eventType)
