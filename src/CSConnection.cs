@@ -14,7 +14,7 @@ public class CSConnection
     /// </summary>
     public static void SetTickNormaly()
     {
-        ((LuaTable)(object)ctx.LuaState["Connection"]).GetLuaFunction("SetTickNormaly").Call();
+        ((LuaTable)ctx.LuaState["Connection"]).GetLuaFunction("SetTickNormaly").Call();
     }
 
     /// <summary>
@@ -22,7 +22,7 @@ public class CSConnection
     /// </summary>
     public static void SetTickSlowly()
     {
-        ((LuaTable)(object)ctx.LuaState["Connection"]).GetLuaFunction("SetTickSlowly").Call();
+        ((LuaTable)ctx.LuaState["Connection"]).GetLuaFunction("SetTickSlowly").Call();
     }
 
     /// <summary>
@@ -30,12 +30,12 @@ public class CSConnection
     /// </summary>
     public static void SetTickMaxSlowly()
     {
-        ((LuaTable)(object)ctx.LuaState["Connection"]).GetLuaFunction("SetTickMaxSlowly").Call();
+        ((LuaTable)ctx.LuaState["Connection"]).GetLuaFunction("SetTickMaxSlowly").Call();
     }
 
     public static void StartTick()
     {
-        ((LuaTable)(object)ctx.LuaState["Connection"]).GetLuaFunction("StartTick").Call();
+        ((LuaTable)ctx.LuaState["Connection"]).GetLuaFunction("StartTick").Call();
     }
 
     /// <summary>
@@ -43,7 +43,7 @@ public class CSConnection
     /// </summary>
     public static void SetCanReconnect(bool flag)
     {
-        ((LuaTable)(object)ctx.LuaState["Connection"]).GetLuaFunction("SetCanReconnect").Call(flag);
+        ((LuaTable)ctx.LuaState["Connection"]).GetLuaFunction("SetCanReconnect").Call(flag);
     }
 
     /// <summary>
@@ -51,7 +51,7 @@ public class CSConnection
     /// </summary>
     public static void Disconnect(NetworkDefine.DisconnectType disconnectType)
     {
-        ((LuaTable)(object)ctx.LuaState["Connection"]).GetLuaFunction("Disconnect").Call((int)disconnectType);
+        ((LuaTable)ctx.LuaState["Connection"]).GetLuaFunction("Disconnect").Call((int)disconnectType);
     }
 
     /// <summary>
@@ -60,7 +60,7 @@ public class CSConnection
     /// <param name="option">normal/slowly/limitSpeed</param>
     public static void SmartCheckAlive(NetworkDefine.CheckAliveOption option)
     {
-        ((LuaTable)(object)ctx.LuaState["Connection"]).GetLuaFunction("SmartCheckAlive").Call((int)option);
+        ((LuaTable)ctx.LuaState["Connection"]).GetLuaFunction("SmartCheckAlive").Call((int)option);
     }
 
     /// <summary>
@@ -73,7 +73,7 @@ public class CSConnection
 
         try
         {
-            isConnect = ((LuaTable)(object)ctx.LuaState["Connection"]).GetLuaFunction("IsConnect").Invoke<bool>();
+            isConnect = ((LuaTable)ctx.LuaState["Connection"]).GetLuaFunction("IsConnect").Invoke<bool>();
 
         }
         catch (System.Exception)

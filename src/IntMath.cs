@@ -301,8 +301,8 @@ public static class IntMath
         if (PointInAABBRect(center, rectCenter, rectWidth, rectHeight)) return true;
         // Nearest point of the box to the apex: inside the radius and the opening means a hit.
         double hw = rectWidth * 0.5d, hh = rectHeight * 0.5d;
-        double nx = Math.Min(Math.Max((double)center.x, rectCenter.x - hw), rectCenter.x + hw) - center.x;
-        double ny = Math.Min(Math.Max((double)center.y, rectCenter.y - hh), rectCenter.y + hh) - center.y;
+        double nx = Math.Min(Math.Max(center.x, rectCenter.x - hw), rectCenter.x + hw) - center.x;
+        double ny = Math.Min(Math.Max(center.y, rectCenter.y - hh), rectCenter.y + hh) - center.y;
         if (nx * nx + ny * ny > (double)radius * radius) return false;
         if (InAngle((long)Math.Round(nx), (long)Math.Round(ny), dir, angle)) return true;
         // Any corner inside the sector.

@@ -254,7 +254,7 @@ public class MonsterEntityTopContainer
         {
             // Grids are numbered from 1; grid 0 or below falls into slot 0. A grid above
             // maxGridCount indexes past the array and throws.
-            int grid = (int)Mathf.Max(entityGrid - 1, 0);
+            int grid = Mathf.Max(entityGrid - 1, 0);
             var dicGrid = aryGridPos[grid];
             Dictionary<long, Vector2> dicEntity = null;
 
@@ -339,7 +339,7 @@ public class MonsterEntityTopContainer
             var y = (int)System.Math.Round(pos.y * 1000);
             var z = (int)System.Math.Round(pos.z * 1000);
 
-            int grid = (int)Mathf.Max(entityGrid - 1, 0);
+            int grid = Mathf.Max(entityGrid - 1, 0);
             var dicGrid = aryGridPos[grid];
             Dictionary<long, Vector2> dicEntity = null;
 
@@ -410,7 +410,7 @@ public class MonsterEntityTopContainer
             var y = (int)System.Math.Round(pos.y * 1000);
             var z = (int)System.Math.Round(pos.z * 1000);
 
-            int grid = (int)Mathf.Max(entityGrid - 1, 0);
+            int grid = Mathf.Max(entityGrid - 1, 0);
             var dicGrid = aryGridPos[grid];
             Dictionary<long, Vector2> dicEntity = null;
 

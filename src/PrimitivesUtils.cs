@@ -16,9 +16,9 @@ public class PrimitivesUtils
     [NoToLua]
     public static void ConverVector3(long position, ref Vector3 vector)
     {
-        int sdx = (int)GetBit(position, 49);
-        int sdy = (int)GetBit(position, 50);
-        int sdz = (int)GetBit(position, 51);
+        int sdx = GetBit(position, 49);
+        int sdy = GetBit(position, 50);
+        int sdz = GetBit(position, 51);
         // The sign bits are cleared first, otherwise they would end up inside the magnitude of x.
         position = position & (~(1L << 49));
         position = position & (~(1L << 50));
@@ -46,9 +46,9 @@ public class PrimitivesUtils
     /// </summary>
     public static void ConverVector3(long position, out int ox, out int oy, out int oz)
     {
-        int sdx = (int)GetBit(position, 49);
-        int sdy = (int)GetBit(position, 50);
-        int sdz = (int)GetBit(position, 51);
+        int sdx = GetBit(position, 49);
+        int sdy = GetBit(position, 50);
+        int sdz = GetBit(position, 51);
         position = position & (~(1L << 49));
         position = position & (~(1L << 50));
         position = position & (~(1L << 51));

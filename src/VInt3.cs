@@ -163,7 +163,7 @@ public class VInt3
     /// <summary>Unsigned angle between a and b in radians (0..pi); both must be non-zero.</summary>
     public static VFactor AngleInt(VInt3 a, VInt3 b)
     {
-        double len = Math.Sqrt((double)a.sqrMagnitudeLong) * Math.Sqrt((double)b.sqrMagnitudeLong);
+        double len = Math.Sqrt(a.sqrMagnitudeLong) * Math.Sqrt(b.sqrMagnitudeLong);
         double cos = Dot(a, b) / len;
         if (cos > 1d) cos = 1d;
         if (cos < -1d) cos = -1d;

@@ -104,7 +104,7 @@ public class VerticesAnimation
                     // subtracted from lastTime, so it carries into the next step. For example, 3.5
                     // frames at 33.3 ms gives 3 frames now and lastTime = currentTime - 17.
                     int lastDiff = Mathf.RoundToInt((timeDuration - interval) / (animationPlaySpeed * AnimationManager.GameSpeed * 0.001f) * frameTime);
-                    lastTime = (long)(currentTime - lastDiff);
+                    lastTime = currentTime - lastDiff;
                 }
             }
 

@@ -229,8 +229,8 @@ namespace FaceAnim
 			targetRT.MarkRestoreExpected ();
 			Graphics.SetRenderTarget(targetRT);
 			drawMaterial.mainTexture = frame.tex;
-			drawMaterial.mainTextureScale = new Vector2(1.0f/(float)frame.tile_x_count,1.0f/(float) frame.tile_y_count);
-			drawMaterial.mainTextureOffset = new Vector2((float)frame.tile_x/(float)frame.tile_x_count,(float)frame.tile_y/(float)frame.tile_y_count);
+			drawMaterial.mainTextureScale = new Vector2(1.0f/frame.tile_x_count,1.0f/frame.tile_y_count);
+			drawMaterial.mainTextureOffset = new Vector2((float)frame.tile_x/frame.tile_x_count,(float)frame.tile_y/frame.tile_y_count);
 			var matrix = Matrix4x4.TRS(frame.pos,Quaternion.Euler(0,0,frame.rot),scale);
 			drawMaterial.SetPass(shaderPassIndex);
 
@@ -245,8 +245,8 @@ namespace FaceAnim
 			// the vertical center.
 			if(frame.is_create_mirror) {
 
-				drawMaterial.mainTextureScale = new Vector2(-1.0f/(float)frame.tile_x_count,1.0f/(float) frame.tile_y_count);
-				drawMaterial.mainTextureOffset = new Vector2(((float)frame.tile_x+1.0f)/(float)frame.tile_x_count,(float)frame.tile_y/(float)frame.tile_y_count);
+				drawMaterial.mainTextureScale = new Vector2(-1.0f/frame.tile_x_count,1.0f/frame.tile_y_count);
+				drawMaterial.mainTextureOffset = new Vector2((frame.tile_x+1.0f)/frame.tile_x_count,(float)frame.tile_y/frame.tile_y_count);
 				matrix.SetTRS(new Vector2(-frame.pos.x,frame.pos.y),Quaternion.Euler(0,0,-frame.rot),scale);
 				drawMaterial.SetPass(shaderPassIndex);
 				GL.PushMatrix();

@@ -159,7 +159,7 @@ namespace Game.Bussiness
                                     // Gives the angle in degrees between the main direction and
                                     // the target offset. The cosine is divided in double
                                     // precision before it is passed to Acos.
-                                    targetAngle = RadiansToDegrees(System.Math.Acos((double)(targetOffsetX * dirX + targetOffsetZ * dirZ) / ((double)dirLength * targetLength)));
+                                    targetAngle = RadiansToDegrees(System.Math.Acos((targetOffsetX * dirX + targetOffsetZ * dirZ) / ((double)dirLength * targetLength)));
                                     
                                     int index = geoSkill.GetLoopDecoratorExcuteNum();
                                     int range1 = geoSkill.GetSkillTreeReleaseParamsInt("randomAngle");

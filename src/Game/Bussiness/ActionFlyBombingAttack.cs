@@ -324,7 +324,7 @@ namespace Game.Bussiness
 
             // Alternates left and right on every shot. For this skill, a coin flip can force
             // RightArc instead.
-            arcFlyMode = (FlyMode)(arcFlyMode == FlyMode.LeftArc ? FlyMode.RightArc : FlyMode.LeftArc);
+            arcFlyMode = arcFlyMode == FlyMode.LeftArc ? FlyMode.RightArc : FlyMode.LeftArc;
             if (skill.skillId == 40303 && BattleHelper.Random(1, 2) == 1)
             {
                 arcFlyMode = FlyMode.RightArc;

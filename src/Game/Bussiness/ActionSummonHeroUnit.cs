@@ -76,7 +76,7 @@ namespace Game.Bussiness
         {
             BTreeInput input = GetInput();
             GeometryEntitySkill skill = input.skill;
-            BattleBaseEntity sourceEnt = (BattleBaseEntity)battleEntityProxy.GetEntity(input.relEntityId); // 召唤者
+            BattleBaseEntity sourceEnt = battleEntityProxy.GetEntity(input.relEntityId); // 召唤者
             if (sourceEnt == null)
             {
                 return;
@@ -97,7 +97,7 @@ namespace Game.Bussiness
                 {
                     return;
                 }
-                BattleBaseEntity tarEnt = (BattleBaseEntity)battleEntityProxy.GetEntity(tarId); // 目标
+                BattleBaseEntity tarEnt = battleEntityProxy.GetEntity(tarId); // 目标
                 if (tarEnt != null)
                 {
                     targetNum--;
@@ -140,7 +140,7 @@ namespace Game.Bussiness
         {
             BTreeInput input = GetInput();
             GeometryEntitySkill skill = input.skill;
-            BattleBaseEntity sourceEnt = (BattleBaseEntity)battleEntityProxy.GetEntity(input.relEntityId); // 召唤者
+            BattleBaseEntity sourceEnt = battleEntityProxy.GetEntity(input.relEntityId); // 召唤者
             if (sourceEnt == null)
             {
                 return;
@@ -264,7 +264,7 @@ namespace Game.Bussiness
         {
             BTreeInput input = GetInput();
             GeometryEntitySkill skill = input.skill;
-            BattleBaseEntity sourceEnt = (BattleBaseEntity)battleEntityProxy.GetEntity(input.relEntityId); // 召唤者
+            BattleBaseEntity sourceEnt = battleEntityProxy.GetEntity(input.relEntityId); // 召唤者
             if (sourceEnt == null)
             {
                 return;
@@ -306,7 +306,7 @@ namespace Game.Bussiness
         {
             BTreeInput input = GetInput();
             GeometryEntitySkill skill = input.skill;
-            BattleBaseEntity sourceEnt = (BattleBaseEntity)battleEntityProxy.GetEntity(input.relEntityId); // 召唤者
+            BattleBaseEntity sourceEnt = battleEntityProxy.GetEntity(input.relEntityId); // 召唤者
             if (sourceEnt == null)
             {
                 return;
@@ -426,7 +426,7 @@ namespace Game.Bussiness
         {
             BTreeInput input = GetInput();
             GeometryEntitySkill skill = input.skill;
-            BattleBaseEntity sourceEnt = (BattleBaseEntity)battleEntityProxy.GetEntity(input.relEntityId); // 召唤者
+            BattleBaseEntity sourceEnt = battleEntityProxy.GetEntity(input.relEntityId); // 召唤者
             if (sourceEnt == null)
             {
                 return;

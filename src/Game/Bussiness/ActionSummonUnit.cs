@@ -28,7 +28,7 @@ namespace Game.Bussiness
         private void SummonAction()
         {
             BTreeInput input = GetInput();
-            BattleBaseEntity sourceEnt = (BattleBaseEntity)battleEntityProxy.GetEntity(input.relEntityId); // 召唤者            
+            BattleBaseEntity sourceEnt = battleEntityProxy.GetEntity(input.relEntityId); // 召唤者            
             ColRow monsterColRow = battleLevelProxy.GetGridColRow(sourceEnt.curGrid);
             int sourceGroupIndex = sourceEnt.entityData.groupIndex;
             int summonNum = GetInt("summonNum");

@@ -31,7 +31,7 @@ namespace Game.Bussiness
             List<int> ids = GetIntArray("buffs");
             foreach (var tarId in targets)
             {
-                BattleBaseEntity tarEnt = (BattleBaseEntity)battleEntityProxy.GetEntity(tarId); // 目标
+                BattleBaseEntity tarEnt = battleEntityProxy.GetEntity(tarId); // 目标
                 if (tarEnt != null)
                 {
                     foreach (var id in ids)

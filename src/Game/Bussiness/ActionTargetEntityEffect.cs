@@ -78,7 +78,7 @@ namespace Game.Bussiness
                     UnitEffect unitEffect = new UnitEffect(entity.entityData.groupIndex);
                     unitEffect.SetIsTop(isTop);
                     unitEffect.SetEffectPath(path, effectId);
-                    unitEffect.SetPos((float)offsetPos.x, (float)offsetPos.y, (float)offsetPos.z);
+                    unitEffect.SetPos(offsetPos.x, offsetPos.y, offsetPos.z);
                     unitEffect.SetBone(boneType, isBreakBone);
                     unitEffect.SetTime(lastingTime * 0.001f, blendTime * 0.001f);
                     unitEffect.SetLayer(layer, false);

@@ -21,7 +21,7 @@ namespace Game.Bussiness
         private void FlashAction()
         {
             BTreeInput input = GetInput();
-            BattleBaseEntity ent = (BattleBaseEntity)battleEntityProxy.GetEntity(input.relEntityId); // 召唤者
+            BattleBaseEntity ent = battleEntityProxy.GetEntity(input.relEntityId); // 召唤者
             if (ent == null)
             {
                 return;
@@ -81,7 +81,7 @@ namespace Game.Bussiness
             int effectId = GetInt("effectId");
             int effLen = GetInt("effectLength");
             bool isTop = GetBool("isTop");
-            int layer = isTop ? (int)KvData.Layer.customLayer5 : (int)KvData.Layer.customLayer3;
+            int layer = isTop ? KvData.Layer.customLayer5 : KvData.Layer.customLayer3;
             bool isBottom = GetBool("isBottom");
             string effPath = UtilsPath.GetSkillEffect(effectId);
             SimpleEffect eff = new SimpleEffect(groupIndex);
@@ -103,7 +103,7 @@ namespace Game.Bussiness
             int effectId = GetInt("targetEffectId");
             int effLen = GetInt("targetEffectLength");
             bool isTop = GetBool("isTargetTop");
-            int layer = isTop ? (int)KvData.Layer.customLayer5 : (int)KvData.Layer.customLayer3;
+            int layer = isTop ? KvData.Layer.customLayer5 : KvData.Layer.customLayer3;
             string effPath = UtilsPath.GetSkillEffect(effectId);
             SimpleEffect eff = new SimpleEffect(groupIndex);
             eff.SetIsTop(isTop);

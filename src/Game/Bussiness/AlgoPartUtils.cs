@@ -10,14 +10,14 @@ namespace Game.Bussiness
         public static float ReservedDecimal(float number, int? count = null)
         {
             int _c = count ?? 2;
-            double _d = Math.Pow(10d, (double)_c);
+            double _d = Math.Pow(10d, _c);
             return (float)(Math.Truncate(number * _d) / _d);
         }
         
         public static double ReservedDecimal(double number, int? count = null)
         {
             int _c = count ?? 2;
-            double _d = Math.Pow(10d, (double)_c);
+            double _d = Math.Pow(10d, _c);
             return Math.Truncate(number * _d) / _d;
         }
     }

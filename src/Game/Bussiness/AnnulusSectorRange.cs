@@ -85,7 +85,7 @@ namespace Game.Bussiness{
             {
                 // Only texMode 0 cuts the slice through the shader; the other mode draws the full
                 // 360 and shapes it with its texture.
-                rangeMat.SetFloat("_Angle", (float)rangeInfo.angle);
+                rangeMat.SetFloat("_Angle", rangeInfo.angle);
                 rangeMat.SetFloat("_Width", 1f * rangeInfo.inRadius / rangeInfo.radius);//注意rangeInfo.inRadius/ rangeInfo.radius 结果先*1f
                 rangeMat.SetFloat("_Offset", 0);
             }

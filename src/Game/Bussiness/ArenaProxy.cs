@@ -24,12 +24,12 @@ namespace Game.Bussiness {
             // Looks up the ArenaProxy table and its instance through Facade.GetProxy on every
             // call; nothing is cached, so a reloaded Lua state is picked up, at the cost of one
             // lookup per call.
-            var getFun = (LuaFunction)((LuaTable)ctx.LuaState["Facade"]).GetLuaFunction("GetProxy");
+            var getFun = ((LuaTable)ctx.LuaState["Facade"]).GetLuaFunction("GetProxy");
             var proxyTable = (LuaTable)ctx.LuaState["ArenaProxy"];            
             var proxy = getFun.Invoke<LuaTable, LuaTable>(proxyTable);
             // The Lua method is called with the instance as its first argument, mirroring a colon
             // call on the table.
-            return (int)proxyTable.GetLuaFunction("GetAdFreeTime").Invoke<LuaTable, int>(proxy);
+            return proxyTable.GetLuaFunction("GetAdFreeTime").Invoke<LuaTable, int>(proxy);
         }
         
         /// <summary>
@@ -37,10 +37,10 @@ namespace Game.Bussiness {
         /// side.
         /// </summary>
         public LuaTable GetArenaData() {
-            var getFun = (LuaFunction)((LuaTable)ctx.LuaState["Facade"]).GetLuaFunction("GetProxy");
+            var getFun = ((LuaTable)ctx.LuaState["Facade"]).GetLuaFunction("GetProxy");
             var proxyTable = (LuaTable)ctx.LuaState["ArenaProxy"];
             var proxy = getFun.Invoke<LuaTable, LuaTable>(proxyTable);
-            return (LuaTable)proxyTable.GetLuaFunction("GetArenaData").Invoke<LuaTable, LuaTable>(proxy);
+            return proxyTable.GetLuaFunction("GetArenaData").Invoke<LuaTable, LuaTable>(proxy);
         }
     }
 

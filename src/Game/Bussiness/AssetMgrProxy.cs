@@ -102,7 +102,7 @@ namespace Game.Bussiness
                 result = CustomUnityUtils.CloneGameObject(gameObject, isCloneAll);
             else
             {
-                result = CustomUnityUtils.Instantiate(gameObject) as GameObject;
+                result = CustomUnityUtils.Instantiate(gameObject);
                 if (isCloneAll)
                 {
                     IAutoReleaser[] releasers = gameObject.GetComponentsInChildren<IAutoReleaser>(true);
@@ -132,7 +132,7 @@ namespace Game.Bussiness
                 result = CustomUnityUtils.CloneGameObjectByParent(gameObject, parent, instantiateInWorldSpace, isCloneAll);
             else
             {
-                result = CustomUnityUtils.Instantiate(gameObject, parent, instantiateInWorldSpace) as GameObject;
+                result = CustomUnityUtils.Instantiate(gameObject, parent, instantiateInWorldSpace);
                 if (isCloneAll)
                 {
                     IAutoReleaser[] releasers = gameObject.GetComponentsInChildren<IAutoReleaser>(true);

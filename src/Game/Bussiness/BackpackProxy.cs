@@ -18,7 +18,7 @@ namespace Game.Bussiness {
         /// </summary>
         private void InitLua()
         {
-            var getFun = (LuaFunction)((LuaTable)ctx.LuaState["Facade"]).GetLuaFunction("GetProxy");
+            var getFun = ((LuaTable)ctx.LuaState["Facade"]).GetLuaFunction("GetProxy");
             this.proxyTable = (LuaTable)ctx.LuaState["BackpackProxy"];
             this.instanceTable =  getFun.Invoke<LuaTable, LuaTable>(this.proxyTable);
             this.sendMsgFunc = proxyTable.GetLuaFunction("SendMsg");
@@ -39,12 +39,12 @@ namespace Game.Bussiness {
         public LuaTable GetItemsByBaseId(int baseId) {
             // The function is looked up on each call, while the instance comes from the cache, so
             // it must be set by InitLua before this runs.
-            return (LuaTable)this.proxyTable.GetLuaFunction("GetItemsByBaseId").Invoke<LuaTable, int, LuaTable>(this.instanceTable, baseId);
+            return this.proxyTable.GetLuaFunction("GetItemsByBaseId").Invoke<LuaTable, int, LuaTable>(this.instanceTable, baseId);
         }
 
         public int GetItemCount(int itemId)
         {
-            return (int)this.proxyTable.GetLuaFunction("GetItemCount").Invoke<LuaTable, int, int>(this.instanceTable, itemId);
+            return this.proxyTable.GetLuaFunction("GetItemCount").Invoke<LuaTable, int, int>(this.instanceTable, itemId);
         }
         
         public void SendMsg10304(int storage, object id, int quantity, LuaTable args) {

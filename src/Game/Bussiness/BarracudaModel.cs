@@ -64,7 +64,7 @@ namespace Game.Bussiness
         private static int maxTotalHpIndex = 0;
         private static List<Action<bool>> linkCallback = new List<Action<bool>>();
 
-        public static bool Loaded => loadState == (byte)2;
+        public static bool Loaded => loadState == 2;
 
         /// <summary>
         /// Subtracting the max before Exp avoids overflow. For logits {2, 1} the result is {0.731,

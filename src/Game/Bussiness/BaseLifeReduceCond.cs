@@ -44,7 +44,7 @@ namespace Game.Bussiness
             {
                 // A maxLife of 0 or a percent of 0 would divide by zero here.
                 int nowLifePercent = 100 - (int)IntMath.Divide(curLife * 100, maxLife);
-                int needStep = (int)IntMath.DivideFloor(nowLifePercent, percent);
+                int needStep = IntMath.DivideFloor(nowLifePercent, percent);
 
                 if (needStep > lifeStep)
                 {

@@ -661,7 +661,7 @@ namespace Game.Bussiness
                         // The fc gap is expressed in thousandths of the left side's fc. Left 10000
                         // and right 8000 gives -200, and the factor becomes 50 + floor(200 / 3) =
                         // 116. A stronger right side keeps the factor at 50.
-                        int _otherFactor = (int)(offsetFc * 1000 / runDataLeft.fc);
+                        int _otherFactor = offsetFc * 1000 / runDataLeft.fc;
                         if (_otherFactor < 0)
                         {
                             _factor += (int)math.floor(-_otherFactor / 3f);

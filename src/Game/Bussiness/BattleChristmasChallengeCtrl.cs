@@ -332,7 +332,7 @@ namespace Game.Bussiness {
 				maxDmgLeast = maxLevelPoints; // 把当前剩余积分作为totalHP的值
 				// At the top level the bar loops every maxLevelPoints of damage; curDmgLeast is
 				// what is left in the current loop, and it is 0 exactly on a loop boundary.
-				int ceil = (int) Math.Ceiling((double) currentDmg / (double) maxDmgLeast);
+				int ceil = (int) Math.Ceiling((double) currentDmg / maxDmgLeast);
 				curDmgLeast = maxDmgLeast * ceil - currentDmg;
 			}
             

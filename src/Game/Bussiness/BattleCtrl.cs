@@ -262,7 +262,7 @@ namespace Game.Bussiness
                 //英雄模型摆位
                 if (targetInfo.entityData.baseId >= 80000 && targetInfo.entityData.baseId <= 90000)
                 {
-                    ((BattleBaseEntity)targetInfo).BreakAllSkill(false);
+                    targetInfo.BreakAllSkill(false);
                 }
                 else
                 {

@@ -19,7 +19,7 @@ namespace Game.Bussiness
             // The values are copied to an array before DeleteMe is called on each one, so deleting
             // effects cannot change the collection while it is being iterated.
             EffectBase[] effectArr = new EffectBase[this.effectPlays.Values.Count];
-            (this.effectPlays.Values as System.Collections.Generic.ICollection<EffectBase>).CopyTo(effectArr, 0);
+            this.effectPlays.Values.CopyTo(effectArr, 0);
 
             for (int i = 0; i < effectArr.Length; i++)
             {

@@ -875,7 +875,7 @@ namespace Game.Bussiness
                         int val = item.val;
                         battleHeroEchoAttributeCtrl.DoGlobalAction(name, val, i);
                         //最大生命值，护盾，有限级问题需要额外处理
-                        if (name == (int)BattleDefine.Attr.per_mil_hp || name == (int)BattleDefine.Attr.per_mil_sheild)
+                        if (name == BattleDefine.Attr.per_mil_hp || name == BattleDefine.Attr.per_mil_sheild)
                         {
                             dicScBaseAttrs.Add(item);
                         }
@@ -885,11 +885,11 @@ namespace Game.Bussiness
                     {
                         int name = item.name;
                         int val = battleAttrChangeCtrl.GetAttrValue(name, item.val);
-                        if (name == (int)BattleDefine.Attr.per_mil_sheild)
+                        if (name == BattleDefine.Attr.per_mil_sheild)
                         {
                             battleHeroEchoAttributeCtrl.ChangeStationPerMilShield(name, val, i);
                         }
-                        else if (name == (int)BattleDefine.Attr.per_mil_hp)
+                        else if (name == BattleDefine.Attr.per_mil_hp)
                         {
                             battleHeroEchoAttributeCtrl.ChangeStationPerMilHp(name, val, i);
                         }
@@ -1163,7 +1163,7 @@ namespace Game.Bussiness
             {
                 foreach (var attr in item.gem_attr)
                 {
-                    if (attr.name == (int)BattleDefine.Attr.no_atk)
+                    if (attr.name == BattleDefine.Attr.no_atk)
                     {
                         dicGroupIndexCanAtk[item.index] = true;
                         break;
@@ -1515,8 +1515,8 @@ namespace Game.Bussiness
         private void InitPlaceMark()
         {
             GridElement gridInfo = battleLevelProxy.gridInfo;
-            int gridWidth = (int)gridInfo.gridWidth;
-            int gridHeight = (int)gridInfo.gridHeight;
+            int gridWidth = gridInfo.gridWidth;
+            int gridHeight = gridInfo.gridHeight;
             CustomUnityUtils.SetLocalScale(BattleDefine.canPlaceMark, 1.6f, 1.4f, 1);
             CustomUnityUtils.SetLocalScale(BattleDefine.noCanPlaceMark, gridWidth * 0.001f, gridHeight * 0.001f, 1);
             CustomUnityUtils.SetLocalScale(BattleDefine.originMark, 1.6f, 1.4f, 1);

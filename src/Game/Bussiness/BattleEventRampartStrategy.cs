@@ -61,7 +61,7 @@ namespace Game.Bussiness
                 BattleEventParam param = new BattleEventParam();
                 param.skillId = skills[0][0];
                 param.callParam = new Func<BattleEventCallParam, int, long>(OnRelPowerGridSkillEvent);
-                AddEvent((int)BattleDefine.Event.rel_skill, param);
+                AddEvent(BattleDefine.Event.rel_skill, param);
             }
             //攻防互搏 变体核弹
             landmineAddParams = GetIntList("每局补充地雷");//等待时间 补充数量 初始补充次数
@@ -108,7 +108,7 @@ namespace Game.Bussiness
                 param.entityId = 0;
                 param.skillId = skills[0][0];
                 param.callParam = new Func<BattleEventCallParam, int, long>(OnRelSkillEvent);
-                AddEvent((int)BattleDefine.Event.rel_skill, param);
+                AddEvent(BattleDefine.Event.rel_skill, param);
             }
 
             // These branches are exclusive. Only the first matching first-star rule is registered,
@@ -118,7 +118,7 @@ namespace Game.Bussiness
                 checkCareer = HeroEnum.ConfigCareerName[GetString("首次职业")];
                 addStar3 = addStar4 = false;
                 addStrategyNum = GetInt("首次补充地雷");
-                AddEvent((int)BattleDefine.Event.change_hero_step, new BattleEventParam
+                AddEvent(BattleDefine.Event.change_hero_step, new BattleEventParam
                 {
                     callParam = OnChangeHeroStep34Event,
                 });
@@ -128,7 +128,7 @@ namespace Game.Bussiness
                 checkCareer = HeroEnum.ConfigCareerName[GetString("首次职业")];
                 addStar3 = addStar4 = false;
                 addStrategyNum = GetInt("首次补充弹板");
-                AddEvent((int)BattleDefine.Event.change_hero_step, new BattleEventParam
+                AddEvent(BattleDefine.Event.change_hero_step, new BattleEventParam
                 {
                     callParam = OnChangeHeroStep4Event,
                 });
@@ -138,7 +138,7 @@ namespace Game.Bussiness
                 checkCareer = HeroEnum.ConfigCareerName[GetString("首次职业")];
                 addStar3 = false;
                 skillId = GetInt("技能ID");
-                AddEvent((int)BattleDefine.Event.change_hero_step, new BattleEventParam
+                AddEvent(BattleDefine.Event.change_hero_step, new BattleEventParam
                 {
                     callParam = OnChangeHeroStep234Event,
                 });
@@ -151,7 +151,7 @@ namespace Game.Bussiness
                 // An empty grid list means AddStrategyFun and OnExecute place no units for these
                 // cooldown-reset rules.
                 grids = new List<int>();
-                AddEvent((int)BattleDefine.Event.change_hero_step, new BattleEventParam
+                AddEvent(BattleDefine.Event.change_hero_step, new BattleEventParam
                 {
                     callParam = OnChangeHeroFirstStep3BaoRanEvent,
                 });
@@ -162,7 +162,7 @@ namespace Game.Bussiness
                 addStar3 = false;
                 resetDefenseId = GetInt("重置CD机关ID");
                 grids = new List<int>();
-                AddEvent((int)BattleDefine.Event.change_hero_step, new BattleEventParam
+                AddEvent(BattleDefine.Event.change_hero_step, new BattleEventParam
                 {
                     callParam = OnChangeHeroFirstStep3Event,
                 });
@@ -178,7 +178,7 @@ namespace Game.Bussiness
                 BattleEventParam param = new BattleEventParam();
                 param.groupIndex = groupIndex;
                 param.callParam = new Func<BattleEventCallParam, int, long>(OnLifeChangeEvent);
-                AddEvent((int)BattleDefine.Event.base_life_change, param);
+                AddEvent(BattleDefine.Event.base_life_change, param);
             }
             if (GetString("条件") == "激活弹板")
             {
@@ -195,7 +195,7 @@ namespace Game.Bussiness
                 BattleEventParam param = new BattleEventParam();
                 param.groupIndex = groupIndex;
                 param.callParam = new Func<BattleEventCallParam, int, long>(OnLifeChangeEvent);
-                AddEvent((int)BattleDefine.Event.base_life_change, param);
+                AddEvent(BattleDefine.Event.base_life_change, param);
             }
         }
         //弹板：计算数值，满足弹板条件执行
@@ -222,7 +222,7 @@ namespace Game.Bussiness
                     // Several thresholds can be crossed in one hit. For example, with lifeLimit
                     // 100 and reduceLife -250, times is 2, so 2 × the per-drop amount are added
                     // and reduceLife becomes -50. The leftover 50 carries into the next hit.
-                    int times = (int)IntMath.Divide(nowReduce, (long)lifeLimit);
+                    int times = (int)IntMath.Divide(nowReduce, lifeLimit);
                     bool isAdd = AddStrategyFun(GetInt("每降血补充地雷") * times);
                     reduceLife += (lifeLimit * times);
                     // Energy is sent only when at least one unit was actually placed.
@@ -541,7 +541,7 @@ namespace Game.Bussiness
                 if (starCount > 0)
                 {
                     var increaseResultValue = math.min(starCount * increaseTime, maxIncreaseVal);
-                    durTime = durTime + (int)increaseResultValue;
+                    durTime = durTime + increaseResultValue;
                 }
             }
             //抽地雷事件
@@ -555,7 +555,7 @@ namespace Game.Bussiness
                     groupIndex = groupIndex,
                     callParam = new Func<BattleEventCallParam, int, long>(OnOpenGridEvent)
                 };
-                AddEvent((int)BattleDefine.Event.open_grid, param);
+                AddEvent(BattleDefine.Event.open_grid, param);
             }
             List<List<int>> skills = GetInt2DList("技能列表");
             List<int> buffIds = GetIntList("BUFFIDS");
@@ -858,7 +858,7 @@ namespace Game.Bussiness
             {
                 callParam = new Func<BattleEventCallParam, int, long>(OnRampartStrategyRelEvent),
             };
-            AddEvent((int)BattleDefine.Event.rampart_strategy_rel, param);
+            AddEvent(BattleDefine.Event.rampart_strategy_rel, param);
             roleStrategy = battleChessProxy.GetRoleStrategyEntity(groupIndex);
             fullEffect = new UnitEffect(groupIndex);
             fullEffect.SetConfig(fullEffectId);
@@ -886,7 +886,7 @@ namespace Game.Bussiness
             skartEvent.entityId = roleStrategy.entityData.id;
             skartEvent.skillId = skillId;
             skartEvent.callParam = new Func<BattleEventCallParam, int, long>(OnRelSkillCompleteEvent);
-            AddEvent((int)BattleDefine.Event.rel_skill_complete, skartEvent);
+            AddEvent(BattleDefine.Event.rel_skill_complete, skartEvent);
             if (energy >= needEnergy)
             {
                 HandleAddBuff();

@@ -164,7 +164,7 @@ namespace Game.Bussiness
 			//攻击范围
 			RangeInfo aoeRange = this.entityData.skill.GetDmgRange();
 			var extraParam = entityData.skill.GetBaseConfig().extra_param;
-			topRadius = (int)ConfigUtils.GetParamInt(this.entityData.skill.GetBaseConfig().extra_param, "头部半径", 0);
+			topRadius = ConfigUtils.GetParamInt(this.entityData.skill.GetBaseConfig().extra_param, "头部半径", 0);
 			// The top circle defaults to half the damage range width. A nonzero "头部半径" setting
 			// overrides it.
 			int baseRadius = IntMath.Divide(aoeRange.width, 2);

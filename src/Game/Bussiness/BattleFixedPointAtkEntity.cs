@@ -97,7 +97,7 @@ namespace Game.Bussiness
 				// For example, dis 4000 with timeHalfFly 500 gives height 8000, and the control
 				// point sits 16000 up at mid-distance.
 				int height = IntMath.Divide(dis * 1000, timeHalfFly);
-				VInt3 centerDir = VInt3.Pop(0, height * 2, (int)IntMath.Divide(dis, 2));//取中心偏移点
+				VInt3 centerDir = VInt3.Pop(0, height * 2, IntMath.Divide(dis, 2));//取中心偏移点
 				centerPos = centerDir.Transform(dir, beginPos);
 			}
 			else if (flyMode == (int)FlyMode.StraightLine) {

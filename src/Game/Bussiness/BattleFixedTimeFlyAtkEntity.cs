@@ -107,7 +107,7 @@ namespace Game.Bussiness
 					int height = 1000;
 					// For example, dis 7000 gives overLength 2, so the flight time becomes 1200
 					// and the height 3000.
-					int overLength = (int)IntMath.Divide(dis-2000,2000);//超过3米算,按照每2米计算
+					int overLength = IntMath.Divide(dis-2000,2000);//超过3米算,按照每2米计算
 					if (overLength > 0) {
 						maxMoveTime *= (1 + overLength);//越远飞行时间越长
 						height *= (1 + overLength);//越远抛物线弧线越高
@@ -115,7 +115,7 @@ namespace Game.Bussiness
 					// The radius shrinks as the height grows; dis 7000 with height 3000 gives
 					// targetR 2333.
 					int targetR = IntMath.Divide(dis * 1000, height);//抛物线中心点的目标半径
-					VInt3 centerDir = VInt3.Pop (0, targetR * 2, (int)IntMath.Divide(dis, 2));//取中心偏移点
+					VInt3 centerDir = VInt3.Pop (0, targetR * 2, IntMath.Divide(dis, 2));//取中心偏移点
 					centerPos = centerDir.Transform (forward, beginPos);
 				}
 			}
@@ -216,7 +216,7 @@ namespace Game.Bussiness
 			relInfo.dirZ = currentEntityData.transInfo.dirZ;
 
 			var targetType = BattleDefine.TargetPriorityType.keep;
-			targetIds = GeometrySkillSelector.SkillFindEntity((BattleBaseAtkEntity)this,rangeInfo,entityData.skill,relInfo,
+			targetIds = GeometrySkillSelector.SkillFindEntity(this,rangeInfo,entityData.skill,relInfo,
 				null,atkNum,targetType);
 
 			if (targetIds.Count > 0)

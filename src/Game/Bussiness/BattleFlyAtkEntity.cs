@@ -1233,7 +1233,7 @@ namespace Game.Bussiness
 			else if (targetRotate < -180) { 
 				targetRotate += 360;
 			}
-			forwardAngle = (int) rot;
+			forwardAngle = rot;
 			// The turn is spread so it finishes in one step of 66. A 33 degree turn gives 33 *
 			// 1000 / 66 = 500.
 			entityData.rotateSpeed = (int) (Mathf.Abs(targetRotate) * 1000 / 66f);

@@ -119,7 +119,7 @@ namespace Game.Bussiness
 			this.flyTargetPos = targetPos;
 
 			VInt3 dir = this.flyTargetPos - this.beginPos;
-			int len = (int)dir.magnitude;
+			int len = dir.magnitude;
 			dir.Normalize();
 
 			// 读取飞行模式参数, 默认0(抛物线)

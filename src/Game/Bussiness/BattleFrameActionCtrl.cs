@@ -119,42 +119,42 @@ namespace Game.Bussiness
         /// </summary>
         public BattleFrameActionCtrl(Facade facade) : base(facade)
         {
-            this.handles.Add(FrameAction.place_role, element => this.PlaceRole((BattleBaseFrameAction)element));
-            this.handles.Add(FrameAction.place_pk_role, element => this.PlacePkRole((BattleBaseFrameAction)element));
-            this.handles.Add(FrameAction.place_role_integrate, element => this.PlaceRoleIntegrate((BattleBaseFrameAction)element));
-            this.handles.Add(FrameAction.recall_hero, element => this.RecallHero((BattleBaseFrameAction)element));
-            this.handles.Add(FrameAction.create_event, element => this.CreateEvent((BattleBaseFrameAction)element));
-            this.handles.Add(FrameAction.use_strategy, element => this.UseStrategy((BattleBaseFrameAction)element));
-            this.handles.Add(FrameAction.use_pvp_box, element => this.UsePvpBox((BattleBaseFrameAction)element));
-            this.handles.Add(FrameAction.use_pvp_face, element => this.UsePvpFace((BattleBaseFrameAction)element));
-            this.handles.Add(FrameAction.get_pvp_box, element => this.ObtainPvpBox((BattleBaseFrameAction)element));
-            this.handles.Add(FrameAction.upgrade_skill_level, element => this.UpgradeSkillLevel((BattleBaseFrameAction)element));
-            this.handles.Add(FrameAction.place_hero_moved, element => this.PlaceHeroMoved((BattleBaseFrameAction)element));
-            this.handles.Add(FrameAction.create_opposite_unit, element => this.CreateOppositeUnit((BattleBaseFrameAction)element));
-            this.handles.Add(FrameAction.upgrade_hero, element => this.UpgradeHero((BattleBaseFrameAction)element));
-            this.handles.Add(FrameAction.remove_hero_skill, element => this.RemoveHeroSkillIntegrate((BattleBaseFrameAction)element));
-            this.handles.Add(FrameAction.add_hero_skill, element => this.AppendHeroSkillIntegrate((BattleBaseFrameAction)element));
-            this.handles.Add(FrameAction.open_grid, element => this.OpenGrid((BattleBaseFrameAction)element));
-            this.handles.Add(FrameAction.random_change_hero, element => this.RandomChangeHero((BattleBaseFrameAction)element));
-            this.handles.Add(FrameAction.fall_step_hero, element => this.FallStepHero((BattleBaseFrameAction)element));
-            this.handles.Add(FrameAction.summon_monster, element => this.SummonMonster((BattleBaseFrameAction)element));
-            this.handles.Add(FrameAction.change_sprint, element => this.ChangeSprint((BattleBaseFrameAction)element));
-            this.handles.Add(FrameAction.replace_hero_global, element => this.ReplaceHeroGlobal((BattleBaseFrameAction)element));
-            this.handles.Add(FrameAction.manual_create_monster, element => this.ManualCreateMonster((BattleBaseFrameAction)element));
-            this.handles.Add(FrameAction.end_single_prepare, element => this.EndSinglePrepare((BattleBaseFrameAction)element));
-            this.handles.Add(FrameAction.assign_change_hero, element => this.AssignChangeHero((BattleBaseFrameAction)element));
-            this.handles.Add(FrameAction.use_rogue, element => this.UseRogue((BattleBaseFrameAction)element));
-            this.handles.Add(FrameAction.refresh_rogue, element => this.RefreshRogue((BattleBaseFrameAction)element));
-            this.handles.Add(FrameAction.single_rogue, element => this.SingleRogue((BattleBaseFrameAction)element));
-            this.handles.Add(FrameAction.next_multiple_rogue, element => this.NextMultipleRogue((BattleBaseFrameAction)element));
-            this.handles.Add(FrameAction.draw_fetch_hero, element => this.DrawFetchHero((BattleBaseFrameAction)element));
-            this.handles.Add(FrameAction.sync_rogue_refresh_num, element => this.SyncRogueRefreshNum((BattleBaseFrameAction)element));
-            this.handles.Add(FrameAction.create_mainui_manual_unit, element => this.CreateMainUIManualUnit((BattleBaseFrameAction)element));
-            this.handles.Add(FrameAction.big_lottery, element => this.BigLottery((BattleBaseFrameAction)element));
-            this.handles.Add(FrameAction.use_pvp_rogue, element => this.UsePvpRogue((BattleBaseFrameAction)element));
-            this.handles.Add(FrameAction.skill_random_change_hero, element => this.UseSkillChangeHero((BattleBaseFrameAction)element));
-            this.handles.Add(FrameAction.use_mount, element => this.UseMount((BattleBaseFrameAction)element));
-            this.handles.Add(FrameAction.delay_rel_skill, element => this.DelayRelSkill((BattleBaseFrameAction)element));
+            this.handles.Add(FrameAction.place_role, element => this.PlaceRole(element));
+            this.handles.Add(FrameAction.place_pk_role, element => this.PlacePkRole(element));
+            this.handles.Add(FrameAction.place_role_integrate, element => this.PlaceRoleIntegrate(element));
+            this.handles.Add(FrameAction.recall_hero, element => this.RecallHero(element));
+            this.handles.Add(FrameAction.create_event, element => this.CreateEvent(element));
+            this.handles.Add(FrameAction.use_strategy, element => this.UseStrategy(element));
+            this.handles.Add(FrameAction.use_pvp_box, element => this.UsePvpBox(element));
+            this.handles.Add(FrameAction.use_pvp_face, element => this.UsePvpFace(element));
+            this.handles.Add(FrameAction.get_pvp_box, element => this.ObtainPvpBox(element));
+            this.handles.Add(FrameAction.upgrade_skill_level, element => this.UpgradeSkillLevel(element));
+            this.handles.Add(FrameAction.place_hero_moved, element => this.PlaceHeroMoved(element));
+            this.handles.Add(FrameAction.create_opposite_unit, element => this.CreateOppositeUnit(element));
+            this.handles.Add(FrameAction.upgrade_hero, element => this.UpgradeHero(element));
+            this.handles.Add(FrameAction.remove_hero_skill, element => this.RemoveHeroSkillIntegrate(element));
+            this.handles.Add(FrameAction.add_hero_skill, element => this.AppendHeroSkillIntegrate(element));
+            this.handles.Add(FrameAction.open_grid, element => this.OpenGrid(element));
+            this.handles.Add(FrameAction.random_change_hero, element => this.RandomChangeHero(element));
+            this.handles.Add(FrameAction.fall_step_hero, element => this.FallStepHero(element));
+            this.handles.Add(FrameAction.summon_monster, element => this.SummonMonster(element));
+            this.handles.Add(FrameAction.change_sprint, element => this.ChangeSprint(element));
+            this.handles.Add(FrameAction.replace_hero_global, element => this.ReplaceHeroGlobal(element));
+            this.handles.Add(FrameAction.manual_create_monster, element => this.ManualCreateMonster(element));
+            this.handles.Add(FrameAction.end_single_prepare, element => this.EndSinglePrepare(element));
+            this.handles.Add(FrameAction.assign_change_hero, element => this.AssignChangeHero(element));
+            this.handles.Add(FrameAction.use_rogue, element => this.UseRogue(element));
+            this.handles.Add(FrameAction.refresh_rogue, element => this.RefreshRogue(element));
+            this.handles.Add(FrameAction.single_rogue, element => this.SingleRogue(element));
+            this.handles.Add(FrameAction.next_multiple_rogue, element => this.NextMultipleRogue(element));
+            this.handles.Add(FrameAction.draw_fetch_hero, element => this.DrawFetchHero(element));
+            this.handles.Add(FrameAction.sync_rogue_refresh_num, element => this.SyncRogueRefreshNum(element));
+            this.handles.Add(FrameAction.create_mainui_manual_unit, element => this.CreateMainUIManualUnit(element));
+            this.handles.Add(FrameAction.big_lottery, element => this.BigLottery(element));
+            this.handles.Add(FrameAction.use_pvp_rogue, element => this.UsePvpRogue(element));
+            this.handles.Add(FrameAction.skill_random_change_hero, element => this.UseSkillChangeHero(element));
+            this.handles.Add(FrameAction.use_mount, element => this.UseMount(element));
+            this.handles.Add(FrameAction.delay_rel_skill, element => this.DelayRelSkill(element));
         }
 
         public override void OnInitComplete()
@@ -618,7 +618,7 @@ namespace Game.Bussiness
                     entityData.isNBDog = BattleHelper.ProbPctValue(prob);
                 }
             }
-            BattleHeroEntity battleUnionRoleEntity = (BattleHeroEntity)new BattleHeroEntity(entityData);
+            BattleHeroEntity battleUnionRoleEntity = new BattleHeroEntity(entityData);
             battleUnionRoleEntity.Create();
             battleUnionRoleEntity.SetMovable(false);
             battleUnionRoleEntity.UpdateStar(step);
@@ -694,7 +694,7 @@ namespace Game.Bussiness
                 {
                     foreach(int buffId in dicBuffs)
                     {
-                        BuffBase.Create(buffId, (BattleBaseEntity)battleUnionRoleEntity);
+                        BuffBase.Create(buffId, battleUnionRoleEntity);
                     }
                 }
               
@@ -740,7 +740,7 @@ namespace Game.Bussiness
             {
                 foreach (int starBuffId in items)
                 {
-                    BuffBase.Create(starBuffId, (BattleBaseEntity)battleUnionRoleEntity, null, false);
+                    BuffBase.Create(starBuffId, battleUnionRoleEntity, null, false);
                 }
             }
             if (data.buffId != 0)
@@ -756,22 +756,22 @@ namespace Game.Bussiness
                         "buffSpecialValue" , data.buffSpecialValue
                     }
                 };
-                    BuffBase.Create(data.buffId, (BattleBaseEntity)battleUnionRoleEntity, param);
+                    BuffBase.Create(data.buffId, battleUnionRoleEntity, param);
                 }
                 else
                 {
-                    BuffBase.Create(data.buffId, (BattleBaseEntity)battleUnionRoleEntity);
+                    BuffBase.Create(data.buffId, battleUnionRoleEntity);
                 }
             }
             if (data.buffId2 != 0)
             {
-                BuffBase.Create(data.buffId2, (BattleBaseEntity)battleUnionRoleEntity);
+                BuffBase.Create(data.buffId2, battleUnionRoleEntity);
             }
             // Only heroes at the max step get the quality buff. Its id is looked up by
             // heroConfig.quality.
             if (step == this.maxHeroStep)
             {
-                BuffBase.Create(BuffDefine.HeroMaxStepQualityBuff[heroConfig.quality], (BattleBaseEntity)battleUnionRoleEntity);
+                BuffBase.Create(BuffDefine.HeroMaxStepQualityBuff[heroConfig.quality], battleUnionRoleEntity);
             }
             // A drawn hero placed on a grid that is not unlocked runs the exchange-to-open-grid
             // nature check.
@@ -895,7 +895,7 @@ namespace Game.Bussiness
                             voiceList = BattleDefine.HeroPlaceVoice[key][0];
                         }
                     }
-                    int voiceId = (int)BaseUtils.RandomByArray(voiceList.ToArray());
+                    int voiceId = BaseUtils.RandomByArray(voiceList.ToArray());
                     if (voiceId != 0)
                     {
                         CSSoundManager.Instance.PlayVoice(voiceId, false);
@@ -1067,7 +1067,7 @@ namespace Game.Bussiness
                     entityData.isNBDog = BattleHelper.ProbPctValue(prob);
                 }
             }
-            BattleHeroEntity battleUnionRoleEntity = (BattleHeroEntity)new BattleHeroEntity(entityData);
+            BattleHeroEntity battleUnionRoleEntity = new BattleHeroEntity(entityData);
 
             battleUnionRoleEntity.Create();
             battleUnionRoleEntity.SetMovable(false);
@@ -1159,7 +1159,7 @@ namespace Game.Bussiness
             {
                 foreach (int starBuffId in items)
                 {
-                    BuffBase.Create(starBuffId, (BattleBaseEntity)battleUnionRoleEntity, null, false);
+                    BuffBase.Create(starBuffId, battleUnionRoleEntity, null, false);
                 }
             }
             if (data.buffId != 0)
@@ -1175,20 +1175,20 @@ namespace Game.Bussiness
                         "buffSpecialValue" , data.buffSpecialValue
                     }
                 };
-                    BuffBase.Create(data.buffId, (BattleBaseEntity)battleUnionRoleEntity, param);
+                    BuffBase.Create(data.buffId, battleUnionRoleEntity, param);
                 }
                 else
                 {
-                    BuffBase.Create(data.buffId, (BattleBaseEntity)battleUnionRoleEntity);
+                    BuffBase.Create(data.buffId, battleUnionRoleEntity);
                 }
             }
             if (data.buffId2 != 0)
             {
-                BuffBase.Create(data.buffId2, (BattleBaseEntity)battleUnionRoleEntity);
+                BuffBase.Create(data.buffId2, battleUnionRoleEntity);
             }
             if (step == this.maxHeroStep)
             {
-                BuffBase.Create(BuffDefine.HeroMaxStepQualityBuff[heroConfig.quality], (BattleBaseEntity)battleUnionRoleEntity);
+                BuffBase.Create(BuffDefine.HeroMaxStepQualityBuff[heroConfig.quality], battleUnionRoleEntity);
             }
             // RandomMerge heroes are added to the merge list here and again in the block below, so
             // each one is counted twice on this side.
@@ -1816,7 +1816,7 @@ namespace Game.Bussiness
             {
                 foreach (int starBuffId in items)
                 {
-                    BuffBase.Create(starBuffId, (BattleBaseEntity)battleUnionRoleEntity, null, false);
+                    BuffBase.Create(starBuffId, battleUnionRoleEntity, null, false);
                 }
             }
             this.battleEntityProxy.AddEntity(entityData.id, battleUnionRoleEntity);
@@ -3783,11 +3783,11 @@ namespace Game.Bussiness
             }
             else if (eachAttr.way == 45)
             {
-                entity.ChangeAttr(Attr.total_dmg_increase, (long)eachAttr.value);
+                entity.ChangeAttr(Attr.total_dmg_increase, eachAttr.value);
             }
             else if (eachAttr.way == 53)
             {
-                entity.ChangeAttr(Attr.dmg_increase, (long)eachAttr.value);
+                entity.ChangeAttr(Attr.dmg_increase, eachAttr.value);
             }
             else if (eachAttr.way == 30 && !ignoreSkill)
             {

@@ -179,7 +179,7 @@ namespace Game.Bussiness
                 // frame. The return value is the frame of the last stored record.
                 for (int j = 0; j < opCount; ++j)
                 {
-                    BattleBaseFrameAction action = (BattleBaseFrameAction) TableSerializer.Decode(frame.frameOps[j].bytes);
+                    BattleBaseFrameAction action = TableSerializer.Decode(frame.frameOps[j].bytes);
                     if (DebugUtils.IS_DEBUG)
                     {
                         PrintUtils.LogTable(string.Format("快进本地历史帧[{0}]操作, action[{1}]", currentFrame, j), action);

@@ -368,7 +368,7 @@ namespace Game.Bussiness
                 var buff = item.Value;
                 if (buff.effect != null)
                 {
-                    resetEffectList.Add((EffectBase)buff.effect);
+                    resetEffectList.Add(buff.effect);
                 }
             }
             if (modelId != 0)

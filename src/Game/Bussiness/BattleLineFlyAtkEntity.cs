@@ -168,7 +168,7 @@ namespace Game.Bussiness {
 				int oneFlyEffectId = skill.GetSkillParamsInt("oneFlyEffectId", 0);
 				if (oneFlyEffectId != 0) {
 					poolEffectId = oneFlyEffectId;
-					((GeometrySkillBase)skill).SetSkillParamsObject("oneFlyEffectId", (DynamicValueInfo)null);
+					skill.SetSkillParamsObject("oneFlyEffectId", null);
 				}
 			}
 			if (poolEffectId != 0) {
@@ -462,7 +462,7 @@ namespace Game.Bussiness {
 				foreach (int targetId in atkEntitys) {
 					VInt3 hitEntityPos = battleEntityProxy.GetEntity(targetId).GetPos();
 					VInt3 pos = GetPos();
-					VInt3 midDir = VInt3.Pop((int)hitEntityPos.x - (int)pos.x, 0, (int)hitEntityPos.z - (int)pos.z);
+					VInt3 midDir = VInt3.Pop(hitEntityPos.x - pos.x, 0, hitEntityPos.z - pos.z);
 					VInt3 mathNewPos = VInt3.Pop();
 					VInt3 mathNewDir = VInt3.Pop();
 					//根据攻击目标确定飞行的结束点、方向

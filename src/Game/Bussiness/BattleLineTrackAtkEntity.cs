@@ -1134,7 +1134,7 @@ namespace Game.Bussiness
                 // 33 ms delta gives -165.
                 ChangeAttr(key, IntMath.Divide(addSpeed * delta, 1000), BattleDefine.AttrType.Add);
                 long nowSpeed = GetTotalAttr(key);
-                if (maxSpeed != 0 && nowSpeed > (long)maxSpeed)
+                if (maxSpeed != 0 && nowSpeed > maxSpeed)
                 {
                     long baseSpeed = GetBaseAttr(key);
                     // Clamps the additive part so that the total equals maxSpeed, then stops
@@ -1142,7 +1142,7 @@ namespace Game.Bussiness
                     SetAttr(BattleDefine.AddAttrName.Dict[key], maxSpeed - baseSpeed);
                     addSpeed = 0;
                 }
-                if (minSpeed != 0 && nowSpeed < (long)minSpeed)
+                if (minSpeed != 0 && nowSpeed < minSpeed)
                 {
                     long baseSpeed = GetBaseAttr(key);
                     SetAttr(BattleDefine.AddAttrName.Dict[key], minSpeed - baseSpeed);

@@ -128,11 +128,11 @@ namespace Game.Bussiness
         {
             eventIter1 = new BattleEventParam();
             eventIter1.callParam = OnChangeHeroStep;
-            battleEventCtrl.AddListener((int)BattleDefine.Event.change_hero_step, eventIter1);
+            battleEventCtrl.AddListener(BattleDefine.Event.change_hero_step, eventIter1);
 
             eventIter2 = new BattleEventParam();
             eventIter2.callParam = OnRemoveHero;
-            battleEventCtrl.AddListener((int)BattleDefine.Event.remove_hero, eventIter2);
+            battleEventCtrl.AddListener(BattleDefine.Event.remove_hero, eventIter2);
 
             this.dicGroupIndexHeroData = new Dictionary<int, Dictionary<int, BattleLiveHeroElement>>()
             {
@@ -297,12 +297,12 @@ namespace Game.Bussiness
         {
             if (eventIter1 != null)
             {
-                battleEventCtrl.RemoveListener((int)BattleDefine.Event.change_hero_step, eventIter1);
+                battleEventCtrl.RemoveListener(BattleDefine.Event.change_hero_step, eventIter1);
                 eventIter1 = null;
             }
             if (eventIter2 != null)
             {
-                battleEventCtrl.RemoveListener((int)BattleDefine.Event.remove_hero, eventIter2);
+                battleEventCtrl.RemoveListener(BattleDefine.Event.remove_hero, eventIter2);
                 eventIter2 = null;
             }
             this.dicGroupIndexHeroData = new Dictionary<int, Dictionary<int, BattleLiveHeroElement>>()
@@ -325,7 +325,7 @@ namespace Game.Bussiness
         {
             var param = (BattleEventChangeHeroStepCallParam)_param;
             int heroUnionId = param.heroUnionId;
-            int newStep = (int)param.newStep;
+            int newStep = param.newStep;
 
             // A zero or negative step carries no star change, so the event is ignored without
             // touching counts or the dirty flag.

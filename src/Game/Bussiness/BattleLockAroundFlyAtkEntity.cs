@@ -597,7 +597,7 @@ namespace Game.Bussiness
                 var temp = entity.GetPos();
                 long dx = temp.x - curPos.x;
                 long dz = temp.z - curPos.z;
-                int len = (int)IntMath.Sqrt(dx * dx + dz * dz);
+                int len = IntMath.Sqrt(dx * dx + dz * dz);
                 if (maxLen == 0 || len > maxLen)
                 {
                     entityId = entity.entityData.id;

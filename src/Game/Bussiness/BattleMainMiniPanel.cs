@@ -308,7 +308,7 @@ namespace Game.Bussiness
             // into the entity camera's world.
             Vector3 canvasPos = flyItemNode.TransformPoint(new Vector3(srcX, srcY));
             Vector3 screenPos = CameraUtils.UICamera.WorldToScreenPoint(canvasPos);
-            return (Vector3)BattleDefine.entityCamera.ScreenToWorldPoint(screenPos);
+            return BattleDefine.entityCamera.ScreenToWorldPoint(screenPos);
         }
 
         private void PreCreateTransitionMonster()

@@ -612,7 +612,7 @@ namespace Game.Bussiness
                 double fc = Math.PI / 180;
                 for (int i = 1; i <= iterCount; i++)
                 {
-                    double t = (double)(BaseUtils.MathRandom(0, 360)) * fc;
+                    double t = BaseUtils.MathRandom(0, 360) * fc;
                     sum += math.sin(t) + math.cos(t) + math.tan(t);
 
                     int x1 = BaseUtils.MathRandom(2, 10);
@@ -942,14 +942,14 @@ namespace Game.Bussiness
                 if ((heroEntity != null ? heroEntity.entityData.baseId : heroBaseId) == 10004)
                 {
                     radiusT.type = RangeDefine.RangeType.sector;
-                    radiusT.radius = (int)valueX;
+                    radiusT.radius = valueX;
                     radiusT.offset = 1000;
                     radiusT.angle = 90;
                 }
                 else
                 {
                     radiusT.type = RangeDefine.RangeType.circle;
-                    radiusT.radius = (int)valueX;
+                    radiusT.radius = valueX;
                 }
                 PlaceGeometryRangePreview.ShowNewGeometryRange(previewType, curGrid, radiusT);
 

@@ -95,7 +95,7 @@ namespace Game.Bussiness
 			btnFoldHide.SetClick(OnFolderClicked);
 			// The background click closes the card; the null second argument is never read when
 			// flag is false.
-			monsterDetailNode.GetNodeButtonComponent("bg").SetClick(ChangeMonsterDetailActive, false, (BattleRogueItem)null);
+			monsterDetailNode.GetNodeButtonComponent("bg").SetClick(ChangeMonsterDetailActive, false, null);
 		}
 
 		public override void OnBindEvent()

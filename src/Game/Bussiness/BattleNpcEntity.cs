@@ -341,12 +341,12 @@ namespace Game.Bussiness
 			float vscale = spineData.scale == 100 ? 1 : spineData.scale / 140f;
 
 			// Config scale is in thousandths added to 1, so 250 gives 1.25.
-			float cfgScale = 1f + ((float) config.scale) * 0.001f;
+			float cfgScale = 1f + config.scale * 0.001f;
 
 			float changeScale = 1f;
 			if (heroSummonUnitConfig != null)
 			{
-				changeScale = 1f + ((float) heroSummonUnitConfig.change_scale) * 0.001f;
+				changeScale = 1f + heroSummonUnitConfig.change_scale * 0.001f;
 				SetMaxTime(heroSummonUnitConfig.life_time);
 				SetLifeTime(heroSummonUnitConfig.life_time);
 			}
@@ -769,7 +769,7 @@ namespace Game.Bussiness
 				BuffBase buff = kyv.Value;
 				if (buff.effect != null)
 				{
-					resetEffectList.Add((EffectBase) buff.effect);
+					resetEffectList.Add(buff.effect);
 				}
 			}
 
@@ -943,7 +943,7 @@ namespace Game.Bussiness
 			if (configGate != null)
 			{
 				//门限偏移
-				dir = (BattleDefine.GridOffsetDir)configGate.offsetDir;
+				dir = configGate.offsetDir;
 			}
 			var offsetPos = Facade.GetProxy<BattleLevelProxy>().DiePosOffset(renderPos, dir, curGrid, nextGrid);
 			

@@ -1502,7 +1502,7 @@ namespace Game.Bussiness
                     {
                         // MathRandom(1, Count) followed by -1 yields an index in 0..Count-1.
                         int rIndex = BaseUtils.MathRandom(1, coOldStarList.Count);
-                        heroId = coOldStarList[(int)rIndex - 1];
+                        heroId = coOldStarList[rIndex - 1];
                         protectEnterFlag = true;
                     }
                 }
@@ -1999,12 +1999,12 @@ namespace Game.Bussiness
                     // In cooperative battles both groups sit 80 above the entity, shifted 30
                     // sideways and turned ±90 degrees.
                     CustomUnityUtils.SetLocalPosition(node, pos1.x + 30, pos1.y + 80, 0);
-                    CustomUnityUtils.SetLocalEulerAngles(nodeItem, 0, 0, (float)(-90));
+                    CustomUnityUtils.SetLocalEulerAngles(nodeItem, 0, 0, -90);
                 }
                 else
                 {
                     CustomUnityUtils.SetLocalPosition(node, pos1.x - 30, pos1.y + 80, 0);
-                    CustomUnityUtils.SetLocalEulerAngles(nodeItem, 0, 0, (float)(90));
+                    CustomUnityUtils.SetLocalEulerAngles(nodeItem, 0, 0, 90);
                 }
             }
 

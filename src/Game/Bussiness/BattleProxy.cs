@@ -354,7 +354,7 @@ namespace Game.Bussiness
         {
             // A null parameter is stored as true so the state still counts as set. Only the key's
             // presence is checked by IsBattleState.
-            battleStates[state] = param == null ? (object)true : param;
+            battleStates[state] = param == null ? true : param;
         }
         public void ClearBattleState(BattleDefine.BattleState state)
         {
@@ -1060,7 +1060,7 @@ namespace Game.Bussiness
             long encryptMultNum;
             if (!attrDict.TryGetValue("encryptMultNum", out encryptMultNum))
             {
-                encryptMultNum = (long)1;
+                encryptMultNum = 1;
                 attrDict["encryptMultNum"] = encryptMultNum;
             }
 

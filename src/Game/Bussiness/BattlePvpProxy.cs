@@ -1785,7 +1785,7 @@ namespace Game.Bussiness
                     else
                     {
                         PrintUtils.LogColorFormat("towerInheritData key {0} val {1}", attr.key, attr.val);
-                        inheritData[(int)attr.key] = new DynamicValueInfo((int) attr.val);
+                        inheritData[attr.key] = new DynamicValueInfo((int) attr.val);
                     }
                 }
 
@@ -1833,7 +1833,7 @@ namespace Game.Bussiness
                     {
                         arg[i + 1] = attr.list[i];                        
                     }
-                    inheritData[(int)attr.key] = new DynamicValueInfo(arg);
+                    inheritData[attr.key] = new DynamicValueInfo(arg);
                 }
                 
                 PrintUtils.LogTable("towerInheritData", inheritData);
@@ -2099,7 +2099,7 @@ namespace Game.Bussiness
                 Dictionary<int, long> transferData = new Dictionary<int, long>();
                 foreach (ScBaseExtraAttr attr in data.extra_args)
                 {
-                    transferData[(int)attr.key] = attr.val;
+                    transferData[attr.key] = attr.val;
                 }
                 foreach (GroupIndexMountSkillInfo info in this.dicGroupIndexMountSkillDatas[groupIndex])
                 {

@@ -172,7 +172,7 @@ namespace Game.Bussiness
                     var totalHp = battleBaseEntity.GetAttr(BattleDefine.Attr.max_hp);
                     var currentHp = battleBaseEntity.GetAttr(BattleDefine.Attr.hp);
                     // Lost hp in per-mille, e.g. max 2000, hp 1500 gives 250.
-                    var decreased = IntMath.Divide((long)(totalHp - currentHp) * 1000, totalHp);
+                    var decreased = IntMath.Divide((totalHp - currentHp) * 1000, totalHp);
 
                     // Score rows are taken in order and removed once reached, so one large hit can
                     // pay several thresholds, and each pays only once.

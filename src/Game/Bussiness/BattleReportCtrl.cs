@@ -500,8 +500,8 @@ namespace Game.Bussiness
             initRampartData[1] = BaseUtils.IsPc() ? (int)battlePvpProxy.GetSelfLife() : battlePvpProxy.GetSelfLife();
             initRampartData[2] = BaseUtils.IsPc() ? (int)battlePvpProxy.GetSelfMaxLife() : battlePvpProxy.GetSelfMaxLife();
             initRampartData[3] = BaseUtils.IsPc() ? (int)battlePvpProxy.GetSelfShield() : battlePvpProxy.GetSelfShield();
-            initRampartData[4] = (long)battleHeroEchoAttributeCtrl.GetSpecAttr(1034, battlePvpProxy.groupIndex);
-            initRampartData[5] = (long)battlePvpProxy.GetRampartReduceDamageValue();
+            initRampartData[4] = battleHeroEchoAttributeCtrl.GetSpecAttr(1034, battlePvpProxy.groupIndex);
+            initRampartData[5] = battlePvpProxy.GetRampartReduceDamageValue();
             // The dictionary is swapped for a copy made by CloneUtils. Slots 1 to 5 hold life, max
             // life, shield, a special attribute, and rampart damage reduction.
             initRampartData = CloneUtils.Copytab(initRampartData);
@@ -512,8 +512,8 @@ namespace Game.Bussiness
             rampartData[1] = BaseUtils.IsPc() ? (int)battlePvpProxy.GetSelfLife() : battlePvpProxy.GetSelfLife();
             rampartData[2] = BaseUtils.IsPc() ? (int)battlePvpProxy.GetSelfMaxLife() : battlePvpProxy.GetSelfMaxLife();
             rampartData[3] = BaseUtils.IsPc() ? (int)battlePvpProxy.GetSelfShield() : battlePvpProxy.GetSelfShield();
-            rampartData[4] = (long)battleHeroEchoAttributeCtrl.GetSpecAttr(1034, battlePvpProxy.groupIndex);
-            rampartData[5] = (long)battlePvpProxy.GetRampartReduceDamageValue();
+            rampartData[4] = battleHeroEchoAttributeCtrl.GetSpecAttr(1034, battlePvpProxy.groupIndex);
+            rampartData[5] = battlePvpProxy.GetRampartReduceDamageValue();
             // The same snapshot layout as initRampartData, taken at report time.
             rampartData = CloneUtils.Copytab(rampartData);
         }
@@ -2302,7 +2302,7 @@ namespace Game.Bussiness
                     foreach (var attrKv in this.battlePvpProxy.dicGroupIndexEchoAttrList[groupIndex]) {
                         int attrName = attrKv.name;
                         if ((int)this.CareerDmgIncreaseDic[career] == attrName) {
-                            int value = (int)(attrKv.val);
+                            int value = attrKv.val;
                             this.dicCareerDmgIncreaseList[groupIndex][career] = (float)this.dicCareerDmgIncreaseList[groupIndex][career] + value / (1000f);
                         }
                     }

@@ -993,7 +993,7 @@ namespace Game.Bussiness
             // 被<color=数字></color>包裹的数字,+/-xx%,xx%
             string matchStr = @"(-|\+)?\d+%?";
             return Regex.Replace(desc, matchStr, (match) => {
-                return (string.Format("<color=#217218>{0}</color>", ((Capture)match).Value));
+                return (string.Format("<color=#217218>{0}</color>", match.Value));
             }).Replace("蓝色字体", @"<color=#009FFF>蓝色字体</color>")
             .Replace("《", @"<color=#c46008>")
             .Replace("》", @"</color>");

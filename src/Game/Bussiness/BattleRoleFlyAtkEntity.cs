@@ -416,7 +416,7 @@ namespace Game.Bussiness
                 transInfo.dirZ = entityData.transInfo.dirZ;
 
                 List<int> targets = new List<int>();
-                GeometrySkillSelector.SkillFindEntity(this, dmgRange, (GeometrySkillBase)entityData.skill, transInfo, targets, atkNum, BattleDefine.TargetPriorityType.keep, BattleDefine.TargetType.none, 0, null, false);
+                GeometrySkillSelector.SkillFindEntity(this, dmgRange, entityData.skill, transInfo, targets, atkNum, BattleDefine.TargetPriorityType.keep, BattleDefine.TargetType.none, 0, null, false);
                 if (targets.Count <= 0)
                 {
                     return;

@@ -175,7 +175,7 @@ public class BattleSingleView : BattleBaseSingleViewExtend
         lblGateProgress = CustomUnityUtils.FindTextComponent(gateProgressNode, "text");
         btnPause = CustomUnityUtils.GetNodeButtonComponent(topNode, "btn_pause");
         btnRogue = CustomUnityUtils.GetNodeButtonComponent(topNode, "btn_rogue");
-        btnRogueCanvas = CustomUnityUtils.GetCanvasComponent(((Component)btnRogue).transform);
+        btnRogueCanvas = CustomUnityUtils.GetCanvasComponent(btnRogue.transform);
         lblTime = CustomUnityUtils.FindTextComponent(topNode, "btn_pause/lbl_time");
         btnSpeedup = CustomUnityUtils.GetNodeButtonComponent(topNode, "btn_speedup");
         imgSpeedup = CustomUnityUtils.GetNodeImageComponent(topNode, "btn_speedup/bg");
@@ -186,10 +186,10 @@ public class BattleSingleView : BattleBaseSingleViewExtend
         monsterSpeedupNode = FindRectTransform(singleNode, "monster_speedup_node");
         monsterSpeedUpTipsNode = FindRectTransform(title, "monster_speed_up_tips_node");
         speedupNodeBg = FindRectTransform(monsterSpeedUpTipsNode, "bg");
-        monsterSpeedUpTipsCg = ((Component)monsterSpeedUpTipsNode).GetComponent<CanvasGroup>();
-        speedUpTextTxt = ((Component)FindRectTransform(monsterSpeedUpTipsNode, "icon_node/text")).GetComponent<Text>();
+        monsterSpeedUpTipsCg = monsterSpeedUpTipsNode.GetComponent<CanvasGroup>();
+        speedUpTextTxt = FindRectTransform(monsterSpeedUpTipsNode, "icon_node/text").GetComponent<Text>();
         speedUpIconNode = FindRectTransform(monsterSpeedUpTipsNode, "icon_node/text/icon");
-        speedUpIconImg = ((Component)speedUpIconNode).GetComponent<Image>();
+        speedUpIconImg = speedUpIconNode.GetComponent<Image>();
     }
 
     public override void OnBindListener()
@@ -292,8 +292,8 @@ public class BattleSingleView : BattleBaseSingleViewExtend
             speedupAnimR.Destroy();
             speedupAnimR = null;
         }
-        ((Graphic)speedUpIconImg).alpha = 1f;
-        ((Graphic)speedUpTextTxt).alpha = 1f;
+        speedUpIconImg.alpha = 1f;
+        speedUpTextTxt.alpha = 1f;
     }
 
     public override void OnHide()
@@ -381,9 +381,9 @@ public class BattleSingleView : BattleBaseSingleViewExtend
                 // Items start one after another, 0.2 s apart, beginning at 2.1 s. For example,
                 // item index 2 starts at 2.5 s. The index counts all items, so a hidden item still
                 // takes up its delay slot.
-                float time = (float)i * 0.2f + 2.1f;
+                float time = i * 0.2f + 2.1f;
                 CSDelayTween item = new CSDelayTween(time);
-                CSCallBackTween item2 = new CSCallBackTween((UnityAction)delegate
+                CSCallBackTween item2 = new CSCallBackTween(delegate
                 {
                     ToLuaShortcut.SetSmartActive(eachItem.obj, true);
                     CustomUnityUtils.SetLocalScaleSingle(eachItem.transform, 3.5f);
@@ -399,7 +399,7 @@ public class BattleSingleView : BattleBaseSingleViewExtend
                 // The glow effect starts 0.17 s after the pop. The loader is created once per item
                 // and reused on later plays, and __delete frees it.
                 CSDelayTween item9 = new CSDelayTween(time + 0.17f);
-                CSCallBackTween item10 = new CSCallBackTween((UnityAction)delegate
+                CSCallBackTween item10 = new CSCallBackTween(delegate
                 {
                     if (eachItem.effectLoader != null)
                     {
@@ -431,7 +431,7 @@ public class BattleSingleView : BattleBaseSingleViewExtend
         {
             // Accumulated time is in milliseconds. Integer division drops the partial second
             // before the floor, so 61999 ms shows as 61 s.
-            long num = Mathf.FloorToInt((float)(BaseViewExtend.battleLockStepCtrl.GetAccumulatedTime() / 1000));
+            long num = Mathf.FloorToInt(BaseViewExtend.battleLockStepCtrl.GetAccumulatedTime() / 1000);
             lblTime.text = TimeTools.GetBattleMinuteSecondTime(num, false);
             if (BaseViewExtend.playerGuideCtrl.IsInGuiding())
             {
@@ -608,10 +608,10 @@ public class BattleSingleView : BattleBaseSingleViewExtend
         float single = 0.0333f;
         CustomUnityUtils.SetLocalScale(monsterSpeedUpTipsNode, 0.3f, 1f, 1f);
         monsterSpeedUpTipsCg.alpha = 0f;
-        ((Graphic)speedUpIconImg).alpha = 0f;
-        ((Transform)speedUpIconNode).localEulerAngles = Vector3.zero;
-        ((Transform)speedUpIconNode).localScale = Vector3.one;
-        ((Graphic)speedUpTextTxt).alpha = 0f;
+        speedUpIconImg.alpha = 0f;
+        speedUpIconNode.localEulerAngles = Vector3.zero;
+        speedUpIconNode.localScale = Vector3.one;
+        speedUpTextTxt.alpha = 0f;
         CSScaleXTween item = new CSScaleXTween(monsterSpeedUpTipsNode, 1.05f, single * 7f);
         item.SetEase(LeanTweenType.easeInOutQuad);
         CSScaleXTween item2 = new CSScaleXTween(monsterSpeedUpTipsNode, 1f, single * 2f);
@@ -636,7 +636,7 @@ public class BattleSingleView : BattleBaseSingleViewExtend
         item11.SetEase(LeanTweenType.easeInOutSine);
         // When the entry pop finishes, control passes to the looping pulse.
         // RepeatMonsterSpeedupNode then destroys this entry tween from inside its own callback.
-        CSCallBackTween item12 = new CSCallBackTween((UnityAction)RepeatMonsterSpeedupNode);
+        CSCallBackTween item12 = new CSCallBackTween(RepeatMonsterSpeedupNode);
         CSSequenceTween cSSequenceTween4 = new CSSequenceTween(new CSLeanBase[3] { item10, item11, item12 });
         CSDelayTween item13 = new CSDelayTween(single * 2f);
         CSToTextAlphaTween item14 = new CSToTextAlphaTween(speedUpTextTxt, 1f, single * 6f);
@@ -692,7 +692,7 @@ public class BattleSingleView : BattleBaseSingleViewExtend
             CSMoveAnchorXTween item3 = new CSMoveAnchorXTween(monsterSpeedupNode, monsterSpeedupNode.sizeDelta.x, 0.1f);
             // The tween clears its own field when it ends, so the next click shows the panel again
             // rather than hiding it.
-            CSCallBackTween item4 = new CSCallBackTween((UnityAction)RemoveMonsterSpeedupAnim);
+            CSCallBackTween item4 = new CSCallBackTween(RemoveMonsterSpeedupAnim);
             monsterSpeedupAnim = new CSSequenceTween(new CSLeanBase[4] { item, item2, item3, item4 });
             monsterSpeedupAnim.Play();
         }
@@ -703,7 +703,7 @@ public class BattleSingleView : BattleBaseSingleViewExtend
         RemoveMonsterSpeedupAnim();
         CSMoveAnchorXTween item = new CSMoveAnchorXTween(monsterSpeedupNode, monsterSpeedupNode.sizeDelta.x, 0.1f);
         CSActiveTween item2 = new CSActiveTween(monsterSpeedupNode, false);
-        CSCallBackTween item3 = new CSCallBackTween((UnityAction)RemoveMonsterSpeedupAnim);
+        CSCallBackTween item3 = new CSCallBackTween(RemoveMonsterSpeedupAnim);
         monsterSpeedupAnim = new CSSequenceTween(new CSLeanBase[3] { item, item2, item3 });
         monsterSpeedupAnim.Play();
     }

@@ -48,7 +48,7 @@ namespace Game.Bussiness
 
         protected override void OnBindListener()
         {
-            global::ToLuaShortcut.SetClick(((Transform)this.transform).GetComponent<Button>(), OnCloseClicked);
+            global::ToLuaShortcut.SetClick(this.transform.GetComponent<Button>(), OnCloseClicked);
         }
 
         protected override void OnShow(object data = null)

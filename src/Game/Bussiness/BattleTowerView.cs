@@ -195,11 +195,11 @@ namespace Game.Bussiness
                 {
                     // The Lua call returns a table whose values are the three rule lines. Nil
                     // entries become empty strings so the indexes stay aligned.
-                    LuaTable temp = (LuaTable)((object[])func.Invoke<string, LuaTable>("desc").ToArray())[0];
+                    LuaTable temp = (LuaTable)func.Invoke<string, LuaTable>("desc").ToArray()[0];
                     object[] valArys = temp.ToArray();
                     for (int i = 0; i < valArys.Length; i++)
                     {
-                        arys.Add(Convert.ToString((object)valArys[i] ?? ""));
+                        arys.Add(Convert.ToString(valArys[i] ?? ""));
                     }
                 }
             }

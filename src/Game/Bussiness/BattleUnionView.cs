@@ -535,8 +535,8 @@ namespace Game.Bussiness
                 // Both bars are scaled by the initial max life, not the current max. For example,
                 // with init 1000, max 800, life 400 and shield 300, life is 0.4, shield is 0.3 and
                 // the lost-max bar is 0.2.
-                var lifePercentage = (float)life / (float)init_max_life;
-                var shieldPercentage = (float)shield / (float)init_max_life;
+                var lifePercentage = (float)life / init_max_life;
+                var shieldPercentage = (float)shield / init_max_life;
                 string lifeTextContent;
                 // Attribute 1034, when positive, is appended in orange brackets after the life
                 // value.
@@ -651,7 +651,7 @@ namespace Game.Bussiness
 
                 if (init_max_life != max_life)
                 {
-                    float precent = 1 - (float)max_life / (float)init_max_life;
+                    float precent = 1 - (float)max_life / init_max_life;
                     sliLifeLimit.value = precent;
                 }
                 else
@@ -1029,7 +1029,7 @@ namespace Game.Bussiness
                 float intervalWidth = itemHeight + spaceSlotWith;
 
                 // 确定中间点 or 线
-                int midwayNodeCount = Mathf.CeilToInt((float)(nodeCount / (int)(2)));
+                int midwayNodeCount = Mathf.CeilToInt(nodeCount / 2);
                 // 单数调整
                 if (nodeCount % 2 == 1)
                 {
@@ -1535,7 +1535,7 @@ namespace Game.Bussiness
                 // The draw position scale is in thousandths. For example, 900 gives 0.9. The
                 // detail version multiplies by a further 0.9, so the same value gives 0.81. A
                 // mirror value of 1 flips the node by 180 degrees on Y.
-                t_spine.SetLocalScale((float)(infoData["scale"] * 0.001 * multiply), (float)(infoData["scale"] * 0.001 * multiply), (float)1);
+                t_spine.SetLocalScale((float)(infoData["scale"] * 0.001 * multiply), (float)(infoData["scale"] * 0.001 * multiply), 1);
                 var yRot = infoData["mirror"] == 1 ? 180 : 0;
                 t_spine.SetLocalEulerAngles(0, yRot, 0);
             }
@@ -1885,7 +1885,7 @@ namespace Game.Bussiness
                     for (int i = this.aryEntityTipsDetailScrollMonsterItems.Count + 1; i <= this.aryMonsterTipsData.Count; i++)
                     {
                         EntityTipsDetailItem detailItem = new EntityTipsDetailItem();
-                        detailItem.obj = GameObject.Instantiate<GameObject>(entityTipsDetailScrollItemTemplate, (Transform)entityTipsDetailScrollItemsNode);
+                        detailItem.obj = GameObject.Instantiate<GameObject>(entityTipsDetailScrollItemTemplate, entityTipsDetailScrollItemsNode);
                         var transfomr = detailItem.obj.transform;
                         detailItem.transform = (RectTransform)transfomr;
                         detailItem.lblName = transfomr.Find("lbl_name").GetComponent<Text>();
@@ -1980,7 +1980,7 @@ namespace Game.Bussiness
                     var t_spine = parent;
                     var multiply = 0.9f;
 
-                    t_spine.SetLocalScale((float)(infoData["scale"] * 0.001f * multiply), (float)(infoData["scale"] * 0.001f * multiply), (float)1);
+                    t_spine.SetLocalScale((float)(infoData["scale"] * 0.001f * multiply), (float)(infoData["scale"] * 0.001f * multiply), 1);
                     var yRot = infoData["mirror"] == 1 ? 180 : 0;
                     t_spine.SetLocalEulerAngles(0, yRot, 0);
                 }

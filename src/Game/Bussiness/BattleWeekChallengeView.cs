@@ -331,7 +331,7 @@ namespace Game.Bussiness
             var accumulatedTime = BaseViewExtend.battleLockStepCtrl.GetAccumulatedTime();
             var countDown = maxTime - accumulatedTime;
             var secondTime = countDown / 1000;
-            lblTime.text = TimeTools.GetBattleMinuteSecondTime((int)secondTime);
+            lblTime.text = TimeTools.GetBattleMinuteSecondTime(secondTime);
             lblGate.text = string.Format(T.TI18N("波次：{0}/{1}"), BaseViewExtend.battlePvpProxy.settleGateId, BaseViewExtend.battleLevelProxy.maxSettleGateId);
         }
 
@@ -359,7 +359,7 @@ namespace Game.Bussiness
                 // is only re-sorted when the bar count changes.
                 if (currentGroupNum % 2 == 1)
                 {
-                    sliProgress1.value = (int)(currentGroupNum == 1 ? 0 : 1);
+                    sliProgress1.value = currentGroupNum == 1 ? 0 : 1;
                     sliProgress2.value = progress;
                     if (lifebarNum != currentGroupNum)
                         sliProgress1.transform.SetSiblingIndex(1);
@@ -368,7 +368,7 @@ namespace Game.Bussiness
                 else
                 {
                     sliProgress1.value = progress;
-                    sliProgress2.value = (int)(currentGroupNum == 0 ? 0 : 1);
+                    sliProgress2.value = currentGroupNum == 0 ? 0 : 1;
                     if (lifebarNum != currentGroupNum)
                         sliProgress2.transform.SetSiblingIndex(1);
                 }

@@ -611,7 +611,7 @@ namespace Game.Bussiness
                 }
             }
 
-            BuffBase buff = BuffFactory.Instance.CreateBuff((int)config.buff_type);
+            BuffBase buff = BuffFactory.Instance.CreateBuff(config.buff_type);
             AssertExUtils.IsNotNull(buff, "Buff类型映射失败[id:{0}][类型:{1}]，请到BuffFactory检查是否存在[{1}]的Buff", id, config.buff_type);
             buff.config = config;
             if (oldBuff != null)

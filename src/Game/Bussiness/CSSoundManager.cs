@@ -659,7 +659,7 @@ namespace Game.Bussiness
                 // every call, since null is never cached.
                 if (!uiClipList.TryGetValue(soundId, out clip)) {
                     clip = CheckUIPath(soundId);
-                    if ((AudioClip)clip == null)
+                    if (clip == null)
                     {
                         return NULL_PLAYER;
                     }
@@ -724,7 +724,7 @@ namespace Game.Bussiness
                 if (!uiClipList.TryGetValue(soundId, out clip))
                 {
                     clip = CheckUIPath(soundId);
-                    if ((AudioClip)clip == null)
+                    if (clip == null)
                     {
                         return NULL_PLAYER;
                     }
@@ -785,7 +785,7 @@ namespace Game.Bussiness
                 AudioClip clip;
                 if (!uiClipList.TryGetValue(soundId, out clip)) {
                     clip = CheckUIPath(soundId);
-                    if ((AudioClip)clip == null)
+                    if (clip == null)
                     {
                         return NULL_PLAYER;
                     }
@@ -913,7 +913,7 @@ namespace Game.Bussiness
                 AudioClip clip;
                 if (!skillClipList.TryGetValue(soundId, out clip)) {
                     clip = CheckSkillPath(soundId);
-                    if ((AudioClip)clip == null)
+                    if (clip == null)
                     {
                         return NULL_PLAYER;
                     }

@@ -39,10 +39,10 @@ namespace Game.Bussiness
                 farPoint.NormalizeTo(moveVec);
                 var pos = VInt3.Pop(monsterPos.x + farPoint.x, monsterPos.y, monsterPos.z + farPoint.y);
 
-                int rightBoundPos = (int) battleLevelProxy.GetSceneBorderPos(BattleDefine.Dir.right) - 2000; //右边距
-                int leftBoundPos = (int) battleLevelProxy.GetSceneBorderPos(BattleDefine.Dir.left) + 2000; //左边距
-                int leftTopBoundPos = (int) battleLevelProxy.GetSceneBorderPos(BattleDefine.Dir.up); //上边距
-                int rightBottomeBoundPos = (int) battleLevelProxy.GetSceneBorderPos(BattleDefine.Dir.down) + 1600; //下边距
+                int rightBoundPos = battleLevelProxy.GetSceneBorderPos(BattleDefine.Dir.right) - 2000; //右边距
+                int leftBoundPos = battleLevelProxy.GetSceneBorderPos(BattleDefine.Dir.left) + 2000; //左边距
+                int leftTopBoundPos = battleLevelProxy.GetSceneBorderPos(BattleDefine.Dir.up); //上边距
+                int rightBottomeBoundPos = battleLevelProxy.GetSceneBorderPos(BattleDefine.Dir.down) + 1600; //下边距
                 if (battleProxy.IsCooperate())
                 {
                     // Co-op widens the bottom margin by a further 12800.
@@ -106,13 +106,13 @@ namespace Game.Bussiness
                 }
                 bindEntity.SetState(BattleDefine.EntityState.disable_be_atk_select);
                 bindEntity.SetMovable(false);
-                bindEntity.InitPos(nowPos.x,nowPos.y,(int)topY);
+                bindEntity.InitPos(nowPos.x,nowPos.y,topY);
                 bindEntity.InitGrid();
                 var setBottomY = BattleHelper.Random(bottomY, bottomY1);
                 var targetPos = VInt3.Pop(nowPos.x,nowPos.y,setBottomY);
                 // The speed works out to the jump distance per second, because the fall lasts 1000
                 // ms, and the *1000 and /1000 cancel out.
-                var judgeY = (int)topY - setBottomY;
+                var judgeY = topY - setBottomY;
                 var param = new MoveBaseCreateParam()
                 {
                     targetPos = targetPos,

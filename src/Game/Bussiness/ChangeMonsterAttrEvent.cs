@@ -291,7 +291,7 @@ namespace Game.Bussiness
                         {
                             // In the float path the source value is truncated to an integer before
                             // the percentage is taken, so 12.7 is treated as 12.
-                            result = (float)result + BattleHelper.CalPctValue((long)(int)convertToFloat(srcValue), actualValue);
+                            result = (float)result + BattleHelper.CalPctValue((int)convertToFloat(srcValue), actualValue);
                         }
                     }
                     else if (method == "千分比")
@@ -302,7 +302,7 @@ namespace Game.Bussiness
                         }
                         else
                         {
-                            result = (float)result + BattleHelper.CalPerMilValue((long)(int)convertToFloat(srcValue), actualValue);
+                            result = (float)result + BattleHelper.CalPerMilValue((int)convertToFloat(srcValue), actualValue);
                         }
                     }
                 }
@@ -347,7 +347,7 @@ namespace Game.Bussiness
                     }
                     else
                     {
-                        result = (float)result + BattleHelper.CalPctValue((long)(int)convertToFloat(srcValue), actualValue);
+                        result = (float)result + BattleHelper.CalPctValue((int)convertToFloat(srcValue), actualValue);
                     }
                 }
                 else if (method == "千分比")
@@ -358,7 +358,7 @@ namespace Game.Bussiness
                     }
                     else
                     {
-                        result = (float)result + BattleHelper.CalPerMilValue((long)(int)convertToFloat(srcValue), actualValue);
+                        result = (float)result + BattleHelper.CalPerMilValue((int)convertToFloat(srcValue), actualValue);
                     }
                 }
             }

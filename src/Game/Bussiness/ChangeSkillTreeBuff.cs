@@ -762,7 +762,7 @@ namespace Game.Bussiness
                             }
                             else
                             {
-                                ((GeometrySkillBase)skill).SetSkillParamsObject(key, (DynamicValueInfo)null);
+                                skill.SetSkillParamsObject(key, null);
                             }
                         }
                     }

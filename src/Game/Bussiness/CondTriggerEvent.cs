@@ -450,7 +450,7 @@ namespace Game.Bussiness
             {
                 if (info.defenseId == param.defenseId)
                 {
-                    curChangeUpperLimit = (int)info.changeCoolingTime;
+                    curChangeUpperLimit = info.changeCoolingTime;
                     break;
                 }
             }
@@ -519,7 +519,7 @@ namespace Game.Bussiness
                             battlePvpProxy.NotifyEvent("UpdateRampartSkillItems");
                         }
                     }
-                    info.changeCoolingTime = (int)newValue;
+                    info.changeCoolingTime = newValue;
                     break;
                 }
             }

@@ -36,7 +36,7 @@ namespace Game.Bussiness{
 
              // The proxy instance comes from the script-side Facade.GetProxy. This is redone on
              // every reload so it never points at a stale table.
-             LuaFunction luaGetProxy  = (LuaFunction)((LuaTable)ctx.LuaState["Facade"]).GetLuaFunction("GetProxy");
+             LuaFunction luaGetProxy  = ((LuaTable)ctx.LuaState["Facade"]).GetLuaFunction("GetProxy");
              this.proxyTable = (LuaTable)ctx.LuaState["CooperateProxy"];
              this.instanceTable = luaGetProxy.Invoke<LuaTable, LuaTable>(proxyTable);
         }

@@ -67,7 +67,7 @@ namespace Game.Bussiness
                         int buttlerTime = (addFrame - BattleDefine.logicFrame) * BattleDefine.frameLen;
                         if (buttlerTime <= 60000)
                         {
-                            battleFacade.NotifyEvent("UpdateMonsterSpeedUpTipsNode", true, (long)buttlerTime);
+                            battleFacade.NotifyEvent("UpdateMonsterSpeedUpTipsNode", true, buttlerTime);
                         }
                     }
                 }

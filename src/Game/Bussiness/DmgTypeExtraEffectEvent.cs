@@ -20,7 +20,7 @@ namespace Game.Bussiness
         private long OnEntityBeAtk(BattleEventCallParam _params, int eventtype)
         {
             BattleEventEntityBeHitCallParam param = (BattleEventEntityBeHitCallParam)_params;
-            BattleBaseEntity entity = battleEntityProxy.GetEntity(param.targetId.GetValueOrDefault()) as BattleBaseEntity;
+            BattleBaseEntity entity = battleEntityProxy.GetEntity(param.targetId.GetValueOrDefault());
             // Dead or missing targets get nothing.
             if (entity == null || entity.IsState(BattleDefine.EntityState.die))
             {

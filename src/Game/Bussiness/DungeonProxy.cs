@@ -23,7 +23,7 @@ namespace Game.Bussiness{
         /// </summary>
         public override void OnLuaReload()
         {
-             LuaFunction luaGetProxy  = (LuaFunction)((LuaTable)ctx.LuaState["Facade"]).GetLuaFunction("GetProxy");
+             LuaFunction luaGetProxy  = ((LuaTable)ctx.LuaState["Facade"]).GetLuaFunction("GetProxy");
              this.proxyClassTable = (LuaTable)ctx.LuaState["DungeonProxy"];
              this.instanceTable = luaGetProxy.Invoke<LuaTable, LuaTable>(proxyClassTable);
              sendMsgFunc = this.proxyClassTable.GetLuaFunction("SendMsg");

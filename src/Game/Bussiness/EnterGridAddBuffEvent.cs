@@ -201,7 +201,7 @@ namespace Game.Bussiness
                 float multiple = ((BattleNpcEntity)entity).GetEntityData().missionFixHp * 100;
                 // missionFixHp is scaled by 100 and cut to an integer: a max HP of 10000 with
                 // missionFixHp 2.5 gives 10000 * 100 / 250 = 4000.
-                long newHpLimit = IntMath.Divide(oldHpLimit * 100, (long)(int)multiple);
+                long newHpLimit = IntMath.Divide(oldHpLimit * 100, (int)multiple);
                 long oldHpValue = entity.GetAttr(BattleDefine.Attr.hp);
                 entity.SetAttr(BattleDefine.Attr.max_hp, newHpLimit);
                 // Current HP is capped at the new maximum, so it can never exceed it.

@@ -1219,15 +1219,15 @@ this.final_mult_phy_atk = (int)value;
                 // hp, max_hp and init_max_hp are long fields, so they take the full value with no
                 // narrowing. Only long.MinValue makes them read as unset.
                 case "hp":
-this.hp = (long)value;
+this.hp = value;
  
                     break;
                 case "max_hp":
-this.max_hp = (long)value;
+this.max_hp = value;
  
                     break;
                 case "init_max_hp":
-this.init_max_hp = (long)value;
+this.init_max_hp = value;
  
                     break;
                 case "move_speed":

@@ -749,8 +749,8 @@ namespace Game.Bussiness
             // Builds a combined key with remainGridIndex dominant and id as the tie-breaker. For
             // example, grid 3 with id 42 gives 3000042. Grid takes precedence only while ids stay
             // below 1000000.
-            var leftInt = x1.remainGridIndex * 1000000 + (int)x1.entityData.id;
-            var rightInt = x2.remainGridIndex * 1000000 + (int)x2.entityData.id;
+            var leftInt = x1.remainGridIndex * 1000000 + x1.entityData.id;
+            var rightInt = x2.remainGridIndex * 1000000 + x2.entityData.id;
             // Equal keys return Equal, the same as a smaller key.
             if (leftInt <= rightInt)
                 return SortResult.Equal;

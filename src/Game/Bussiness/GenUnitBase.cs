@@ -228,7 +228,7 @@ namespace Game.Bussiness
                     {
                         // The range is copied before scaling so the shared config is left
                         // unchanged.
-                        var tmpRang = (Game.BussinessData.RangeInfo)CloneUtils.Copytab(atkRang);
+                        var tmpRang = CloneUtils.Copytab(atkRang);
                         tmpRang.radius = BattleHelper.CalPctValue(tmpRang.radius, ver);
                         entitySkill.SetTempAtkRange(tmpRang);
                     }

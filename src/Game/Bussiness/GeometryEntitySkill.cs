@@ -786,7 +786,7 @@ namespace Game.Bussiness
         }
 
         // Lasting time is measured from when the tree was started.
-        SetLastingTime(battleProxy.GetTime() - (int)releaseStartTime);
+        SetLastingTime(battleProxy.GetTime() - releaseStartTime);
         SkillComplete();
 
         var resetCD = GetSkillParamsBool("isResetCD",false);
@@ -829,7 +829,7 @@ namespace Game.Bussiness
         loopDecoratorExcuteNum = 0;
         loopDecoratorMaxNum = 0;
         if(GetSkillParamsInt("interlaceFlyEffectIndex") != 0){
-            SetSkillParamsObject("interlaceFlyEffectIndex",(DynamicValueInfo)null);
+            SetSkillParamsObject("interlaceFlyEffectIndex",null);
         }
         //存在检查在停止 生命周期没走完
         if(skillTree != null){
@@ -1118,7 +1118,7 @@ namespace Game.Bussiness
         if(!skillTreeReleaseParams.TryGetValue(key, out param)){
             return null;
         }
-        return param as object;
+        return param;
     }
     public int GetSkillTreeReleaseParamsInt(string key){
         object param;
@@ -1133,7 +1133,7 @@ namespace Game.Bussiness
         if(!skillTreeReleaseParams.TryGetValue(key, out param)){
             return null;
         }
-        return (string)param as string;
+        return (string)param;
     }
     
     public BattleBaseEntity GetBindEntity(){

@@ -1067,27 +1067,27 @@ namespace Game.Bussiness
             {// 圆环     
                 var posOfset = GetPosByOffset(rangeTransInfo.posX, rangeTransInfo.posZ, rangeTransInfo.dirX, rangeTransInfo.dirZ, rangeParam.offset);
                 vint22.Set(posOfset.x, posOfset.z);
-                inRange = IntMath.PointInAnnulus(vint21, vint22, (int)rangeParam.radius, (int)rangeParam.inRadius);
+                inRange = IntMath.PointInAnnulus(vint21, vint22, rangeParam.radius, rangeParam.inRadius);
             }
             else if (rangeParam.type == RangeDefine.RangeType.sector)
             {//扇形
                 var posOfset = GetPosByOffset(rangeTransInfo.posX, rangeTransInfo.posZ, rangeTransInfo.dirX, rangeTransInfo.dirZ, rangeParam.offset);
                 vint22.Set(posOfset.x,posOfset.z);
                 vint23.Set(rangeTransInfo.dirX, rangeTransInfo.dirZ);
-                inRange = IntMath.PointInSector(vint21, vint22, vint23, (int)rangeParam.angle, (int)rangeParam.radius);
+                inRange = IntMath.PointInSector(vint21, vint22, vint23, rangeParam.angle, rangeParam.radius);
             }
             else if (rangeParam.type == RangeDefine.RangeType.annulus_sector)
             {//环形扇形
                 var posOfset = GetPosByOffset(rangeTransInfo.posX, rangeTransInfo.posZ, rangeTransInfo.dirX, rangeTransInfo.dirZ, rangeParam.offset);
                 vint22.Set(posOfset.x, posOfset.z);
                 vint23.Set(rangeTransInfo.dirX, rangeTransInfo.dirZ);
-                inRange = IntMath.PointInAnnulusSector(vint21, vint22, vint23, (int)rangeParam.angle, (int)rangeParam.radius, (int)rangeParam.inRadius);
+                inRange = IntMath.PointInAnnulusSector(vint21, vint22, vint23, rangeParam.angle, rangeParam.radius, rangeParam.inRadius);
             }
             else if (rangeParam.type == RangeDefine.RangeType.aabb)
             {//矩形
                 var posOfset = GetPosByOffset(rangeTransInfo.posX, rangeTransInfo.posZ, rangeTransInfo.dirX, rangeTransInfo.dirZ, rangeParam.offset);
                 vint22.Set(posOfset.x, posOfset.z);
-                inRange = IntMath.PointInAABBRect(vint21, vint22, (int)rangeParam.width, (int)rangeParam.height);
+                inRange = IntMath.PointInAABBRect(vint21, vint22, rangeParam.width, rangeParam.height);
                 if (rangeParam.reverse == 1)
                     inRange = !inRange;
             }
@@ -1096,7 +1096,7 @@ namespace Game.Bussiness
                 var posOfset = GetPosByOffset(rangeTransInfo.posX, rangeTransInfo.posZ, rangeTransInfo.dirX, rangeTransInfo.dirZ, rangeParam.offset);
                 vint22.Set(posOfset.x,posOfset.z);
                 vint23.Set(rangeTransInfo.dirX, rangeTransInfo.dirZ);
-                inRange = IntMath.PointInOBBRect(vint21, vint22, vint23, (int)rangeParam.width, (int)rangeParam.height);
+                inRange = IntMath.PointInOBBRect(vint21, vint22, vint23, rangeParam.width, rangeParam.height);
             }
             else if (rangeParam.type == RangeDefine.RangeType.polygon)
             {
@@ -1300,11 +1300,11 @@ namespace Game.Bussiness
                 {
                     var rangeInfo = unit.be_hit_volume;
                     targetType = rangeInfo.type;
-                    targetWidth = (int)rangeInfo.width;
-                    targetHeight = (int)rangeInfo.height;;
+                    targetWidth = rangeInfo.width;
+                    targetHeight = rangeInfo.height;;
 
-                    targetRadius = (int)rangeInfo.radius;
-                    targetOffset = (int)rangeInfo.offset;
+                    targetRadius = rangeInfo.radius;
+                    targetOffset = rangeInfo.offset;
                 }
                 else
                 {
@@ -1326,20 +1326,20 @@ namespace Game.Bussiness
             {
                 if (rangeParam.type == RangeDefine.RangeType.circle)
                 {
-                    isCol = IntMath.CircleInAABBRect(vint21, (int)rangeParam.radius, vint22, targetWidth, targetHeight);
+                    isCol = IntMath.CircleInAABBRect(vint21, rangeParam.radius, vint22, targetWidth, targetHeight);
                 }
                 else if (rangeParam.type == RangeDefine.RangeType.obb || rangeParam.type == RangeDefine.RangeType.aabb)
                 {
                     var posOfset = GetPosByOffset(posX, posZ, dirX, dirZ, rangeParam.offset);
                       vint21.Set(posOfset.x,posOfset.z);
-                    isCol = IntMath.IsOBBIntersectRect(vint21, vint23, (int)rangeParam.width,
-                        (int) rangeParam.height, vint22, targetWidth, targetHeight);
+                    isCol = IntMath.IsOBBIntersectRect(vint21, vint23, rangeParam.width,
+                        rangeParam.height, vint22, targetWidth, targetHeight);
                 }
                 else if (rangeParam.type == RangeDefine.RangeType.sector)
                 {
                     var posOfset = GetPosByOffset(posX, posZ, dirX, dirZ, rangeParam.offset);
                     vint21.Set(posOfset.x,posOfset.z);
-                    isCol = IntMath.IsSectorIntersectRect(vint21, vint23, (int) rangeParam.radius, (int) rangeParam.angle,
+                    isCol = IntMath.IsSectorIntersectRect(vint21, vint23, rangeParam.radius, rangeParam.angle,
                         vint22, targetWidth, targetHeight);
                 }
                 else if (rangeParam.type == RangeDefine.RangeType.none)
@@ -1352,18 +1352,18 @@ namespace Game.Bussiness
             {
                 if (rangeParam.type == RangeDefine.RangeType.circle)
                 {
-                    isCol = IntMath.CircleInCircle(vint21, (int)rangeParam.radius, vint22, targetRadius);
+                    isCol = IntMath.CircleInCircle(vint21, rangeParam.radius, vint22, targetRadius);
                 }
                 else if (rangeParam.type == RangeDefine.RangeType.obb || rangeParam.type == RangeDefine.RangeType.aabb)
                 {
-                    isCol = IntMath.CircleInAABBRect(vint22, targetRadius, vint21, (int)rangeParam.width, (int)rangeParam.height);
+                    isCol = IntMath.CircleInAABBRect(vint22, targetRadius, vint21, rangeParam.width, rangeParam.height);
                 }
                 else if (rangeParam.type == RangeDefine.RangeType.sector)
                 {
                     var posOfset = GetPosByOffset(posX, posZ, dirX, dirZ, rangeParam.offset);
                     vint21.Set(posOfset.x,posOfset.z);
-                    isCol = IntMath.CircleInSector(vint22, targetRadius, vint21, vint23, (int)rangeParam.angle,
-                        (int)rangeParam.radius);
+                    isCol = IntMath.CircleInSector(vint22, targetRadius, vint21, vint23, rangeParam.angle,
+                        rangeParam.radius);
                 }
             }
 

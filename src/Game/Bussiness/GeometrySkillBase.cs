@@ -102,8 +102,8 @@ namespace Game.Bussiness
             this.skillId = skillId;
             this.skillLev = skillLev;
             this.bindEntity = bindEntity;
-            this.baseConfig = (Game.BussinessData.SkillInfo)Game.Bussiness.GeometrySkillBase.battleConfigProxy.Get_SkillData_data_skill_base(skillId);
-            this.config = (Game.BussinessData.SkillLevInfo)Game.Bussiness.GeometrySkillBase.battleConfigProxy.Get_SkillData_data_skill_lev(Define.ConfigKey(skillId, skillLev));
+            this.baseConfig = Game.Bussiness.GeometrySkillBase.battleConfigProxy.Get_SkillData_data_skill_base(skillId);
+            this.config = Game.Bussiness.GeometrySkillBase.battleConfigProxy.Get_SkillData_data_skill_lev(Define.ConfigKey(skillId, skillLev));
 
             // Both configs must exist. Everything below reads config without further null checks.
             AssertExUtils.IsTrue(this.baseConfig != null && this.config != null, "技能配置不存在[ID.{0}][Lev.{1}]", skillId, skillLev);
@@ -207,7 +207,7 @@ namespace Game.Bussiness
             // The play id must be read before config is replaced, because GetPlayId falls back to
             // the old config.
             int oldPlayId = GetPlayId();
-            config = (Game.BussinessData.SkillLevInfo)Game.Bussiness.GeometrySkillBase.battleConfigProxy.Get_SkillData_data_skill_lev(Define.ConfigKey(skillId, skillLev));
+            config = Game.Bussiness.GeometrySkillBase.battleConfigProxy.Get_SkillData_data_skill_lev(Define.ConfigKey(skillId, skillLev));
 
             // On a missing level config the level number has already changed, but every other
             // field keeps its previous state.
@@ -745,9 +745,9 @@ namespace Game.Bussiness
             // its cached bonus. A temp value of 0 counts as unset.
             if (config.atk_num == -1)
             {
-                return (int)GetTargetNum();
+                return GetTargetNum();
             }
-            return (int)config.atk_num;
+            return config.atk_num;
         }
 
         /// <summary>

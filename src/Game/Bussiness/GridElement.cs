@@ -87,7 +87,7 @@ namespace Game.Bussiness
             inst.baseId = baseId;
             if (entityIds != null)
             {
-                inst.entityIds = CloneUtils.Copytab((List<int>)entityIds);
+                inst.entityIds = CloneUtils.Copytab(entityIds);
             }
             return inst;
         }

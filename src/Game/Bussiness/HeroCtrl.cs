@@ -27,7 +27,7 @@ namespace Game.Bussiness{
         /// </summary>
         public string GetCareerDesc(int career)
         {
-            LuaFunction luaGetController  = (LuaFunction)((LuaTable)ctx.LuaState["Facade"]).GetLuaFunction("GetCtrl");
+            LuaFunction luaGetController  = ((LuaTable)ctx.LuaState["Facade"]).GetLuaFunction("GetCtrl");
             LuaTable lt = (LuaTable)ctx.LuaState["HeroCtrl"];
             LuaTable ctrl = luaGetController.Invoke<LuaTable, LuaTable>(lt);
             LuaFunction luaGetCareerDesc = lt.GetLuaFunction("GetCareerDesc");
@@ -36,7 +36,7 @@ namespace Game.Bussiness{
 
         public string GetColorDesc(string careerDesc, string color)
         {
-            LuaFunction luaGetController = (LuaFunction)((LuaTable)ctx.LuaState["Facade"]).GetLuaFunction("GetCtrl");
+            LuaFunction luaGetController = ((LuaTable)ctx.LuaState["Facade"]).GetLuaFunction("GetCtrl");
             LuaTable lt = (LuaTable)ctx.LuaState["HeroCtrl"];
             LuaTable ctrl = luaGetController.Invoke<LuaTable, LuaTable>(lt);
             LuaFunction luaGetColorDesc = lt.GetLuaFunction("GetColorDesc");

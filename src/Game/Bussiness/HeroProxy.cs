@@ -14,7 +14,7 @@ namespace Game.Bussiness
         {
             // The binding is set up in the constructor, not in OnLuaReload, so a reload does not
             // refresh it.
-            LuaFunction luaGetProxy  = (LuaFunction)((LuaTable)ctx.LuaState["Facade"]).GetLuaFunction("GetProxy");
+            LuaFunction luaGetProxy  = ((LuaTable)ctx.LuaState["Facade"]).GetLuaFunction("GetProxy");
             this.ctrlClassTable = (LuaTable)ctx.LuaState["HeroProxy"];
             this.ctrlInstanceTable = luaGetProxy.Invoke<LuaTable, LuaTable>(ctrlClassTable);
         }

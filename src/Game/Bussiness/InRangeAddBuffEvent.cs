@@ -98,7 +98,7 @@ namespace Game.Bussiness
             //方便兼容bouns更改加位置后再处理范围，把已经在范围内的实体加入到列表
             foreach (var iter in list)
             {
-                OnUnitEnterRange(new BattleEventUnitEnterRangeCallParam() { id = iter.entityData.id }, (int)BattleDefine.Event.unit_enter_range);
+                OnUnitEnterRange(new BattleEventUnitEnterRangeCallParam() { id = iter.entityData.id }, BattleDefine.Event.unit_enter_range);
             }
         }
 
@@ -115,7 +115,7 @@ namespace Game.Bussiness
             // then throws on the next line.
             BattleNpcEntity entity = (BattleNpcEntity)battleEntityProxy.GetEntity(id);
             BattleDefine.EntityType entityType = entity.entityData.entityType;
-            var typeUnitCategroy = (int)entity.GetConfigData().unit_category_type;
+            var typeUnitCategroy = entity.GetConfigData().unit_category_type;
             // Summons gathered in the monster list fail every branch here, so they never get the
             // buff. Category 4 is the one excluded by "非BOSS怪物".
             bool isMatch = (unitType == "英雄" && entityType == BattleDefine.EntityType.hero)

@@ -52,7 +52,7 @@ namespace Game.Bussiness
                 var configData = monster.GetConfigData();
                 // Only monsters are checked against the category. Heroes and summons leave isMatch
                 // false, so killing them never counts toward the guide.
-                isMatch = (int)configData.unit_category_type == monsterSubType;
+                isMatch = configData.unit_category_type == monsterSubType;
             }
             if (!isMatch)
             {

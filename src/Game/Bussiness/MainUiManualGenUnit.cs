@@ -46,7 +46,7 @@ namespace Game.Bussiness
             data.endPosX = endPosX;
             data.endPosZ = endPosZ;
 
-            GateElement gateElement = battleLevelProxy.GetGate((int) data.gateId);
+            GateElement gateElement = battleLevelProxy.GetGate(data.gateId);
             CreateUnitInner(data, gateElement);
         }
 

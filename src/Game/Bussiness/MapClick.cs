@@ -507,7 +507,7 @@ namespace Game.Bussiness
                 }
                 if (curStrategyEntity != null)
                 {
-                    battleFacade.NotifyEvent("ShowPropDescView", (object)curStrategyEntity);
+                    battleFacade.NotifyEvent("ShowPropDescView", curStrategyEntity);
                 }
                 else
                 {
@@ -550,7 +550,7 @@ namespace Game.Bussiness
                         {
                             if (BattleDefine.isShowMonsterDetail)
                             {
-                                battleFacade.NotifyEvent("ChangeMonsterDetailActive", true, (object)t);
+                                battleFacade.NotifyEvent("ChangeMonsterDetailActive", true, t);
                                 break;
                             }
 

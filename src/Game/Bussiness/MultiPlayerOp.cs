@@ -70,7 +70,7 @@ namespace Game.Bussiness
             battleProxy = Facade.GetProxy<BattleProxy>();
             if (battleFacade == null)
             {
-                battleFacade = (BattleFacade)Facade.GetFacade<BattleFacade>();
+                battleFacade = Facade.GetFacade<BattleFacade>();
             }
 
             // The 106 table is read first so that a mode other than PVP or single tower falls back

@@ -202,7 +202,7 @@ namespace Game.Bussiness {
                 var strategy = entity as BattleRampartStrategyEntity;
                 if (strategy != null && strategy.parentStrategys != null) {
                     foreach (BattleRampartStrategyEntity item in strategy.parentStrategys) {
-                        TriggerSkill(passive, item as BattleBaseEntity, configParam, condParam);
+                        TriggerSkill(passive, item, configParam, condParam);
                         continue;
                     }
                     return false;

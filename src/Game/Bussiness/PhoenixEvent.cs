@@ -58,7 +58,7 @@ namespace Game.Bussiness
                 BattleEventParam battleEventParam = new BattleEventParam();
                 battleEventParam.groupIndex = groupIndex;
                 battleEventParam.callParam = OnLifeChangeEvent;
-                AddEvent((int)BattleDefine.Event.base_life_change, battleEventParam);
+                AddEvent(BattleDefine.Event.base_life_change, battleEventParam);
             }
 
             immuneDmgCount = battleHeroEchoAttributeCtrl.GetSpecAttr(1034, groupIndex);
@@ -109,7 +109,7 @@ namespace Game.Bussiness
                     firstSkillId = GetInt("首次技能ID", 0);
                     addStar3 = false;
                     addStar4 = false;
-                    AddEvent((int)BattleDefine.Event.change_hero_step, new BattleEventParam() { callParam = OnChangeHeroStepEvent });
+                    AddEvent(BattleDefine.Event.change_hero_step, new BattleEventParam() { callParam = OnChangeHeroStepEvent });
 
                     firstRelSkill = centerEntity.GetSkillById(firstSkillId);
                     if (firstRelSkill == null)
@@ -219,7 +219,7 @@ namespace Game.Bussiness
             OneBasedList<OneBasedList<int>> dicStepHeros = new OneBasedList<OneBasedList<int>>() { new OneBasedList<int>(), new OneBasedList<int>(), new OneBasedList<int>(), new OneBasedList<int>() };
             foreach (var _heroEntity in allHeroEntitys)
             {
-                var heroEntity = _heroEntity as BattleHeroEntity;
+                var heroEntity = _heroEntity;
                 int step = heroEntity.entityData.step;
                 int unionId = heroEntity.entityData.id;
                 dicStepHeros[step].Add(unionId);
@@ -386,7 +386,7 @@ namespace Game.Bussiness
                 //英雄的技能
                 foreach (var _heroEntity in allHeroEntitys)
                 {
-                    var heroEntity = _heroEntity as BattleHeroEntity;
+                    var heroEntity = _heroEntity;
 
                     if (heroEntity.IsSupport() || heroEntity.IsSummon())
                     {

@@ -286,7 +286,7 @@ namespace Game.Bussiness
             //某职业英雄释放主动技能
             else if (condition == "某职业释放主动技能")
             {
-                career = (int)HeroEnum.ConfigCareerName[GetString("职业")];
+                career = HeroEnum.ConfigCareerName[GetString("职业")];
 
                 List<int> globalHeroList = null;
                 if (groupIndex == battlePvpProxy.groupIndex)
@@ -330,7 +330,7 @@ namespace Game.Bussiness
                 string ignoreHeroCareer = GetString("排除职业");
                 if(ignoreHeroCareer != null)
                 {
-                    ignoreCareer = (int)HeroEnum.ConfigCareerName[ignoreHeroCareer];
+                    ignoreCareer = HeroEnum.ConfigCareerName[ignoreHeroCareer];
                 }
 
                 BattleEventParam battleParam = new BattleEventParam();
@@ -370,7 +370,7 @@ namespace Game.Bussiness
                 // Layers equal the life above the base config life, divided by 每城墙血量, then capped
                 // at 最大层数. Example: (15000-10000)/1000 = 5, capped by 3 gives 3, so fixValue is
                 // 数值*3. A value of zero or below removes the event.
-                int nNum = (int)IntMath.Divide(maxLife - config_life, (long)GetInt("每城墙血量", 0));
+                int nNum = (int)IntMath.Divide(maxLife - config_life, GetInt("每城墙血量", 0));
                 nNum = math.min(nNum, GetInt("最大层数", 0));
                 if (nNum > 0)
                 {
@@ -504,7 +504,7 @@ namespace Game.Bussiness
                                 if (name == "存在派系英雄")
                                 {
                                     string careerName = ConfigUtils.GetParamString(preconditionDic, "派系", "");
-                                    careerType = (int)HeroEnum.ConfigCareerName[careerName];
+                                    careerType = HeroEnum.ConfigCareerName[careerName];
                                     break;
                                 }
                             }
@@ -624,7 +624,7 @@ namespace Game.Bussiness
                 var careerType = 0;
                 if (ExistsParams("职业"))
                 {
-                    careerType = (int)HeroEnum.ConfigCareerName[GetString("职业")];
+                    careerType = HeroEnum.ConfigCareerName[GetString("职业")];
                 }
                 Dictionary<int, BattleHeroAttr> team = battlePvpProxy.GetTeamHeroes(groupIndex);
                 HashSet<int> dicHaveCareer = new HashSet<int>();
@@ -960,7 +960,7 @@ namespace Game.Bussiness
                         if (name == "存在派系英雄")
                         {
                             string careerName = ConfigUtils.GetParamString(preconditionDic, "派系", "");
-                            careerType = (int)HeroEnum.ConfigCareerName[careerName];
+                            careerType = HeroEnum.ConfigCareerName[careerName];
                             break;
                         }
                     }
@@ -1618,7 +1618,7 @@ namespace Game.Bussiness
                         // addMergeNum 0,0,1,1,1,2,... so the other field heroes gain a buff only
                         // when the quotient rises, which is on every third merge. After 12 merges
                         // nothing more is counted.
-                        int addMergeNum = (int)IntMath.Divide(mergerCount, addNum);
+                        int addMergeNum = IntMath.Divide(mergerCount, addNum);
                         if (overNum != addMergeNum)
                         {
                             var fieldHeroEntities = FindHeroEntityPool.Get();

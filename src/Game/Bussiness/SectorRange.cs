@@ -86,7 +86,7 @@ namespace Game.Bussiness{
                 return;
             if(rangeInfo.texMode == 0)
             {
-                rangeMat.SetFloat("_Angle", (float)rangeInfo.angle);
+                rangeMat.SetFloat("_Angle", rangeInfo.angle);
             }
             else
             {

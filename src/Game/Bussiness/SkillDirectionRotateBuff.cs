@@ -146,7 +146,7 @@ namespace Game.Bussiness
         minRotateDistance = moveDistance - maxRotateDistance;
       }
 
-      var newDir = VInt3.Pop((int)newDirX, 0, (int)newDirZ).NormalizeTo((int)forwardLength);
+      var newDir = VInt3.Pop((int)newDirX, 0, newDirZ).NormalizeTo((int)forwardLength);
       relTransInfo.dirX = newDir.x;
       relTransInfo.dirZ = newDir.z;
 

@@ -263,7 +263,7 @@ namespace Game.Bussiness
                 {
                     this.spine.name = this.name;
                 }
-                trans.SetLocalScale((float)this.scale.x, (float)this.scale.y, (float)this.scale.z);
+                trans.SetLocalScale(this.scale.x, this.scale.y, this.scale.z);
                 // Z is applied only when non-zero. Otherwise just the 2D anchored position
                 // changes, keeping the existing z.
                 if (this.anchoredPos.z != 0)
@@ -272,7 +272,7 @@ namespace Game.Bussiness
                 }
                 else
                 {
-                    trans.SetAnchoredPosition((float)this.anchoredPos.x, (float)this.anchoredPos.y);
+                    trans.SetAnchoredPosition(this.anchoredPos.x, this.anchoredPos.y);
                 }
                 var skeletonGraphic = trans.GetComponent<SkeletonGraphic>();
                 skeletonGraphic.MatchRectTransformWithBounds();

@@ -124,9 +124,9 @@ namespace Game.Bussiness
 
             int baseId = GetInt("单位ID", 0);
 
-            int lineIndex = (int)bindEntity.entityData.routeIndex;
+            int lineIndex = bindEntity.entityData.routeIndex;
 
-            int groupIndex = (int)bindEntity.entityData.groupIndex;
+            int groupIndex = bindEntity.entityData.groupIndex;
             int gridIndex = battleLevelProxy.GetLineGridIndex(lineIndex, bindEntity.curGrid, 0);
 
             var action = new CreateOppositeUnitFrameAction

@@ -211,7 +211,7 @@ namespace Game.Bussiness
                 cloneEntityData.baseId = cloneMonsterId;
                 cloneEntityData.rotateSpeed = data.rotate_speed;
                 cloneEntityData.group = entityData.group;
-                cloneEntityData.round = (int)entityData.round;
+                cloneEntityData.round = entityData.round;
 
                 #region 单人大魔王穿透复杂，这边特殊赋值一下
 
@@ -219,19 +219,19 @@ namespace Game.Bussiness
                 // from the source.
                 if (battleProxy.IsSingleWeekChallenge())
                 {
-                    cloneEntityData.gateId = (int)battlePvpProxy.curGateId;
-                    cloneEntityData.lev = (int)battlePvpProxy.monsterLev;
+                    cloneEntityData.gateId = battlePvpProxy.curGateId;
+                    cloneEntityData.lev = battlePvpProxy.monsterLev;
                 }
                 else
                 {
-                    cloneEntityData.gateId = (int)entityData.gateId;
-                    cloneEntityData.lev = (int)entityData.lev;
+                    cloneEntityData.gateId = entityData.gateId;
+                    cloneEntityData.lev = entityData.lev;
                 }
                 #endregion
 
                 cloneEntityData.entityType = entityData.entityType;
                 cloneEntityData.isFly = entityData.isFly;
-                cloneEntityData.attrCalLev = (int)entityData.attrCalLev;
+                cloneEntityData.attrCalLev = entityData.attrCalLev;
                 cloneEntityData.groupIndex = (sbyte)groupIndex;
                 cloneEntityData.config = data;
                 cloneEntityData.isPveHeroSummon = entityData.isPveHeroSummon;
@@ -261,10 +261,10 @@ namespace Game.Bussiness
                 {
                     hpFactor = hpFactor,
                     phyFactor = phyFactor,
-                    baseId = (int)cloneEntityData.baseId,
+                    baseId = cloneEntityData.baseId,
                     attrDict = cloneEntityData.attr,
-                    lev = (int)cloneEntityData.lev,
-                    attrCalLev = (int)cloneEntityData.attrCalLev,
+                    lev = cloneEntityData.lev,
+                    attrCalLev = cloneEntityData.attrCalLev,
                     groupIndex = groupIndex,
                     multValue = hpPercent,
                     gateId = cloneEntityData.gateId
@@ -277,7 +277,7 @@ namespace Game.Bussiness
                 {
                     battleLevelProxy.AddOverNum(cloneEntityData.round, groupIndex, 1);
                 }
-                int newPosY = (int)bindEntity.posY;
+                int newPosY = bindEntity.posY;
                 npcEntity.InitPos(posX, newPosY, posZ);
                 if (isGold)
                 {
@@ -555,13 +555,13 @@ namespace Game.Bussiness
             var jumpCreateParam = VInt3.Pop(newPosX, npcEntity.lastPos.y, newPosZ);
             // The distance is measured from the clone's current position, which is the source's
             // spot from InitPos.
-            var distance = (int)(jumpCreateParam - npcEntity.lastPos).magnitude;
+            var distance = (jumpCreateParam - npcEntity.lastPos).magnitude;
 
             npcEntity.SetState(BattleDefine.EntityState.jump, null);
             npcEntity.SetMovable(false);
             npcEntity.SetScale(0, 10000, null);
-            int entityGroupIndex = (int)npcEntity.entityData.groupIndex;
-            int baseId = (int)npcEntity.entityData.baseId;
+            int entityGroupIndex = npcEntity.entityData.groupIndex;
+            int baseId = npcEntity.entityData.baseId;
             // canLineToGrids being null means no lane was assigned. The entity then jumps without
             // route, AI or target-node state.
             int newLine = battlePvpProxy.SetSpecLine(entityGroupIndex, newGrid, baseId, newTempRoute, false, out List<int> canLineToGrids);
@@ -657,8 +657,8 @@ namespace Game.Bussiness
 
             int newGrid = battleLevelProxy.PosToGrid(newPosX, newPosZ);
 
-            int entityGroupIndex = (int)npcEntity.entityData.groupIndex;
-            int baseId = (int)npcEntity.entityData.baseId;
+            int entityGroupIndex = npcEntity.entityData.groupIndex;
+            int baseId = npcEntity.entityData.baseId;
             int newTempRoute = BattleHelper.GridToTempRouteIndex(newGrid, battleProxy.IsCooperate());
             int newLine = battlePvpProxy.SetSpecLine(entityGroupIndex, newGrid, baseId, newTempRoute, false, out List<int> canLineToGrids);
             if (canLineToGrids != null)

@@ -131,7 +131,7 @@ namespace Game.Bussiness
         private bool DecideTargetHero(BattleEventRelSkillCompleteCallParam param, BattleHeroEntity heroEntity)
         {
             //判断位置
-            if ((int)heroEntity.entityData.entityType != 0) return false;
+            if (heroEntity.entityData.entityType != BattleDefine.EntityType.hero) return false;
             int career = HeroEnum.CareerNameToTag[GetString("职业")];
             if (heroEntity.GetConfigData().career != career) return false;
 

@@ -1590,7 +1590,7 @@ namespace Game.Bussiness
 			// of the material.
 			if (EntityInfoManager.Instance.IsCommonCell(setting.modelId))
 			{
-				((SpriteRenderer)(Renderer)renderer).color = new Color(1, 1, 1, value);
+				((SpriteRenderer)renderer).color = new Color(1, 1, 1, value);
 			}
 			else
 			{

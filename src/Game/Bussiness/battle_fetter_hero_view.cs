@@ -272,7 +272,7 @@ namespace Game.Bussiness{
 			    if (entity == null)
 			    { return; }
 			    var baseAtk = (float)entity.GetBaseAttr(BattleDefine.Attr.phy_atk);
-			    var diffAtk = (float)entity.GetTotalAttr(BattleDefine.Attr.phy_atk) - baseAtk;
+			    var diffAtk = entity.GetTotalAttr(BattleDefine.Attr.phy_atk) - baseAtk;
 			    this.attrbuteItems[0].lblBaseAttr.text = baseAtk.ToString();
 			    // The bonus text is empty when total equals base, otherwise signed; e.g. base 100
 			    // and total 130 give "(+30)".
@@ -288,13 +288,13 @@ namespace Game.Bussiness{
 			    this.attrbuteItems[1].lblExtraAttr.text = diffCrit == 0 ? "" : string.Format("({0}{1}%)", diffCrit > 0 ? "+" : "", (diffCrit/10).ToString());
 
 			    var baseSpeed = (float)entity.GetBaseAttr(BattleDefine.Attr.atk_speed);
-			    var diffSpeed = (float)entity.GetTotalAttr(BattleDefine.Attr.atk_speed) - baseSpeed;
+			    var diffSpeed = entity.GetTotalAttr(BattleDefine.Attr.atk_speed) - baseSpeed;
 			    // Attack speed is divided by 1000 and shown to two places: 1250 becomes "1.25/s".
 			    this.attrbuteItems[2].lblBaseAttr.text = (((float)entity.GetBaseAttr(BattleDefine.Attr.atk_speed)) / 1000).ToString("F2") + "/s" ;
 			    this.attrbuteItems[2].lblExtraAttr.text = diffSpeed == 0 ? "" : string.Format("({0}{1}/s)", diffSpeed > 0 ? "+" : "", (diffSpeed/1000).ToString("F2"));
 
 			    var baseCritDmg = (float)entity.GetBaseAttr(BattleDefine.Attr.crit_dmg);
-			    var diffCritDmg = (float)entity.GetTotalAttr(BattleDefine.Attr.crit_dmg) - baseCritDmg;
+			    var diffCritDmg = entity.GetTotalAttr(BattleDefine.Attr.crit_dmg) - baseCritDmg;
 			    this.attrbuteItems[3].lblBaseAttr.text = ((float)entity.GetBaseAttr(BattleDefine.Attr.crit_dmg) / 10).ToString() + "%";
 			    this.attrbuteItems[3].lblExtraAttr.text = diffCritDmg == 0 ? "" : string.Format("({0}{1}%)", diffCritDmg > 0 ? "+" : "", (diffCritDmg/10).ToString());
 

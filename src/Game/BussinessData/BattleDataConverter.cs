@@ -66,7 +66,7 @@ namespace Game.BussinessData
                                 {
                                     // The tiered condition is an array of tiers, each an array of
                                     // objects; it is rebuilt as list of lists of keyed holders.
-                                    var t = ((JToken)jo).SelectToken("数值千分比条件");
+                                    var t = jo.SelectToken("数值千分比条件");
 
                                     Dictionary<string, object>[][] temp = t.ToObject<Dictionary<string, object>[][]>();
                                     List<List<Dictionary<string, DynamicValueInfo>>> info = new List<List<Dictionary<string, DynamicValueInfo>>>();
@@ -135,7 +135,7 @@ namespace Game.BussinessData
                                     {
                                         // The per-mille base value is optional and stored
                                         // alongside the tiers only when present.
-                                        _dv["数值千分比"] = ((JToken)jo).Value<int>("数值千分比");
+                                        _dv["数值千分比"] = jo.Value<int>("数值千分比");
                                     }
 
                                     DynamicValueInfo dv = new DynamicValueInfo();
@@ -145,7 +145,7 @@ namespace Game.BussinessData
                                 //使用权重的随机目标
                                 else if (jo.Property("权重") != null && jo.Property("目标类型") != null)
                                 {
-                                    var t = ((JToken)jo).SelectToken("权重");
+                                    var t = jo.SelectToken("权重");
 
                                     // Each entry is cast to JObject, so a non-object weight entry
                                     // throws here before conversion.
@@ -159,7 +159,7 @@ namespace Game.BussinessData
                                     var temp = t.ToObject<List<Dictionary<string, object>>>();
                                     Dictionary<string, object> _dv = new Dictionary<string, object>();
                                     _dv["权重"] = temp;
-                                    _dv["目标类型"] = ((JToken)jo).Value<string>("目标类型");
+                                    _dv["目标类型"] = jo.Value<string>("目标类型");
                                     DynamicValueInfo dv = new DynamicValueInfo();
                                     dv.SetDictionary(_dv);
 

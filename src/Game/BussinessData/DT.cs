@@ -887,7 +887,7 @@ namespace Game.BussinessData
         {
             var luaTableConverter = ctx.LuaState["LuaTableConverter"] as LuaTable;
             LuaTable reTable = luaTableConverter["Instance"] as LuaTable;
-            string resString = (string)(reTable["GetTableStringFromLua"] as LuaFunction).Invoke<LuaTable, string, string, string>(reTable, tableName, curSubTableName);
+            string resString = (reTable["GetTableStringFromLua"] as LuaFunction).Invoke<LuaTable, string, string, string>(reTable, tableName, curSubTableName);
             return resString;
         }
 
@@ -895,7 +895,7 @@ namespace Game.BussinessData
         {
             var luaTableConverter = ctx.LuaState["LuaTableConverter"] as LuaTable;
             LuaTable reTable = luaTableConverter["Instance"] as LuaTable;
-            string resString = (string)(reTable["GetSingleLevelGateData"] as LuaFunction).Invoke<LuaTable, int, string>(reTable, levelGateId);
+            string resString = (reTable["GetSingleLevelGateData"] as LuaFunction).Invoke<LuaTable, int, string>(reTable, levelGateId);
             return resString;
         }
 
@@ -1735,7 +1735,7 @@ namespace Game.BussinessData
         {
             var luaTableConverter = ctx.LuaState["LuaTableConverter"] as LuaTable;
             LuaTable reTable = luaTableConverter["Instance"] as LuaTable;
-            string resString = (string)(reTable["GetLevelEventName"] as LuaFunction).Invoke<LuaTable, int, string>(reTable, eventId);
+            string resString = (reTable["GetLevelEventName"] as LuaFunction).Invoke<LuaTable, int, string>(reTable, eventId);
             return resString;
         }
 
@@ -1749,7 +1749,7 @@ namespace Game.BussinessData
             LuaTable reTable = luaTableConverter["Instance"] as LuaTable;
             // The result is cast straight to int. The Lua side must return a number that ToLua
             // hands back as an int.
-            int resTime = (int)(reTable["GetDigMineCombatTime"] as LuaFunction).Invoke<LuaTable, int>(reTable);
+            int resTime = (reTable["GetDigMineCombatTime"] as LuaFunction).Invoke<LuaTable, int>(reTable);
             return resTime;
         }
 
@@ -1762,7 +1762,7 @@ namespace Game.BussinessData
             var luaTableConverter = ctx.LuaState["LuaTableConverter"] as LuaTable;
             LuaTable reTable = luaTableConverter["Instance"] as LuaTable;
             // eventId-style argument: id is not passed to Lua. Only the instance is passed.
-            string resString = (string)(reTable["GetCampPveBuffDesc"] as LuaFunction).Invoke<LuaTable, string>(reTable);
+            string resString = (reTable["GetCampPveBuffDesc"] as LuaFunction).Invoke<LuaTable, string>(reTable);
             return resString;
         }
         /// <summary>
@@ -1773,7 +1773,7 @@ namespace Game.BussinessData
         {
             var luaTableConverter = ctx.LuaState["LuaTableConverter"] as LuaTable;
             LuaTable reTable = luaTableConverter["Instance"] as LuaTable;
-            string jStr = (string)(reTable["ParseSkillSelectionData"] as LuaFunction).Invoke<LuaTable, string>(reTable);
+            string jStr = (reTable["ParseSkillSelectionData"] as LuaFunction).Invoke<LuaTable, string>(reTable);
             // The Lua side returns JSON text. A null or malformed string throws from JsonConvert,
             // since nothing here catches it.
             List<BattleAiBotCtrl.SkillSelection> selections = JsonConvert.DeserializeObject<List<BattleAiBotCtrl.SkillSelection>>(jStr);
@@ -1784,7 +1784,7 @@ namespace Game.BussinessData
         {
             var luaTableConverter = ctx.LuaState["LuaTableConverter"] as LuaTable;
             LuaTable reTable = luaTableConverter["Instance"] as LuaTable;
-            string resString = (string)(reTable["ParseBdRouteData"] as LuaFunction).Invoke<LuaTable, string>(reTable);
+            string resString = (reTable["ParseBdRouteData"] as LuaFunction).Invoke<LuaTable, string>(reTable);
             Dictionary<string, List<BattleAiBotCtrl.AiBotRouteItem>> routeData = JsonConvert.DeserializeObject<Dictionary<string, List<BattleAiBotCtrl.AiBotRouteItem>>>(resString);
             return routeData;
         }
@@ -1800,7 +1800,7 @@ namespace Game.BussinessData
                 HeroData.data_get_base.Clear();
                 var luaReTable = (LuaTable)ctx.LuaState["LuaTableConverter"];
                 LuaTable reTable = luaReTable["Instance"] as LuaTable;
-                HeroData heroDatas = JsonConvert.DeserializeObject<HeroData>((string)(reTable["ParseSeverHeroTable"] as LuaFunction).Invoke<LuaTable, string>(reTable));
+                HeroData heroDatas = JsonConvert.DeserializeObject<HeroData>((reTable["ParseSeverHeroTable"] as LuaFunction).Invoke<LuaTable, string>(reTable));
                 // The whole dictionary is swapped for the new one. Code still holding the old
                 // dictionary sees it cleared, not updated.
                 HeroData.data_get_base = heroDatas.data_get_base;
