@@ -66,9 +66,9 @@ namespace Game.Bussiness
             //若配成“重载”就要重新加重新加一次词条，如果不配置则跟策略的统一
             bool isReload = ExistsParams("天使重载");
             //处理shift action enter等事件
-            List<BattleHeroEntity> list0 = FindHeroEntityPool.Get();
-            battleEntityProxy.GetHeroListByGroupIndex(groupIndex, list0);
-            foreach (var hero in list0)
+            List<BattleHeroEntity> heroList = FindHeroEntityPool.Get();
+            battleEntityProxy.GetHeroListByGroupIndex(groupIndex, heroList);
+            foreach (var hero in heroList)
             {
                 // The entry is applied to every instance on the field with this base id, including
                 // its active skills and passives, so existing skills pick up the change.
@@ -112,12 +112,12 @@ namespace Game.Bussiness
             }
             // The pooled list is returned to its pool after use, so the list must not be kept past
             // this point.
-            FindHeroEntityPool.Release(list0);
+            FindHeroEntityPool.Release(heroList);
 
             //荆棘墙兼容
-            List<BattleNpcEntity> list1 = FindNpcEntityPool.Get();
-            battleEntityProxy.GetHeroSummonListByGroupIndex(groupIndex, list1);
-            foreach (var summon in list1)
+            List<BattleNpcEntity> summonList = FindNpcEntityPool.Get();
+            battleEntityProxy.GetHeroSummonListByGroupIndex(groupIndex, summonList);
+            foreach (var summon in summonList)
             {
                 // Summons are matched by the base id of their owning hero, not by their own base
                 // id.
@@ -153,17 +153,17 @@ namespace Game.Bussiness
                     }
                 }
             }
-            FindNpcEntityPool.Release(list1);
+            FindNpcEntityPool.Release(summonList);
 
             //额外增加场上目标增加词条，兼容源赫活目标者南瓜召唤怪，如果以后有更多问题，就只能把 AddHeroSpecialAttributeEvent 事件拆分了
             var extraIds = GetIntList("额外场上目标");
             if (extraIds != null)
             {
-                List<BattleNpcEntity> list2 = FindNpcEntityPool.Get();
-                battleEntityProxy.GetSummonUnitListByGroupIndex(groupIndex, list2);
+                List<BattleNpcEntity> summonUnitList = FindNpcEntityPool.Get();
+                battleEntityProxy.GetSummonUnitListByGroupIndex(groupIndex, summonUnitList);
                 foreach (var extraId in extraIds)
                 {
-                    foreach (var summon in list2)
+                    foreach (var summon in summonUnitList)
                     {
                         // Extra targets are matched by their own base id, and only those currently
                         // selectable for attack receive the entry.
@@ -191,7 +191,7 @@ namespace Game.Bussiness
                         }
                     }
                 }
-                FindNpcEntityPool.Release(list2);
+                FindNpcEntityPool.Release(summonUnitList);
             }
 
             if (ExistsParams("英雄控制时长"))

@@ -20,11 +20,11 @@ namespace Game.Bussiness
             Vector3 vector3 = Vector3.Normalize(axis);
             angle *= halfDegToRad;
             float num = (float)System.Math.Sin(angle);
-            float num1 = (float)System.Math.Cos(angle);
-            float num2 = vector3.x * num;
-            float num3 = vector3.y * num;
-            float num4 = vector3.z * num;
-            return new Quaternion(num2, num3, num4, num1);
+            float w = (float)System.Math.Cos(angle);
+            float x = vector3.x * num;
+            float y = vector3.y * num;
+            float z = vector3.z * num;
+            return new Quaternion(x, y, z, w);
         }
 
         /// <summary>

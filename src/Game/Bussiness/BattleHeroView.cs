@@ -377,13 +377,13 @@ namespace Game.Bussiness {
                 lblAttrRaise.SetSmartActive(false);
             }
             //动态调整显示
-            int num1=StringUtils.GetNumberDigits(base_p);
-            int num2=StringUtils.GetNumberDigits(p);
-            if(num1+num2>7){
+            int baseAtkDigits=StringUtils.GetNumberDigits(base_p);
+            int atkBonusDigits=StringUtils.GetNumberDigits(p);
+            if(baseAtkDigits+atkBonusDigits>7){
                 // Each digit beyond 7, counting the base attack and the bonus together, narrows
                 // careerNode by 16. For example, 4+4 digits gives 8, so the width shrinks by 16.
                 // The width is never widened back here.
-                int width=(num1+num2-7)*-16;
+                int width=(baseAtkDigits+atkBonusDigits-7)*-16;
                 careerNode.SetSizeDeltaWidth(this.careerNodeWidth+width);
             }
             //Cooling cd的显示比较特殊添加、s等文字显示上以及ss
@@ -437,8 +437,8 @@ namespace Game.Bussiness {
             // nothing until ChangeHeroSkillTab has set them.
             if(!logicDmgSkillId.HasValue||!logicCoolingSkillId.HasValue)return;
             //ATK
-            int num1=0;
-            int num2=0;
+            int baseAtk=0;
+            int atkBonus=0;
             int heroBaseId=0;
             // If reading the attack fails, the method returns here. The cooldown, damage and
             // description are then not updated on this pass.
@@ -448,10 +448,10 @@ namespace Game.Bussiness {
                 
                 double atkBase=heroEntity.GetBaseAttr(BattleDefine.Attr.phy_atk,0);
                 int base_p=(int)atkBase;
-                num1=base_p;
+                baseAtk=base_p;
                 lblAttrValue.text=base_p.ToString();
                 int p=(int)heroEntity.GetTotalAttr(BattleDefine.Attr.phy_atk,0,0)-base_p;
-                num2=p;
+                atkBonus=p;
                 if(p!=0){
                     lblAttrRaise.SetSmartActive(true);
                     lblAttrRaise.text=string.Format("({0}{1})",p>0?"+":"-",Mathf.Abs(p));
@@ -464,10 +464,10 @@ namespace Game.Bussiness {
                 return;
             }
             //动态调整显示
-            int num11=StringUtils.GetNumberDigits(num1);
-            int num22=StringUtils.GetNumberDigits(num2);
-            if(num11+num22>7){
-                int width=(num11+num22-7)*-16;
+            int baseAtkDigits=StringUtils.GetNumberDigits(baseAtk);
+            int atkBonusDigits=StringUtils.GetNumberDigits(atkBonus);
+            if(baseAtkDigits+atkBonusDigits>7){
+                int width=(baseAtkDigits+atkBonusDigits-7)*-16;
                 careerNode.SetSizeDeltaWidth(this.careerNodeWidth+width);
             }
             //实战伤害加成

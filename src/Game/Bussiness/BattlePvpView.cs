@@ -54,9 +54,9 @@ namespace Game.Bussiness
         private List<RogueItem> rogueItems = new List<RogueItem>();
         private List<LizardDetailMonsterItem> lizardDetailMonsterItems = new List<LizardDetailMonsterItem>();
 
-        private const string text1 = "击杀的怪物，将立即传送进攻敌方!";
+        private const string killedMonsterAttackTip = "击杀的怪物，将立即传送进攻敌方!";
 
-        private const string text2 = "正在释放怪物向你攻击！";
+        private const string monsterAttackingYouTip = "正在释放怪物向你攻击！";
 
         private class CareerItem
         {
@@ -624,7 +624,7 @@ namespace Game.Bussiness
             }
             else
             {
-                this.lblTopTips.text = T.TI18N(text1);
+                this.lblTopTips.text = T.TI18N(killedMonsterAttackTip);
             }
             // The map life bar nodes and their effect loaders are looked up and created once and
             // then reused across shows. OnHide only deactivates the loaders.

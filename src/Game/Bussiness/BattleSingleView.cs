@@ -557,9 +557,9 @@ public class BattleSingleView : BattleBaseSingleViewExtend
             ToLuaShortcut.SetSmartActive(forcePopNode, flag);
             if (flag)
             {
-                int num2 = 0;
-                num2 = ((chapter_id >= hpDebuffChapter[1]) ? num : hpDebuffVal);
-                lblForceBlood.text = string.Format(T.TI18N("<color=#C45F08>+{0}%</color>"), num2);
+                int shownHpDebuffVal = 0;
+                shownHpDebuffVal = ((chapter_id >= hpDebuffChapter[1]) ? num : hpDebuffVal);
+                lblForceBlood.text = string.Format(T.TI18N("<color=#C45F08>+{0}%</color>"), shownHpDebuffVal);
             }
         }
         else

@@ -281,19 +281,19 @@ namespace Game.Bussiness
                 {
                     bulletEffect.SetPos(null, vInt.y * 0.001f, null);
                 }
-                float num2 = 1f;
+                float bulletScale = 1f;
                 if (GetBool("isChangeByParam"))
                 {
                     float skillParamsFloat = entityData.skill.GetSkillParamsFloat("effectScale");
                     if (skillParamsFloat != 0f)
                     {
-                        num2 = skillParamsFloat + 1f;
-                        bulletEffect.SetScale(num2, num2, num2);
+                        bulletScale = skillParamsFloat + 1f;
+                        bulletEffect.SetScale(bulletScale, bulletScale, bulletScale);
                     }
                 }
                 if (GetBool("track_isDirectionFlip") && isDirectionFlip)
                 {
-                    bulletEffect.SetScale(0f - num2, num2, num2);
+                    bulletEffect.SetScale(0f - bulletScale, bulletScale, bulletScale);
                 }
                 bulletEffect.SetLayer(num, false);
                 bulletEffect.BindParent(tposeTransform);
@@ -714,9 +714,9 @@ namespace Game.Bussiness
                 SkillLevInfo data_skill_lev = battleConfigProxy.Get_SkillData_data_skill_lev(Define.ConfigKey(skillId, skillLev));
                 long totalAttr = entity.GetTotalAttr(BattleDefine.Attr.crit, data_skill_base.defense_id);
                 int extraCrit = entity.IsHero() ? ((BattleHeroEntity)entity).GetSkillSpendCrit(skillId) : 0;
-                long num2 = totalAttr + data_skill_lev.append_crit + extraCrit;
-                int num3 = BattleHelper.Random(1, 1000);
-                currentEntityData.isCrit = num3 <= num2;
+                long critChance = totalAttr + data_skill_lev.append_crit + extraCrit;
+                int critRoll = BattleHelper.Random(1, 1000);
+                currentEntityData.isCrit = critRoll <= critChance;
             }
             BattleHitParam battleHitParam = new BattleHitParam
             {

@@ -35,12 +35,12 @@ namespace Game.Bussiness
         private static Dictionary<int, Dictionary<int, bool>> dicParamSkillEffectId = new Dictionary<int, Dictionary<int, bool>>();
         private static VInt3 lineAttackForward = new VInt3(0, 0, 0);
 
-        private static int[] array1 = new int[] { 50005, 50006, 50007, 50008, 50081 };
-        private static int[] array2 = new int[] { 50015, 50016, 50017, 50018, 50019 };
-        private static int[] array3 = new int[] { 50011, 50012, 50013, 50014 };
-        private static int[] array4 = new int[] { 50021, 50022 };
-        private static int[] array5 = new int[] { 50023, 50024, 50082 }; 
-        private static int[] array6 = new int[] { 50028, 50029 }; 
+        private static int[] enterBattleSoundIds = new int[] { 50005, 50006, 50007, 50008, 50081 };
+        private static int[] bossComeSoundIds = new int[] { 50015, 50016, 50017, 50018, 50019 };
+        private static int[] eliteComeSoundIds = new int[] { 50011, 50012, 50013, 50014 };
+        private static int[] tenPercentLifeSoundIds = new int[] { 50021, 50022 };
+        private static int[] maxGateSoundIds = new int[] { 50023, 50024, 50082 }; 
+        private static int[] useCloakSkillSoundIds = new int[] { 50028, 50029 }; 
 
         /// <summary>
         /// The proxies are fetched once and cached. This must run before any grid, mode or path
@@ -1474,7 +1474,7 @@ namespace Game.Bussiness
             int ret = 0;
             if (type == RoleSoundType.enterBattle)
             {
-                ret = BaseUtils.RandomByArray(array1);
+                ret = BaseUtils.RandomByArray(enterBattleSoundIds);
             }
             else if (type == RoleSoundType.manyRogue)
             {
@@ -1482,11 +1482,11 @@ namespace Game.Bussiness
             }
             else if (type == RoleSoundType.bossCome)
             {
-                ret = BaseUtils.RandomByArray(array2);
+                ret = BaseUtils.RandomByArray(bossComeSoundIds);
             }
             else if (type == RoleSoundType.eliteCome)
             {
-                ret = BaseUtils.RandomByArray(array3);
+                ret = BaseUtils.RandomByArray(eliteComeSoundIds);
             }
             else if (type == RoleSoundType.thirtyPercentLife)
             {
@@ -1494,15 +1494,15 @@ namespace Game.Bussiness
             }
             else if (type == RoleSoundType.tenPercentLige)
             {
-                ret = BaseUtils.RandomByArray(array4);
+                ret = BaseUtils.RandomByArray(tenPercentLifeSoundIds);
             }
             else if (type == RoleSoundType.maxGate)
             {
-                ret = BaseUtils.RandomByArray(array5);
+                ret = BaseUtils.RandomByArray(maxGateSoundIds);
             }
             else if (type == RoleSoundType.useCloakSkill)
             {
-                ret = BaseUtils.RandomByArray(array6);
+                ret = BaseUtils.RandomByArray(useCloakSkillSoundIds);
             }
 
             return ret;

@@ -69,7 +69,7 @@ namespace Game.Bussiness
                 var heroList = FindHeroEntityPool.Get();
                 battleEntityProxy.GetHeroListByGroupIndex(groupIndex, heroList, needVirtualHero: true);
                 var supportCfg = battleHeroEchoAttributeCtrl.GetSupportToGodzilla(groupIndex);
-                int num2 = 0;
+                int supportCount = 0;
                 // Support heroes count as extra heroes, up to the configured limit.
                 if (isSupportToGodzilla && supportCfg != null)
                 {
@@ -78,8 +78,8 @@ namespace Game.Bussiness
                     {
                         if (hero.IsSupport())
                         {
-                            num2 += 1;
-                            if (num2 >= limitNum)
+                            supportCount += 1;
+                            if (supportCount >= limitNum)
                             {
                                 break;
                             }
@@ -88,7 +88,7 @@ namespace Game.Bussiness
                 }
                 // Layers = floor((heroes + supports) / 个数), capped at 最大次数; e.g. 100 heroes, 个数
                 // 10, cap 8 gives 8.
-                int newNum = Math.Min(IntMath.DivideFloor(fieldHeroNum + num2, num), GetInt("最大次数"));
+                int newNum = Math.Min(IntMath.DivideFloor(fieldHeroNum + supportCount, num), GetInt("最大次数"));
                 // Stored before the early return so later changes measure against the starting
                 // count, even when it is zero.
                 groupSummon[groupIndex].num = newNum;
@@ -298,7 +298,7 @@ namespace Game.Bussiness
                 var num = GetInt("个数");
                 var fieldHeroNum = curHeroElement != null ? curHeroElement.heroCount : 0;
                 var supportCfg = battleHeroEchoAttributeCtrl.GetSupportToGodzilla(groupIndex);
-                int num2 = 0;
+                int supportCount = 0;
                 if (isSupportToGodzilla && supportCfg != null)
                 {
                     int limitNum = ConfigUtils.GetParamInt(supportCfg, "limit");
@@ -306,15 +306,15 @@ namespace Game.Bussiness
                     {
                         if (hero.IsSupport())
                         {
-                            num2 += 1;
-                            if (num2 >= limitNum)
+                            supportCount += 1;
+                            if (supportCount >= limitNum)
                             {
                                 break;
                             }
                         }
                     }
                 }
-                int newNum = Math.Min(IntMath.DivideFloor(fieldHeroNum + num2, num), GetInt("最大次数"));//例如100/10=10层
+                int newNum = Math.Min(IntMath.DivideFloor(fieldHeroNum + supportCount, num), GetInt("最大次数"));//例如100/10=10层
                 int oldNum = groupSummon[groupIndex].num;
                 // Only the difference is sent as fixValue, so existing heroes' buffs shift by the
                 // change; e.g. going from 3 to 5 layers sends +2.

@@ -87,10 +87,10 @@ namespace Game.Bussiness
 			}
 			else if (condition == "我方怪物数量")
 			{
-				int num2 = GetInt("数值");
+				int monsterCountThreshold = GetInt("数值");
 				// Needs two ids: index 0 when the allied monster count reaches the value,
 				// otherwise index 1.
-				int _buffId = BuffBase.battleEntityProxy.GetMonsterCountByGroupIndex(this.bindEntity.entityData.groupIndex) >= num2 ? buffIdList[0] : buffIdList[1];
+				int _buffId = BuffBase.battleEntityProxy.GetMonsterCountByGroupIndex(this.bindEntity.entityData.groupIndex) >= monsterCountThreshold ? buffIdList[0] : buffIdList[1];
 				buffIdList.Clear();
 				buffIdList.Add(_buffId);
 			}
@@ -117,21 +117,21 @@ namespace Game.Bussiness
 				long maxLife = BuffBase.battlePvpProxy.GetMaxLife(groupIndex);
 				// Counts whole value-percent steps of wall damage, e.g. max 1000, life 700, value
 				// 10: 30000 / 10000 = 3.
-				int num3 = (int)global::IntMath.Divide((100 * (maxLife - life)), (maxLife * GetInt("数值")));
+				int damageStepCount = (int)global::IntMath.Divide((100 * (maxLife - life)), (maxLife * GetInt("数值")));
 				// The granted effects are recreated with the new step count in addNum only when
 				// the step count changes.
-				if (num3 > 0 && num3 != this.curAddNum)
+				if (damageStepCount > 0 && damageStepCount != this.curAddNum)
 				{
 					foreach (int buffId2 in buffIdList)
 					{
 						Dictionary<string, object> param = new Dictionary<string, object>();
-						param["addNum"] = num3;
+						param["addNum"] = damageStepCount;
 						BuffBase.Create(buffId2, this.bindEntity, param, true);
 					}
-					this.curAddNum = num3;
+					this.curAddNum = damageStepCount;
 				}
 				// Once the wall is back above the first step, the granted effects are removed.
-				if (num3 == 0 && num3 != this.curAddNum)
+				if (damageStepCount == 0 && damageStepCount != this.curAddNum)
 				{
 					foreach (int buffId3 in buffIdList)
 					{
@@ -141,7 +141,7 @@ namespace Game.Bussiness
 							buffData2.SetRemove(true);
 						}
 					}
-					this.curAddNum = num3;
+					this.curAddNum = damageStepCount;
 				}
 				return true;
 			}
@@ -156,57 +156,57 @@ namespace Game.Bussiness
 				{
 					return true;
 				}
-				int num5 = global::IntMath.DivideFloor(venomOverNum, arg);
-				if (num5 > this.curAddNum)
+				int venomStepCount = global::IntMath.DivideFloor(venomOverNum, arg);
+				if (venomStepCount > this.curAddNum)
 				{
 					// Grants one copy per newly reached step, e.g. 7 stacks at 3 per step with 1
 					// step done grants 1 more.
-					for (int j = 1, loopTo3 = num5 - this.curAddNum; j <= loopTo3; j++)
+					for (int j = 1, newStepCount = venomStepCount - this.curAddNum; j <= newStepCount; j++)
 					{
 						foreach (int id in buffIdList)
 						{
 							BuffBase.Create(id, this.bindEntity, null, false);
 						}
 					}
-					this.curAddNum = num5;
+					this.curAddNum = venomStepCount;
 				}
 				return true;
 			}
 			else if (condition == "每龙魂层数")
 			{
 				int arg2 = GetInt("数值");
-				int num6 = global::IntMath.DivideFloor(BuffBase.battlePvpProxy.GetDragonOverNum(this.bindEntity.entityData.id), arg2);
-				if (num6 > this.curAddNum)
+				int dragonStepCount = global::IntMath.DivideFloor(BuffBase.battlePvpProxy.GetDragonOverNum(this.bindEntity.entityData.id), arg2);
+				if (dragonStepCount > this.curAddNum)
 				{
-					for (int k = 1, loopTo4 = num6 - this.curAddNum; k <= loopTo4; k++)
+					for (int k = 1, newStepCount = dragonStepCount - this.curAddNum; k <= newStepCount; k++)
 					{
 						foreach (int buffId4 in buffIdList)
 						{
 							BuffBase.Create(buffId4, this.bindEntity, null, false);
 						}
 					}
-					this.curAddNum = num6;
+					this.curAddNum = dragonStepCount;
 				}
 				return true;
 			}
 			else if (condition == "特定龙魂层数")
 			{
 				List<int> arg3 = GetIntList("数值");
-				int num7 = 0;
+				int crossedCount = 0;
 				int dragonOverNum = BuffBase.battlePvpProxy.GetDragonOverNum(this.bindEntity.entityData.id);
-				foreach (int num8 in arg3)
+				foreach (int threshold in arg3)
 				{
 					// Each threshold fires once, when stacks first cross it since the last check;
 					// curAddNum holds the stack count here, not a step count.
-					if (num8 > this.curAddNum && dragonOverNum >= num8)
+					if (threshold > this.curAddNum && dragonOverNum >= threshold)
 					{
-						num7++;
+						crossedCount++;
 					}
 				}
 				this.curAddNum = dragonOverNum;
-				if (num7 > 0)
+				if (crossedCount > 0)
 				{
-					for (int l = 1; l <= num7; l++)
+					for (int l = 1; l <= crossedCount; l++)
 					{
 						foreach (int buffId5 in buffIdList)
 						{
@@ -223,10 +223,10 @@ namespace Game.Bussiness
 				int dragonOverNum2 = BuffBase.battlePvpProxy.GetDragonOverNum(this.bindEntity.entityData.id);
 				for (int i2 = 0; i2 < dragonOverNumInfo.Count; i2++)
 				{
-					int num9 = dragonOverNumInfo[i2];
+					int threshold = dragonOverNumInfo[i2];
 					// Thresholds pair by index with rows of 特殊BUFFID, so both lists must have the
 					// same length.
-					if (num9 > this.curAddNum && dragonOverNum2 >= num9)
+					if (threshold > this.curAddNum && dragonOverNum2 >= threshold)
 					{
 						foreach (int buffId6 in specialList[i2])
 						{
@@ -242,31 +242,31 @@ namespace Game.Bussiness
 				int targetStep = GetInt("星级");
 				List<BattleHeroEntity> heroList = FindHeroEntityPool.Get();
 				BuffBase.battleEntityProxy.GetHeroListByGroupIndex<BattleHeroEntity>(this.bindEntity.entityData.groupIndex, heroList, 0, false);
-				int num10 = 0;
+				int controllerCount = 0;
 				foreach (BattleHeroEntity item in heroList)
 				{
 					if (item.IsController() && item.entityData.step >= targetStep)
 					{
-						num10++;
+						controllerCount++;
 					}
 				}
 				FindHeroEntityPool.Release(heroList);
 				if (ExistsParam("最大次数"))
 				{
-					num10 = Math.Min(num10,GetInt("最大次数"));
+					controllerCount = Math.Min(controllerCount,GetInt("最大次数"));
 				}
-				if (num10 != this.curAddNum)
+				if (controllerCount != this.curAddNum)
 				{
 					// Passes only the change, value times the count difference, so a smaller count
 					// produces a negative fixValue.
-					int num11 = (num10-this.curAddNum);
-					int fixValue = GetInt("数值") * num11;
+					int countChange = (controllerCount-this.curAddNum);
+					int fixValue = GetInt("数值") * countChange;
 					param["fixValue"] = fixValue;
 					foreach (int buffId7 in buffIdList)
 					{
 						BuffBase.Create(buffId7, this.bindEntity, param, true);
 					}
-					this.curAddNum = num10;
+					this.curAddNum = controllerCount;
 				}
 				return true;
 			}
@@ -279,9 +279,9 @@ namespace Game.Bussiness
 				}
 				BattleHeroEntity heroEntity = (BattleHeroEntity)this.bindEntity;
 				int targetBuffId = GetInt("目标buffId");
-				int num12 = GetInt("数值");
+				int overlayThreshold = GetInt("数值");
 				BuffBase buffData3 = heroEntity.GetBuffById(targetBuffId);
-				if (buffData3 != null && buffData3.overlayNum >= num12)
+				if (buffData3 != null && buffData3.overlayNum >= overlayThreshold)
 				{
 					heroEntity.GetEntityData().angelEffectId = GetInt("翅膀特效ID");
 					// This id sends the effects to summoned children instead of to the hero
@@ -356,21 +356,21 @@ namespace Game.Bussiness
 				int overBuffId = 40700;
 				// Excluding effect 40700 from the total keeps the converted bonus from feeding
 				// back into the attack speed it is measured from.
-				int num13 = (int)this.bindEntity.GetTotalAttr(BattleDefine.Attr.atk_speed, 0, overBuffId);
+				int totalAtkSpeed = (int)this.bindEntity.GetTotalAttr(BattleDefine.Attr.atk_speed, 0, overBuffId);
 				int backBaseVal = (int)this.bindEntity.GetBaseAttr(BattleDefine.Attr.atk_speed, 0);
 				// Bonus percent over base, e.g. total 150, base 100 gives 50, then scaled by 转换比例
 				// (default 100).
-				int num14 = global::IntMath.Divide(((num13 - backBaseVal) * 100), backBaseVal);
-				num14 = BattleHelper.CalPctValue(num14, proportionNum);
-				if (num14 != this.curAddNum)
+				int convertedBonus = global::IntMath.Divide(((totalAtkSpeed - backBaseVal) * 100), backBaseVal);
+				convertedBonus = BattleHelper.CalPctValue(convertedBonus, proportionNum);
+				if (convertedBonus != this.curAddNum)
 				{
 					foreach (int buffId11 in buffIdList)
 					{
 						Dictionary<string, object> param = new Dictionary<string, object>();
-						param["fixValue"] = num14;
+						param["fixValue"] = convertedBonus;
 						BuffBase.Create(buffId11, this.bindEntity, param, false);
 					}
-					this.curAddNum = num14;
+					this.curAddNum = convertedBonus;
 				}
 				return true;
 			}
@@ -385,27 +385,27 @@ namespace Game.Bussiness
 				int targetStep2 = GetInt("星级");
 				List<BattleHeroEntity> heroList2 = FindHeroEntityPool.Get();
 				BuffBase.battleEntityProxy.GetHeroListByGroupIndex<BattleHeroEntity>(this.bindEntity.entityData.groupIndex, heroList2, 0, false);
-				int num15 = 0;
+				int godzillaCount = 0;
 				foreach (BattleHeroEntity item2 in heroList2)
 				{
 					if (item2.entityData.baseId == 40007 && item2.entityData.step >= targetStep2)
 					{
-						num15++;
+						godzillaCount++;
 					}
 				}
 				FindHeroEntityPool.Release(heroList2);
-				if (num15 != this.curAddNum)
+				if (godzillaCount != this.curAddNum)
 				{
 					// Recreated with value times the full count, not the difference, unlike the
 					// control-hero branch.
-					int num16 = GetInt("数值") * num15;
+					int fixValue = GetInt("数值") * godzillaCount;
 					foreach (int buffId12 in buffIdList)
 					{
 						Dictionary<string, object> param = new Dictionary<string, object>();
-						param["fixValue"] = num16;
+						param["fixValue"] = fixValue;
 						BuffBase.Create(buffId12, this.bindEntity, param, false);
 					}
-					this.curAddNum = num15;
+					this.curAddNum = godzillaCount;
 				}
 				return true;
 			}

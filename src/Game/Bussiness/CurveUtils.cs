@@ -12,9 +12,9 @@ namespace Game.Bussiness
         {
             // Quadratic Bezier: (1-t)^2 P0 + 2t(1-t) P1 + t^2 P2. At t=0.5 the weights are 0.25,
             // 0.5 and 0.25.
-            float num1 = t * t;
-            float num2 = 1f - t;
-            float num3 = num2 * num2;
+            float tSquared = t * t;
+            float oneMinusT = 1f - t;
+            float oneMinusTSquared = oneMinusT * oneMinusT;
             float x1 = beginPos.x;
             float y1 = beginPos.y;
             float z1 = beginPos.z;
@@ -25,9 +25,9 @@ namespace Game.Bussiness
             float y3 = endPos.y;
             float z3 = endPos.z;
             Vector3 curve2 = new Vector3();
-            curve2.x = num3 * x1 + 2f * t * num2 * x2 + num1 * x3;
-            curve2.y = num3 * y1 + 2f * t * num2 * y2 + num1 * y3;
-            curve2.z = num3 * z1 + 2f * t * num2 * z2 + num1 * z3;
+            curve2.x = oneMinusTSquared * x1 + 2f * t * oneMinusT * x2 + tSquared * x3;
+            curve2.y = oneMinusTSquared * y1 + 2f * t * oneMinusT * y2 + tSquared * y3;
+            curve2.z = oneMinusTSquared * z1 + 2f * t * oneMinusT * z2 + tSquared * z3;
             return curve2;
         }
     

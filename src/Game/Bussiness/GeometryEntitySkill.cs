@@ -169,12 +169,12 @@ namespace Game.Bussiness
         public void SetCanRel(bool flag,int num = 0){
             // Enabling adds one charge, or num charges when num is non-zero; disabling removes one
             // charge.
-            int num2 = flag?1:-1;
-            if(flag == true && num != 0)num2 = num;
+            int triggerChange = flag?1:-1;
+            if(flag == true && num != 0)triggerChange = num;
 
             coolingTime = 0;
             waitTime = 0;
-            ChangeTriggerNum(num2);
+            ChangeTriggerNum(triggerChange);
 
             if(baseConfig.rel_type == 2){
                 ComputeCoolingTime();

@@ -398,8 +398,8 @@ namespace Game.Bussiness
                 range = 32;
             }
 
-            float num2 = 0.2f;
-            float y = unit * range * num2 - renderPos.z * 0.002f * unit * num2;
+            float offsetScale = 0.2f;
+            float y = unit * range * offsetScale - renderPos.z * 0.002f * unit * offsetScale;
             y -= 10;
             y += renderHeightOffset;
             entity.SetTposeOffsetPos(null, y, null);

@@ -114,10 +114,10 @@ namespace Game.Bussiness
                 
                 var dicHeroes = battlePvpProxy.GetTeamHeroes(groupIndex);
                 Dictionary<int, bool> dicExclude = new Dictionary<int, bool>();
-                var list1 = GetIntList("排除ID");
-                if (list1 != null)
+                var excludeIdList = GetIntList("排除ID");
+                if (excludeIdList != null)
                 {
-                    foreach (var id in list1)
+                    foreach (var id in excludeIdList)
                     {
                         dicExclude[id] = true;
                     }
@@ -141,8 +141,8 @@ namespace Game.Bussiness
                 // per-placement handler never touches them.
                 if (ExistsParams("城墙属性"))
                 {
-                    List<BattleCareerStrategyEntity> list2 = battleLiveHeroDataCtrl.GetAllCareerStrategy(groupIndex);
-                    foreach (var entity in list2)
+                    List<BattleCareerStrategyEntity> careerStrategyList = battleLiveHeroDataCtrl.GetAllCareerStrategy(groupIndex);
+                    foreach (var entity in careerStrategyList)
                     {
                         if((int)entity.GetEntityData().career != careerId) continue;
                         foreach (var data in changeAttr)
