@@ -322,8 +322,7 @@ public class AnimationManager
                 }
                 float x_z = BitConverter.Int32BitsToSingle(val3);
 
-                Vector3 realVec = new Vector3(x_x, x_y, x_z);
-                directionValues[i] = realVec;
+                directionValues[i] = new Vector3(x_x, x_y, x_z);
             }
 
             UnityEngine.Vector3[] verts = null;
@@ -361,9 +360,8 @@ public class AnimationManager
                 var g = (byte)ms.ReadByte();
                 var b = (byte)ms.ReadByte();
                 var a = (byte)ms.ReadByte();
-                UnityEngine.Color32 tmpColor = new UnityEngine.Color32(r, g, b, a);
 
-                vertColors[i] = tmpColor;
+                vertColors[i] = new UnityEngine.Color32(r, g, b, a);
             }
 
             // color index data
@@ -413,8 +411,7 @@ public class AnimationManager
                 float x_x = BitConverter.Int32BitsToSingle(val1);
                 float x_y = BitConverter.Int32BitsToSingle(val2);
 
-                UnityEngine.Vector2 realVec = new UnityEngine.Vector2(x_x, x_y);
-                uvIndexValues[i] = realVec;
+                uvIndexValues[i] = new UnityEngine.Vector2(x_x, x_y);
             }
 
             // uv index data
@@ -665,8 +662,7 @@ public class AnimationManager
                         var g = (byte)ms.ReadByte();
                         var b = (byte)ms.ReadByte();
                         var a = (byte)ms.ReadByte();
-                        UnityEngine.Color32 tmpColor = new UnityEngine.Color32(r, g, b, a);
-                        colors[j] = tmpColor;
+                        colors[j] = new UnityEngine.Color32(r, g, b, a);
                     }
                     colorsArray[h][i] = colors;
 
@@ -677,8 +673,7 @@ public class AnimationManager
                     for (int j = 0; j < triangleCount; j++)
                     {
                         ms.Read(bytes2, 0, 2);
-                        ushort tmpIndex = BitConverter.ToUInt16(bytes2, 0);
-                        trianglesIndex[j] = tmpIndex;
+                        trianglesIndex[j] = BitConverter.ToUInt16(bytes2, 0);
                     }
                     trianglesArray[h][i] = trianglesIndex;
                 }

@@ -1287,8 +1287,7 @@ public static class CustomUnityUtils
 
     public static GameObject Instantiate(GameObject original)
     {
-        GameObject newGameObject = GameObject.Instantiate(original);
-        return newGameObject;
+        return GameObject.Instantiate(original);
     }
     public static GameObject Instantiate(GameObject original, Transform parent)
     {
@@ -1481,8 +1480,7 @@ public static class CustomUnityUtils
         cf.useLayerMask = true;
         List<Collider2D> results = new List<Collider2D>();
         c1.OverlapCollider(cf.NoFilter(), results);
-        bool flag = false;
-        return flag;
+        return false;
     }
 
     public static void SetScaleMode(bool isOpen, float scale)

@@ -36,8 +36,7 @@ public class EncryptImageUtils
         ImageConversion.LoadImage(texture, loadedBytes);
         texture.Apply();
         // Pivot at the centre, one pixel per world unit.
-        Sprite _sprite = Sprite.Create(texture, new Rect(0, 0, texture.width, texture.height), new Vector2(0.5f,0.5f), 1f);
-        return _sprite;
+        return Sprite.Create(texture, new Rect(0, 0, texture.width, texture.height), new Vector2(0.5f,0.5f), 1f);
     }
 
     public static Texture2D LoadEncryptTexture(TextAsset data)

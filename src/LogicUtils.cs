@@ -445,16 +445,14 @@ public class LogicUtils
     public static Animator FindAnimator(Transform transform, string childName)
     {
         var child = transform.Find(childName);
-        var animator = child.GetComponent<Animator>();
-        return animator;
+        return child.GetComponent<Animator>();
     }
 
     #region Set Components
     public static Component FindComponentName(Transform transform, String childName, System.Type type)
     {
         Transform child = transform.Find(childName);
-        Component component = child.GetComponent(type);
-        return component;
+        return child.GetComponent(type);
     }
 
     public static void SetChildActive(Transform transform, String childName, bool active)

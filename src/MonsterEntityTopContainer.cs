@@ -520,8 +520,7 @@ public class MonsterEntityTopContainer
             builder.AppendFormat("共{0}个坐标", ret);
         }
 
-        var s = builder.ToString();
-        return s;
+        return builder.ToString();
     }
 
     //引用的时候 记得重置数据

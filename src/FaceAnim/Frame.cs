@@ -36,8 +36,7 @@ namespace FaceAnim
 		/// MemberwiseClone shares the tex, frame_asset and tex_for_editor references.
 		/// </summary>
 		public Frame CloneForEditor() {
-			var ret = this.MemberwiseClone() as Frame;
-			return ret;
+			return this.MemberwiseClone() as Frame;
 		}
 
 		/// <summary>

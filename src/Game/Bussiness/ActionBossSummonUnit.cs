@@ -314,8 +314,7 @@ namespace Game.Bussiness
                     i = ary_inc_hero_quality.Count;
                 }
                 //总BUFF值要平均到每一个实体身上
-                int value = global::IntMath.DivideFloor(ary_inc_hero_quality[i - 1], maxFixedFormationdIndex);
-                unit.summon.buffValue = value;
+                unit.summon.buffValue = global::IntMath.DivideFloor(ary_inc_hero_quality[i - 1], maxFixedFormationdIndex);
             }
 
             unit.InitAttr("base_move_speed", GetInt("moveSpeed"));

@@ -97,8 +97,7 @@ namespace Game.Bussiness
                     else if (loopDecorator && targetEntity != null)
                     {
                         VInt3 tmp = targetEntity.GetPos();
-                        VInt3 v= VInt3.Pop(tmp.x, tmp.y, tmp.z);
-                        entityData.targetPos = v;
+                        entityData.targetPos = VInt3.Pop(tmp.x, tmp.y, tmp.z);
                     }
                     else
                     {

@@ -260,8 +260,7 @@ namespace Game.Bussiness
 
       if (GetString("次数类型") == "英雄强化次数")
       {
-        int num = MultiPlayerOp.Instance.GetHeroRogueCount(bindEntity.entityData.groupIndex, bindEntity.entityData.baseId);
-        value *= num;
+        value *= MultiPlayerOp.Instance.GetHeroRogueCount(bindEntity.entityData.groupIndex, bindEntity.entityData.baseId);
       }
 
       if (perStarIncrease != 0)
@@ -329,8 +328,7 @@ namespace Game.Bussiness
       {
         if (b is DmgEntityBuff dmgEntityBuff && dmgEntityBuff.isBuffChangeHp)
         {
-          var value = dmgEntityBuff.calDmg(out _);
-          poisonBuffValue += value;
+          poisonBuffValue += dmgEntityBuff.calDmg(out _);
         }
       }
 

@@ -682,8 +682,7 @@ namespace Game.Bussiness
         public static int TonumberEx(String str, int defval = 0)
         {
             int value;
-            bool res = Int32.TryParse(str, out value);
-            if (!res) return defval;
+            if (!Int32.TryParse(str, out value)) return defval;
             return value;
         }
 

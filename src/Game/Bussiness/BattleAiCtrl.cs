@@ -3431,8 +3431,7 @@ namespace Game.Bussiness
             LuaTable bdListData = ctx.LuaState.NewTable();
             for (int i = 0; i < dicSelectedBd[groupIndex].Count; i++)
             {
-                LuaTable v = dicSelectedBd[groupIndex][i];
-                bdListData[i + 1] = v;
+                bdListData[i + 1] = dicSelectedBd[groupIndex][i];
             }
             aryData["bd_list"] = bdListData;
             LuaTable dicDmgIncrease = ctx.LuaState.NewTable();
@@ -4490,8 +4489,7 @@ namespace Game.Bussiness
             int totalMonsters = 0;
             foreach (var pair in arenaAiRequestCount)
             {
-                int value = pair.Value;
-                totalMonsters += value;
+                totalMonsters += pair.Value;
             }
             aryStateData["monsters"] = totalMonsters;
 
@@ -4510,8 +4508,7 @@ namespace Game.Bussiness
             LuaTable aryRougeIndex = ctx.LuaState.NewTable();
             for (int i = 0; i < dicSelectedBd[groupIndex].Count; i++)
             {
-                LuaTable v = dicSelectedBd[groupIndex][i];
-                aryRougeIndex[i + 1] = v;
+                aryRougeIndex[i + 1] = dicSelectedBd[groupIndex][i];
             }
             aryStateData["selected_bd"] = aryRougeIndex;
 

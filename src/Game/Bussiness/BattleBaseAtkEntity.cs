@@ -894,8 +894,7 @@ namespace Game.Bussiness
             var multValue = GetMultAttr(attrName);
             // For example, base 1000, add 200 and mult 50 give CalPctValue(1200, 150). If
             // CalPctValue returns value * pct / 100, that is 1800.
-            var totalValue = BattleHelper.CalPctValue(baseValue + addValue, 100 + multValue);
-            return totalValue;
+            return BattleHelper.CalPctValue(baseValue + addValue, 100 + multValue);
         }
 
         /**

@@ -328,8 +328,7 @@ namespace Game.Bussiness {
             return 0;
         }
         public virtual int GetTposeOffsetY() {
-            int height = 0;
-            return height;
+            return 0;
         }
 
         #region Pos相关
@@ -2305,8 +2304,7 @@ namespace Game.Bussiness {
             // For single-unit asset ids, only the first live effect is real and later ones are
             // placeholders. When the real one finishes, its loaded effect is passed to the most
             // recently queued placeholder.
-            bool flag = BattleDefine.dicSingleUnitEffectId.ContainsKey(assetId);
-            if (flag) {
+            if (BattleDefine.dicSingleUnitEffectId.ContainsKey(assetId)) {
                 dicAssetIdSingleEffects.TryGetValue(assetId, out var singleEffects);
                 if (singleEffects == null || singleEffects.Count == 0) {
                     if (singleEffects == null) {
@@ -3042,8 +3040,7 @@ namespace Game.Bussiness {
                 lastHealInfo.frame = BattleDefine.logicFrame;
             }
             else {
-                bool ret = lastHealInfo.dicEntitiIds.TryGetValue(entityId, out bool state);
-                if (!ret || !state) {
+                if (!lastHealInfo.dicEntitiIds.TryGetValue(entityId, out bool state) || !state) {
                     lastHealInfo.num += 1;
                 }
                 lastHealInfo.frame = BattleDefine.logicFrame;
@@ -3139,8 +3136,7 @@ namespace Game.Bussiness {
 
         public void RemoveFlySpineEntitysByEntity(int spineId, BattleBaseAtkEntity entity) {
             if (dicFlySpineIdAryEntity == null) return;
-            bool ret = dicFlySpineIdAryEntity.TryGetValue(spineId, out var entitys);
-            if (!ret) return;
+            if (!dicFlySpineIdAryEntity.TryGetValue(spineId, out var entitys)) return;
             for (int i = 0; i < entitys.Count; ++i) {
                 if (entitys[i].entityData.id == entity.entityData.id) {
                     entitys.RemoveAt(i);
@@ -3151,8 +3147,7 @@ namespace Game.Bussiness {
 
         public void RemoveFlySpineEntitysBySpineID(int spineId) {
             if (dicFlySpineIdAryEntity == null) return;
-            bool ret = dicFlySpineIdAryEntity.TryGetValue(spineId, out var entitys);
-            if (!ret) return;
+            if (!dicFlySpineIdAryEntity.TryGetValue(spineId, out var entitys)) return;
             foreach (var entity in entitys) {
                 entity.SetRemove(true, true);
             }
@@ -3175,8 +3170,7 @@ namespace Game.Bussiness {
         }
 
         private void GetSkillExtraAtkSpeed(int skillId, out int addValue, out int multValue, out int perMilValue) {
-            bool ret = dicSkillExtraAtkSpeed.TryGetValue(skillId, out var value);
-            if (ret) {
+            if (dicSkillExtraAtkSpeed.TryGetValue(skillId, out var value)) {
                 addValue = value.addValue;
                 multValue = value.multValue;
                 perMilValue = value.perMilValue;
@@ -3189,8 +3183,7 @@ namespace Game.Bussiness {
         }
 
         public void ChangeSkillExtraAtkSpeed(int skillId, int addValue, int multValue, int perMilValue = 0) {
-            bool ret = dicSkillExtraAtkSpeed.TryGetValue(skillId, out var value);
-            if (!ret) {
+            if (!dicSkillExtraAtkSpeed.TryGetValue(skillId, out var value)) {
                 value = new SkillExtraAtkSpeedElement { addValue = 0, multValue = 0, perMilValue = 0 };
                 dicSkillExtraAtkSpeed[skillId] = value;
             }

@@ -489,8 +489,7 @@ namespace Game.Bussiness
         /// </summary>
         public void OnAdaptAnomalousScreen()
         {
-            bool b = BaseUtils.IsWideScreen();
-            if (!b)
+            if (!BaseUtils.IsWideScreen())
             {
                 ((RectTransform) this.btnOpenFacePanel.transform).SetAnchoredPosition(this.openFacePanelButtonAnchoredPos.x + 28, this.openFacePanelButtonAnchoredPos.y - 14);
                 this.chatFacePanel.SetAnchoredPosition(this.chatFacePanelAnchoredPos.x + 28, this.chatFacePanelAnchoredPos.y - 14);

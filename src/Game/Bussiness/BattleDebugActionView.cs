@@ -641,8 +641,7 @@ namespace Game.Bussiness
             battleLockStepCtrl.SetSpeedUpRate(newSpeedUpRate);
             // The label shows the rate before the toggle, which is the rate the next click will
             // switch to. For example, 1x becomes 4x and the label reads "1倍速".
-            string text = speedRate.ToString() + "倍速";
-            lblSpeedUp.text = text;
+            lblSpeedUp.text = speedRate.ToString() + "倍速";
             NoticeManager.Instance.FloatTipsByString("已进入：" + newSpeedUpRate.ToString() + "倍速");
         }
 

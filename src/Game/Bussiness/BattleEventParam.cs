@@ -802,8 +802,7 @@ namespace Game.Bussiness
         /// </summary>
         public virtual Dictionary<string, object> BuildDict()
         {
-            var dict = new Dictionary<string, object>();
-            return dict;
+            return new Dictionary<string, object>();
         }
     }
 

@@ -1028,8 +1028,7 @@ namespace Game.Bussiness
 								float baseLength = lenghV.GetInt();
 								// Z scale stretches the effect to the hero-to-pillar distance.
 								// Example: distance 2000 over a length of 1000 gives a scale of 2.
-								float t = (float)System.Math.Sqrt((srcTargetPos.x - heroEffectPosX) * (srcTargetPos.x - heroEffectPosX) + (srcTargetPos.z - heroEffectPosZ) * (srcTargetPos.z - heroEffectPosZ)) / baseLength;
-								scaleZ = t;
+								scaleZ = (float)System.Math.Sqrt((srcTargetPos.x - heroEffectPosX) * (srcTargetPos.x - heroEffectPosX) + (srcTargetPos.z - heroEffectPosZ) * (srcTargetPos.z - heroEffectPosZ)) / baseLength;
 								unitEffect.SetScale(null, null, scaleZ);
 							}
 						}

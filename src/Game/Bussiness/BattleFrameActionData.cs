@@ -1286,24 +1286,22 @@ namespace Game.Bussiness
 
         public static UsePvpFaceFrameAction GetUsePvpFaceData(int faceId, int groupIndex)
         {
-            var data = new UsePvpFaceFrameAction()
+            return new UsePvpFaceFrameAction()
             {
                 frameAction = BattleDefine.FrameAction.use_pvp_face,
                 faceId = faceId,
                 groupIndex = groupIndex
             };
-            return data;
         }
 
         public static ObatinPvpBoxFrameAction GetObatinPvpBoxData(int itemId, int groupIndex)
         {
-            var data = new ObatinPvpBoxFrameAction()
+            return new ObatinPvpBoxFrameAction()
             {
                 frameAction = BattleDefine.FrameAction.get_pvp_box,
                 itemId = itemId,
                 groupIndex = groupIndex
             };
-            return data;
         }
 
         public static PlaceRoleIntegrateFrameAction GetPlaceRoleIntegrateData(int grid, int heroId,
@@ -1313,7 +1311,7 @@ namespace Game.Bussiness
             // A step of 0, which is the default, is sent as 1. Any other value, negatives
             // included, is sent as given. Fields are filled by name, so their order in Field
             // decides the wire order, not the order here.
-            var data = new PlaceRoleIntegrateFrameAction
+            return new PlaceRoleIntegrateFrameAction
             {
                 frameAction = BattleDefine.FrameAction.place_role_integrate,
                 grid = grid,
@@ -1325,8 +1323,6 @@ namespace Game.Bussiness
                 step = step == 0 ? 1 : step,
                 isSuitableHeroStar = isSuitableHeroStar
             };
-
-            return data;
         }
 
         public static PlaceRoleIntegrateFrameAction GetPlaceRoleData(int grid, int heroId,
@@ -1335,7 +1331,7 @@ namespace Game.Bussiness
             // This uses the same record type as the integrate variant but the place_role action.
             // heroItemIndex and isSuitableHeroStar keep their defaults, and the place_role layout
             // does not list them. A step of 0 is again sent as 1.
-            var data = new PlaceRoleIntegrateFrameAction
+            return new PlaceRoleIntegrateFrameAction
             {
                 frameAction = BattleDefine.FrameAction.place_role,
                 grid = grid,
@@ -1345,8 +1341,6 @@ namespace Game.Bussiness
                 drawSource = (int)drawSource,
                 step = step == 0 ? 1 : step
             };
-
-            return data;
         }
 
         public static PlaceRoleIntegrateFrameAction GetPlacePkRoleData(int grid, int heroId,
@@ -1354,7 +1348,7 @@ namespace Game.Bussiness
         {
             // step is not assigned here, so it keeps the type default. The place_pk_role layout
             // has no step field.
-            var data = new PlaceRoleIntegrateFrameAction
+            return new PlaceRoleIntegrateFrameAction
             {
                 frameAction = BattleDefine.FrameAction.place_pk_role,
                 grid = grid,
@@ -1363,14 +1357,12 @@ namespace Game.Bussiness
                 isPlaceBattleing = isPlaceBattleing,
                 drawSource = (int)drawSource,
             };
-
-            return data;
         }
 
         public static UpgradeSkillLevelFrameAction GetUpgradeSkillLevelData(int heroId, int skillId,
             int skillLevel, int groupIndex)
         {
-            var data = new UpgradeSkillLevelFrameAction()
+            return new UpgradeSkillLevelFrameAction()
             {
                 frameAction = BattleDefine.FrameAction.upgrade_skill_level,
                 heroId = heroId,
@@ -1378,34 +1370,28 @@ namespace Game.Bussiness
                 skillLevel = skillLevel,
                 groupIndex = groupIndex,
             };
-
-            return data;
         }
 
         public static UpgradeHeroFrameAction GetUpgradeHeroData(int heroId, int step, int groupIndex)
         {
-            var data = new UpgradeHeroFrameAction()
+            return new UpgradeHeroFrameAction()
             {
                 frameAction = BattleDefine.FrameAction.upgrade_hero,
                 heroId = heroId,
                 step = step,
                 groupIndex = groupIndex
             };
-
-            return data;
         }
 
         public static FallStepHeroFrameAction GetFallStepHeroData(int heroId, int step, int groupIndex)
         {
-            var data = new FallStepHeroFrameAction()
+            return new FallStepHeroFrameAction()
             {
                 frameAction = BattleDefine.FrameAction.fall_step_hero,
                 heroId = heroId,
                 step = step,
                 groupIndex = groupIndex
             };
-
-            return data;
         }
 
         public static CreateOppositeUnitFrameAction GetCreateOppositeUnitData(CreateOppositeUnitFrameAction data)
@@ -1422,7 +1408,7 @@ namespace Game.Bussiness
         public static CreateMainuiManualUnitFrameAction GetCreateMainUIManualUnit(int order, int baseId, int initPosX,
             int initPosZ, int endPosX, int endPosZ)
         {
-            var data = new CreateMainuiManualUnitFrameAction
+            return new CreateMainuiManualUnitFrameAction
             {
                 frameAction = BattleDefine.FrameAction.create_mainui_manual_unit,
                 order = order,
@@ -1432,8 +1418,6 @@ namespace Game.Bussiness
                 endPosX = endPosX,
                 endPosZ = endPosZ,
             };
-
-            return data;
         }
 
         public static PlaceHeroMovedFrameAction GetPlaceHeroMovedData(int lastGrid, int selectGrid, int lastGridHeroUnionId, int selectGridUnionHeroId, int groupIndex, bool allowExchange = false)
@@ -1450,7 +1434,7 @@ namespace Game.Bussiness
             }
 
             // The heroId field carries the union id of the hero on the source grid.
-            var data = new PlaceHeroMovedFrameAction()
+            return new PlaceHeroMovedFrameAction()
             {
                 frameAction = BattleDefine.FrameAction.place_hero_moved,
                 heroId = lastGridHeroUnionId,
@@ -1462,8 +1446,6 @@ namespace Game.Bussiness
                 groupIndex = groupIndex,
                 allowExchange = allowExchange
             };
-
-            return data;
         }
 
         /// <summary>
@@ -1471,7 +1453,7 @@ namespace Game.Bussiness
         /// </summary>
         public static RecallHeroFrameAction GetRecallHeroData(int heroId, int grid, int groupIndex, bool isSell, bool notShowEffect = false, bool isRightRow = false)
         {
-            var data = new RecallHeroFrameAction()
+            return new RecallHeroFrameAction()
             {
                 frameAction = BattleDefine.FrameAction.recall_hero,
                 heroId = heroId,
@@ -1481,26 +1463,22 @@ namespace Game.Bussiness
                 notShowEffect = notShowEffect,
                 isRightRow = isRightRow
             };
-
-            return data;
         }
 
         public static RemoveHeroSkillFrameAction GetRemoveSkillIntegrateData(int heroId, int groupIndex, int skillId)
         {
-            var data = new RemoveHeroSkillFrameAction()
+            return new RemoveHeroSkillFrameAction()
             {
                 frameAction = BattleDefine.FrameAction.remove_hero_skill,
                 heroId = heroId,
                 skillId = skillId,
                 groupIndex = groupIndex,
             };
-
-            return data;
         }
 
         public static AddSkillIntegrateFrameAction GetAddSkillIntegrateData(int heroId, int groupIndex, int skillId, int skillLev)
         {
-            var data = new AddSkillIntegrateFrameAction()
+            return new AddSkillIntegrateFrameAction()
             {
                 frameAction = BattleDefine.FrameAction.add_hero_skill,
                 heroId = heroId,
@@ -1508,8 +1486,6 @@ namespace Game.Bussiness
                 skillLev = skillLev,
                 groupIndex = groupIndex,
             };
-
-            return data;
         }
 
         /// <summary>
@@ -1517,7 +1493,7 @@ namespace Game.Bussiness
         /// </summary>
         public static OpenGridFrameAction GetOpenGridData(int grid, int gridOpenSp, int groupIndex, bool isSpec, int rogueId = 0, int rogueIndex = 0)
         {
-            var data = new OpenGridFrameAction()
+            return new OpenGridFrameAction()
             {
                 frameAction = BattleDefine.FrameAction.open_grid,
                 grid = grid,
@@ -1527,21 +1503,17 @@ namespace Game.Bussiness
                 rogueId = rogueId,
                 rogueIndex = rogueIndex
             };
-
-            return data;
         }
 
         public MakeMainSkillAvailableFrameAction GetMakeMainSkillAvailable(int heroId, int groupIndex, bool flag)
         {
-            var data = new MakeMainSkillAvailableFrameAction()
+            return new MakeMainSkillAvailableFrameAction()
             {
                 frameAction = BattleDefine.FrameAction.make_main_skill_available,
                 heroId = heroId,
                 flag = flag,
                 groupIndex = groupIndex
             };
-
-            return data;
         }
 
         public static RandomChangeHeroFrameAction GetRandomChangeHero(int unionId, int step, int grid, int groupIndex,
@@ -1549,7 +1521,7 @@ namespace Game.Bussiness
         {
             // The parameter order differs from the field order in the random_change_hero layout.
             // The encoded order comes from Field.
-            var data = new RandomChangeHeroFrameAction()
+            return new RandomChangeHeroFrameAction()
             {
                 frameAction = BattleDefine.FrameAction.random_change_hero,
                 unionId = unionId,
@@ -1564,13 +1536,11 @@ namespace Game.Bussiness
                 buffId2 = buffId2,
                 isIgnoreSelf = isIgnoreSelf
             };
-
-            return data;
         }
 
         public static SummonMonsterFrameAction GetSummonMonsterData(int groupIndex, int categoryType, int baseId, int num)
         {
-            var data = new SummonMonsterFrameAction()
+            return new SummonMonsterFrameAction()
             {
                 frameAction = BattleDefine.FrameAction.summon_monster,
                 categoryType = categoryType,
@@ -1578,58 +1548,47 @@ namespace Game.Bussiness
                 baseId = baseId,
                 num = num
             };
-
-            return data;
         }
 
         public static SprintClickedFrameAction GetSprintClickedData(int groupIndex, bool isSprint)
         {
-            var data = new SprintClickedFrameAction()
+            return new SprintClickedFrameAction()
             {
                 frameAction = BattleDefine.FrameAction.change_sprint,
                 groupIndex = groupIndex,
                 isSprint = isSprint
             };
-
-            return data;
         }
 
         public static ReplaceHeroGlobalFrameAction GetReplaceHeroGlobalData(int groupIndex, int lastRoleIndex,
             int newRoleIndex)
         {
-            var data = new ReplaceHeroGlobalFrameAction
+            return new ReplaceHeroGlobalFrameAction
             {
                 frameAction = BattleDefine.FrameAction.replace_hero_global,
                 groupIndex = groupIndex,
                 lastRoleIndex = lastRoleIndex,
                 newRoleIndex = newRoleIndex,
             };
-
-            return data;
         }
 
         public static ManualCreateMonsterFrameAction GetManualCreateMonsterData(int groupIndex, int baseId, int lev)
         {
-            var data = new ManualCreateMonsterFrameAction
+            return new ManualCreateMonsterFrameAction
             {
                 frameAction = BattleDefine.FrameAction.manual_create_monster,
                 groupIndex = groupIndex,
                 baseId = baseId,
                 lev = lev,
             };
-
-            return data;
         }
 
         public static EndSinglePrepareFrameAction GetEndSinglePrepareData()
         {
-            var data = new EndSinglePrepareFrameAction
+            return new EndSinglePrepareFrameAction
             {
                 frameAction = BattleDefine.FrameAction.end_single_prepare
             };
-
-            return data;
-
         }
 
         public static AssignChangeHeroFrameAction GetAssignChangeHero(int groupIndex, int lastHeroUnitId,
@@ -1638,7 +1597,7 @@ namespace Game.Bussiness
         {
             // buffSpecialValue arrives as an int here. The assign_change_hero layout lists it as
             // Float.
-            var data = new AssignChangeHeroFrameAction
+            return new AssignChangeHeroFrameAction
             {
                 frameAction = BattleDefine.FrameAction.assign_change_hero,
                 groupIndex = groupIndex,
@@ -1651,15 +1610,13 @@ namespace Game.Bussiness
                 buffId2 = buffId2,
                 isPlaceBattleing = isPlaceBattleing
             };
-
-            return data;
         }
 
         public static UseRogueFrameAction GetUseRogue(int rogueId, int rogueIndex, int groupIndex,
             int type = 0, int multipleSelectNum = 0, int selectIndex = 0, int useOldTreasureSelectRogue = 0)
         {
             // A type of 0, which is the default, is sent as 1. Every other value is sent as given.
-            var data = new UseRogueFrameAction
+            return new UseRogueFrameAction
             {
                 frameAction = BattleDefine.FrameAction.use_rogue,
                 rogueId = rogueId,
@@ -1670,42 +1627,34 @@ namespace Game.Bussiness
                 selectIndex = selectIndex,
                 useOldTreasureSelectRogue = useOldTreasureSelectRogue
             };
-
-            return data;
         }
 
         public static UseStrategyFrameAction GetUseStrategy(int defenseId, int groupIndex)
         {
-            var data = new UseStrategyFrameAction
+            return new UseStrategyFrameAction
             {
                 frameAction = BattleDefine.FrameAction.use_strategy,
                 defenseId = defenseId,
                 groupIndex = groupIndex
             };
-
-            return data;
         }
 
         public static RefreshRogueFrameAction GetRefreshRogue()
         {
-            var data = new RefreshRogueFrameAction
+            return new RefreshRogueFrameAction
             {
                 frameAction = BattleDefine.FrameAction.refresh_rogue,
             };
-
-            return data;
         }
 
         public static CreateEventFrameAction GetCreateEvent(int eventId, int groupIndex)
         {
-            var data = new CreateEventFrameAction
+            return new CreateEventFrameAction
             {
                 frameAction = BattleDefine.FrameAction.create_event,
                 eventId = eventId,
                 groupIndex = groupIndex
             };
-
-            return data;
         }
 
         public static SingleRogueFrameAction GetSingleRogue(int groupIndex, int heroId = 0, int num = 0, int star = 0, bool isMultiple = false, string desc = null)
@@ -1714,7 +1663,7 @@ namespace Game.Bussiness
             // parameters may stay 0, and desc may stay null.
             AssertExUtils.IsTrue(groupIndex > 0, "必须要传入groupIndex且大于0");
 
-            var data = new SingleRogueFrameAction
+            return new SingleRogueFrameAction
             {
                 frameAction = BattleDefine.FrameAction.single_rogue,
                 groupIndex = groupIndex,
@@ -1724,8 +1673,6 @@ namespace Game.Bussiness
                 isMultiple = isMultiple,
                 desc = desc
             };
-
-            return data;
         }
 
         public static NextMultipleRogueFrameAction GetNextMultipleRogue(int groupIndex, int assignHeroId = 0)
@@ -1733,68 +1680,58 @@ namespace Game.Bussiness
             // Same groupIndex > 0 assertion as GetSingleRogue. assignHeroId defaults to 0.
             AssertExUtils.IsTrue(groupIndex > 0, "必须要传入groupIndex且大于0");
 
-            var data = new NextMultipleRogueFrameAction
+            return new NextMultipleRogueFrameAction
             {
                 frameAction = BattleDefine.FrameAction.next_multiple_rogue,
                 groupIndex = groupIndex,
                 assignHeroId = assignHeroId
 
             };
-
-            return data;
         }
 
         public static DrawFetchHeroFrameAction GetDrawFetchHero(int groupIndex)
         {
-            var data = new DrawFetchHeroFrameAction
+            return new DrawFetchHeroFrameAction
             {
                 frameAction = BattleDefine.FrameAction.draw_fetch_hero,
                 groupIndex = groupIndex
             };
-
-            return data;
         }
 
         public static SyncRogueRefreshNumFrameAction GetSyncRogueRefreshNum(int groupIndex, int num)
         {
-            var data = new SyncRogueRefreshNumFrameAction
+            return new SyncRogueRefreshNumFrameAction
             {
                 frameAction = BattleDefine.FrameAction.sync_rogue_refresh_num,
                 groupIndex = groupIndex,
                 num = num
             };
-
-            return data;
         }
 
         public static BigLotteryFrameAction GetBigLottery(int groupIndex, int entityId)
         {
-            var data = new BigLotteryFrameAction
+            return new BigLotteryFrameAction
             {
                 frameAction = BattleDefine.FrameAction.big_lottery,
                 groupIndex = groupIndex,
                 entityId = entityId
             };
-
-            return data;
         }
 
         public static UsePvpRogueFrameAction GetUsePvpRogue(int groupIndex, int round, int rogueId)
         {
-            var data = new UsePvpRogueFrameAction
+            return new UsePvpRogueFrameAction
             {
                 frameAction = BattleDefine.FrameAction.use_pvp_rogue,
                 groupIndex = groupIndex,
                 round = round,
                 rogueId = rogueId
             };
-
-            return data;
         }
 
         public static SkillRandomChangeHeroFrameAction GetSkillRandomChangeHero(int groupIndex, int relId, int targetId, int skillId, int targetBuffId)
         {
-            var data = new SkillRandomChangeHeroFrameAction
+            return new SkillRandomChangeHeroFrameAction
             {
                 frameAction = BattleDefine.FrameAction.skill_random_change_hero,
                 groupIndex = groupIndex,
@@ -1803,20 +1740,16 @@ namespace Game.Bussiness
                 skillId = skillId,
                 targetBuffId = targetBuffId
             };
-
-            return data;
         }
 
         public static UseMountFrameAction GetUseMount(int groupIndex, int mountId)
         {
-            var data = new UseMountFrameAction
+            return new UseMountFrameAction
             {
                 frameAction = BattleDefine.FrameAction.use_mount,
                 groupIndex = groupIndex,
                 mountId = mountId
             };
-
-            return data;
         }
     }
 }

@@ -65,14 +65,12 @@ namespace Game.Bussiness
 
         public static EntityAttrDataInfo CreateEntityAttr()
         {
-            var attr = new EntityAttrDataInfo();
-            return attr;
+            return new EntityAttrDataInfo();
         }
 
         public static EntityAttrDataInfo CreateAtkEntityAttr()
         {
-            var attr = new EntityAttrDataInfo();
-            return attr;
+            return new EntityAttrDataInfo();
         }
 
         /// <summary>

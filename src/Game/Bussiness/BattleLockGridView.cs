@@ -509,9 +509,8 @@ namespace Game.Bussiness
                             CSMoveAnchorYTween moveDown = new CSMoveAnchorYTween(this.recommonGirdNode, this.recommonGirdNode.anchoredPosition.y - 6, 0.6f);
                             CSMoveAnchorYTween moveUp = new CSMoveAnchorYTween(this.recommonGirdNode, this.recommonGirdNode.anchoredPosition.y + 6, 0.6f);
                             CSSequenceTween owenerTween = new CSSequenceTween(moveDown, moveUp);
-                            CSRepeatTween CSRepeatTween = new CSRepeatTween(owenerTween, 0);
 
-                            this.recommonGirdAnimation = CSRepeatTween;
+                            this.recommonGirdAnimation = new CSRepeatTween(owenerTween, 0);
                             this.recommonGirdAnimation.Play();
                             break;
                         }

@@ -210,8 +210,7 @@ namespace Game.Bussiness
         {
             if (timer.cancel) return;
             if (timer.Run == null) return;
-            bool result = timer.Run(delta);
-            if (result) return;
+            if (timer.Run(delta)) return;
             // A timer that reports finished is cancelled and removed on the next Update.
             RemoveTimer(timer);
         }
@@ -223,8 +222,7 @@ namespace Game.Bussiness
             int nowFrame = BattleDefine.logicFrame;
             foreach (var v in nextFrameTimerList.Items())
             {
-                bool result = CanAddNextFrameTimer(v, nowFrame);
-                if (result)
+                if (CanAddNextFrameTimer(v, nowFrame))
                 {
                     runList.Add(v);
                 }

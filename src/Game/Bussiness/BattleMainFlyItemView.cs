@@ -88,8 +88,7 @@ namespace Game.Bussiness
         private Vector3 GetCoinDestinationPos()
         {
             var pos = Facade.GetCtrl<MainUICtrl>().GetMopUpNodePos();
-            var pos2 = this.groundFloor.InverseTransformPoint(pos);
-            return pos2;
+            return this.groundFloor.InverseTransformPoint(pos);
         }
 
         private void PlayFlySp(BattleMiniCoinItem coinItem, int index)

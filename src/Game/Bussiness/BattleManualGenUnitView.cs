@@ -125,8 +125,7 @@ namespace Game.Bussiness
 				List<int> originalLineList;
 				msg.lineId = battlePvpProxy.SetBossLine(groupIndex, 45, id, 0, out originalLineList);
 			}
-			var entity = battlePvpCtrl.GetManualGenUnit().CreateUnit(msg);
-			return entity;
+			return battlePvpCtrl.GetManualGenUnit().CreateUnit(msg);
 		}
 
 		private void OnGenUnitClicked()

@@ -1257,8 +1257,7 @@ namespace Game.Bussiness
             CustomUnityUtils.SetLocalScale(this.openGridProgressDialogNode, 0f, 0f, 1f);
             this.openGridProgressDialogNodeCg.alpha = 1f;
             int gap = MultiPlayerOp.Instance.GetOpenGridGap(battlePvpProxy.groupIndex);
-            var text = string.Format(T.TI18N("再召唤<color='#398438'>{0}次</color>可扩建城墙"), gap);
-            lblOpenGridProgressDialogText.text = text;
+            lblOpenGridProgressDialogText.text = string.Format(T.TI18N("再召唤<color='#398438'>{0}次</color>可扩建城墙"), gap);
 
             if (this.openGridProgressDialogNodeCg.GetComponent<Canvas>() == null)
             {

@@ -810,8 +810,7 @@ namespace Game.Bussiness
         public int GetOpIndex(string idShort)
         {
             OpData opData = opDatas[idShort];
-            int v = ++opData.opIndex;
-            return v;
+            return ++opData.opIndex;
         }
 
         void AddSendData(string idShort, int opIndex, PvpOperateData data)

@@ -1102,8 +1102,7 @@ namespace Game.Bussiness
                 // starting at 1.
                 for (int key = 1; key <= battleLiveHeroElement.dicStarHeroNum.Count; key++)
                 {
-                    int value = battleLiveHeroElement.dicStarHeroNum[key];
-                    starHeroTable[key] = value;
+                    starHeroTable[key] = battleLiveHeroElement.dicStarHeroNum[key];
                 }
                 selfHeroData["场上星数"] = starHeroTable;
                 selfBattleHeroData["hero" + heroKeyIndex.ToString()] = selfHeroData;
@@ -1181,8 +1180,7 @@ namespace Game.Bussiness
                 BattleLiveHeroElement battleLiveHeroElement = this.battleLiveHeroDataCtrl.GetHeroData(oppositeGroupIndex, baseId);
                 for (int key = 1; key <= battleLiveHeroElement.dicStarHeroNum.Count; key++)
                 {
-                    int value = battleLiveHeroElement.dicStarHeroNum[key];
-                    starHeroTable[key] = value;
+                    starHeroTable[key] = battleLiveHeroElement.dicStarHeroNum[key];
                 }
                 pkHeroData["场上星数"] = starHeroTable;
                 pkBattleHeroData["hero" + pkHeroKeyIndex.ToString()] = pkHeroData;
@@ -1517,8 +1515,7 @@ namespace Game.Bussiness
                 BattleLiveHeroElement battleLiveHeroElement = this.battleLiveHeroDataCtrl.GetHeroData(selfGroupIndex, baseId);
                 for (int key = 1; key <= battleLiveHeroElement.dicStarHeroNum.Count; key++)
                 {
-                    int value = battleLiveHeroElement.dicStarHeroNum[key];
-                    starHeroTable[key] = value;
+                    starHeroTable[key] = battleLiveHeroElement.dicStarHeroNum[key];
                 }
                 selfHeroData["场上星数"] = starHeroTable;
                 LuaTable selfUseSkillIdData;

@@ -1140,8 +1140,7 @@ namespace Game.Bussiness
 
         private void IsShowingRogueView(Dictionary<string, bool> param)
         {
-            bool flag = this.rogueSelectNode.gameObject.activeSelf;
-            param["flag"] = flag;
+            param["flag"] = this.rogueSelectNode.gameObject.activeSelf;
         }
 
         private void OnRefreshClicked(bool canRefresh, int refreshNum, int specAssignHeroId)

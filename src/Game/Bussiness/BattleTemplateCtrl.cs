@@ -197,8 +197,7 @@ namespace Game.Bussiness
                     {
                         if ((int)item[0] == selectBattleType)
                         {
-                            List<List<int>> aryInfo = item[1].ToObject<List<List<int>>>();
-                            curHeroPositions = aryInfo;
+                            curHeroPositions = item[1].ToObject<List<List<int>>>();
                         }
                     }
                 }

@@ -103,8 +103,7 @@ namespace Game.Bussiness
             int count = dicGenerator.TryGetValue(baseIdKey, out count) ? count : 0;
             count += 1;
             dicGenerator[baseIdKey] = count;
-            var val = baseIdKey + count;
-            return val;
+            return baseIdKey + count;
         }
     }
 }

@@ -164,8 +164,7 @@ namespace Game.Bussiness
         public static string GetConfigAttrName(string configAttrType)
         {
             string attrName;
-            bool result = BattleDefine.ConfigAttrName.TryGetValue(configAttrType, out attrName);
-            if (!result)
+            if (!BattleDefine.ConfigAttrName.TryGetValue(configAttrType, out attrName))
             {
                 return null;
             }

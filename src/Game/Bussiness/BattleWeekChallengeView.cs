@@ -405,8 +405,7 @@ namespace Game.Bussiness
             CSScaleTween c1 = new CSScaleTween(scoreTransform, 1.3f, 0.1f);
             CSScaleTween c2 = new CSScaleTween(scoreTransform, 0.8f, 0.1333f);
             CSScaleTween c3 = new CSScaleTween(scoreTransform, 1f, 0.1f);
-            CSSequenceTween c = new CSSequenceTween(c1, c2, c3);
-            changeScoreAnimation = c;
+            changeScoreAnimation = new CSSequenceTween(c1, c2, c3);
             changeScoreAnimation.Play();
         }
 

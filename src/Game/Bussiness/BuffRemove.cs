@@ -140,9 +140,7 @@ namespace Game.Bussiness
 
             var curTarget = buff.bindEntity.normalAtkTargetId;
             // Any change of normal-attack target away from the stored one ends the buff.
-            var status = targetId != curTarget;
-
-            return status;
+            return targetId != curTarget;
         }
 
         /// <summary>

@@ -137,8 +137,7 @@ namespace Game.Bussiness
         public bool readBool()
         {
             byte[] temp = this.readBuf(1);
-            bool result = BitConverter.ToBoolean(temp, 0);
-            return result;
+            return BitConverter.ToBoolean(temp, 0);
         }
 
         /**

@@ -257,8 +257,7 @@ namespace Game.Bussiness
             int[] newList = new int[list.Length];
             for (int i = 0; i < list.Length; i++)
             {
-                var tmp = list[i];
-                newList[i] = tmp;
+                newList[i] = list[i];
             }
 
             return newList;

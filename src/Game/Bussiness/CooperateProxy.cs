@@ -71,8 +71,7 @@ namespace Game.Bussiness{
 
         public Dictionary<int, List<CooperateEventInfo>> GetCoopLevelToEventData()
         {
-            Dictionary<int, List<CooperateEventInfo>> dict = new Dictionary<int, List<CooperateEventInfo>>();
-            return dict;
+            return new Dictionary<int, List<CooperateEventInfo>>();
         }
 
         public string GetBuffItemTips(int index, int levelId)

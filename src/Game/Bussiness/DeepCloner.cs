@@ -97,8 +97,7 @@ namespace Game.Bussiness
             }
 
             var memberInit = Expression.MemberInit(Expression.New(type), bindings);
-            var lambda = Expression.Lambda<Func<T, T>>(memberInit, parameter);
-            return lambda;
+            return Expression.Lambda<Func<T, T>>(memberInit, parameter);
         }
 
         private class ArrayCloneHandler : ICloneHandler

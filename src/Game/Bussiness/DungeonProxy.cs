@@ -57,14 +57,12 @@ namespace Game.Bussiness{
         public int[] GetHpDebuffChapter1()
         {
             LuaFunction fc = this.proxyClassTable.GetLuaFunction("GetHpDebuffChapter1");
-            int[] luaT = fc.Invoke<LuaTable, int[]>(this.instanceTable);
-            return luaT;
+            return fc.Invoke<LuaTable, int[]>(this.instanceTable);
         }
         public int[] GetHpDebuffChapter2()
         {
             LuaFunction fc = this.proxyClassTable.GetLuaFunction("GetHpDebuffChapter2");
-            int[] luaT = fc.Invoke<LuaTable, int[]>(this.instanceTable);
-            return luaT;
+            return fc.Invoke<LuaTable, int[]>(this.instanceTable);
         }
         public int GetHpDebuffVal1()
         {
@@ -81,15 +79,13 @@ namespace Game.Bussiness{
         public string GetLevelEventDesc(int eventId)
         {
             LuaFunction fc = this.proxyClassTable.GetLuaFunction("GetLevelEventDesc");
-            string desc = fc.Invoke<LuaTable, int, string>(this.instanceTable, eventId);
-            return desc;
+            return fc.Invoke<LuaTable, int, string>(this.instanceTable, eventId);
         }
 
         public string GetLevelEventName(int eventId)
         {
             LuaFunction fc = this.proxyClassTable.GetLuaFunction("GetLevelEventName");
-            string name = fc.Invoke<LuaTable, int, string>(this.instanceTable, eventId);
-            return name;
+            return fc.Invoke<LuaTable, int, string>(this.instanceTable, eventId);
         }
 
         /// <summary>
@@ -102,7 +98,7 @@ namespace Game.Bussiness{
             LuaTable luaT = fc.Invoke<LuaTable, int, LuaTable>(this.instanceTable, chapterId);
             if (luaT != null)
             {
-                var missionLevelInfo = new ScMissionLevelInfo
+                return new ScMissionLevelInfo
                 {
                     chapter_id = Convert.ToInt32(luaT["chapter_id"]),
                     mission_type = Convert.ToInt32(luaT["mission_type"]),
@@ -112,7 +108,6 @@ namespace Game.Bussiness{
                     open_day = Convert.ToInt32(luaT["open_day"]),
                     failed = Convert.ToInt32(luaT["failed"])
                 };
-                return missionLevelInfo;
             }
             return null;
         }

@@ -71,10 +71,9 @@ namespace Game.Bussiness {
                 AssertExUtils.IsTrue(proxyDict.ContainsKey(type) == false, "Proxy重复注册[module:{0}][proxy:{1}]", 
                     new object[] { name, type.Name });
             }
-            T p = ClassUtils.CreateInstance<T>(type, new object[] { (self) });
             // The indexer is used instead of Add, so the release build overwrites rather than
             // throws on a duplicate.
-            proxyDict[type] = p;
+            proxyDict[type] = ClassUtils.CreateInstance<T>(type, new object[] { (self) });
         }
 
         // 绑定逻辑模块
@@ -85,8 +84,7 @@ namespace Game.Bussiness {
                 AssertExUtils.IsTrue(ctrlDict.ContainsKey(type) == false, "Ctrl重复注册[module:{0}][ctrl:{1}]",
                     new object[] { name, type.Name });
             }
-            T p = ClassUtils.CreateInstance<T>(type, new object[] { (self) });
-            ctrlDict[type] = p;
+            ctrlDict[type] = ClassUtils.CreateInstance<T>(type, new object[] { (self) });
         }
 
         /// <summary>
@@ -575,8 +573,7 @@ namespace Game.Bussiness {
             OnEventRemoving(eventName, handler);
             // Delegate.Remove drops the last matching occurrence from the invocation list. A
             // handler that was never bound leaves the list unchanged, with no error.
-            Delegate d = Delegate.Remove(events[eventName], handler);
-            events[eventName] = d;
+            events[eventName] = Delegate.Remove(events[eventName], handler);
             // If that removal emptied the list, the name's key is removed too.
             OnEventRemoved(eventName);
         }

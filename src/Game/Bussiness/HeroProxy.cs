@@ -31,15 +31,13 @@ namespace Game.Bussiness
         public int GetHeroSkinIdByBaseId(int baseId)
         {
             LuaFunction fc = this.ctrlClassTable.GetLuaFunction("GetHeroSkinIdByBaseId");
-            int luaT = fc.Invoke<LuaTable, int, int>(this.ctrlInstanceTable, baseId);
-            return luaT;
+            return fc.Invoke<LuaTable, int, int>(this.ctrlInstanceTable, baseId);
         }
 
         public LuaTable GetHeroByBaseId(int baseId)
         {
             LuaFunction fc = this.ctrlClassTable.GetLuaFunction("GetHeroByBaseId");
-            LuaTable luaT = fc.Invoke<LuaTable, int, LuaTable>(this.ctrlInstanceTable, baseId);
-            return luaT;
+            return fc.Invoke<LuaTable, int, LuaTable>(this.ctrlInstanceTable, baseId);
         }
     }
 }

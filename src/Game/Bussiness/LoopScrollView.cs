@@ -103,8 +103,7 @@ namespace Game.Bussiness
 
         public static LoopScrollView<T> Create(LoopScrollViewSetting<T> setting)
         {
-            LoopScrollView<T> view = new LoopScrollView<T>(setting);
-            return view;
+            return new LoopScrollView<T>(setting);
         }
 
         /// <summary>

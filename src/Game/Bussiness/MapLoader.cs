@@ -66,8 +66,7 @@ namespace Game.Bussiness
 
         private AssetBatchElement GetTexInfo(string texPath)
         {
-            AssetBatchElement info = new AssetBatchElement() { path = texPath, type = AssetType.Object };
-            return info;
+            return new AssetBatchElement() { path = texPath, type = AssetType.Object };
         }
 
         public void LoadByLightMapRecord(LightMapRecord lightMapRecord)

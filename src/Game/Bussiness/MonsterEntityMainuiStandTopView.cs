@@ -313,8 +313,7 @@ namespace Game.Bussiness
 
             CheckMissionFirstClearBuff(chapterId);
 
-            string leveltxt = chapterId + "." + levelConfig.level_name;
-            return leveltxt;
+            return chapterId + "." + levelConfig.level_name;
         }
 
         private void CheckMissionFirstClearBuff(int chapterId)

@@ -81,8 +81,7 @@ namespace Game.Bussiness
 
         public bool GetBool(string key)
         {
-            var result = param.TryGetValue(key, out var dynamicVal);
-            if (!result)
+            if (!param.TryGetValue(key, out var dynamicVal))
             {
                 return false;
             }
@@ -90,8 +89,7 @@ namespace Game.Bussiness
         }
         public string GetString(string key)
         {
-            var result = param.TryGetValue(key, out var dynamicVal);
-            if (!result)
+            if (!param.TryGetValue(key, out var dynamicVal))
             {
                 return null;
             }
@@ -100,8 +98,7 @@ namespace Game.Bussiness
 
         protected IntMixArray GetIntMixArray(string key)
         {
-            var result = param.TryGetValue(key, out var dynamicVal);
-            if (!result)
+            if (!param.TryGetValue(key, out var dynamicVal))
             {
                 return null;
             }
@@ -110,8 +107,7 @@ namespace Game.Bussiness
 
         protected List<IntMixArray> GetListIntMixArray(string key)
         {
-            var result = param.TryGetValue(key, out var dynamicVal);
-            if (!result)
+            if (!param.TryGetValue(key, out var dynamicVal))
             {
                 return null;
             }
@@ -120,8 +116,7 @@ namespace Game.Bussiness
 
         public List<int> GetIntArray(string key)
         {
-            var result = param.TryGetValue(key, out var dynamicVal);
-            if (!result)
+            if (!param.TryGetValue(key, out var dynamicVal))
             {
                 return null;
             }
@@ -129,8 +124,7 @@ namespace Game.Bussiness
         }
         protected List<List<int>> GetInt2DArray(string key)
         {
-            var result = param.TryGetValue(key, out var dynamicVal);
-            if (!result)
+            if (!param.TryGetValue(key, out var dynamicVal))
             {
                 return null;
             }
@@ -138,8 +132,7 @@ namespace Game.Bussiness
         }
         protected List<List<List<int>>> GetInt3DArray(string key)
         {
-            var result = param.TryGetValue(key, out var dynamicVal);
-            if (!result)
+            if (!param.TryGetValue(key, out var dynamicVal))
             {
                 return null;
             }
@@ -147,8 +140,7 @@ namespace Game.Bussiness
         }
         protected List<Dictionary<string, object>> GetListDictionary(string key)
         {
-            var result = param.TryGetValue(key, out var dynamicVal);
-            if (!result)
+            if (!param.TryGetValue(key, out var dynamicVal))
             {
                 return null;
             }
@@ -157,8 +149,7 @@ namespace Game.Bussiness
 
         protected List<List<int>> TryGetInt2DArray(string key)
         {
-            var result = param.TryGetValue(key, out var dynamicVal);
-            if (!result)
+            if (!param.TryGetValue(key, out var dynamicVal))
             {
                 return null;
             }
@@ -170,8 +161,7 @@ namespace Game.Bussiness
         /// </summary>
         public string TryGetString(string key)
         {
-            var result = param.TryGetValue(key, out var dynamicVal);
-            if (result && dynamicVal.type == DynamicValueType.String)
+            if (param.TryGetValue(key, out var dynamicVal) && dynamicVal.type == DynamicValueType.String)
             {
                 return dynamicVal.GetString();
             }
@@ -183,8 +173,7 @@ namespace Game.Bussiness
         /// </summary>
         protected int GetInt(string key, int defaultValue = 0)
         {
-            bool result = param.TryGetValue(key, out var dynamicVal);
-            if (result)
+            if (param.TryGetValue(key, out var dynamicVal))
             {
                 return dynamicVal.GetInt();
             }

@@ -345,8 +345,7 @@ namespace Game.Bussiness
         {
             // Distance estimate plus steps taken: target (5,2), node (3,4) after 3 steps gives
             // 2+2+3 = 7.
-            var value = Math.Abs(targetCol - srcCol) + Math.Abs(targetRow - srcRow) + parentNum;
-            return value;
+            return Math.Abs(targetCol - srcCol) + Math.Abs(targetRow - srcRow) + parentNum;
         }
 
         PathNode GetPriorityNode()

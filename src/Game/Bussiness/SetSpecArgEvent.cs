@@ -536,8 +536,7 @@ namespace Game.Bussiness
 				if(arg == null)
 				{
 					arg = new Dictionary<string,object>();
-					List<int> list = new List<int>();
-					arg["probList"] = list;
+					arg["probList"] = new List<int>();
 				}
 				((List<int>) arg["probList"]).Add(GetInt("概率"));
 				int key = BattleHeroEchoAttributeCtrl.dicSpecSign.poisonDoubleDmgProb;

@@ -252,8 +252,7 @@ namespace Game.Bussiness
             {
                 PrintUtils.LogError("PlayerList now:" + playerList.Count.ToString() + " more then " + maxNum.ToString());
             }
-            AudioSource player = AddNewPlayer(clip,settingVolume,1,isLoop);
-            return player;
+            return AddNewPlayer(clip,settingVolume,1,isLoop);
         }
         /// <summary>
         /// This plays only on the first source, and only if that source is idle. It returns null
@@ -345,8 +344,7 @@ namespace Game.Bussiness
             }
             if (playerList.Count < maxUINum)
             {
-                AudioSource player = AddNewPlayer(clip,settingVolume,1,true);
-                return player;
+                return AddNewPlayer(clip,settingVolume,1,true);
             }
             PrintUtils.LogError("PlayerList more then " + maxUINum.ToString());
             return null;

@@ -565,8 +565,7 @@ namespace Game.Bussiness
             skeletonAnimation.color = new Color(1, 1, 1, 1);
             skeletonAnimation.timeScale = 1;
             EntityInfo entityInfo;
-            bool flag = EntityInfoManager.Instance.dict.TryGetValue(spineId, out entityInfo);
-            if (flag)
+            if (EntityInfoManager.Instance.dict.TryGetValue(spineId, out entityInfo))
             {
                 npcMat.SetTexture("_MainTex", useSkinId != 0 ? skin : entityInfo.spineTexture);
             }

@@ -72,8 +72,7 @@ namespace Game.Bussiness
                 {
                     // Every argument must parse as Int32; the target method must take only ints in
                     // this order.
-                    int p1 = Convert.ToInt32(Parm[i]);
-                    parms[i] = p1;
+                    parms[i] = Convert.ToInt32(Parm[i]);
                 }
 
                 if (func != null)

@@ -28,14 +28,13 @@ namespace Game.Bussiness
             // Twenty slots are made up front; finger ids outside 0-19 are ignored.
             this.touchList = new List<TouchData>(20);
             this.listenIters = new Dictionary<int, ListenIter>();
-            var l = new Dictionary<TouchDefine.TouchEvent, List<TouchListenElement>>
+            this.listens = new Dictionary<TouchDefine.TouchEvent, List<TouchListenElement>>
             {
                 { TouchDefine.TouchEvent.begin, new List<TouchListenElement>() },
                 { TouchDefine.TouchEvent.move, new List<TouchListenElement>() },
                 { TouchDefine.TouchEvent.moveed, new List<TouchListenElement>() },
                 { TouchDefine.TouchEvent.cancel, new List<TouchListenElement>() },
             };
-            this.listens = l;
             this.removeIdList = new List<int>();
             CSUpdater.Instance.AddUpdate(CSUpdateType.Update, Update);
 

@@ -548,8 +548,7 @@ namespace Game.Bussiness
             var delayTween3 = new CSDelayTween(0.5f);
             var rotationTween = new CSSequenceTween(rotationTween0,
                 delayTween0, rotationTween1, delayTween1, rotationTween2, delayTween2, rotationTween3, delayTween3);
-            var sequenceTween = new CSRepeatTween(rotationTween, 1);
-            return sequenceTween;
+            return new CSRepeatTween(rotationTween, 1);
         }
         
         #region 适配处理

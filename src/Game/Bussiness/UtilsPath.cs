@@ -151,8 +151,7 @@ namespace Game.Bussiness
         public static string GetMsgFrameBgPath(int id)
         {
             // Not cached, so every call builds a new string.
-            var path = string.Format("Textures/Icon/Single/msg_frame/{0}.png", id);
-            return path;
+            return string.Format("Textures/Icon/Single/msg_frame/{0}.png", id);
         }
         
         /// <summary>

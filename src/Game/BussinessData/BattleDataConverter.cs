@@ -35,8 +35,7 @@ namespace Game.BussinessData
                         if (key == "格子范围")
                         {
                             var rangeInfo = ConverterUtils.ConvertRange(token);
-                            DynamicValueInfo d = new DynamicValueInfo(rangeInfo);
-                            parms[key] = d;
+                            parms[key] = new DynamicValueInfo(rangeInfo);
                         }
                         else if (key == "上限" || key == "吸收上限")
                         {
@@ -168,22 +167,19 @@ namespace Game.BussinessData
                                 else
                                 {
                                     //复杂对象的随机参数目标
-                                    DynamicValueInfo d = DynamicValueInfo.BuildFromToken(token);
-                                    parms[key] = d;
+                                    parms[key] = DynamicValueInfo.BuildFromToken(token);
                                 }
                                 
                             }
                             else
                             {
                                 //单一的随机参数目标
-                                DynamicValueInfo d = DynamicValueInfo.BuildFromToken(token);
-                                parms[key] = d;
+                                parms[key] = DynamicValueInfo.BuildFromToken(token);
                             }
                         }
                         else
                         {
-                            DynamicValueInfo d = DynamicValueInfo.BuildFromToken(token);
-                            parms[key] = d;
+                            parms[key] = DynamicValueInfo.BuildFromToken(token);
                         }
                     }
                 }

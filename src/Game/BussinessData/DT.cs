@@ -887,16 +887,14 @@ namespace Game.BussinessData
         {
             var luaTableConverter = ctx.LuaState["LuaTableConverter"] as LuaTable;
             LuaTable reTable = luaTableConverter["Instance"] as LuaTable;
-            string resString = (reTable["GetTableStringFromLua"] as LuaFunction).Invoke<LuaTable, string, string, string>(reTable, tableName, curSubTableName);
-            return resString;
+            return (reTable["GetTableStringFromLua"] as LuaFunction).Invoke<LuaTable, string, string, string>(reTable, tableName, curSubTableName);
         }
 
         public static string GetSingleLevelGateTableStringFromLua(int levelGateId)
         {
             var luaTableConverter = ctx.LuaState["LuaTableConverter"] as LuaTable;
             LuaTable reTable = luaTableConverter["Instance"] as LuaTable;
-            string resString = (reTable["GetSingleLevelGateData"] as LuaFunction).Invoke<LuaTable, int, string>(reTable, levelGateId);
-            return resString;
+            return (reTable["GetSingleLevelGateData"] as LuaFunction).Invoke<LuaTable, int, string>(reTable, levelGateId);
         }
 
         /// <summary>
@@ -1735,8 +1733,7 @@ namespace Game.BussinessData
         {
             var luaTableConverter = ctx.LuaState["LuaTableConverter"] as LuaTable;
             LuaTable reTable = luaTableConverter["Instance"] as LuaTable;
-            string resString = (reTable["GetLevelEventName"] as LuaFunction).Invoke<LuaTable, int, string>(reTable, eventId);
-            return resString;
+            return (reTable["GetLevelEventName"] as LuaFunction).Invoke<LuaTable, int, string>(reTable, eventId);
         }
 
         /// <summary>
@@ -1749,8 +1746,7 @@ namespace Game.BussinessData
             LuaTable reTable = luaTableConverter["Instance"] as LuaTable;
             // The result is cast straight to int. The Lua side must return a number that ToLua
             // hands back as an int.
-            int resTime = (reTable["GetDigMineCombatTime"] as LuaFunction).Invoke<LuaTable, int>(reTable);
-            return resTime;
+            return (reTable["GetDigMineCombatTime"] as LuaFunction).Invoke<LuaTable, int>(reTable);
         }
 
         /// <summary>
@@ -1762,8 +1758,7 @@ namespace Game.BussinessData
             var luaTableConverter = ctx.LuaState["LuaTableConverter"] as LuaTable;
             LuaTable reTable = luaTableConverter["Instance"] as LuaTable;
             // eventId-style argument: id is not passed to Lua. Only the instance is passed.
-            string resString = (reTable["GetCampPveBuffDesc"] as LuaFunction).Invoke<LuaTable, string>(reTable);
-            return resString;
+            return (reTable["GetCampPveBuffDesc"] as LuaFunction).Invoke<LuaTable, string>(reTable);
         }
         /// <summary>
         /// 获取Ai战斗机器人的技能选择
@@ -1776,8 +1771,7 @@ namespace Game.BussinessData
             string jStr = (reTable["ParseSkillSelectionData"] as LuaFunction).Invoke<LuaTable, string>(reTable);
             // The Lua side returns JSON text. A null or malformed string throws from JsonConvert,
             // since nothing here catches it.
-            List<BattleAiBotCtrl.SkillSelection> selections = JsonConvert.DeserializeObject<List<BattleAiBotCtrl.SkillSelection>>(jStr);
-            return selections;
+            return JsonConvert.DeserializeObject<List<BattleAiBotCtrl.SkillSelection>>(jStr);
         }
 
         public static Dictionary<string, List<BattleAiBotCtrl.AiBotRouteItem>> GetBdRouteData()
@@ -1785,8 +1779,7 @@ namespace Game.BussinessData
             var luaTableConverter = ctx.LuaState["LuaTableConverter"] as LuaTable;
             LuaTable reTable = luaTableConverter["Instance"] as LuaTable;
             string resString = (reTable["ParseBdRouteData"] as LuaFunction).Invoke<LuaTable, string>(reTable);
-            Dictionary<string, List<BattleAiBotCtrl.AiBotRouteItem>> routeData = JsonConvert.DeserializeObject<Dictionary<string, List<BattleAiBotCtrl.AiBotRouteItem>>>(resString);
-            return routeData;
+            return JsonConvert.DeserializeObject<Dictionary<string, List<BattleAiBotCtrl.AiBotRouteItem>>>(resString);
         }
 
         /// <summary>

@@ -996,8 +996,7 @@ namespace Game.BussinessData
             foreach (var item in source)
             {
                 var type = item.Value.GetType();
-                var value = ObjectCloneUtils.CloneEach(item.Value);
-                target[item.Key] = value;
+                target[item.Key] = ObjectCloneUtils.CloneEach(item.Value);
             }
             return target;
         }

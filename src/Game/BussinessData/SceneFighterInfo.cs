@@ -108,8 +108,7 @@ namespace Game.BussinessData
                 o.target = new int[this.target.Length];
                 for (int i = 0; i < this.target.Length; i++)
                 {
-                    int v = this.target[i];
-                    o.target[i] = v;
+                    o.target[i] = this.target[i];
                 }
             }
             if (this.lev_up_val_ratio != null)
