@@ -39,7 +39,7 @@ namespace Game.Bussiness
             {
                 callParam = OnHeroChangeEvent
             };
-            AddEvent(86, param);
+            AddEvent(BattleDefine.Event.battle_hero_change, param);
         }
 
         /// <summary>

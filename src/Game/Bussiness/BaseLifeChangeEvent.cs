@@ -107,7 +107,7 @@ namespace Game.Bussiness
                 groupIndex = groupIndex,
                 callParam = OnLifeChangeEvent
             };
-            AddEvent(16, param1);
+            AddEvent(BattleDefine.Event.base_life_change, param1);
 
             // 获取百分比
             reduceLife = 0;
@@ -131,7 +131,7 @@ namespace Game.Bussiness
 
             // 减伤
             dmgReducePercent = GetInt("减伤百分比", 0);
-            if (dmgReducePercent != 0) AddEvent(44, new BattleEventParam
+            if (dmgReducePercent != 0) AddEvent(BattleDefine.Event.fix_change_life, new BattleEventParam
             {
                 callParam = OnFixLifeEvent
             });
@@ -193,7 +193,7 @@ namespace Game.Bussiness
                     groupIndex = groupIndex,
                     callParam = OnShieldChangeEvent
                 };
-                AddEvent(4, param3);
+                AddEvent(BattleDefine.Event.base_shield_change, param3);
             }
             // 地震波类型
             else if (way == "每降血地震波")
@@ -248,14 +248,14 @@ namespace Game.Bussiness
                         groupIndex = groupIndex,
                         callParam = OnRelSkillEvent
                     };
-                    AddEvent(13, param11);
+                    AddEvent(BattleDefine.Event.rel_skill, param11);
 
                     var param12 = new BattleEventParam
                     {
                         groupIndex = groupIndex,
                         callParam = OnTriggerAquamanBigSkillEvent
                     };
-                    AddEvent(132, param12);
+                    AddEvent(BattleDefine.Event.trigger_aquaman_big_skill, param12);
                 }
 
                 relEntity.SortSkills();
@@ -271,7 +271,7 @@ namespace Game.Bussiness
                     {
                         callParam = OnChangeHero34StepEvent
                     };
-                    AddEvent(96, param2);
+                    AddEvent(BattleDefine.Event.change_hero_step, param2);
                 }
 
                 // 判断是否需要给基地添加buff
@@ -285,7 +285,7 @@ namespace Game.Bussiness
                 param5.entityId = relEntity.entityData.id;
                 param5.skillId = rsId;
                 param5.callParam = OnShockWaveAttackEnd;
-                AddEvent(117, param5);
+                AddEvent(BattleDefine.Event.atk_entity_end, param5);
             }
             else if (way == "扣护盾")
             {
@@ -333,7 +333,7 @@ namespace Game.Bussiness
                 var param8 = new BattleEventParam();
                 param8.groupIndex = groupIndex;
                 param8.callParam = OnShieldChangeEvent;
-                AddEvent(4, param8);
+                AddEvent(BattleDefine.Event.base_shield_change, param8);
 
                 // 失效事件
                 hitShieldEventId = GetInt("破盾事件", 0);
@@ -349,7 +349,7 @@ namespace Game.Bussiness
                     {
                         callParam = OnChangeHeroStepEvent
                     };
-                    AddEvent(96, param9);
+                    AddEvent(BattleDefine.Event.change_hero_step, param9);
                 }
             }
 
@@ -370,7 +370,7 @@ namespace Game.Bussiness
                     dicSkillID = dic,
                     callParam = OnAtkEntityMoveBegin
                 };
-                AddEvent(112, moveParam);
+                AddEvent(BattleDefine.Event.atk_entity_move_begin, moveParam);
 
                 if (isSingleTower)
                 {
@@ -409,7 +409,7 @@ namespace Game.Bussiness
 
                 if (ExistsParams("再次低于百分比"))
                     // 精灵技能结束
-                    AddEvent(32, new BattleEventParam
+                    AddEvent(BattleDefine.Event.rel_skill_complete, new BattleEventParam
                     {
                         callParam = OnSrcEntitySKillComplete
                     });
@@ -493,7 +493,7 @@ namespace Game.Bussiness
             nextReleaseCoolingTime = GetInt("再次释放间隔");
             // The listener is removed so that only the first completion starts the second release
             // interval.
-            RemoveEvent(32);
+            RemoveEvent(BattleDefine.Event.rel_skill_complete);
             return 1;
         }
 

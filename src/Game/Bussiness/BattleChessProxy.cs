@@ -672,7 +672,7 @@ namespace Game.Bussiness
 			dicGridToBarrierStrategy[groupIndex][strategyEntity.curGrid] = strategyEntity;
 			// Barriers with this base id are also indexed as killers, so a killer grid is always a
 			// barrier grid as well; RemoveBarrierStrategyEntity clears both maps together.
-			if (strategyEntity.entityData.baseId == 70002)
+			if (strategyEntity.entityData.baseId == BattleDefine.CommonStrategyIds.puddle)
 			{
 				dicGridToKillerStrategy[groupIndex][strategyEntity.curGrid] = strategyEntity;
 			}

@@ -793,7 +793,7 @@ namespace Game.Bussiness
             }
             // Grid 999 skips the occupancy check. Otherwise an occupied grid asserts and sends
             // nothing, and the method still returns true.
-            if (grid != 999 && battleChessProxy.ExistPlaceInfoByGrid(grid, groupIndex))
+            if (grid != BattleDefine.unAppointGrid && battleChessProxy.ExistPlaceInfoByGrid(grid, groupIndex))
             {
                 AssertExUtils.IsTrue(false, "放置佣兵接口，对应格子已有佣兵[关卡.{0}][格子.{1}]", battleProxy.levelId, grid);
             }
@@ -1351,7 +1351,7 @@ namespace Game.Bussiness
                 }
                 entity.SortSkills();
                 //跑图AI
-                AIBase.Create(1003, entity, new AiCreateParam() { x = posX, z = posZ });
+                AIBase.Create(AIDefine.NameToId.FloorPveUnitAi, entity, new AiCreateParam() { x = posX, z = posZ });
             }
 
             //event msg

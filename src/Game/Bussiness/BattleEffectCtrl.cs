@@ -251,7 +251,7 @@ public class BattleEffectCtrl : Controller
         }
         
         //特效检测
-        if (EffectDefine.GetEffectNum(EffectDefine.EffectType.hit) >= 999) return;
+        if (EffectDefine.GetEffectNum(EffectDefine.EffectType.hit) >= BattleDefine.maxHitEffectNum) return;
         int num = EffectDefine.GetEntityHitEffectNum(targetEntityId, effectAssetId);
         if (FindEntityUtils.IsBossOrElite(entity))
         {
@@ -259,7 +259,7 @@ public class BattleEffectCtrl : Controller
         }
         else
         {
-            if (num >= 2) return;
+            if (num >= BattleDefine.maxEntityHitEffectNum) return;
         }
 
         float detalX = 0;
@@ -302,7 +302,7 @@ public class BattleEffectCtrl : Controller
         if (entity == null) return;
 
         //特效检测
-        if (EffectDefine.GetEffectNum(EffectDefine.EffectType.hit) >= 999) return;
+        if (EffectDefine.GetEffectNum(EffectDefine.EffectType.hit) >= BattleDefine.maxHitEffectNum) return;
 
         //find effect info
         EffectInfo effectInfo = DT.EffectData.data_effect[configId];
@@ -312,7 +312,7 @@ public class BattleEffectCtrl : Controller
         int targetEffectId = effectInfo.effect_id;
         // Only the per-target cap of 2 applies here; unlike PlayHitEffect, bosses get no higher
         // limit.
-        if (EffectDefine.GetEntityHitEffectNum(targetEntityId, targetEffectId) >= 2) return;
+        if (EffectDefine.GetEntityHitEffectNum(targetEntityId, targetEffectId) >= BattleDefine.maxEntityHitEffectNum) return;
 
         int groupIndex = entity.entityData.groupIndex;
 
@@ -349,8 +349,8 @@ public class BattleEffectCtrl : Controller
         int entityId = entity.entityData.id;
 
         //特效检测
-        if (EffectDefine.GetEffectNum(EffectDefine.EffectType.hit) >= 999) return;
-        if (EffectDefine.GetEntityHitEffectNum(entityId, effectAssetId) >= 2) return;
+        if (EffectDefine.GetEffectNum(EffectDefine.EffectType.hit) >= BattleDefine.maxHitEffectNum) return;
+        if (EffectDefine.GetEntityHitEffectNum(entityId, effectAssetId) >= BattleDefine.maxEntityHitEffectNum) return;
 
         string effectPath = UtilsPath.GetSkillEffect(effectAssetId);
 

@@ -102,7 +102,7 @@ namespace Game.Bussiness
         /// <summary>
         /// 英雄基座id 
         /// </summary>
-        public int heroPlatformStrategyId = 70001;
+        public int heroPlatformStrategyId = BattleDefine.CommonStrategyIds.heroPlatform;
 
         public int defaultDefenseId = 80000;
         /// <summary>
@@ -480,7 +480,7 @@ namespace Game.Bussiness
                     // This id equals heroPlatformStrategyId. These entries are not created here.
                     // They only mark grids that InitDefaultUnlockGrid later turns into unlocked
                     // hero platforms.
-                    if (strategyId == 70001)
+                    if (strategyId == BattleDefine.CommonStrategyIds.heroPlatform)
                     {
                         dicGridPreHeroPlatformGroupIndex[item.grid] = item.groupIndex;
                         continue;

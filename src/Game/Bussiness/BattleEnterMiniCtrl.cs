@@ -37,7 +37,7 @@ namespace Game.Bussiness
         protected static BattleHeroSkillPreviewCtrl battleHeroSkillPreviewCtrl;
         const int rampartId = 40001;
         const int roleStrategyId = 50001;
-        const int heroPlatformStrategyId = 70001;
+        const int heroPlatformStrategyId = BattleDefine.CommonStrategyIds.heroPlatform;
         TimerAction lastEnterCompleteTimer;
         TimerAction checkEnterBattleTimer;
         TimerAction checkTimeoutTimer;

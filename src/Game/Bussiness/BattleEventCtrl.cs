@@ -29,7 +29,7 @@ namespace Game.Bussiness
             // Event ids 1 to 136 are created up front and never added later. Dispatchers index
             // dicEventListener[...] directly, so an event id outside this range throws
             // KeyNotFoundException instead of dispatching to nobody.
-            for (int i = 1; i <= 136; ++i)
+            for (int i = 1; i <= BattleDefine.Event.MAX_COUNT; ++i)
             {
                 int eventId = i;
                 // PushBack appends in ascending id order, so eventListener.Count equals the

@@ -713,14 +713,14 @@ namespace Game.Bussiness
                 GridCustomParam blockParam = new GridCustomParam();
                 blockParam.isBlock = true;
                 this.battleLevelProxy.AddPlaceEntity(grid, entityData.id, GridAddType.block_role, blockParam, groupIndex);
-                AIBase.Create(0x3ec, battleUnionRoleEntity, null, null);
+                AIBase.Create(AIDefine.NameToId.FloorUnitAi, battleUnionRoleEntity, null, null);
             }
             else if (gridAttr.placeType == PlaceType.highland || (gridAttr.placeType == PlaceType.casual && gridAttr.height > 0))
             {
                 GridCustomParam highlandParam = new GridCustomParam();
                 highlandParam.isBlock = false;
                 this.battleLevelProxy.AddPlaceEntity(grid, entityData.id, GridAddType.highland_hero, highlandParam, groupIndex);
-                AIBase.Create(0x3ed, battleUnionRoleEntity, null, null);
+                AIBase.Create(AIDefine.NameToId.HighlandUnitAi, battleUnionRoleEntity, null, null);
             }
             // Iterates over a copy, because applying special attrs can change
             // entityData.specialAttr.
@@ -1131,14 +1131,14 @@ namespace Game.Bussiness
                 GridCustomParam blockParam = new GridCustomParam();
                 blockParam.isBlock = true;
                 this.battleLevelProxy.AddPlaceEntity(grid, entityData.id, GridAddType.block_role, blockParam, groupIndex);
-                AIBase.Create(0x3ec, battleUnionRoleEntity, null, null);
+                AIBase.Create(AIDefine.NameToId.FloorUnitAi, battleUnionRoleEntity, null, null);
             }
             else if (gridAttr.placeType == PlaceType.highland)
             {
                 GridCustomParam highlandParam = new GridCustomParam();
                 highlandParam.isBlock = false;
                 this.battleLevelProxy.AddPlaceEntity(grid, entityData.id, GridAddType.highland_hero, highlandParam, groupIndex);
-                AIBase.Create(0x3ed, battleUnionRoleEntity, null, null);
+                AIBase.Create(AIDefine.NameToId.HighlandUnitAi, battleUnionRoleEntity, null, null);
             }
             else
             {
@@ -1898,7 +1898,7 @@ namespace Game.Bussiness
                     tipTime = itemTipTime
                 };
                 heroEntity.HideOnMerge();
-                AIBase.Create(0x3f4, heroEntity, param, null);
+                AIBase.Create(AIDefine.NameToId.HighlandUnitMergeAi, heroEntity, param, null);
                 this.SimpleChangeRandomHero(HeroSource.RandomMerge, selectGrid, step, groupIndex, true, heroEntity.GetEntityData().baseId);
             }
             else
@@ -1958,7 +1958,7 @@ namespace Game.Bussiness
                     tipTime = 3000
                 };
                 heroEntity.HideOnMerge();
-                AIBase.Create(0x3f4, heroEntity, param, null);
+                AIBase.Create(AIDefine.NameToId.HighlandUnitMergeAi, heroEntity, param, null);
                 this.SimpleChangeRandomHero(HeroSource.Produce, heroEntity.curGrid, nextStep, groupIndex, true, heroEntity.GetEntityData().baseId, buffId, buffSpecialType, buffSpecialValue);
             }
             else
@@ -2064,7 +2064,7 @@ namespace Game.Bussiness
                 funcParam.buffId2 = param.buffId2;
                 funcParam.heroId = param.heroId;
                 aiParam.func = funcParam;
-                AIBase.Create(0x3f4, heroEntity, aiParam, null);
+                AIBase.Create(AIDefine.NameToId.HighlandUnitMergeAi, heroEntity, aiParam, null);
             }
         }
 
@@ -2811,7 +2811,7 @@ namespace Game.Bussiness
             param.lastGridUnionHeroId = lastGridHeroUnionId;
             param.selectGridUnionHeroId = selectGridUnionHeroId;
             param.groupIndex = groupIndex;
-            AIBase.Create(0x3f5, heroEntity, param, null);
+            AIBase.Create(AIDefine.NameToId.HighlandUnitDestroySelfAi, heroEntity, param, null);
         }
 
         /// <summary>
@@ -2859,7 +2859,7 @@ namespace Game.Bussiness
             param.lastGridUnionHeroId = lastGridHeroUnionId;
             param.selectGridUnionHeroId = selectGridUnionHeroId;
             param.groupIndex = groupIndex;
-            AIBase.Create(0x3f7, heroEntity, param, null);
+            AIBase.Create(AIDefine.NameToId.HighlandUnitOppositeMoveDestroySelfAi, heroEntity, param, null);
         }
 
         /// <summary>

@@ -157,7 +157,7 @@ namespace Game.Bussiness
             if (unitData.skill_list.Length > 0)
             {
                 SortSkills();
-                AIBase.Create(1007, this, null, null);
+                AIBase.Create(AIDefine.NameToId.FloorUnitAttackAi, this, null, null);
             }
 
             #region 添加BUFF

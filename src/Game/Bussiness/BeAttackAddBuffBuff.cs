@@ -8,7 +8,7 @@ namespace Game.Bussiness
         /// <summary>
         /// Event id for the moment before HP is deducted.
         /// </summary>
-        private const int DeductHpBeforeEvent = 69;
+        private const int DeductHpBeforeEvent = BattleDefine.Event.do_skill_dmg_crit;
 
         private int needWaitTime;
         private int waitTime;

@@ -50,7 +50,7 @@ namespace Game.Bussiness
             {
                 callParam = OnHeroChangeEvent
             };
-            AddEvent(86, param);
+            AddEvent(BattleDefine.Event.battle_hero_change, param);
             // With "场上" present, the count is applied once at start for heroes already on the
             // field, without waiting for a change event.
             if (ExistsParams("场上"))

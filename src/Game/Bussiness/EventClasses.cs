@@ -359,7 +359,7 @@ namespace Game.Bussiness
                 callParam = OnExitEvent,
                 listenGrids = GetGrids()
             };
-            AddEvent(35, _param);
+            AddEvent(BattleDefine.Event.unit_exit_grid, _param);
         }
 
         protected override void OnDestroy()
@@ -413,13 +413,13 @@ namespace Game.Bussiness
             {
                 callParam = OnHeroChangeEvent,
             };
-            AddEvent(86, _param);
+            AddEvent(BattleDefine.Event.battle_hero_change, _param);
 
             _param = new BattleEventParam
             {
                 callParam = OnExchangeGridEvent,
             };
-            AddEvent(64, _param);
+            AddEvent(BattleDefine.Event.exchange_grid, _param);
 
             HandleEvent(groupIndex);
         }
@@ -575,13 +575,13 @@ namespace Game.Bussiness
             {
                 callParam = OnHeroChangeEvent,
             };
-            AddEvent(86, _param);
+            AddEvent(BattleDefine.Event.battle_hero_change, _param);
 
             _param = new BattleEventParam
             {
                 callParam = OnExchangeGridEvent,
             };
-            AddEvent(64, _param);
+            AddEvent(BattleDefine.Event.exchange_grid, _param);
 
             HandleEvent(groupIndex);
         }

@@ -151,7 +151,7 @@ namespace Game.Bussiness
             {
                 eventParam = new BattleEventParam();
                 eventParam.callParam = OnHeroMergeEvent;
-                AddEvent(71, eventParam);
+                AddEvent(BattleDefine.Event.hero_merge, eventParam);
             }
 
             if (isCountRogueEarning)

@@ -109,7 +109,7 @@ namespace Game.Bussiness
                 AddEvent(BattleDefine.Event.open_grid, new BattleEventParam { callParam = OnOpenGridEvent });
                 // Evaluated once at awake so the buff state is correct before the first grid
                 // update arrives; 22 is passed as the event type with no param.
-                OnOpenGridEvent(null, 22);
+                OnOpenGridEvent(null, BattleDefine.Event.open_grid);
            
             }
             else if(way == "BD个数")

@@ -370,7 +370,7 @@ namespace Game.Bussiness
 			{
 				relSkillAi.SetRemove();
 			}
-			AIBase.Create(1005, bindEntity);
+			AIBase.Create(AIDefine.NameToId.HighlandUnitAi, bindEntity);
 		}
 
 		protected void RecallHero()

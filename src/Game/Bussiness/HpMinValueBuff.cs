@@ -11,7 +11,7 @@ namespace Game.Bussiness
             eventParam.callParam = OnEventBuff;
             // Event 40 is handled as a pre-death call; its parameter is cast to the pre-ready-die
             // type.
-            AddEvent(40, eventParam);
+            AddEvent(BattleDefine.Event.pre_ready_die, eventParam);
         }
 
         public long OnEventBuff(BattleEventCallParam _param, int eventType)

@@ -25,7 +25,7 @@ namespace Game.Bussiness
                 skillId = ConfigUtils.GetParamInt(configParam, "技能ID"),
                 callParam = CheckImmuneDmg
             };
-            AddEvent(83, eventParam);
+            AddEvent(BattleDefine.Event.immune_dmg, eventParam);
 
             dmgFireRemoveProb = GetInt("火系伤害移除概率");
             addBuffProb = GetInt("添加BUFF概率");

@@ -14,7 +14,7 @@ namespace Game.Bussiness
             BattleEventParam eventParam = new BattleEventParam();
             eventParam.entityId = bindEntity.entityData.id;
             eventParam.callParam = OnCheckMissDmg;
-            AddEvent(84, eventParam);
+            AddEvent(BattleDefine.Event.check_miss_dmg, eventParam);
             excludeCareers.Clear();
 
             if (ExistsParam("排除职业"))

@@ -22,7 +22,7 @@ namespace Game.Bussiness
             var BattleEventParam = new BattleEventParam();
             BattleEventParam.entityId = bindEntity.entityData.id;
             BattleEventParam.callParam = OnReduceHp;
-            AddEvent(10, BattleEventParam);
+            AddEvent(BattleDefine.Event.reduce_hp, BattleEventParam);
 
             var targetEffectId = ConfigUtils.GetParamInt(this.param, "targetEffectId");
             if (targetEffectId != 0)

@@ -15,7 +15,7 @@ namespace Game.Bussiness
             _param.entityId = bindEntity.entityData.id;
             _param.callParam = OnIncreaseHp;
             // Event 2 is handled by OnIncreaseHp, which returns the healing value to apply.
-            AddEvent(2, _param);
+            AddEvent(BattleDefine.Event.increase_hp, _param);
         }
 
         public long OnIncreaseHp(BattleEventCallParam _param, int eventType)

@@ -27,7 +27,7 @@ namespace Game.Bussiness
             BattleEventParam.bindEntityId = bindEntity.entityData.id;
             BattleEventParam.id = buffId;
             BattleEventParam.callParam = OnReduceHp;
-            AddEvent(61, BattleEventParam);
+            AddEvent(BattleDefine.Event.share_dmg, BattleEventParam);
             bindEntity.SetState(BattleDefine.EntityState.share_dmg, buffId);
 
         }

@@ -19,7 +19,7 @@ namespace Game.Bussiness
                 skillId = GetInt("技能ID"),
                 callParam = OnReduceHp
             };
-            AddEvent(27, battleEventParam);
+            AddEvent(BattleDefine.Event.total_amplify_dmg, battleEventParam);
         }
 
         protected long OnReduceHp(BattleEventCallParam _param, int eventType)

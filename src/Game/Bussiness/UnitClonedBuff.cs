@@ -322,7 +322,7 @@ namespace Game.Bussiness
                     // never get AI 1007, even when AI is enabled.
                     if (!isMonsterNotAi)
                     {
-                        AIBase.Create(1007, npcEntity);
+                        AIBase.Create(AIDefine.NameToId.FloorUnitAttackAi, npcEntity);
                     }
                 }
 
@@ -577,7 +577,7 @@ namespace Game.Bussiness
                 aiParam.nodeIndex = newNodeIndex;
                 if (!notUseAi)
                 {
-                    AIBase.Create(1001, npcEntity, aiParam);
+                    AIBase.Create(AIDefine.NameToId.MoveAutoAi, npcEntity, aiParam);
                 }
                 int nodeGrid = newGrid;
                 int moveIndex = newNodeIndex;
@@ -674,7 +674,7 @@ namespace Game.Bussiness
                 aiParam.nodeIndex = newNodeIndex;
                 if (!notUseAi)
                 {
-                    AIBase.Create(1001, npcEntity, aiParam);
+                    AIBase.Create(AIDefine.NameToId.MoveAutoAi, npcEntity, aiParam);
                 }
 
                 int nodeGrid = newGrid;
