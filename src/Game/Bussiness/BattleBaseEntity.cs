@@ -1329,9 +1329,7 @@ namespace Game.Bussiness {
             isChangeForward = true;
 
             angle *= VFactor.rad2Deg;
-            int fankFac = IntMath.Divide(angle.roundInt, 1000);
-
-            forwardAngle = fankFac;
+            forwardAngle = IntMath.Divide(angle.roundInt, 1000);
 
             var tposeTransformForward = this.tposeTransformForward;
 
