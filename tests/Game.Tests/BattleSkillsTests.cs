@@ -171,7 +171,7 @@ public class BattleSkillsTests : IDisposable
         var rampartHit = new RampartHitEvent();
         rampartHit.InitEvent(990201, new Dictionary<string, object> { ["groupIndex"] = 1 });
         rampartHit.OnAwake();
-        // The rampart-only handler on entity_be_atk; the second on its own event (the first commit's EntityExBeAtk).
+        // The rampart-only handler on entity_be_atk; the second on its own event, entity_ex_be_atk.
         Assert.True(rampartHit.Events[BattleDefine.Event.entity_be_atk].isRealRampart);
         Assert.True(rampartHit.Events.ContainsKey(BattleDefine.Event.entity_ex_be_atk));
         var events = Facade.GetCtrl<BattleEventCtrl>();

@@ -230,7 +230,7 @@ namespace Game.Bussiness
             /// <summary>角色撤回英雄</summary>
             /// <param name="index">撤回英雄的职业</param>
             public const int remove_hero = 52;
-            /// <summary>实体被攻击（额外）: the first commit's EntityExBeAtk (PlaceHeroAddBuffEvent listens); nothing in this tree fires it</summary>
+            /// <summary>实体被攻击（额外）: PlaceHeroAddBuffEvent listens to it; nothing in the battle fires it</summary>
             public const int entity_ex_be_atk = 53;
             /// <summary>技能重击后续</summary>
             /// <param name="unit"></param>
