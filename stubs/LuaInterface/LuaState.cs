@@ -519,7 +519,7 @@ return H
 
         internal static int SlotOf(Lua lua, int idx)
         {
-            if (lua.Type(idx) != LuaType.UserData || (int)lua.RawLen(idx) != 8) return -1;
+            if (lua.Type(idx) != LuaType.UserData || lua.RawLen(idx) != 8) return -1;
             IntPtr p = lua.ToUserData(idx);
             return Marshal.ReadInt32(p, 4) == Magic ? Marshal.ReadInt32(p) : -1;
         }

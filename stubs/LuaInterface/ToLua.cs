@@ -266,7 +266,7 @@ namespace LuaInterface
         {
             Lua lua = LuaState.LuaOf(L);
             int abs = lua.AbsIndex(idx);
-            int n = (int)lua.RawLen(abs);
+            int n = lua.RawLen(abs);
             Array arr = Array.CreateInstance(elem, n);
             for (int i = 0; i < n; i++)
             {

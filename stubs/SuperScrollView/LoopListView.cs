@@ -140,7 +140,7 @@ public class LoopListView : MonoBehaviour, IBeginDragHandler, IEndDragHandler, I
                 Debug.LogError("LoopListView: no item prefab named " + itemPrefabName);
                 return null;
             }
-            GameObject go = (GameObject)Instantiate(conf.mItemPrefab, ContainerTrans);
+            GameObject go = Instantiate(conf.mItemPrefab, ContainerTrans);
             go.name = itemPrefabName;
             item = go.GetComponent<LoopListViewItem>() ?? go.AddComponent<LoopListViewItem>();
             item.ItemPrefabName = itemPrefabName;
