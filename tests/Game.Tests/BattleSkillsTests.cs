@@ -33,7 +33,7 @@ public class BattleSkillsTests : IDisposable
     static void EnsureBattle()
     {
         StartTests.EnsureStarted();
-        // Nothing in the tree fills the config's attribute names: the one the buff rows use is given here.
+        // No code fills the config's attribute names: the one the buff rows use is given here.
         BattleDefine.ConfigAttrName = BattleDefine.ConfigAttrName ?? new Dictionary<string, string>();
         BattleDefine.ConfigAttrName["测试暴击"] = BattleDefine.Attr.crit;
         UnitData units = DT.UnitData;
@@ -296,7 +296,7 @@ public class BattleSkillsTests : IDisposable
     [Fact]
     public void EveryPassiveConditionNameBuildsItsConditionClass()
     {
-        Assert.Equal(typeof(BattleEventKillUnitCallParam), PassiveDefine.ConditionEventClassIndex[(int)BattleDefine.Event.kill_unit]);
+        Assert.Equal(typeof(BattleEventKillUnitCallParam), PassiveDefine.ConditionEventClassIndex[BattleDefine.Event.kill_unit]);
         foreach (var entry in PassiveDefine.ConditionIndex)
         {
             PassiveCondBase cond = PassiveFactory.Instance.CreatePassiveCond(entry.Value, entry.Key);

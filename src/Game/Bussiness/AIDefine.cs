@@ -97,7 +97,7 @@ namespace Game.Bussiness
             /// 鹦鹉坐骑
             /// </summary>
             MountParrotUnitAi = 1020,
-            findEntity, // The tree holds no ids for these; values must be matched to the config tables' ids.
+            findEntity, // These values are placeholders; they must be matched to the config tables' ids.
         }
 
         /// <summary>

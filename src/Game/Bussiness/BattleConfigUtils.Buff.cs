@@ -152,7 +152,7 @@ namespace Game.Bussiness
             paralysis = 6,//麻痹
             dizziness = 7,//眩晕
             charm = 8,//魅惑
-            accelerate, inspire, // The tree holds no ids for these; values must be matched to the config tables' ids.
+            accelerate, inspire, // These values are placeholders; they must be matched to the config tables' ids.
         }
         /// <summary>
         /// Status effects counted as control effects. Poison, firing and vulnerability are left
@@ -569,7 +569,7 @@ namespace Game.Bussiness
             buffer = 0,     //增益
             debuffer = 1,   //减益
             boss_debuffer = 2,//boss减益
-            chg_targer, // The tree holds no ids for these; values must be matched to the config tables' ids.
+            chg_targer, // These values are placeholders; they must be matched to the config tables' ids.
         }
 
         /// <summary>

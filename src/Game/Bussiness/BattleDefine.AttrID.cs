@@ -18,7 +18,7 @@ namespace Game.Bussiness
             public const int BATTLE_TYPE_DMG_INCREASE = 1026;
             public const int BOSS_DMG_INCREASE = 4136;
             public const int ATK_FULL_HP_CRIT = 4165;
-            // The tree holds no ids for these; values must be matched to the config tables' ids.
+            // These values are placeholders; they must be matched to the config tables' ids.
             // (Each takes its place in the declaration order, so none is 0.)
             public const int BATTLE_BAIT_PASS_ATK = 4;
             public const int PVP_CROSS_HERO_DMG_DECREASE = 7;

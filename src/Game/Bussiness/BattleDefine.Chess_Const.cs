@@ -3,7 +3,7 @@ namespace Game.Bussiness
     public partial class BattleDefine
     {
         /// <summary>Keys of DT.BattleData.data_chess_const.</summary>
-        // The tree holds no ids for these; values must be matched to the config tables' ids.
+        // These values are placeholders; they must be matched to the config tables' ids.
         public enum Chess_Const
         {
             ClearBroodWindLvUp,

@@ -6,7 +6,7 @@ namespace Game.Bussiness
         /// Kind code in the first slot of a defence's skill_attr / enter_attr pair: run an event or
         /// add a passive (any other code is an echo attribute id for DoGlobalAction).
         /// </summary>
-        // The tree holds no ids for these; values must be matched to the config tables' ids.
+        // These values are placeholders; they must be matched to the config tables' ids.
         public enum ConvertOp
         {
             operate,

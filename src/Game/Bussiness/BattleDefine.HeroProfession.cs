@@ -3,7 +3,7 @@ namespace Game.Bussiness
     public partial class BattleDefine
     {
         /// <summary>Hero professions used as careers in cross-server PvP.</summary>
-        // The tree holds no ids for these; values must be matched to the config tables' ids.
+        // These values are placeholders; they must be matched to the config tables' ids.
         public enum HeroProfession
         {
             Forwards,

@@ -3,7 +3,7 @@ namespace Game.Bussiness
     public partial class BattleDefine
     {
         /// <summary>Skill ids of the role strategy's fixed (trump card) skill.</summary>
-        // The tree holds no ids for these; values must be matched to the config tables' ids.
+        // These values are placeholders; they must be matched to the config tables' ids.
         public enum STRATEGY_SKILL
         {
             fixed_skillId,

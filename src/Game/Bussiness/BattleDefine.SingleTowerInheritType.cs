@@ -6,7 +6,7 @@ namespace Game.Bussiness
         public enum SingleTowerInheritType
         {
             // Not 0: ConfigUtils.GetParamInt returns 0 for a key never recorded, which must read as
-            // "not activated". The tree holds no other id for it.
+            // "not activated". Otherwise the value is a placeholder.
             ActiveBullet = 1,
         }
     }

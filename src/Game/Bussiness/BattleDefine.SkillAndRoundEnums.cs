@@ -87,7 +87,7 @@ namespace Game.Bussiness
             output_hero = 33,           //输出英雄
             self_hero = 34,             //自身携带英雄
             hero_rampart = 35,        //我方英雄平台
-            param, // The tree holds no ids for these; values must be matched to the config tables' ids.
+            param, // These values are placeholders; they must be matched to the config tables' ids.
         }
 
         /// <summary>
@@ -152,7 +152,7 @@ namespace Game.Bussiness
             /// name, and a switch cannot have separate cases for both.
             /// </summary>
             MAX = 4,
-            hole, scDrop, first, // The tree holds no ids for these; values must be matched to the config tables' ids.
+            hole, scDrop, first, // These values are placeholders; they must be matched to the config tables' ids.
         }
 
         /// <summary>
@@ -278,7 +278,7 @@ namespace Game.Bussiness
             lottery = 2,    //抽奖获取肉鸽（战斗外）
             heroCultivate = 3,    // 英雄养成
             multiple = 4,    // 对局开始选择的多商路召唤英雄
-            remore_rogue, // The tree holds no ids for these; values must be matched to the config tables' ids.
+            remore_rogue, // These values are placeholders; they must be matched to the config tables' ids.
         }
         
         public enum RogueTag
@@ -293,7 +293,7 @@ namespace Game.Bussiness
             extra = 4,     //额外
             link        = 5,    //羁绊
             career      = 6,     //职业
-            plane, // The tree holds no ids for these; values must be matched to the config tables' ids.
+            plane, // These values are placeholders; they must be matched to the config tables' ids.
         }
 
         /// <summary>

@@ -14,8 +14,8 @@ namespace Game.Bussiness
         public static List<AssetBatchElement> assetList = new List<AssetBatchElement>();
 
         //降级坦克类型
-        // The damage types (a hero's main_attr_type) are named here by their enum names, as the tree
-        // names them nowhere else; the names must match the designers'.
+        // The damage types (a hero's main_attr_type) by name: each is named by its enum name, and the
+        // names must match the designers'.
         public static readonly Dictionary<string, HeroDmgType> HeroDmgNameToType = new Dictionary<string, HeroDmgType>()
         {
             {"phy", HeroDmgType.phy}, {"ice", HeroDmgType.ice}, {"poison", HeroDmgType.poison}, {"fire", HeroDmgType.fire}, {"thunder", HeroDmgType.thunder}, {"normal", HeroDmgType.normal},
@@ -242,8 +242,8 @@ namespace Game.Bussiness
         
         /// <summary>
         /// The scene editor's cell numbers as the battle's types: its set type (the index) as a
-        /// PlaceType, its logic type (the key) as a GridType. The tree gives no editor numbers, so
-        /// these follow the enums' order and values; they must match the editor's.
+        /// PlaceType, its logic type (the key) as a GridType. These follow the enums' order and
+        /// values; they must match the editor's numbers.
         /// </summary>
         public static PlaceType[] EditPlaceType = { PlaceType.floor, PlaceType.highland, PlaceType.casual };
         public static Dictionary<int, GridType> EditGridType = new Dictionary<int, GridType>()
@@ -261,8 +261,8 @@ namespace Game.Bussiness
 
         public static string[] BoneType;
 
-        // The attribute classes the entities' attributes are read and changed by. The tree names
-        // no attribute in them, so they start empty and the game's side fills them.
+        // The attribute classes the entities' attributes are read and changed by. They start empty
+        // and the game's side fills them.
         public static Dictionary<string, bool> GetTenThousandthAttrName = new Dictionary<string, bool>();
         public static HashSet<string> GetBaseAttrName = new HashSet<string>();
         public static HashSet<string> GetBaseMulAttrName = new HashSet<string>();
@@ -355,7 +355,7 @@ namespace Game.Bussiness
         /// The monsters' routes by battle type and side: columns min..max, each from its head grid
         /// (null: the level's entries) over walkable grids to a tail grid (true: the route ends
         /// there), straight by sbRange while it can and turning by range, as (column, row) offsets.
-        /// The tree fills none; they are given here from the boards and the terminus grids
+        /// They are given here, from the boards and the terminus grids
         /// BattleLevelProxy.ReadGrid names. A single battle's 8-column board: seven columns from row 1
         /// down to 106..112. Co-op's 12-column board: the nine lines its monsters take
         /// (PveConfigGenUnit: group 2 on line 10 - n of group 1's n), columns 3..11 about the middle
@@ -397,8 +397,7 @@ namespace Game.Bussiness
 
         /// <summary>
         /// The battle words by name to the number whose digits the word font draws as that word (0 is no
-        /// word). The tree gives no number: these are numbered in the order the battle reads them and
-        /// must match the font's.
+        /// word). These are numbered in the order the battle reads them and must match the font's.
         /// </summary>
         public static readonly Dictionary<string, int> BattleWordValue = new Dictionary<string, int>() { { "无敌", 1 }, { "免伤", 2 } };
 

@@ -8,7 +8,7 @@ namespace Game.Bussiness
         /// </summary>
         public enum UnitSpecType
         {
-            // The tree holds no ids for these; values must be matched to the config tables' ids.
+            // These values are placeholders; they must be matched to the config tables' ids.
             air_attack_dmg_reduce_pct,
             close_range_attack_dmg_reduce_pct,
             elite_dmg_reduce_pct,

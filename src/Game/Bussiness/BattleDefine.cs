@@ -647,7 +647,7 @@ namespace Game.Bussiness
         /// </summary>
         public class Attr
         {
-            public const int per_mil_hp = 0, per_mil_sheild = 1, no_atk = 2; // Echo/gem attribute ids. The tree holds no ids for these; values must be matched to the config tables' ids.
+            public const int per_mil_hp = 0, per_mil_sheild = 1, no_atk = 2; // Echo/gem attribute ids. These values are placeholders; they must be matched to the config tables' ids.
 
             /// <summary>
             /// Ids are not contiguous; 6 and 20 are skipped, and ids must match the keys in KvData.
@@ -1319,7 +1319,7 @@ namespace Game.Bussiness
             fire = 10,
             fireCrit = 11,
             killNumber = 12,
-            common, // The tree holds no ids for these; values must be matched to the config tables' ids.
+            common, // These values are placeholders; they must be matched to the config tables' ids.
         }
 
         public enum HeroDmgType

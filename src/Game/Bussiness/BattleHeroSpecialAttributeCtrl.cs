@@ -103,7 +103,7 @@ namespace Game.Bussiness
 			changeBuffParamExtraValue              = 83, //修改buff参数两层额外数值
 			changePassiveActionVenomDevour         = 84, //修改被动效果毒液吞噬
 			changeSkillTotalDmgFactorPermillage    = 87, //修改技能最终伤害系数千分比
-			changeHeroCarMaxSteerRate, ChangeAngelValue, change_boss_angel_extra_value, Passive, fixAdd, // The tree holds no ids for these; values must be matched to the config tables' ids.
+			changeHeroCarMaxSteerRate, ChangeAngelValue, change_boss_angel_extra_value, Passive, fixAdd, // These values are placeholders; they must be matched to the config tables' ids.
 		}
 
 		#endregion

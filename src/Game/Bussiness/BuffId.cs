@@ -1,7 +1,7 @@
 namespace Game.Bussiness
 {
     /// <summary>Buff ids created by code.</summary>
-    // The tree holds no ids for these; values must be matched to the config tables' ids.
+    // These values are placeholders; they must be matched to the config tables' ids.
     public enum BuffId
     {
         public_cd_huntress_constrainsa_of_poison,

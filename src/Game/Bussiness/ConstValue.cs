@@ -1,7 +1,7 @@
 namespace Game.Bussiness
 {
     /// <summary>Special rogue ids (BattleDefine.SpecialRogueId2Career).</summary>
-    // The tree holds no ids for these; values must be matched to the config tables' ids.
+    // These values are placeholders; they must be matched to the config tables' ids.
     public static class ConstValue
     {
         public const int RogueIdSpecial3 = 0;

@@ -1,7 +1,7 @@
 namespace Game.Bussiness
 {
     /// <summary>Data type names of robot report data (BattleDefine.RobotReportDataType).</summary>
-    // The tree holds no ids for these; values must be matched to the config tables' ids.
+    // These values are placeholders; they must be matched to the config tables' ids.
     public static class EConst
     {
         public const string ROBOT_REPORT_DATA_TYPE_HERO_ID = "ROBOT_REPORT_DATA_TYPE_HERO_ID";

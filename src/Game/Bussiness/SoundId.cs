@@ -1,7 +1,7 @@
 namespace Game.Bussiness
 {
     /// <summary>Sound ids played through CSSoundManager.</summary>
-    // The tree holds no ids for these; values must be matched to the config tables' ids.
+    // These values are placeholders; they must be matched to the config tables' ids.
     public enum SoundId
     {
         venom_jushaisai_huoqiu,
