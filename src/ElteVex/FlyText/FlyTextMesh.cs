@@ -368,8 +368,8 @@ namespace ElteVex.FlyText
 
             // Each group of 4 bytes is reinterpreted as a float bit pattern, not converted as a
             // number.
-            var pachQueenId = PackIndices(uvIndexList);
-            charSet[idx] = pachQueenId;
+            var packedIndices = PackIndices(uvIndexList);
+            charSet[idx] = packedIndices;
             //---------------------------------
             //vertices数据
             Vector2 moveDir = new Vector2(entry.moveDir.x, entry.moveDir.y);

@@ -318,12 +318,12 @@ namespace Game.Bussiness
             {
                 // Middle bullet index; for an even count the middle bullet shifts side with the
                 // facing. With 4 bullets it is 3 when facing right and 2 otherwise.
-                int isRight = tempDir.x > 0 ? IntMath.DivideCeil(bulletNum + 1, 2) : IntMath.DivideFloor(bulletNum + 1, 2);
-                if (index != isRight)
+                int middleIndex = tempDir.x > 0 ? IntMath.DivideCeil(bulletNum + 1, 2) : IntMath.DivideFloor(bulletNum + 1, 2);
+                if (index != middleIndex)
                 {
                     // Each bullet turns by its distance from the middle times the step; with 3
                     // bullets and a step of 10 that gives -10, 0 and 10.
-                    int angle = (index - isRight) * offsetAngle;
+                    int angle = (index - middleIndex) * offsetAngle;
                     IntMath.VecRotationMatrix(tempDir, angle, tempDir);
                     lineAttackForward.Set(tempDir.x, 0, tempDir.y);
                 }

@@ -339,10 +339,10 @@ namespace Game.Bussiness
 
                     // Same middle-bullet rule as the straight flyer but with the side test
                     // reversed at x equal to zero.
-                    int isRight = tempDir.x <= 0 ? IntMath.DivideFloor(num + 1, 2) : IntMath.DivideCeil(num + 1, 2);
-                    if (index != isRight)
+                    int middleIndex = tempDir.x <= 0 ? IntMath.DivideFloor(num + 1, 2) : IntMath.DivideCeil(num + 1, 2);
+                    if (index != middleIndex)
                     {
-                        angle = (index - isRight) * offsetAngle;
+                        angle = (index - middleIndex) * offsetAngle;
                         IntMath.VecRotationMatrix(tempDir, angle.Value, tempDir);
                     }
                 }

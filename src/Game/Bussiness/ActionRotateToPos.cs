@@ -24,8 +24,8 @@ namespace Game.Bussiness
             VInt3 forward = GetVInt3("forward");
             // The arguments are passed as they appear, with pos.z + forward.z in both the second
             // and third places.
-            VInt3 newOffect = VInt3.Pop(pos.x + forward.x, pos.z + forward.z, pos.z + forward.z);
-            entity.RotateToPos(newOffect);
+            VInt3 rotateTargetPos = VInt3.Pop(pos.x + forward.x, pos.z + forward.z, pos.z + forward.z);
+            entity.RotateToPos(rotateTargetPos);
             return BNodeState.success;
         }
     }

@@ -3515,10 +3515,10 @@ namespace Game.Bussiness
                 sb.Append("&data=" + requestDataJson);
             }
             
-            HttpClient nec = new HttpClient();
+            HttpClient httpClient = new HttpClient();
             string url = sb.ToString();
             SetRequestStatus(groupIndex, BattleAiDefine.RequestStatus.requesting);
-            nec.SendRequest(url, (json) =>
+            httpClient.SendRequest(url, (json) =>
             {
                 OnSuccessCallback(json);
             }, (text) =>
@@ -4565,10 +4565,10 @@ namespace Game.Bussiness
 
             // 请求AI动作
 
-            HttpClient nec = new HttpClient();
+            HttpClient httpClient = new HttpClient();
             string url = sb.ToString();
             this.SetRequestStatus(groupIndex, BattleAiDefine.RequestStatus.requesting);
-            nec.SendRequest(url, (json) =>
+            httpClient.SendRequest(url, (json) =>
             {
                 OnSuccessCallback(json);
             }, (text) =>
@@ -4595,10 +4595,10 @@ namespace Game.Bussiness
             sb.Append("&data=" + requestDataJson);
 
             // 请求AI动作
-            HttpClient nec = new HttpClient();
+            HttpClient httpClient = new HttpClient();
             string url = sb.ToString();
             this.SetRequestStatus(groupIndex, BattleAiDefine.RequestStatus.requesting);
-            nec.SendRequest(url, (json) =>
+            httpClient.SendRequest(url, (json) =>
             {
                 OnSuccessCallback(json);
             }, (text) =>

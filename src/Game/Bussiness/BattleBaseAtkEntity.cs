@@ -73,7 +73,7 @@ namespace Game.Bussiness
         protected float? tempRotateSpeed;
         public string dumpStr;
 
-        protected bool uu = false;
+        protected bool isMoveArrived = false;
         protected Action<BattleBaseAtkEntity> moveCallback;
         public List<BattleBaseAtkEntity> followEntityList;
         protected BattleBaseAtkEntity followEntity;
@@ -396,7 +396,7 @@ namespace Game.Bussiness
                 SetFrameTargetPos(targetPos.x, targetPos.y, targetPos.z);
                 // This flag makes the next ResetMoveStep fire the move callback once. The callback
                 // therefore runs after this logic step rather than inside it.
-                uu = true;
+                isMoveArrived = true;
                 UpdateGrid();
             }
 
@@ -957,9 +957,9 @@ namespace Game.Bussiness
         public void ResetMoveStep()
         {
             this.moveStep = 0;
-            if (this.uu)
+            if (this.isMoveArrived)
             {
-                this.uu = false;
+                this.isMoveArrived = false;
                 // The callback is cleared before it is invoked. This lets the callback start a new
                 // move with its own callback without that callback being wiped afterwards.
                 Action<BattleBaseAtkEntity> tmpMoveCallback = this.moveCallback;
@@ -1249,7 +1249,7 @@ namespace Game.Bussiness
 
             // This is reached only on the fly-out path. The move speed is restored from the
             // moveSpeed node parameter after tracking had overridden it.
-            uu = false;
+            isMoveArrived = false;
             SetAttr("base_move_speed", GetInt("moveSpeed"));
             if (entityData.skillId == 13001 && bulletEffect != null)
             {

@@ -319,10 +319,10 @@ namespace Game.Bussiness {
             var layer = MultiPlayer.Instance.TranslateLayer(KvData.Layer.customLayer2, entityData.groupIndex);
             // The shadow's X scale is divided by 1.4 before use. For example, scaleX 2.8 becomes
             // 2.0.
-            LogicUtils.BaseInitShadow(transform, CSModelShaderManager.Instance.shadowMat, layer, scaleX / 1.4f, scaleY, scaleZ, px, py, pz, out var unityMainMatireal, out var unityDetailMat, out var unityDebug);
-            shadowTrans[0] = unityMainMatireal;
-            shadowTrans[1] = unityDetailMat;
-            shadowTrans[2] = unityDebug;
+            LogicUtils.BaseInitShadow(transform, CSModelShaderManager.Instance.shadowMat, layer, scaleX / 1.4f, scaleY, scaleZ, px, py, pz, out var shadowTrans1, out var shadowTrans2, out var shadowTrans3);
+            shadowTrans[0] = shadowTrans1;
+            shadowTrans[1] = shadowTrans2;
+            shadowTrans[2] = shadowTrans3;
         }
         protected virtual float CalcOffsetY() {
             return 0;
@@ -2108,8 +2108,8 @@ namespace Game.Bussiness {
             }
             // An attribute with no base entry reads as 0 and raises no error.
             long value = 0;
-            if (BattleDefine.BaseAttrName.Dict.TryGetValue(attrName, out var bwseAttrName)) {
-                entityData.attr.TryGetValue(bwseAttrName, out value);
+            if (BattleDefine.BaseAttrName.Dict.TryGetValue(attrName, out var baseAttrName)) {
+                entityData.attr.TryGetValue(baseAttrName, out value);
             }
             if (isAttrBugHero) {
                 return (value / encryptMultNum).Divide(1000);

@@ -158,11 +158,11 @@ namespace Game.Bussiness
                     }
                 }
 
-                var rounge = MultiPlayerOp.Instance.GetRogueCount(skillGroup);
-                var rongInfo = DT.DefenseData.data_get_defense_bd_increase[rounge];
-                if (rongInfo != null)
+                var rogueCount = MultiPlayerOp.Instance.GetRogueCount(skillGroup);
+                var bdIncreaseInfo = DT.DefenseData.data_get_defense_bd_increase[rogueCount];
+                if (bdIncreaseInfo != null)
                 {
-                    multInt = rongInfo.rate;
+                    multInt = bdIncreaseInfo.rate;
                 }
 
                 long singRate = 0L;

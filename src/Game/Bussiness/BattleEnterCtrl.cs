@@ -1359,10 +1359,10 @@ namespace Game.Bussiness
         private void InitDefaultUnlockGrid(bool isShowAnim, int groupIndex)
         {
             List<int> defaultGridIds = battleLevelProxy.GetHighlandGridListByGroupIndex(groupIndex);
-            int selfPengrGrid = GetRoleStrategyGrid(groupIndex);
+            int selfRoleGrid = GetRoleStrategyGrid(groupIndex);
             foreach (var item in defaultGridIds)
             {
-                if (item == selfPengrGrid)
+                if (item == selfRoleGrid)
                 {
                     continue;
                 }

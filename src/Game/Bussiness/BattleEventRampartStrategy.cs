@@ -882,11 +882,11 @@ namespace Game.Bussiness
             {
                 dic[againSkillId] = true;
             }
-            BattleEventParam skartEvent = new BattleEventParam();
-            skartEvent.entityId = roleStrategy.entityData.id;
-            skartEvent.skillId = skillId;
-            skartEvent.callParam = new Func<BattleEventCallParam, int, long>(OnRelSkillCompleteEvent);
-            AddEvent(BattleDefine.Event.rel_skill_complete, skartEvent);
+            BattleEventParam skillCompleteParam = new BattleEventParam();
+            skillCompleteParam.entityId = roleStrategy.entityData.id;
+            skillCompleteParam.skillId = skillId;
+            skillCompleteParam.callParam = new Func<BattleEventCallParam, int, long>(OnRelSkillCompleteEvent);
+            AddEvent(BattleDefine.Event.rel_skill_complete, skillCompleteParam);
             if (energy >= needEnergy)
             {
                 HandleAddBuff();

@@ -19,7 +19,7 @@ namespace Game.Bussiness
 		/// Starts false and is never set true here, so the mid-arc 90 degree turn below only runs
 		/// if something else sets it.
 		/// </summary>
-		private bool rotateIndex;
+		private bool needRotate;
 		private int elapsedTim;//经过的时间
 		private int moveRate;
 
@@ -282,10 +282,10 @@ namespace Game.Bussiness
 			BattleUtils.GetBezierCurveNextPos(moveRate, beginPos, centerPos, targetPos, out x, out y, out z);
 			SetFrameTargetPos(x, y, z);
 			
-		    if(moveRate > BattleConst.CeilRate/2 && rotateIndex)//旋转
+		    if(moveRate > BattleConst.CeilRate/2 && needRotate)//旋转
 		    {
 		    	targetRotate = 90;
-				rotateIndex = false;
+				needRotate = false;
 		    }
 		}
 

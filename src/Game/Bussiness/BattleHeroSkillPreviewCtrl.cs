@@ -607,8 +607,8 @@ namespace Game.Bussiness
                 {
                     // Random.Range with int bounds excludes the upper bound, so the index stays
                     // within the list.
-                    int toakeIndex = UnityEngine.Random.Range(0, ary.Count);
-                    grid = ary[toakeIndex];
+                    int randomIndex = UnityEngine.Random.Range(0, ary.Count);
+                    grid = ary[randomIndex];
                 }
 
                 // Zero means no free raised grid was found, so placement stops without consuming a
@@ -738,7 +738,7 @@ namespace Game.Bussiness
                 {
                     // The grid matches when it is the unit's own grid or the one 8 below it;
                     // ice-world layouts also count the one 8 above.
-                    if (standEntity.curFuckGrid == grid || standEntity.curFuckGrid - 8 == grid || (Define.IS_ICEWORLD && standEntity.curFuckGrid + 8 == grid))
+                    if (standEntity.standGrid == grid || standEntity.standGrid - 8 == grid || (Define.IS_ICEWORLD && standEntity.standGrid + 8 == grid))
                     {
                         needBreak = true;
                         break;

@@ -729,8 +729,8 @@ namespace Game.Bussiness
                     skillDmgFactor = (skillDmgFactor * hitParam.skillDmgFinalFactor).Divide(1000);
                 }
 
-                int BossnorAlseDmg = (int)atkEntity.GetTotalAttr(BattleDefine.Attr.bnormal_hero_extra_dmg_factor);
-                if (BossnorAlseDmg != 0)
+                int abnormalStateExtraDmg = (int)atkEntity.GetTotalAttr(BattleDefine.Attr.bnormal_hero_extra_dmg_factor);
+                if (abnormalStateExtraDmg != 0)
                 {
 
                     //怪物状态
@@ -739,11 +739,11 @@ namespace Game.Bussiness
                         if (FindEntityUtils.IsBossOrElite(entity))
                         {
                             // Against bosses and elites this bonus is halved, so 400 becomes +200.
-                            heroExtraDmgFactor += (BossnorAlseDmg * 50).Divide(100);
+                            heroExtraDmgFactor += (abnormalStateExtraDmg * 50).Divide(100);
                         }
                         else
                         {
-                            heroExtraDmgFactor += BossnorAlseDmg;
+                            heroExtraDmgFactor += abnormalStateExtraDmg;
                         }
                     }
                 }
@@ -2415,14 +2415,14 @@ namespace Game.Bussiness
                     totalCrit += energyAtkData.crit;
                 }
                 //目标满血时追加暴击
-                var yellayCrit = (int)atkEntity.GetTotalAttr(BattleDefine.Attr.atk_full_hp_crit, defenseId);
-                if (targetEntity != null && yellayCrit > 0)
+                var fullHpCrit = (int)atkEntity.GetTotalAttr(BattleDefine.Attr.atk_full_hp_crit, defenseId);
+                if (targetEntity != null && fullHpCrit > 0)
                 {
                     long maxHp = targetEntity.GetTotalAttr(BattleDefine.Attr.max_hp);
                     long hp = targetEntity.GetTotalAttr(BattleDefine.Attr.hp);
                     if (hp >= maxHp)
                     {
-                        totalCrit += yellayCrit;
+                        totalCrit += fullHpCrit;
                     }
                 }
 

@@ -1171,9 +1171,9 @@ namespace Game.Bussiness
                     }
                     else
                     {
-                        var roulgeRound = (LevelCounterInfo)lastLevel.Clone();
-                        roulgeRound.round = i;
-                        roundList.Add(roulgeRound);
+                        var clonedRound = (LevelCounterInfo)lastLevel.Clone();
+                        clonedRound.round = i;
+                        roundList.Add(clonedRound);
                     }
                 }
             }
@@ -2729,9 +2729,9 @@ namespace Game.Bussiness
                     list.Add(monster);
                 }
                 //需要加上中心点的boss
-                var massList = FindNpcEntityPool.Get();
-                battleEntityProxy.GetEliteAndBossByGroupIndex(groupIndex, massList);
-                foreach (var entity1 in massList)
+                var eliteAndBossList = FindNpcEntityPool.Get();
+                battleEntityProxy.GetEliteAndBossByGroupIndex(groupIndex, eliteAndBossList);
+                foreach (var entity1 in eliteAndBossList)
                 {
                     if (FindEntityUtils.IsBoss(entity1))
                     {
@@ -2743,7 +2743,7 @@ namespace Game.Bussiness
                         }
                     }
                 }
-                FindNpcEntityPool.Release(massList);
+                FindNpcEntityPool.Release(eliteAndBossList);
                 //召唤物监察
                 var newList = FindNpcEntityPool.Get();
                 battleEntityProxy.GetHeroSummonListByGroupIndex(groupIndex, newList);

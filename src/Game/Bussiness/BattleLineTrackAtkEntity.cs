@@ -1418,7 +1418,7 @@ namespace Game.Bussiness
                         entityData.targetPos = newPos;
                         RotateToPos(entityData.targetPos, false);
                         MoveToLockY(entityData.targetPos, OnMoveComplete);
-                        uu = false;
+                        isMoveArrived = false;
 
                         battleEventCtrl.OnAtkEntityRebound(this, entityData.relId, entityData.skillId, GetPos());
                     }

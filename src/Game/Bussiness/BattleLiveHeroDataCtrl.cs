@@ -514,8 +514,8 @@ namespace Game.Bussiness
 
         public BattleCareerStrategyEntity GetGroupIndexCareerStrategy(int groupIndex, HeroEnum.Career career)
         {
-           int caraderGroupIndex = groupIndex * 1000 + (int)career;
-           if(!dicCareerStrategy.TryGetValue(caraderGroupIndex, out var entity))
+           int careerStrategyKey = groupIndex * 1000 + (int)career;
+           if(!dicCareerStrategy.TryGetValue(careerStrategyKey, out var entity))
            {
                 return null;
            }

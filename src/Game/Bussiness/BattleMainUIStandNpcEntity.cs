@@ -6,7 +6,7 @@ namespace Game.Bussiness
 {
     public class BattleMainuiStandNpcEntity : BattleNpcEntity
     {
-        public int curFuckGrid;
+        public int standGrid;
         private Dictionary<int, int> dicScaleRate = new Dictionary<int, int>();
         public BattleMainuiStandNpcEntity(EntityData entityData) : base(entityData)
         {
@@ -77,7 +77,7 @@ namespace Game.Bussiness
         {
             // The grid is fixed once from the last position and never updated, since movement and
             // grid updates do nothing.
-            curGrid = curFuckGrid = BattleBaseEntity.battleLevelProxy.PosToGrid(lastPos.x, lastPos.z);
+            curGrid = standGrid = BattleBaseEntity.battleLevelProxy.PosToGrid(lastPos.x, lastPos.z);
         }
 
         public override void UpdateMoveLogic(int delta)

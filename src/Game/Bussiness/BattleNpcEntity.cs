@@ -2149,7 +2149,7 @@ namespace Game.Bussiness
 			}
 
 			float modelScaleX = tpose.modelScaleX;
-			int ratoteY = 0;
+			int rotateY = 0;
 			if(animName == "attack")
 			{
 				//a -> b
@@ -2181,12 +2181,12 @@ namespace Game.Bussiness
 					if(intZ > intX / 2)
 					{
 						directionAnim = "attack_up";
-						ratoteY = 50 - deltaAngleInt;
+						rotateY = 50 - deltaAngleInt;
 					}
 					else
 					{
 						directionAnim = "attack_left";
-						ratoteY = 90 - deltaAngleInt;
+						rotateY = 90 - deltaAngleInt;
 					}
 				}
 				else  //向下的方向
@@ -2194,12 +2194,12 @@ namespace Game.Bussiness
 					if(intZ > intX / 2)
 					{
 						directionAnim = "attack_down";
-						ratoteY = 145 - deltaAngleInt;
+						rotateY = 145 - deltaAngleInt;
 					}
 					else
 					{
 						directionAnim = "attack_left";
-						ratoteY = 90 - deltaAngleInt;
+						rotateY = 90 - deltaAngleInt;
 					}
 				}
 				if (x <= 0)
@@ -2238,7 +2238,7 @@ namespace Game.Bussiness
 			
 			directionAnimName = directionAnim;
 			if( spineEffect != null)
-				spineEffect.SetRotate(0,ratoteY,0);
+				spineEffect.SetRotate(0,rotateY,0);
 			if(spineEffectAnimator != null)
 				spineEffectAnimator.Play(directionAnim);
 		}

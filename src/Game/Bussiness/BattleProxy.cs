@@ -1194,10 +1194,10 @@ namespace Game.Bussiness
                 }
                 else
                 {
-                    string apiiAttr = m.Key.ToString();
-                    if (unitConfig.monster_traits.ContainsKey(apiiAttr))
+                    string attrIdKey = m.Key.ToString();
+                    if (unitConfig.monster_traits.ContainsKey(attrIdKey))
                     {
-                        baseValue = unitConfig.monster_traits[apiiAttr];
+                        baseValue = unitConfig.monster_traits[attrIdKey];
                     }
                 }
 
@@ -1208,8 +1208,8 @@ namespace Game.Bussiness
                         BattleBaseEntity parentEntity = battleEntityProxy.GetEntity(parentEntityId);
                         if (parentEntity != null)
                         {
-                            long eqiPhyAtk = parentEntity.GetTotalAttr(BattleDefine.Attr.phy_atk);
-                            totalBaseAttr.baseValue = unitHeroSummonData.hp_base_value + (global::IntMath.Divide(eqiPhyAtk * unitHeroSummonData.hp_ratio, 1000));
+                            long parentPhyAtk = parentEntity.GetTotalAttr(BattleDefine.Attr.phy_atk);
+                            totalBaseAttr.baseValue = unitHeroSummonData.hp_base_value + (global::IntMath.Divide(parentPhyAtk * unitHeroSummonData.hp_ratio, 1000));
                         }
                         else
                         {

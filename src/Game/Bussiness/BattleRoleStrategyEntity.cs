@@ -48,7 +48,7 @@ public class BattleRoleStrategyEntity : BattleBaseEntity
     public string skillName = "";
     public string skillDesc = "";
     private bool isCooperateOpposite;
-    private int isShowPullSwordTime = 0;
+    private int pullSwordShowTime = 0;
     private bool firstUpdate = false;
     public int initModelId;
     public int initAnimId;
@@ -170,7 +170,7 @@ public class BattleRoleStrategyEntity : BattleBaseEntity
         UpdateShadow();
 
         if (currentEntityData.canAtk){
-            isShowPullSwordTime = 500;
+            pullSwordShowTime = 500;
         }
     }
     
@@ -265,7 +265,7 @@ public class BattleRoleStrategyEntity : BattleBaseEntity
         // countdown is pending.
         if(!isFirstTposeLoaded){
             isFirstTposeLoaded = true;
-            if (isShowPullSwordTime != 0){
+            if (pullSwordShowTime != 0){
                 PlayAnim("stand_loop2");
             }
         }
@@ -356,7 +356,7 @@ public class BattleRoleStrategyEntity : BattleBaseEntity
     }
 
     /// <summary>
-    /// delta is in the same millisecond units as dicActionNameToTime and isShowPullSwordTime.
+    /// delta is in the same millisecond units as dicActionNameToTime and pullSwordShowTime.
     /// </summary>
     public override void UpdateLogic(int delta){
         if (currentAnimRemainTime > 0){
@@ -368,12 +368,12 @@ public class BattleRoleStrategyEntity : BattleBaseEntity
         // Sword-draw countdown: a positive value counts down; once it reaches zero or below, the
         // draw plays on the next tick and the field is reset to 0. Create sets 500 when the unit
         // can attack.
-        if (isShowPullSwordTime != 0){
-            if (isShowPullSwordTime > 0){
-                isShowPullSwordTime -= delta;
+        if (pullSwordShowTime != 0){
+            if (pullSwordShowTime > 0){
+                pullSwordShowTime -= delta;
             }
             else{
-                isShowPullSwordTime = 0;
+                pullSwordShowTime = 0;
                 PlayAnim("action5");
                 int groupIndex = entityData.groupIndex;
                 // The first draw for the local player also records the "roleFirstCanAtk" flag and
@@ -384,7 +384,7 @@ public class BattleRoleStrategyEntity : BattleBaseEntity
                     if (drawSwordState != 1){
                         Facade.GetProxy<MainUIProxy>().SendMsg10052("roleFirstCanAtk", 1);
                         Facade.GetCtrl<TalentCtrl>().CheckTalentActiveTipsView();
-                        isShowPullSwordTime = 2000;
+                        pullSwordShowTime = 2000;
                         firstDrawSwordSoundTimer = TimerManager.Instance.AddTimer(1, 3.3f, (obj)=>{
                             CSSoundManager.Instance.Play(1100);
                             if (firstDrawSwordSoundTimer != null){
@@ -481,9 +481,9 @@ public class BattleRoleStrategyEntity : BattleBaseEntity
                 }
             }
         }
-        var foobarTrans = GetTposeRendererTransform();
-        if (!BaseUtils.IsNull(foobarTrans)){
-            var scale = foobarTrans.localScale;
+        var tposeRendererTrans = GetTposeRendererTransform();
+        if (!BaseUtils.IsNull(tposeRendererTrans)){
+            var scale = tposeRendererTrans.localScale;
             // Keeps the renderer's x-scale sign opposite to forward.x. Example: forward.x = 1 with
             // scale.x = 2 becomes -2.
             if ((forward.x <= 0 && scale.x < 0) || (forward.x > 0 && scale.x > 0)){
@@ -772,11 +772,11 @@ public class BattleRoleStrategyEntity : BattleBaseEntity
     }
 
     private void SetTposeRendererTransformScale(float scaleX, float scaleY, float scaleZ){
-        var foobarTrans = GetTposeRendererTransform();
-        if (foobarTrans == null){
+        var tposeRendererTrans = GetTposeRendererTransform();
+        if (tposeRendererTrans == null){
             return;
         }
-        CustomUnityUtils.SetLocalScale(foobarTrans, scaleX, scaleY, scaleZ);
+        CustomUnityUtils.SetLocalScale(tposeRendererTrans, scaleX, scaleY, scaleZ);
 
         // Head, chest and foot anchors mirror only the sign of the renderer's x-scale, never its
         // size.

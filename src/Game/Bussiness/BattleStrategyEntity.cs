@@ -659,7 +659,7 @@ namespace Game.Bussiness
 		}
 
 		//轿子state    0 haven'been attack  1  a little injured   2  die
-		private void ShowPlatformAnimationint(int state)
+		private void ShowPlatformAnimation(int state)
 		{
 			if (!this.tposeTransform)
 			{

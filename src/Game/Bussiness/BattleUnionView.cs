@@ -1886,14 +1886,14 @@ namespace Game.Bussiness
                     {
                         EntityTipsDetailItem detailItem = new EntityTipsDetailItem();
                         detailItem.obj = GameObject.Instantiate<GameObject>(entityTipsDetailScrollItemTemplate, entityTipsDetailScrollItemsNode);
-                        var transfomr = detailItem.obj.transform;
-                        detailItem.transform = (RectTransform)transfomr;
-                        detailItem.lblName = transfomr.Find("lbl_name").GetComponent<Text>();
-                        detailItem.imgTag = transfomr.Find("img_tag").GetComponent<Image>();
-                        detailItem.lblDesc = transfomr.Find("lbl_desc").GetComponent<Text>();
-                        detailItem.spineNode = (RectTransform)transfomr.Find("spine");
-                        detailItem.imgNew = (RectTransform)transfomr.Find("img_new");
-                        detailItem.line = (RectTransform)transfomr.Find("line");
+                        var itemTrans = detailItem.obj.transform;
+                        detailItem.transform = (RectTransform)itemTrans;
+                        detailItem.lblName = itemTrans.Find("lbl_name").GetComponent<Text>();
+                        detailItem.imgTag = itemTrans.Find("img_tag").GetComponent<Image>();
+                        detailItem.lblDesc = itemTrans.Find("lbl_desc").GetComponent<Text>();
+                        detailItem.spineNode = (RectTransform)itemTrans.Find("spine");
+                        detailItem.imgNew = (RectTransform)itemTrans.Find("img_new");
+                        detailItem.line = (RectTransform)itemTrans.Find("line");
                         this.aryEntityTipsDetailScrollMonsterItems.Add(detailItem);
                     }
                 }

@@ -738,16 +738,16 @@ namespace Game.Bussiness
                 Vector3 euler = Quaternion.LookRotation(forward).eulerAngles;
                 unitEffect.SetRotate(null, euler.y, null);
                     
-                float ruitateY = euler.y;
+                float rotateY = euler.y;
                 //翻转方法
                 if (BattleBaseAtkEntity.battleProxy.IsPvpFlipEntity(groupIndex))
                 {
                     // The second SetRotate replaces the first, adding a half turn for flipped PVP
                     // entities.
-                    ruitateY += 180;
+                    rotateY += 180;
                 }
                 //解决面朝
-                unitEffect.SetRotate(null, ruitateY, null);
+                unitEffect.SetRotate(null, rotateY, null);
             }
             unitEffect.SetBone(GetInt("boneType"), GetBool("isBreakBone"));
             float startTime = 0;

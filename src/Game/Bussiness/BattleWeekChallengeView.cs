@@ -563,9 +563,9 @@ namespace Game.Bussiness
 
                     // The reveal is staggered by 0.2 s per slot; slot 0 starts at 0.3 s, slot 1 at
                     // 0.5 s and slot 2 at 0.7 s.
-                    float matsterTime = (i - 1) * 0.2f + 0.5f;
+                    float revealDelay = (i - 1) * 0.2f + 0.5f;
 
-                    CSDelayTween delayTween = new CSDelayTween(matsterTime);
+                    CSDelayTween delayTween = new CSDelayTween(revealDelay);
                     CSCallBackTween callbackTween = new CSCallBackTween(delegate {
                         eachItem.obj.SetSmartActive(true);
                         CustomUnityUtils.SetLocalScaleSingle(eachItem.transform, 3.5f);
@@ -577,13 +577,13 @@ namespace Game.Bussiness
                     CSSequenceTween scaleTween = new CSSequenceTween(delayTween, callbackTween, scaleTween1, 
                         scaleTween2, scaleTween3, scaleTween4);
 
-                    CSDelayTween delayTween2 = new CSDelayTween(matsterTime);
+                    CSDelayTween delayTween2 = new CSDelayTween(revealDelay);
                     CSToCanvasGroupAlphaTween alophTween = new CSToCanvasGroupAlphaTween(eachItem.canvasGroup, 1, 0.1333f);
                     CSSequenceTween showObjTween = new CSSequenceTween(delayTween2, alophTween);
                     
                     // The glow effect starts 0.17 s after the item appears, at the end of the
                     // first shrink step. It is created once per item and reused after that.
-                    CSDelayTween delayTween3 = new CSDelayTween(matsterTime + 0.17f);
+                    CSDelayTween delayTween3 = new CSDelayTween(revealDelay + 0.17f);
                     CSCallBackTween effectCallbackTween = new CSCallBackTween(delegate {
                         if (eachItem.effectLoader != null)
                         {

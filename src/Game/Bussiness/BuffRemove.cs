@@ -335,32 +335,32 @@ namespace Game.Bussiness
             // match ExistHero, with the same false default.
             var gridRange = removeParam.数值;
             var grid = buff.bindEntity.curGrid;
-            var restrictGrid = buff.bindEntity.rampartLength;
+            var rampartLength = buff.bindEntity.rampartLength;
             var status = false;
             var judgeCondition = removeParam.判断;
             if (judgeCondition == "大于")
             {
-                status = restrictGrid > gridRange;
+                status = rampartLength > gridRange;
             }
             else if (judgeCondition == "小于")
             {
-                status = restrictGrid < gridRange;
+                status = rampartLength < gridRange;
             }
             else if (judgeCondition == "等于")
             {
-                status = restrictGrid == gridRange;
+                status = rampartLength == gridRange;
             }
             else if (judgeCondition == "不等于")
             {
-                status = restrictGrid != gridRange;
+                status = rampartLength != gridRange;
             }
             else if (judgeCondition == "大于等于")
             {
-                status = restrictGrid >= gridRange;
+                status = rampartLength >= gridRange;
             }
             else if (judgeCondition == "小于等于")
             {
-                status = restrictGrid <= gridRange;
+                status = rampartLength <= gridRange;
             }
             return status;
         }

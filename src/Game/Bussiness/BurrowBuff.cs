@@ -54,14 +54,14 @@ namespace Game.Bussiness
 
             if (needCheck)
             {
-                bool isEquitDamage = bindEntity.IsState(EntityState.burrow);
+                bool isBurrowed = bindEntity.IsState(EntityState.burrow);
 
                 if (dicSkillIds != null && dicSkillIds.Count > 0)
                 {
                     int skillId = bindEntity.GetStateInt(EntityState.rel_skill);
 
                     // Casting a listed skill brings the host out of the burrow.
-                    if ((skillId != 0 && dicSkillIds.ContainsKey(skillId)) && isEquitDamage)
+                    if ((skillId != 0 && dicSkillIds.ContainsKey(skillId)) && isBurrowed)
                     {
                         bindEntity.ClearState(EntityState.burrow);
                         bindEntity.CancelInvisible();
@@ -71,7 +71,7 @@ namespace Game.Bussiness
                     // When the host is not casting a listed skill, it goes back underground.
                     if (skillId == 0 || !dicSkillIds.ContainsKey(skillId))
                     {
-                        if (!isEquitDamage)
+                        if (!isBurrowed)
                         {
                             bindEntity.SetState(EntityState.burrow);
                             bindEntity.SetInvisible();

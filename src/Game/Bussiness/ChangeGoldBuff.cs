@@ -166,8 +166,8 @@ namespace Game.Bussiness
                 if (!string.IsNullOrEmpty(ConfigUtils.GetParamString(configParam, "特效偏移")))
                 {
                     // The popup is raised 0.5 per unit above one, so a value of 5 lifts it by 2.
-                    var toffet = 0.5 * (value - 1);
-                    effect.Play(new Vector3(position.x, position.y, (float) (position.z + toffet)), effectId, 0);
+                    var popupOffsetZ = 0.5 * (value - 1);
+                    effect.Play(new Vector3(position.x, position.y, (float) (position.z + popupOffsetZ)), effectId, 0);
                 }
                 else
                 {

@@ -39,7 +39,7 @@ namespace Game.Bussiness
             skillId = GetInt("技能ID");
             condType = GetString("方式");
             defenseId = GetInt("城防ID");
-            string ag = GetString("派系");
+            string faction = GetString("派系");
             // One entry per side; the lookups below assume the merge's group index is 1 or 2.
             dicGroup[1] = new RelSkillElement();
             dicGroup[2] = new RelSkillElement();
@@ -80,7 +80,7 @@ namespace Game.Bussiness
             }
             else if (condType == "合成释放技能")
             {
-                int ag = param.groupIndex;
+                int mergeGroupIndex = param.groupIndex;
                 int entityId = param.selectEntityId;
                 // Merges whose selected piece is the excluded hero id do nothing.
                 if (param.selectBaseId == GetInt("非英雄ID"))
@@ -120,15 +120,15 @@ namespace Game.Bussiness
                 // Casts that found no target are banked per side and added to the next cast's
                 // repeat count, then cleared.
                 int overNum = 1;
-                var forgetNum = battlePvpProxy.GetForgetDragon(ag);
+                var forgetNum = battlePvpProxy.GetForgetDragon(mergeGroupIndex);
                 if (forgetNum > 0)
                 {
                     overNum += forgetNum;
-                    battlePvpProxy.ClearForgetDragon(ag);
+                    battlePvpProxy.ClearForgetDragon(mergeGroupIndex);
                 }
                 if (findBaseEntityIds.Count > 0)
                 {
-                    if (skillId == 12706 && battleProxy.IsArenaPvp() && ag == 2)
+                    if (skillId == 12706 && battleProxy.IsArenaPvp() && mergeGroupIndex == 2)
                     {
                         battleAiCtrl.ProbChangeZhaoYunDragon(findBaseEntityIds);
                     }
@@ -140,7 +140,7 @@ namespace Game.Bussiness
                     // With no target the skill is disarmed and this cast's repeat count is banked
                     // for later.
                     skill.SetCanRel(false);
-                    battlePvpProxy.AddForgetDragon(ag, overNum);
+                    battlePvpProxy.AddForgetDragon(mergeGroupIndex, overNum);
                 }
             }
             else if (condType == "合成释放城防技能")

@@ -64,10 +64,10 @@ namespace Game.Bussiness
                     {
                         // Frames left become milliseconds, so the countdown tip shows only in the
                         // last 60 seconds.
-                        int buttlerTime = (addFrame - BattleDefine.logicFrame) * BattleDefine.frameLen;
-                        if (buttlerTime <= 60000)
+                        int remainingTime = (addFrame - BattleDefine.logicFrame) * BattleDefine.frameLen;
+                        if (remainingTime <= 60000)
                         {
-                            battleFacade.NotifyEvent("UpdateMonsterSpeedUpTipsNode", true, buttlerTime);
+                            battleFacade.NotifyEvent("UpdateMonsterSpeedUpTipsNode", true, remainingTime);
                         }
                     }
                 }

@@ -95,8 +95,8 @@ namespace Game.Bussiness
                         // Removes the move AI, forbids movement and plays the stand animation;
                         // nothing in this class undoes it.
                         case "停止":
-                            var ia = entity.GetAI((int)AIDefine.NameToId.MoveAutoAi);
-                            ia?.SetRemove(true);
+                            var moveAi = entity.GetAI((int)AIDefine.NameToId.MoveAutoAi);
+                            moveAi?.SetRemove(true);
                             entity.SetCanMove(false);
                             entity.PlayAnim(BattleDefine.Anim.stand, 0);
 

@@ -414,11 +414,11 @@ namespace Game.Bussiness
 
         private static SortResult SortMaxHpLowAction(BattleBaseEntity a, BattleBaseEntity b)
         {
-            var fzzb = a.GetAttr(BattleDefine.Attr.max_hp);
-            var djzz = b.GetAttr(BattleDefine.Attr.max_hp);
-            if (fzzb < djzz)
+            var aMaxHp = a.GetAttr(BattleDefine.Attr.max_hp);
+            var bMaxHp = b.GetAttr(BattleDefine.Attr.max_hp);
+            if (aMaxHp < bMaxHp)
                 return SortResult.True;
-            if (fzzb > djzz)
+            if (aMaxHp > bMaxHp)
                 return SortResult.Equal;
             return SortResult.False;
         }
@@ -431,11 +431,11 @@ namespace Game.Bussiness
 
         public static SortResult SortMaxHpHeightAction(BattleBaseEntity a, BattleBaseEntity b)
         {
-            var fzzb = a.GetAttr(BattleDefine.Attr.max_hp);
-            var djzz = b.GetAttr(BattleDefine.Attr.max_hp);
-            if (fzzb > djzz)
+            var aMaxHp = a.GetAttr(BattleDefine.Attr.max_hp);
+            var bMaxHp = b.GetAttr(BattleDefine.Attr.max_hp);
+            if (aMaxHp > bMaxHp)
                 return SortResult.True;
-            if (fzzb < djzz)
+            if (aMaxHp < bMaxHp)
                 return SortResult.Equal;
             return SortResult.False;
         }

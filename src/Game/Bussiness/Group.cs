@@ -265,9 +265,9 @@ namespace Game.Bussiness
                 var localId = bindEntity.entityData.id;
                 var targetId = entity.entityData.id;
 
-                var hptParam = new BattleHitParam() { buffId = buffId, dmgType = BattleDefine.DmgType.phy, resultValue = -min,  groupIndex = bindEntity.entityData.groupIndex};
-                var localHitParam = hptParam;
-                var targetHitParam = hptParam;
+                var hitParam = new BattleHitParam() { buffId = buffId, dmgType = BattleDefine.DmgType.phy, resultValue = -min,  groupIndex = bindEntity.entityData.groupIndex};
+                var localHitParam = hitParam;
+                var targetHitParam = hitParam;
                 targetHitParam.relBaseId = bindEntity.entityData.heroBaseId;
                 targetHitParam.relGroupIndex = localHero;
 

@@ -495,7 +495,7 @@ namespace Game.Bussiness
             // modes.
             if (condType == "不相连" || condType == "相连")
             {
-                bool isConnid = false;
+                bool isConnected = false;
                 // Pooled lists must be released on every path. The hero list is returned as soon
                 // as the matching heroes have been copied out.
                 var entityList = FindHeroEntityPool.Get();
@@ -523,21 +523,21 @@ namespace Game.Bussiness
                     {
                         if (gridS.Contains(grid))
                         {
-                            isConnid = true;
+                            isConnected = true;
                             break;
                         }
                     }
-                    if (isConnid)
+                    if (isConnected)
                     {
                         break;
                     }
                 }
                 FindEntityPool.Release(heroS);
-                if (condType == "不相连" && isConnid == false)
+                if (condType == "不相连" && isConnected == false)
                 {
                     res = true;
                 }
-                else if (condType == "相连" && isConnid == true)
+                else if (condType == "相连" && isConnected == true)
                 {
                     res = true;
                 }

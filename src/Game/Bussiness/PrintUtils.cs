@@ -271,8 +271,8 @@ namespace Game.Bussiness
             {
                 // Calls LogTable on the global Lua table Print; if Print is missing the cast gives
                 // null and the call throws.
-                var funciton = (LuaTable)GameContext.GetInstance().LuaState["Print"];
-                funciton.GetLuaFunction("LogTable").Call(name, obj);
+                var printTable = (LuaTable)GameContext.GetInstance().LuaState["Print"];
+                printTable.GetLuaFunction("LogTable").Call(name, obj);
             }
             else
             {

@@ -28,7 +28,7 @@ namespace Game.Bussiness
         bool isNotExecute = false; // 是否不需要在OnExecute中执行
         int relCoolingTime; // 冷却时间
         int warriorCountCD; // 战士减x冷却时间
-        int maxarriorCountCD; // 战士减cd的最大上限个数
+        int maxWarriorCountCD; // 战士减cd的最大上限个数
         int maxCdHeroCount = -1; // 确认减cd的最大英雄个数，而不是一值叠加
         int curRelGrid; // 群体施法当前index
         int curRelCount = 0; // 群体施法当前次数
@@ -92,7 +92,7 @@ namespace Game.Bussiness
                 relCoolingTime = GetInt("内置CD");
                 timeCount = relCoolingTime;
                 warriorCountCD = GetInt("每战士降冷却");
-                maxarriorCountCD = GetInt("战士冷却最大个数", 999);
+                maxWarriorCountCD = GetInt("战士冷却最大个数", 999);
                 maxCdHeroCount = -1;
                 curRelGrid = 0;
                 curRelCount = 0;
@@ -197,7 +197,7 @@ namespace Game.Bussiness
                 {
                     if (warriorCountCD != 0)
                     {
-                        AddEvent(BattleDefine.Event.change_hero_step, new BattleEventParam { callParam = OnPalchHeroEvent });
+                        AddEvent(BattleDefine.Event.change_hero_step, new BattleEventParam { callParam = OnPlaceHeroEvent });
                     }
                 }
 
@@ -207,10 +207,10 @@ namespace Game.Bussiness
                 atkParam.callParam = OnEntityBeAtk;
                 AddEvent(BattleDefine.Event.entity_be_atk, atkParam);
 
-                BattleEventParam iamAtkParam = new BattleEventParam();
-                iamAtkParam.groupIndex = index;
-                iamAtkParam.callParam = OnEntityBeAtk;
-                AddEvent(BattleDefine.Event.wall_immunity_trigger, iamAtkParam);
+                BattleEventParam immunityAtkParam = new BattleEventParam();
+                immunityAtkParam.groupIndex = index;
+                immunityAtkParam.callParam = OnEntityBeAtk;
+                AddEvent(BattleDefine.Event.wall_immunity_trigger, immunityAtkParam);
 
                 AddEvent(BattleDefine.Event.open_grid, new BattleEventParam { callParam = OnOpenGridEvent });
             }
@@ -401,7 +401,7 @@ namespace Game.Bussiness
         /// <param name="_param"></param>
         /// <param name="eventType"></param>
         /// <returns></returns>
-        private long OnPalchHeroEvent(BattleEventCallParam _param, int eventType)
+        private long OnPlaceHeroEvent(BattleEventCallParam _param, int eventType)
         {
             BattleEventChangeHeroStepCallParam param = (BattleEventChangeHeroStepCallParam)_param;
             if (param.groupIndex != groupIndex || param.isPlace == false)
@@ -435,7 +435,7 @@ namespace Game.Bussiness
 
                 // Each warrior counts only up to the configured cap, which defaults to 999 when
                 // not set.
-                heroCount = math.min(heroCount, maxarriorCountCD);
+                heroCount = math.min(heroCount, maxWarriorCountCD);
 
                 // 限额
                 if (heroCount > maxCdHeroCount)
@@ -468,7 +468,7 @@ namespace Game.Bussiness
 
             // Placement and star changes share this event, so the cooldown reduction runs before
             // the star check and may return early.
-            OnPalchHeroEvent(param, 0); // 执行减cd事件
+            OnPlaceHeroEvent(param, 0); // 执行减cd事件
 
             BattleHeroEntity entity = (BattleHeroEntity)battleEntityProxy.GetEntity(param.heroUnionId);
             if (entity == null || entity.GetConfigData().career != checkCareer) // 英雄类型和规定英雄类型不一样
@@ -617,7 +617,7 @@ namespace Game.Bussiness
                         }
                     }
                     FindHeroEntityPool.Release(entitys);
-                    heroCount = math.min(heroCount, maxarriorCountCD);
+                    heroCount = math.min(heroCount, maxWarriorCountCD);
                     // Recording the warrior count here lets later placements reduce the cooldown
                     // only by warriors added since this release.
                     maxCdHeroCount = heroCount;

@@ -311,9 +311,9 @@ namespace Game.Bussiness
                             var atkRange = normalSkill.GetAtkRange();
                             if (atkRange != null && atkRange.type == Game.BussinessData.RangeDefine.RangeType.circle)
                             {
-                                var tabpRange = CloneUtils.Copytab<Game.BussinessData.RangeInfo>(atkRange);
-                                tabpRange.radius = BattleHelper.CalPctValue(tabpRange.radius, realRate);
-                                normalSkill.SetTempAtkRange(tabpRange);
+                                var scaledAtkRange = CloneUtils.Copytab<Game.BussinessData.RangeInfo>(atkRange);
+                                scaledAtkRange.radius = BattleHelper.CalPctValue(scaledAtkRange.radius, realRate);
+                                normalSkill.SetTempAtkRange(scaledAtkRange);
                             }
                         }
                     }

@@ -83,7 +83,7 @@ namespace Game.Bussiness
             int weekchallengeScore = GenUnitBase.battleProxy.dicWeekChallengeGatePermillageDmgScore[gate.gateId][1];
             List<WeekChallengeGenUnitElement>
                 lineGenerateList = new List<WeekChallengeGenUnitElement>(); //生成的怪物id列表
-            List<int> wcbGridIndex = new List<int>();
+            List<int> scoreCandidateIndexes = new List<int>();
             int bossId = 0;
             for (int i = 0; i < gate.npcList.Length; i++)
             {
@@ -125,7 +125,7 @@ namespace Game.Bussiness
                             {
                                 // Records the position the element is about to get, so the index
                                 // is valid before the sort.
-                                wcbGridIndex.Add(lineGenerateList.Count);
+                                scoreCandidateIndexes.Add(lineGenerateList.Count);
                             }
                         }
                     }
@@ -138,12 +138,12 @@ namespace Game.Bussiness
             // candidates run out. For example, 3 slots with 2 candidates scores 2 units.
             if (advantageGridMaxNum > 0)
             {
-                BattleHelper.Shuffle(wcbGridIndex);
+                BattleHelper.Shuffle(scoreCandidateIndexes);
                 for (int i = 1; i <= advantageGridMaxNum; i++)
                 {
-                    if (wcbGridIndex.Count > i - 1)
+                    if (scoreCandidateIndexes.Count > i - 1)
                     {
-                        var index = wcbGridIndex[i - 1];
+                        var index = scoreCandidateIndexes[i - 1];
                         lineGenerateList[index].weekChallengeScore = weekchallengeScore;
                     }
                 }

@@ -650,10 +650,10 @@ namespace Game.BussinessData
             {
                 // Values are first read as plain objects, so nested values arrive as tokens while
                 // scalars arrive as longs, doubles or strings.
-                var uzonObject = jToken.ToObject<Dictionary<string, object>[][]>();
+                var rawConditionGroups = jToken.ToObject<Dictionary<string, object>[][]>();
                 var result = new List<List<Dictionary<string, DynamicValueInfo>>>();
 
-                foreach (var conditionArrayTemp in uzonObject)
+                foreach (var conditionArrayTemp in rawConditionGroups)
                 {
                     // Empty groups are dropped, so the result can be shorter than the source
                     // array.
