@@ -217,9 +217,8 @@ namespace Game.Bussiness
             // Buckets of hero ids by star step, indexed from 1 to 4; a hero with a step outside
             // 1..4 would index past the buckets.
             OneBasedList<OneBasedList<int>> dicStepHeros = new OneBasedList<OneBasedList<int>>() { new OneBasedList<int>(), new OneBasedList<int>(), new OneBasedList<int>(), new OneBasedList<int>() };
-            foreach (var _heroEntity in allHeroEntitys)
+            foreach (var heroEntity in allHeroEntitys)
             {
-                var heroEntity = _heroEntity;
                 int step = heroEntity.entityData.step;
                 int unionId = heroEntity.entityData.id;
                 dicStepHeros[step].Add(unionId);
@@ -384,10 +383,8 @@ namespace Game.Bussiness
                 allHeroEntitys = FindHeroEntityPool.Get();
                 battleEntityProxy.GetHeroListByGroupIndex(pkGroupIndex, allHeroEntitys, 0, false);
                 //英雄的技能
-                foreach (var _heroEntity in allHeroEntitys)
+                foreach (var heroEntity in allHeroEntitys)
                 {
-                    var heroEntity = _heroEntity;
-
                     if (heroEntity.IsSupport() || heroEntity.IsSummon())
                     {
                         foreach (var skill in heroEntity.GetSkills())
