@@ -14,8 +14,8 @@ namespace Game.Bussiness
         public static List<AssetBatchElement> assetList = new List<AssetBatchElement>();
 
         //降级坦克类型
-        // The damage types (a hero's main_attr_type) by name: each is named by its enum name, and the
-        // names must match the designers'.
+        // The damage types (a hero's main_attr_type) by their enum names, which must match the
+        // designers'.
         public static readonly Dictionary<string, HeroDmgType> HeroDmgNameToType = new Dictionary<string, HeroDmgType>()
         {
             {"phy", HeroDmgType.phy}, {"ice", HeroDmgType.ice}, {"poison", HeroDmgType.poison}, {"fire", HeroDmgType.fire}, {"thunder", HeroDmgType.thunder}, {"normal", HeroDmgType.normal},
