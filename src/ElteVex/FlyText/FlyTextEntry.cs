@@ -110,6 +110,7 @@ namespace ElteVex.FlyText
                 v.InitChar(charInfo, this.totalWidth, uvIndex);
                 v.hudEntry = this;
                 hudVertexList.Add(v);
+                this.totalWidth += v.width;
             }
             else
             {
@@ -121,6 +122,7 @@ namespace ElteVex.FlyText
                     v.InitChar(cInfo, this.totalWidth, uvIndex);
                     v.hudEntry = this;
                     hudVertexList.Add(v);
+                    this.totalWidth += v.width;
 
                     charInfo = new FlyTextCharInfo(cInfo);
                     hudMgr.charInfoCache.Add(c, charInfo);
