@@ -57,14 +57,13 @@ namespace Game.Bussiness {
 			if(timeCount < attackTime) {
 				return BNodeState.running;
 			}
-			// The first time the timer fires, cells get their ground effect and an extra hit, so
-			// the first round hits each free cell twice.
+			// The first time the timer fires, free cells get their ground effect; the hit follows
+			// below, as in every round.
 			if(!isFirstAttack) {
 				foreach(int grid in listenGrids) {
 					var platformEntity = battleChessProxy.GetHeroPlatformStrategyEntityByGrid(grid, groupIndex);
 					if(platformEntity == null) {
 						PlayEffect(grid);
-						Attack(grid);
 					}
 				}
 				isFirstAttack = true;
