@@ -25,11 +25,11 @@ namespace Game.Bussiness
             string methodType = GetString("方式");
             string compare = GetString("判断");
             int num = GetInt("数值", 0);
-            // In percent mode the threshold is derived from the current attack speed itself; an
-            // unknown mode leaves it at 0, and the check is skipped.
+            // In percent mode the threshold is that share of the base attack speed; an unknown
+            // mode leaves it at 0, and the check is skipped.
             if (methodType == "百分比")
             {
-                param = BattleHelper.CalPctValue(atkSpeed, num);
+                param = BattleHelper.CalPctValue((int)bindPassive.bindEntity.GetBaseAttr(BattleDefine.Attr.atk_speed), num);
             }
             else if (methodType == "固定值")
             {

@@ -30,7 +30,7 @@ namespace Game.Bussiness
             int num = GetInt("数值", 0);
             if (methodType == "百分比")
             {
-                param = BattleHelper.CalPctValue(moveSpeed, num);
+                param = BattleHelper.CalPctValue(bindPassive.bindEntity.GetBaseAttr(BattleDefine.Attr.move_speed), num);
             }
             else if (methodType == "固定值")
             {
