@@ -2029,8 +2029,8 @@ namespace Game.Bussiness
             while (node != null)
             {
                 var ev = node.Value;
-                // In the global list, only entries with a nonzero entityId are dispatched here.
-                if (ev.entityId == 0)
+                // Entries with a nonzero entityId were dispatched above, from their summon's own set.
+                if (ev.entityId != 0)
                 {
                     node = node.Next;
                     continue;
