@@ -61,9 +61,7 @@ namespace Game.Bussiness
 		
 		public CreateEventFrameAction()
 		{
-			// This is the same id as CreateMainuiManualUnitFrameAction, so both share one field
-			// list when encoded.
-			this.frameAction = BattleDefine.FrameAction.create_mainui_manual_unit;
+			this.frameAction = BattleDefine.FrameAction.create_event;
 		}
 	}
 	
