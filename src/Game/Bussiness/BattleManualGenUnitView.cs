@@ -149,7 +149,7 @@ namespace Game.Bussiness
 		}
 
 		/// <summary>
-		/// Spawns a unit and moves it to the tapped position. If a path from that grid is found,
+		/// Spawns a unit and moves it to the tapped position. If no path from that grid is found,
 		/// the unit is set to disable_move, otherwise that state is cleared.
 		/// </summary>
 		private void OnClickGenUnit(int posX, int posZ)
@@ -164,7 +164,7 @@ namespace Game.Bussiness
 			var groupIndex = entity.entityData.groupIndex;
 			List<int> pathList;
 			var lineId = battlePvpProxy.SetSpecLine(groupIndex, grid, entity.GetEntityData().baseId, entity.GetEntityData().tempRouteIndex, false, out pathList);
-			if (pathList != null)
+			if (pathList == null)
 			{
 				entity.SetState(BattleDefine.EntityState.disable_move);
 			}
