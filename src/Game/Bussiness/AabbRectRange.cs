@@ -26,11 +26,10 @@ namespace Game.Bussiness{
                 // for the texture.
                 Object.Destroy(rangeObj);
                 rangeObj = null;
-            }
-            // texPath is set only once OnCreate has run, so a marker deleted before creation
-            // releases nothing.
-            if(texPath != null)
+                // The texture reference was taken when the asset loaded, together with rangeObj.
                 AssetMgrProxy.Instance.DecreaseReferenceCount(texPath);
+            }
+            base.__delete();
         }
 
         protected override void OnCreate()

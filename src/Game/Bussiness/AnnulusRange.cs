@@ -25,10 +25,10 @@ namespace Game.Bussiness{
             {
                 Object.Destroy(rangeObj);
                 rangeObj = null;
-            }
-
-            if (texPath != null)
+                // The texture reference was taken when the asset loaded, together with rangeObj.
                 AssetMgrProxy.Instance.DecreaseReferenceCount(texPath);
+            }
+            base.__delete();
         }
 
         protected override void OnCreate()
