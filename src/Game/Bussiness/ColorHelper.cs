@@ -59,12 +59,12 @@ namespace Game.Bussiness
         /// </summary>
         public static Dictionary<int, ColorHelperBGElement> dataItemQualityColor = new() 
         {
-            {0,new ColorHelperBGElement(){ dark_color ="", light_color = "686d7b" }},
-            {1,new ColorHelperBGElement(){ dark_color ="", light_color = "129266" }},
-            {2,new ColorHelperBGElement(){ dark_color ="", light_color = "008fae" }},
-            {3,new ColorHelperBGElement(){ dark_color ="", light_color = "8a30c7" }},
-            {4,new ColorHelperBGElement(){ dark_color ="", light_color = "c68200" }},
-            {5,new ColorHelperBGElement(){ dark_color ="", light_color = "be2c0a" }},
+            {0,new ColorHelperBGElement(){ dark_color ="a3a8ca", light_color = "686d7b" }},
+            {1,new ColorHelperBGElement(){ dark_color ="6bd465", light_color = "129266" }},
+            {2,new ColorHelperBGElement(){ dark_color ="6fd3fe", light_color = "008fae" }},
+            {3,new ColorHelperBGElement(){ dark_color ="c06ffe", light_color = "8a30c7" }},
+            {4,new ColorHelperBGElement(){ dark_color ="fecc6f", light_color = "c68200" }},
+            {5,new ColorHelperBGElement(){ dark_color ="fe6f76", light_color = "be2c0a" }},
             {6,new ColorHelperBGElement(){ dark_color ="000000", light_color = "000000" }}
         };
 
@@ -183,11 +183,6 @@ namespace Game.Bussiness
             return dstStr;
         }
 
-        /// <summary>
-        /// Because most dark_color values are empty, the dark branch turns those tags into
-        /// &lt;color='#'&gt;. The light branch turns every &lt;color='#'&gt; into quality 0's light
-        /// colour, since the keys are checked in order 0 to 6.
-        /// </summary>
         public static string ChangeQualityColor(string str, bool isDarkBg = false)
         {
             var format = "<color='#{0}'>";
