@@ -1423,7 +1423,7 @@ namespace Game.Bussiness
             };
             // The returned unit waits pvpInterval before it can appear on the other side.
             GenUnitElement genUnitElement = new GenUnitElement(entityStructure, pvpInterval, 0);
-            Instance.EnPingPongQueue(monsterEntityData.groupIndex, genUnitElement);
+            EnPingPongQueue(monsterEntityData.groupIndex, genUnitElement);
         }
 
         public void CreatePingPongUnit(GenUnitElement pingPongEach)
