@@ -127,10 +127,10 @@ namespace Game.Bussiness
             aryGenUnitQueue[0].RemoveRecord(entityId);
         }
 
-        public void IsRecordEmpty()
+        public bool IsRecordEmpty()
         {
             AssertExUtils.IsTrue(aryGenUnitQueue.Count > 0, "竟然没找到第一个发怪队列？");
-            aryGenUnitQueue[0].IsRecordEmpty();
+            return aryGenUnitQueue[0].IsRecordEmpty();
         }
 
         public void InitUnit(BattleNpcEntity npcEntity, int grid)
