@@ -627,8 +627,8 @@ namespace Game.Bussiness
         }
 
         /// <summary>
-        /// Repeats when the roll in 1..100 is at least repeatProp. repeatProp 30 gives 71 winning
-        /// values out of 100, and 0 turns repeats off.
+        /// Repeats when the roll in 1..100 is at most repeatProp, so repeatProp 30 repeats 30 times
+        /// in 100, and 0 turns repeats off.
         /// </summary>
         public bool CheckPropRepeat()
         {
@@ -637,7 +637,7 @@ namespace Game.Bussiness
                 return false;
             }
             int prop = BattleHelper.Random(1, 100);
-            return repeatProp <= prop;
+            return prop <= repeatProp;
         }
 
         public void SetCondParamInt(string key, int value)
