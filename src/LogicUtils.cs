@@ -504,11 +504,7 @@ public class LogicUtils
 
     public static void SetEntityRotate(Transform transform, Quaternion rotationQuat)
     {
-        // The local rotation is saved and then written back, so the only lasting effect is the
-        // change on the Transform that the SetRotation call makes.
-        Quaternion rotation = transform.localRotation;
         CustomUnityUtils.SetRotation(transform, rotationQuat.x, rotationQuat.y, rotationQuat.z, rotationQuat.w); //方向四元数
-        transform.localRotation = rotation;
     }
 
     public static void SetLocalEulerAnglesZeroX(Transform transform)
