@@ -28,18 +28,18 @@ namespace Game.Bussiness
                     }
                 }
 
-                // A new effect is built only when one already exists; a different old one is
-                // deleted first.
+                // The effect is swapped only when one already exists and the count calls for a
+                // different one; the old one is deleted first.
                 if (effectId != 0 && effect != null)
                 {
                     if (effectId != effect.configId)
                     {
                         effect.DeleteMe();
+                        effect = new UnitEffect(groupIndex);
+                        effect.SetConfig(effectId);
+                        effect.BindEntity(bindEntity);
+                        effect.Play();
                     }
-                    effect = new UnitEffect(groupIndex);
-                    effect.SetConfig(effectId);
-                    effect.BindEntity(bindEntity);
-                    effect.Play();
                 }
             }
             else if (GetString("方式") == "隐藏" || GetString("方式") == "显示")
@@ -75,11 +75,11 @@ namespace Game.Bussiness
                     if (effectId != effect.configId)
                     {
                         effect.DeleteMe();
+                        effect = new UnitEffect(groupIndex);
+                        effect.SetConfig(effectId);
+                        effect.BindEntity(bindEntity);
+                        effect.Play();
                     }
-                    effect = new UnitEffect(groupIndex);
-                    effect.SetConfig(effectId);
-                    effect.BindEntity(bindEntity);
-                    effect.Play();
                 }
             }
         }
