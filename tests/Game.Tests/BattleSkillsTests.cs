@@ -59,9 +59,11 @@ public class BattleSkillsTests : IDisposable
 ""900002"":{""id"":900002,""buff_type"":0,""last_time"":1000,""overlay_type"":OVERLAY_OVERLAY,""max_overlay_num"":2,""max_num"":1,""layer_effects"":{},""exec_interval_time"":[0],""remove_cond"":[],""valid_cond"":[],""append_buffs"":[],""create_buffs_by_remove"":[],""param"":{""属性"":""测试暴击"",""数值"":50}}
 }}";
 
-    // A passive that adds buff 900001 to its unit each time the unit kills.
+    // A passive that adds buff 900001 to its unit each time the unit kills; one that adds it while the unit's attack
+    // speed is above 150% of its base.
     const string PassiveRows = @"{""data_passive"":{
-""990101"":{""id"":990101,""condition"":{""条件"":""击杀单位""},""pre_condition"":{},""target_type"":TARGET_PARAM,""actions"":[{""效果"":""添加Buff"",""BuffID"":900001}],""appends"":[],""geometry_range"":{}}
+""990101"":{""id"":990101,""condition"":{""条件"":""击杀单位""},""pre_condition"":{},""target_type"":TARGET_PARAM,""actions"":[{""效果"":""添加Buff"",""BuffID"":900001}],""appends"":[],""geometry_range"":{}},
+""990102"":{""id"":990102,""condition"":{""条件"":""攻速"",""方式"":""百分比"",""判断"":""大于"",""数值"":150},""pre_condition"":{},""target_type"":TARGET_PARAM,""actions"":[{""效果"":""添加Buff"",""BuffID"":900001}],""appends"":[],""geometry_range"":{}}
 }}";
 
     static int nextEntityId = 990000;
@@ -303,5 +305,61 @@ public class BattleSkillsTests : IDisposable
             Assert.True(cond != null, entry.Key);
             Assert.Equal(entry.Value.Split('.').Last(), cond.GetType().Name);
         }
+    }
+
+    [Fact]
+    public void AttackSpeedPassiveInPercentFiresOnlyAboveThatShareOfTheBaseSpeed()
+    {
+        var monster = NewMonster(0);
+        monster.InitAttr(BattleDefine.BaseAttrName.atk_speed, 1000);
+        monster.InitAttr(BattleDefine.AddAttrName.atk_speed, 400);
+        Passive passive = Passive.Create(990102, monster);
+        passive.UpdateLogic(BattleDefine.frameLen);
+        Assert.Null(monster.GetBuffById(900001));
+        monster.InitAttr(BattleDefine.AddAttrName.atk_speed, 600);
+        passive.UpdateLogic(BattleDefine.frameLen);
+        Assert.NotNull(monster.GetBuffById(900001));
+    }
+
+    [Fact]
+    public void APassiveRepeatChanceOf100AlwaysRepeats()
+    {
+        Passive passive = Passive.Create(990101, NewMonster(0));
+        passive.SetRepeatProp(100);
+        Assert.All(Enumerable.Range(0, 20), _ => Assert.True(passive.CheckPropRepeat()));
+    }
+
+    // A level event counting its crystal summons listens to every summon's disappearance (entityId 0), filtered by
+    // base id, as PlaceHeroAddBuffEvent registers it.
+    [Fact]
+    public void SummonDisappearReachesTheListenersOfEverySummonOfTheirBaseId()
+    {
+        var events = Facade.GetCtrl<BattleEventCtrl>();
+        var heard = new List<int>();
+        var listener = new BattleEventParam { dicBaseId = new HashSet<int> { 3 }, callParam = (param, eventId) => { heard.Add(param.targetId.Value); return 1; } };
+        events.AddListener(BattleDefine.Event.summon_disappear, listener);
+        events.OnSummonDisappear(1, 2, 3);
+        events.OnSummonDisappear(1, 5, 4);
+        events.RemoveListener(BattleDefine.Event.summon_disappear, listener);
+        Assert.Equal(new[] { 2 }, heard);
+    }
+
+    [Fact]
+    public void CountEffectBuffKeepsItsEffectWhenTheCountCallsForTheSameOne()
+    {
+        // Buff 990701 (type 99, CondEffectBuff) shows effect 990801 for 1 to 9 heroes; a second one resets it.
+        // No code fills the effects shown once per unit; none is here.
+        BattleDefine.dicSingleUnitEffectId = BattleDefine.dicSingleUnitEffectId ?? new Dictionary<int, bool>();
+        EffectData effects = DT.EffectData;
+        effects.data_effect = effects.data_effect ?? new Dictionary<int, EffectInfo>();
+        effects.data_dir_offset_effect = effects.data_dir_offset_effect ?? new Dictionary<int, EffectDirOffsetInfo>();
+        effects.data_effect[990801] = JsonConvert.DeserializeObject<EffectInfo>(@"{""id"":990801}");
+        DT.BuffData.data_buff[990701] = JsonConvert.DeserializeObject<BuffInfo>(@"{""id"":990701,""buff_type"":99,""effect_id"":990801,""last_time"":1000,""overlay_type"":1,""max_num"":1,""layer_effects"":{},""exec_interval_time"":[0],""remove_cond"":[],""valid_cond"":[],""append_buffs"":[],""create_buffs_by_remove"":[],""param"":{""方式"":""数量"",""条件"":[[1,9,990801]]}}");
+        var monster = NewMonster(0);
+        var heroes = new Dictionary<string, object> { ["heroNum"] = 3 };
+        BuffBase buff = BuffBase.Create(990701, monster, heroes);
+        UnitEffect shown = buff.effect;
+        BuffBase.Create(990701, monster, heroes);
+        Assert.Same(shown, buff.effect);
     }
 }

@@ -1,6 +1,7 @@
 using System.Collections.Generic;
 using Game.Asset;
 using Game.Bussiness;
+using Game.BussinessData;
 using UnityEngine;
 using UnityEngine.EventSystems;
 using UnityEngine.UI;
@@ -168,5 +169,31 @@ public class BattleViewsTests
         Assert.Contains("ops: summon tapped: sp\t40\t->\t0\theroes placed\t3\t->\t4", printed);
         Assert.Contains("ops: star 1 pair (found, grids)\ttrue\t57\t65", printed);
         Assert.Contains("ops: 65 dragged onto 57: star 2 pair (found, grids)\ttrue\t57\t73", printed);
+    }
+
+    // A range marker the player's placing shows, deleted before its art has answered (the art answers a frame later).
+    [Fact]
+    public void ARangeMarkerDeletedWhileItsArtLoadsLeavesItsTextureAsItWasHeld()
+    {
+        StartTests.EnsureStarted();
+        const string tex = "GeometryRange/Tex/7.png";
+        AssetMgrProxy.Instance.IncreaseReferenceCount(tex);
+        RangeBase range = RangeBase.Create(RangeDefine.RangeType.circle);
+        range.SetRangeInfo(new CompositeRangeInfo { type = RangeDefine.RangeType.circle, radius = 1000, tex = 7 });
+        range.CreateRange();
+        range.DeleteMe();
+        Assert.Equal(1, AssetPool.GetAsset(tex).referenceCount);
+        PlayerLoop.Step(0.1f);
+        Assert.Equal(1, AssetPool.GetAsset(tex).referenceCount);
+    }
+
+    // An item name in its quality's colour, put on a dark background and back.
+    [Fact]
+    public void AQualityColouredNameTakesItsDarkColourAndGetsItsOwnColourBack()
+    {
+        string name = ColorHelper.color_item_name(3, "sword");
+        string dark = ColorHelper.ChangeQualityColor(name, true);
+        Assert.Equal("<color='#c06ffe'>sword</color>", dark);
+        Assert.Equal(name, ColorHelper.ChangeQualityColor(dark));
     }
 }

@@ -245,4 +245,14 @@ public class ComponentsTests
             BattleDefine.emptyEffectNode = nodes;
         }
     }
+
+    // What a Lua caller turning a unit's model does (LogicUtils.SetEntityRotate through its wrap).
+    [Fact]
+    public void SetEntityRotateLeavesTheUnitTurned()
+    {
+        var unit = new GameObject("unit").transform;
+        Quaternion turned = Quaternion.Euler(0, 90, 0);
+        LogicUtils.SetEntityRotate(unit, turned);
+        Assert.True(unit.rotation == turned);
+    }
 }
