@@ -362,4 +362,31 @@ public class BattleSkillsTests : IDisposable
         BuffBase.Create(990701, monster, heroes);
         Assert.Same(shown, buff.effect);
     }
+
+    [Fact]
+    public void GridAroundAttackHitsAUnitOnAFreeCellOnceInItsFirstRound()
+    {
+        // Skill 990311 hits its caster's own kind (target type 13) within 100 of a cell's centre; the skill tree's
+        // ActionGridAroundAttack attacks the cells around grid 50 at 0 ms, once.
+        DT.SkillData.data_skill_base[990311] = JsonConvert.DeserializeObject<SkillInfo>(@"{""id"":990311,""skill_type"":1,""rel_type"":1,""extra_param"":{}}");
+        DT.SkillData.data_skill_lev[9903111] = JsonConvert.DeserializeObject<SkillLevInfo>(@"{""id"":990311,""lev"":1,""cooling_time"":1000,""interval_time"":1000,""target_num"":1,""priority_type"":7,""second_priority_type"":4,""atk_num"":1,""bullet_num"":1,""dmg_factor"":1000,""passives"":[],""lasting_passives"":[],""target_filter"":[],""pre_condition"":[],""geometry_atk_range"":{""type"":1,""radius"":100},""geometry_dmg_range"":{""type"":1,""radius"":100},""target_type"":13,""play_id"":1}");
+        // The example's monster 2001 (1000 hp, attack 10), standing on the first cell around the centre.
+        var data = new MonsterEntityData { id = ++nextEntityId, baseId = 2001, entityType = BattleDefine.EntityType.monster, groupIndex = 1, lev = 1, attrCalLev = 1, attr = new EntityAttrDataInfo() };
+        Facade.GetProxy<BattleProxy>().SetUnitAttr(new UnitAttrData { baseId = 2001, attrDict = data.attr, lev = 1, attrCalLev = 1, groupIndex = 1, gateId = 1 });
+        var monster = new BattleNpcEntity(data);
+        Facade.GetProxy<BattleEntityProxy>().AddEntity(data.id, monster);
+        List<int> cells = BattleUtils.GetRangeGrids(50, BattleDefine.Orientation4Diagonal);
+        var cell = Facade.GetProxy<BattleLevelProxy>().GetGridPos(cells[0]);
+        monster.GetPos().Set(cell.x, 0, cell.z);
+        monster.UpdateGrid();
+        var node = new SkillTreeNodeInfo { id = 1, className = "ActionGridAroundAttack", childs = new int[0], param = new Dictionary<string, DynamicValueInfo>
+            { ["skillId"] = new DynamicValueInfo(990311), ["skillLev"] = new DynamicValueInfo(1), ["attackInterval"] = new DynamicValueInfo(new List<int> { 0 }) } };
+        // No code fills the trail effects; none is here.
+        BattleDefine.TrailEffect = BattleDefine.TrailEffect ?? new Dictionary<int, bool>();
+        BTree tree = BTree.Create<BTree>(new SkillTreeInfo { id = 901, root = 1, nodes = new Dictionary<int, SkillTreeNodeInfo> { [1] = node } });
+        tree.input = new BTreeInput { relEntityId = monster.entityData.id, centerGrid = 50, groupIndex = 1, transInfo = new SkillRelTransInfo() };
+        Assert.Equal(BNodeState.success, tree.nodeDict[1].Update(BattleDefine.frameLen));
+        // Each time its cell is listed around the centre, it takes one hit of 10.
+        Assert.Equal(1000 - 10 * cells.Count(c => c == cells[0]), monster.GetAttr(BattleDefine.Attr.hp));
+    }
 }
