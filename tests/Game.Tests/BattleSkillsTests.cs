@@ -77,6 +77,16 @@ public class BattleSkillsTests : IDisposable
         return entity;
     }
 
+    // The example's monster 2001 with its level template's attributes (1000 hp, attack 10).
+    static BattleNpcEntity NewMonster2001()
+    {
+        var data = new MonsterEntityData { id = ++nextEntityId, baseId = 2001, entityType = BattleDefine.EntityType.monster, groupIndex = 1, lev = 1, attrCalLev = 1, attr = new EntityAttrDataInfo() };
+        Facade.GetProxy<BattleProxy>().SetUnitAttr(new UnitAttrData { baseId = 2001, attrDict = data.attr, lev = 1, attrCalLev = 1, groupIndex = 1, gateId = 1 });
+        var monster = new BattleNpcEntity(data);
+        Facade.GetProxy<BattleEntityProxy>().AddEntity(data.id, monster);
+        return monster;
+    }
+
     // What the lock step does for buffs each logic frame (BattleLockStepCtrl), then the proxy's end-of-frame removal.
     static void TickBuffs(int frames)
     {
@@ -192,12 +202,8 @@ public class BattleSkillsTests : IDisposable
         DT.SkillData.data_skill_base[990301] = JsonConvert.DeserializeObject<SkillInfo>(@"{""id"":990301,""skill_type"":1,""rel_type"":2,""extra_param"":{}}");
         DT.SkillData.data_skill_lev[9903011] = JsonConvert.DeserializeObject<SkillLevInfo>(@"{""id"":990301,""lev"":1,""cooling_time"":1000,""interval_time"":1000,""target_num"":1,""priority_type"":7,""second_priority_type"":4,""atk_num"":1,""bullet_num"":1,""dmg_factor"":1000,""passives"":[],""lasting_passives"":[],""target_filter"":[],""pre_condition"":[],""geometry_atk_range"":{""type"":1,""radius"":1000},""geometry_dmg_range"":{""type"":1,""radius"":1000},""target_type"":13,""play_id"":1,""max_trigger_num"":1}");
         DT.BuffData.data_buff[990302] = JsonConvert.DeserializeObject<BuffInfo>(@"{""id"":990302,""buff_type"":15,""last_time"":1000,""overlay_type"":-1,""max_num"":1,""layer_effects"":{},""exec_interval_time"":[0],""remove_cond"":[],""valid_cond"":[],""append_buffs"":[],""create_buffs_by_remove"":[],""param"":{""技能ID"":990301,""技能等级"":1,""次数"":1}}");
-        // The example's monster 2001 with its level template's attributes (1000 hp, attack 10).
-        var data = new MonsterEntityData { id = ++nextEntityId, baseId = 2001, entityType = BattleDefine.EntityType.monster, groupIndex = 1, lev = 1, attrCalLev = 1, attr = new EntityAttrDataInfo() };
-        Facade.GetProxy<BattleProxy>().SetUnitAttr(new UnitAttrData { baseId = 2001, attrDict = data.attr, lev = 1, attrCalLev = 1, groupIndex = 1, gateId = 1 });
-        var monster = new BattleNpcEntity(data);
+        BattleNpcEntity monster = NewMonster2001();
         var proxy = Facade.GetProxy<BattleEntityProxy>();
-        proxy.AddEntity(data.id, monster);
         BuffBase.Create(990302, monster);
         // The lock step's frames: buffs, AI, skill trees, skill cooling (BattleLockStepCtrl, UpdateSkillLogic).
         for (int i = 0; i < 40; i++)
@@ -370,11 +376,8 @@ public class BattleSkillsTests : IDisposable
         // ActionGridAroundAttack attacks the cells around grid 50 at 0 ms, once.
         DT.SkillData.data_skill_base[990311] = JsonConvert.DeserializeObject<SkillInfo>(@"{""id"":990311,""skill_type"":1,""rel_type"":1,""extra_param"":{}}");
         DT.SkillData.data_skill_lev[9903111] = JsonConvert.DeserializeObject<SkillLevInfo>(@"{""id"":990311,""lev"":1,""cooling_time"":1000,""interval_time"":1000,""target_num"":1,""priority_type"":7,""second_priority_type"":4,""atk_num"":1,""bullet_num"":1,""dmg_factor"":1000,""passives"":[],""lasting_passives"":[],""target_filter"":[],""pre_condition"":[],""geometry_atk_range"":{""type"":1,""radius"":100},""geometry_dmg_range"":{""type"":1,""radius"":100},""target_type"":13,""play_id"":1}");
-        // The example's monster 2001 (1000 hp, attack 10), standing on the first cell around the centre.
-        var data = new MonsterEntityData { id = ++nextEntityId, baseId = 2001, entityType = BattleDefine.EntityType.monster, groupIndex = 1, lev = 1, attrCalLev = 1, attr = new EntityAttrDataInfo() };
-        Facade.GetProxy<BattleProxy>().SetUnitAttr(new UnitAttrData { baseId = 2001, attrDict = data.attr, lev = 1, attrCalLev = 1, groupIndex = 1, gateId = 1 });
-        var monster = new BattleNpcEntity(data);
-        Facade.GetProxy<BattleEntityProxy>().AddEntity(data.id, monster);
+        // The example's monster 2001, standing on the first cell around the centre.
+        BattleNpcEntity monster = NewMonster2001();
         List<int> cells = BattleUtils.GetRangeGrids(50, BattleDefine.Orientation4Diagonal);
         var cell = Facade.GetProxy<BattleLevelProxy>().GetGridPos(cells[0]);
         monster.GetPos().Set(cell.x, 0, cell.z);
