@@ -271,16 +271,15 @@ namespace Game.Bussiness
                 }
                 VInt3 targetPos = pos;
                 int randomRadius = GetInt("randomRadius");
-                // The index list is read at loop count + 1, so it must hold at least that many
-                // entries. A null list is replaced by an empty one, and any read from an empty
-                // list throws.
+                // The index list is read at loop count + 1. A null list is replaced by an empty
+                // one, and an index the list doesn't hold reads as 0.
                 var indexs = (List<int>)geoSkill.GetSkillTreeReleaseParams("indexParams");
                 if (indexs == null)
                 {
                     indexs = new List<int>();
                 }
                 int loopDecoratorExcuteNum = geoSkill.GetLoopDecoratorExcuteNum();
-                int index = indexs[loopDecoratorExcuteNum + 1];
+                int index = loopDecoratorExcuteNum + 1 < indexs.Count ? indexs[loopDecoratorExcuteNum + 1] : 0;
                 
                 int offsetX = 0;
                 int offsetZ = 0;
