@@ -34,8 +34,8 @@ namespace Game.Bussiness
             // active.
             if (config.valid_cond.Count <= 0)
             {
-                AddPassive();
                 isAdd = true;
+                AddPassive();
                 return true;
             }
 
@@ -48,9 +48,9 @@ namespace Game.Bussiness
             // on every execute.
             if (_isValid && !isAdd)
             {
+                isAdd = true;
                 AddPassive();
                 ShowEffect();
-                isAdd = true;
             } 
             else if (!_isValid && isAdd)
             {
