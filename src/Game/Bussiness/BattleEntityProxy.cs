@@ -1554,7 +1554,7 @@ namespace Game.Bussiness
                 }
             }
 
-            if (BattleDefine.logicFrame >= dicBattleStopFrame[1])
+            if (BattleDefine.logicFrame >= dicBattleStopFrame[2])
             {
                 foreach (var kv in monsterEntityList2.Items())
                 {
