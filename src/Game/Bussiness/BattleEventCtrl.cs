@@ -1190,7 +1190,7 @@ namespace Game.Bussiness
                     param.loopCount = loopCount;
                     param.loopMaxNum = loopMaxNum;
                     param.transInfo = transInfo;
-                    ev.callBase(param, BattleDefine.Event.atk_entity_create);
+                    ev.callBase(param, BattleDefine.Event.skill_tree_loop);
                 }
             }
         }
@@ -2607,7 +2607,7 @@ namespace Game.Bussiness
                     {
                         change = ev.callBase(param, BattleDefine.Event.change_hit_dmg);
                     }
-                    else if (ev.hitType == 0 && hitType == 0 && SkillUtils.IsMatchSkill(ev.skillId, hitParams.skillId))
+                    else if (ev.hitType == hitType && SkillUtils.IsMatchSkill(ev.skillId, hitParams.skillId))
                     {
                         change = ev.callBase(param, BattleDefine.Event.change_hit_dmg);
                     }
@@ -2654,7 +2654,7 @@ namespace Game.Bussiness
                     param.targetId = targetId;
                     param.dmgValue = resultValue;
                     param.heroDmgType = factionDmgType;
-                    isMiss = ev.callBase(param, BattleDefine.Event.change_hit_dmg) == 1;
+                    isMiss = ev.callBase(param, BattleDefine.Event.change_total_hit_dmg) == 1;
                     if (isMiss)
                     {
                         break;
