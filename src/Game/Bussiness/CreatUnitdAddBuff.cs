@@ -22,8 +22,8 @@ namespace Game.Bussiness
 		{
 			BattleEventCreateUnitCallParam param = (BattleEventCreateUnitCallParam)_param;
 			BattleBaseEntity entity = BuffBase.battleEntityProxy.GetEntity(param.id);
-			// The cast assumes created units are NPC entities whenever the BOSS filter is set.
-			if (GetString("怪物类型") == "BOSS" && ((BattleNpcEntity)entity).GetEntityData().config.unit_category_type != (int)BattleDefine.UnitCategoryType.boss)
+			// Under the BOSS filter a unit that isn't an NPC entity, such as a hero, is no boss.
+			if (GetString("怪物类型") == "BOSS" && (!(entity is BattleNpcEntity) || ((BattleNpcEntity)entity).GetEntityData().config.unit_category_type != (int)BattleDefine.UnitCategoryType.boss))
 			{
 				return 0L;
 			}

@@ -90,9 +90,9 @@ namespace Game.Bussiness
                 return 0;
 
             var monsterType = GetString("怪物类型");
-            // "BOSS" restricts the buff to unit_category_type 4. This cast assumes the entering
-            // unit is a BattleNpcEntity.
-            if (!string.IsNullOrEmpty(monsterType) && monsterType == "BOSS" && (enterEntity as BattleNpcEntity).GetEntityData().config.unit_category_type != 4)
+            // "BOSS" restricts the buff to unit_category_type 4; an entering unit that isn't a
+            // BattleNpcEntity, such as a hero, is no boss.
+            if (!string.IsNullOrEmpty(monsterType) && monsterType == "BOSS" && (!(enterEntity is BattleNpcEntity) || (enterEntity as BattleNpcEntity).GetEntityData().config.unit_category_type != 4))
                 return 0;
 
             var unitType = GetString("单位类型");
