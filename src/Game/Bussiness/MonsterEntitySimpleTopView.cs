@@ -119,8 +119,6 @@ namespace Game.Bussiness
                 imgNormalHp.sprite = BattleDefine.CommonUITex["hp2"];
             }
 
-            this.RefreshHp();
-
             descText.text = this.entity.GetTotalAttr(BattleDefine.Attr.max_hp).ToString();
             if (BattleDefine.showEntityTop)
             {
@@ -173,6 +171,9 @@ namespace Game.Bussiness
             maxScale = scale;
 
             MonsterEntityTopContainer.OnBindEntity(instanceId, maxScale, ratio, offsetX);
+            // The bar is refreshed after the container takes the new scale, which it would
+            // otherwise reset to full.
+            this.RefreshHp();
         }
 
         public override void SetDescActive(bool flag)
