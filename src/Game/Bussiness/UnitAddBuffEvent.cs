@@ -56,9 +56,8 @@ namespace Game.Bussiness
                     callParam = OnSettleGateEvent,
                 };
                 AddEvent(BattleDefine.Event.settle_gate, param1);
-                // Setting remainTime to 1 starts the rage timer so that the first OnUpdate with
-                // any positive delta fires it, unless the settle event resets it first.
-                remainTime = 1;
+                // The per-round countdown starts at awake; each settle event starts it again.
+                remainTime = GetInt("每回合时间");
                 isNeedAddBuff = false;
                 rageLastingTime = 0;
             }
