@@ -351,10 +351,9 @@ namespace Game.Bussiness
                                 allItems.Add(itemValue);
                                 itemStats[itemValue] = 0;
                             }
-                            // Adds support over every length, so an item counts once for each
-                            // itemset containing it. The result can exceed total_transactions and
-                            // give a confidence above 1.
-                            itemStats[itemValue] += support;
+                            // An item's support is the largest of the itemsets holding it, which
+                            // is that of the item alone, so it never exceeds total_transactions.
+                            itemStats[itemValue] = Math.Max(itemStats[itemValue], support);
                         }
                     }
                 }
