@@ -200,9 +200,8 @@ namespace Game.Bussiness
             float posZ = entityData.transInfo.posZ * 0.001f;
 
             VInt3 effectOffsetPos = GetVInt3("offsetPos");
-            // The offset is added straight to the scaled position, without the 0.001 factor used
-            // for transInfo.
-            simpleEffect.SetPos(posX + effectOffsetPos.x, posY + effectOffsetPos.y, posZ + effectOffsetPos.z);
+            // The offset is in thousandths, as transInfo is.
+            simpleEffect.SetPos(posX + effectOffsetPos.x * 0.001f, posY + effectOffsetPos.y * 0.001f, posZ + effectOffsetPos.z * 0.001f);
 
             simpleEffect.SetTime(lastingTime * 0.001f, delayShowTime * 0.001f);
             simpleEffect.SetLayer(effectLayer, false);
