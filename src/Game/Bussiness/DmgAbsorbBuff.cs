@@ -46,7 +46,7 @@ namespace Game.Bussiness
             factor *= entity.entityData.step;
           }  
         }
-        if (ConfigUtils.ExistsParam(absorbParam, "addFactor"))
+        if (ConfigUtils.ExistsParam(param, "addFactor"))
         {
           var addFactor = ConfigUtils.TryGetParamInt(param, "addFactor");
           factor += addFactor;
@@ -55,7 +55,7 @@ namespace Game.Bussiness
         maxHp = BattleUtils.CalConfValue(attrValue, ConfigUtils.TryGetParamString(absorbParam, "方式"), factor);
         if (ConfigUtils.ExistsParam(absorbParam, "额外固定值"))
         {
-          var fix = ConfigUtils.TryGetParamInt(param, "额外固定值");
+          var fix = ConfigUtils.TryGetParamInt(absorbParam, "额外固定值");
           maxHp += fix;
         }
 
