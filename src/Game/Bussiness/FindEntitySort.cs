@@ -684,11 +684,10 @@ namespace Game.Bussiness
 
         private static SortResult SortMonsterAtkPriorityAction(BattleBaseEntity a, BattleBaseEntity b)
         {
-            // Only whether the isHeroSummon flags differ is checked; which side is the summon is
-            // not looked at.
+            // A hero summon comes before a unit that isn't one.
             var aState = a.entityData.isHeroSummon;
             var bState = b.entityData.isHeroSummon;
-            if (aState != bState)
+            if (aState && !bState)
             {
                 return SortResult.True;
             }
