@@ -230,9 +230,8 @@ namespace Game.Bussiness
                 gameObject.name = $"[特效配置id:{effectId}][特效id:{config.effect_id}]";
             }
             gameObject.SetObjLocalPosition(pos.x, pos.y, pos.z);
-            // scaleX starts at 1, so config.scale is used only if SetScale set a non-positive x
-            // beforehand.
-            if (scaleX > 0)
+            // A scale set by SetScale beforehand wins; otherwise the config's scale applies.
+            if (scaleX != 1 || scaleY != 1 || scaleZ != 1)
             {
                 transform.SetLocalScale(scaleX, scaleY, scaleZ);
             }
