@@ -718,8 +718,8 @@ namespace Game.Bussiness
             arenaBattleData.realTime = (int)((Game.Logic.Utils.GetTimeInMillisecond() - battleEnterCtrl.enterBattleTime) / 1000L);
             arenaBattleData.isFinish = this.battlePvpProxy.surrender ? 0 : 1;
             var result = battleProxy.battleResult;
-            arenaBattleData.selfHpRate = result == BattleDefine.BattleResult.win ? Mathf.Max(Mathf.FloorToInt(battlePvpProxy.GetSelfLife() * 100f / battlePvpProxy.GetSelfMaxLife()), 1) / 100 : 0;
-            arenaBattleData.oppositeHpRate = result == BattleDefine.BattleResult.win ? 0 : Mathf.Max(Mathf.FloorToInt(battlePvpProxy.GetEnemyLife() * 100f / battlePvpProxy.GetEnemyMaxLife()), 1) / 100;
+            arenaBattleData.selfHpRate = result == BattleDefine.BattleResult.win ? Mathf.Max(Mathf.FloorToInt(battlePvpProxy.GetSelfLife() * 100f / battlePvpProxy.GetSelfMaxLife()), 1) / 100f : 0;
+            arenaBattleData.oppositeHpRate = result == BattleDefine.BattleResult.win ? 0 : Mathf.Max(Mathf.FloorToInt(battlePvpProxy.GetEnemyLife() * 100f / battlePvpProxy.GetEnemyMaxLife()), 1) / 100f;
             arenaBattleData.round = this.battlePvpProxy.round;
             arenaBattleData.selfWinRound = this.pvpWinRoundCount;
             arenaBattleData.isUseGm = BattleDefine.isUseDebugAction ? 1 : 0;

@@ -146,8 +146,8 @@ namespace Game.Bussiness
         public List<RampartAllSkill> aryOppositeRampartData;
 
         //玩家剩余血量
-        public int selfHpRate;
-        public int oppositeHpRate;
+        public float selfHpRate;
+        public float oppositeHpRate;
         
         //回合数
         public int round;
