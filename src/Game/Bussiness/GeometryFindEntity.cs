@@ -1356,6 +1356,8 @@ namespace Game.Bussiness
                 }
                 else if (rangeParam.type == RangeDefine.RangeType.obb || rangeParam.type == RangeDefine.RangeType.aabb)
                 {
+                    var posOfset = GetPosByOffset(posX, posZ, dirX, dirZ, rangeParam.offset);
+                    vint21.Set(posOfset.x,posOfset.z);
                     isCol = IntMath.CircleInAABBRect(vint22, targetRadius, vint21, rangeParam.width, rangeParam.height);
                 }
                 else if (rangeParam.type == RangeDefine.RangeType.sector)
