@@ -844,7 +844,7 @@ namespace Game.Bussiness
                     pos.y = -(countX * setting.cellSizeY + countX * setting.spacingY + setting.paddingTop);
                     break;
                 case StartCorner.right:
-                    pos.x = -(countY * setting.cellSizeX) + countY * setting.spacingX + setting.paddingRight;
+                    pos.x = -(countY * setting.cellSizeX + countY * setting.spacingX + setting.paddingRight);
                     pos.y = countX * setting.cellSizeY + countX * setting.spacingY + setting.paddingTop;
                     break;
             }
