@@ -1763,6 +1763,8 @@ namespace Game.Bussiness
             {
                 rogueUseData = new RogueUseElement() { rogueId = rogueId, rogueIndex = rogueIndex, num = 1 };
                 this.dicUseRogueData[rogueId] = rogueUseData;
+                // The card's earnings, counted from its first use.
+                this.dicUsedRogueEarning[rogueId] = new RogueEarningElement();
             }
 
             if (this.battleProxy.IsSingle() && !this.battleProxy.IsSingleTower() && this.useRogueDataList.Count == 7)
