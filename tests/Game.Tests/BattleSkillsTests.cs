@@ -392,4 +392,65 @@ public class BattleSkillsTests : IDisposable
         // Each time its cell is listed around the centre, it takes one hit of 10.
         Assert.Equal(1000 - 10 * cells.Count(c => c == cells[0]), monster.GetAttr(BattleDefine.Attr.hp));
     }
+
+    // Buff 990702 (type 56, AddPassiveBuff) on a dead unit adds its death buff 900001 instead of its passive; it
+    // takes passive 990102 away while granted ("移除被动ID") and gives it back on removal ("移除重置").
+    [Fact]
+    public void PassiveBuffOnADeadUnitGivesItsDeathBuffAndNothingBackOnRemoval()
+    {
+        DT.BuffData.data_buff[990702] = JsonConvert.DeserializeObject<BuffInfo>(@"{""id"":990702,""buff_type"":56,""classify"":""990702"",""last_time"":1000,""overlay_type"":1,""max_num"":1,""layer_effects"":{},""exec_interval_time"":[0],""remove_cond"":[],""valid_cond"":[],""append_buffs"":[],""create_buffs_by_remove"":[],""param"":{""被动ID"":[990101],""移除被动ID"":[990102],""死亡添加buff"":900001,""移除重置"":1}}");
+        var monster = NewMonster(0);
+        monster.SetState(BattleDefine.EntityState.die);
+        BuffBase buff = BuffBase.Create(990702, monster);
+        TickBuffs(1);
+        Assert.NotNull(monster.GetBuffById(900001));
+        buff.SetRemove(true);
+        TickBuffs(1);
+        Assert.Null(monster.GetPassive(990101));
+        Assert.Null(monster.GetPassive(990102));
+    }
+
+    // A hit's damage listeners: one registered for buff hits adjusts a buff hit, and buff 990703 (type 126,
+    // ChangeTotalHitDmgBuff) turns any hit on its unit into a miss.
+    [Fact]
+    public void HitDamageListenersOfAHitTypeAndOfTheWholeHitAreCalled()
+    {
+        var events = Facade.GetCtrl<BattleEventCtrl>();
+        var monster = NewMonster(0);
+        var listener = new BattleEventParam { entityId = monster.entityData.id, hitType = BattleDefine.HitType.buff, callParam = (param, eventId) => -5 };
+        events.AddListener(BattleDefine.Event.change_hit_dmg, listener);
+        long change = events.OnChangeHitDmg(0, monster.entityData.id, -100, BattleDefine.HitType.buff, new BattleHitParam(), out _, out _);
+        events.RemoveListener(BattleDefine.Event.change_hit_dmg, listener);
+        Assert.Equal(-5, change);
+        DT.BuffData.data_buff[990703] = JsonConvert.DeserializeObject<BuffInfo>(@"{""id"":990703,""buff_type"":126,""last_time"":1000,""overlay_type"":1,""max_num"":1,""layer_effects"":{},""exec_interval_time"":[0],""remove_cond"":[],""valid_cond"":[],""append_buffs"":[],""create_buffs_by_remove"":[],""param"":{""伤害方式"":""任意"",""伤害飘字"":""无""}}");
+        BuffBase.Create(990703, monster);
+        Assert.Equal(0, events.OnChangeTotalHitDmg(0, monster.entityData.id, 100, BattleDefine.HeroDmgType.none));
+    }
+
+    [Fact]
+    public void MonsterAttackPriorityPutsHeroSummonsFirst()
+    {
+        var summon = NewMonster(0);
+        summon.entityData.isHeroSummon = true;
+        var findParam = FindEntityParamPool.Get();
+        findParam.targetPriorityType = BattleDefine.TargetPriorityType.monster_atk_priority;
+        var sorted = FindEntitySort.EntitySort(findParam, new List<BattleBaseEntity> { NewMonster(0), summon });
+        FindEntityParamPool.Release(findParam);
+        Assert.Same(summon, sorted[0]);
+    }
+
+    // Level event 990203 (UnitAddBuffEvent) enrages after each settle phase once 10000 ms of the round have passed.
+    [Fact]
+    public void RageEventWaitsItsRoundTimeBeforeEnraging()
+    {
+        DT.LevelEventData.data_event_data[990203] = JsonConvert.DeserializeObject<LevelEventInfo>(
+            @"{""id"":990203,""event_type"":""单位增加Buff"",""param"":{""条件"":""PVP狂暴"",""每回合时间"":10000,""单位类型"":""敌方英雄"",""BUFFID"":[900001]},""last_time"":0,""exec_interval_time"":[],""max_num"":0,""appends"":[]}");
+        var rage = new UnitAddBuffEvent();
+        rage.InitEvent(990203, new Dictionary<string, object> { ["groupIndex"] = 1 });
+        rage.OnAwake();
+        rage.UpdateLogic(BattleDefine.frameLen);
+        rage.UpdateLogic(BattleDefine.frameLen);
+        rage.RemoveEvent(0);
+        Assert.Equal(0, rage.rageLastingTime);
+    }
 }
