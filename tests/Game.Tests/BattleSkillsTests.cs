@@ -87,6 +87,12 @@ public class BattleSkillsTests : IDisposable
         return monster;
     }
 
+    // A buff row lasting 1000 ms, as the buff table gives it, with its own type and parameters.
+    static void AddBuffRow(int id, string fields)
+    {
+        DT.BuffData.data_buff[id] = JsonConvert.DeserializeObject<BuffInfo>(@"{""id"":" + id + @",""last_time"":1000,""overlay_type"":1,""max_num"":1,""layer_effects"":{},""exec_interval_time"":[0],""remove_cond"":[],""valid_cond"":[],""append_buffs"":[],""create_buffs_by_remove"":[]," + fields + "}");
+    }
+
     // What the lock step does for buffs each logic frame (BattleLockStepCtrl), then the proxy's end-of-frame removal.
     static void TickBuffs(int frames)
     {
@@ -360,7 +366,7 @@ public class BattleSkillsTests : IDisposable
         effects.data_effect = effects.data_effect ?? new Dictionary<int, EffectInfo>();
         effects.data_dir_offset_effect = effects.data_dir_offset_effect ?? new Dictionary<int, EffectDirOffsetInfo>();
         effects.data_effect[990801] = JsonConvert.DeserializeObject<EffectInfo>(@"{""id"":990801}");
-        DT.BuffData.data_buff[990701] = JsonConvert.DeserializeObject<BuffInfo>(@"{""id"":990701,""buff_type"":99,""effect_id"":990801,""last_time"":1000,""overlay_type"":1,""max_num"":1,""layer_effects"":{},""exec_interval_time"":[0],""remove_cond"":[],""valid_cond"":[],""append_buffs"":[],""create_buffs_by_remove"":[],""param"":{""方式"":""数量"",""条件"":[[1,9,990801]]}}");
+        AddBuffRow(990701, @"""buff_type"":99,""effect_id"":990801,""param"":{""方式"":""数量"",""条件"":[[1,9,990801]]}");
         var monster = NewMonster(0);
         var heroes = new Dictionary<string, object> { ["heroNum"] = 3 };
         BuffBase buff = BuffBase.Create(990701, monster, heroes);
@@ -398,7 +404,7 @@ public class BattleSkillsTests : IDisposable
     [Fact]
     public void PassiveBuffOnADeadUnitGivesItsDeathBuffAndNothingBackOnRemoval()
     {
-        DT.BuffData.data_buff[990702] = JsonConvert.DeserializeObject<BuffInfo>(@"{""id"":990702,""buff_type"":56,""classify"":""990702"",""last_time"":1000,""overlay_type"":1,""max_num"":1,""layer_effects"":{},""exec_interval_time"":[0],""remove_cond"":[],""valid_cond"":[],""append_buffs"":[],""create_buffs_by_remove"":[],""param"":{""被动ID"":[990101],""移除被动ID"":[990102],""死亡添加buff"":900001,""移除重置"":1}}");
+        AddBuffRow(990702, @"""buff_type"":56,""classify"":""990702"",""param"":{""被动ID"":[990101],""移除被动ID"":[990102],""死亡添加buff"":900001,""移除重置"":1}");
         var monster = NewMonster(0);
         monster.SetState(BattleDefine.EntityState.die);
         BuffBase buff = BuffBase.Create(990702, monster);
@@ -422,7 +428,7 @@ public class BattleSkillsTests : IDisposable
         long change = events.OnChangeHitDmg(0, monster.entityData.id, -100, BattleDefine.HitType.buff, new BattleHitParam(), out _, out _);
         events.RemoveListener(BattleDefine.Event.change_hit_dmg, listener);
         Assert.Equal(-5, change);
-        DT.BuffData.data_buff[990703] = JsonConvert.DeserializeObject<BuffInfo>(@"{""id"":990703,""buff_type"":126,""last_time"":1000,""overlay_type"":1,""max_num"":1,""layer_effects"":{},""exec_interval_time"":[0],""remove_cond"":[],""valid_cond"":[],""append_buffs"":[],""create_buffs_by_remove"":[],""param"":{""伤害方式"":""任意"",""伤害飘字"":""无""}}");
+        AddBuffRow(990703, @"""buff_type"":126,""param"":{""伤害方式"":""任意"",""伤害飘字"":""无""}");
         BuffBase.Create(990703, monster);
         Assert.Equal(0, events.OnChangeTotalHitDmg(0, monster.entityData.id, 100, BattleDefine.HeroDmgType.none));
     }
