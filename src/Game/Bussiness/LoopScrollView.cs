@@ -331,7 +331,7 @@ namespace Game.Bussiness
             float rootSize;
             float cellSize;
             float spacing;
-            if (setting.startCorner == StartCorner.top)
+            if (setting.startCorner == StartCorner.top || setting.startCorner == StartCorner.bottom)
             {
                 rootSize = this.sizeDeltaY;
                 cellSize = setting.cellSizeY;
@@ -529,14 +529,14 @@ namespace Game.Bussiness
         }
 
         /// <summary>
-        /// Offset along the scroll axis of a row; only a top start uses the Y cell size, every
-        /// other corner uses X.
+        /// Offset along the scroll axis of a row; a top or bottom start uses the Y cell size, a
+        /// left or right start X.
         /// </summary>
         private float GetIndexPos(int index)
         {
             float cellSize;
             float spacing;
-            if (setting.startCorner == StartCorner.top)
+            if (setting.startCorner == StartCorner.top || setting.startCorner == StartCorner.bottom)
             {
                 cellSize = setting.cellSizeY;
                 spacing = setting.spacingY;
