@@ -1095,13 +1095,13 @@ namespace Game.Bussiness
         }
 
         /// <summary>
-        /// True when the last shown row equals the row count of the data, rounded up.
+        /// True when the last shown row is the data's last row (endIndex counts rows from 0).
         /// </summary>
         public bool IsLast()
         {
             var v = Math.Ceiling((double)this.maxCount /setting.constraintCount);
 
-            return endIndex == v;
+            return endIndex == v - 1;
         }
 
         protected override void OnShow(object args = null)
