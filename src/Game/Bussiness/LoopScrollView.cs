@@ -445,7 +445,7 @@ namespace Game.Bussiness
                 // With a jump the window starts at startIndex, so indexCount is set to the last
                 // data index it covers.
                 indexCount = setting.startIndex + loopCount-1;
-                this.beginIndex = setting.startIndex;
+                this.beginIndex = setting.startIndex / setting.constraintCount;
             }
             else
             {
@@ -655,7 +655,7 @@ namespace Game.Bussiness
             {
                 return;
             }
-            this.beginIndex = startIndex;
+            this.beginIndex = startIndex / setting.constraintCount;
             this.UpdateSizeDelta();
             this.endIndex = (Int32)Mathf.Floor((indexCount -1) / setting.constraintCount);
         }
