@@ -613,7 +613,7 @@ namespace Game.Bussiness
                 for (int i = 0; i < itemList.Count; i++)
                 {
                     T item = itemList[i];
-                    this.itemList.Add(i, item);
+                    this.itemList.Add(beginIndex * setting.constraintCount + i, item);
                     ScrollItemState itemData;
                     if (this.itemState.TryGetValue(item, out itemData))
                     {
@@ -623,7 +623,7 @@ namespace Game.Bussiness
                 // Undoes the count the live views added so the next placement pass starts from the
                 // kept offset.
                 indexCount -= existItemTotal;
-                startIndex = beginIndex;
+                startIndex = beginIndex * setting.constraintCount;
             }
         }
 
