@@ -576,6 +576,7 @@ namespace Game.Bussiness
             if (!isStayHere) // 重置index为 0
             {
                 this.indexCount = 0;
+                this.startIndex = 0;
                 foreach (var keyValue in this.itemList)
                 {
                     itemList.Add(keyValue.Value);
