@@ -637,9 +637,9 @@ namespace Game.Bussiness
             }
             this.startIndex = setting.startIndex;
             var pos = GetPos();
-            // Only the Y cell size and top padding are used, so this jump position fits a top
-            // start.
-            float posY = Math.Abs((setting.startIndex + setting.firstJumpOffset) * -setting.cellSizeY - setting.paddingTop);
+            // The start item's row, with the Y cell size, spacing and top padding, so this jump
+            // position fits a top start.
+            float posY = Math.Abs((setting.startIndex / setting.constraintCount + setting.firstJumpOffset) * -(setting.cellSizeY + setting.spacingY) - setting.paddingTop);
             JumpIndexByPos(pos.x, posY);
         }
 
