@@ -177,6 +177,9 @@ namespace Game.Bussiness
         protected override void __delete()
         {
             this.StopTweenJump();
+            this.StopTweenPosJump();
+            // A jump tween still moving calls StopTween*Jump at its end; the stopped loop ignores it.
+            this.StopLoop();
             this.scrollRect.onValueChanged.RemoveAllListeners();
             foreach (var item in this.itemList)
             {
