@@ -96,8 +96,8 @@ public class BattleViewsTests
         protected override void OnShow(object args = null) { }
     }
 
-    // A list in a 100 x 100 viewport, rows from the top.
-    LoopScrollView<Cell> NewScrollList(int columns, float cellSizeY, float spacingY, List<(Cell view, int index)> bound, out GameObject root, out GameObject content)
+    // A list in a 100 x 100 viewport, rows from the top unless another corner is given.
+    LoopScrollView<Cell> NewScrollList(int columns, float cellSizeY, float spacingY, List<(Cell view, int index)> bound, out GameObject root, out GameObject content, StartCorner corner = StartCorner.top)
     {
         EnsureStarted();
         root = new GameObject("scroll", typeof(RectTransform), typeof(ScrollRect));
@@ -106,7 +106,7 @@ public class BattleViewsTests
         content.transform.SetParent(root.transform, false);
         return LoopScrollView<Cell>.Create(new LoopScrollViewSetting<Cell>
         {
-            targetSelf = this, root = root.transform, startCorner = StartCorner.top,
+            targetSelf = this, root = root.transform, startCorner = corner,
             cellSizeX = 100f / columns, cellSizeY = cellSizeY, spacingY = spacingY, constraintCount = columns,
             template = new GameObject("cell", typeof(RectTransform)),
             callback = (view, index) => bound.Add((view, index)),
@@ -144,6 +144,81 @@ public class BattleViewsTests
         root.GetComponent<ScrollRect>().onValueChanged.Invoke(new Vector2(0f, 1f));
         Assert.Equal(new[] { (first, 0) }, bound);
         Assert.Equal(0f, first.transform.anchoredPosition.y);
+    }
+
+    // Rows from the bottom, 20 high and 100 wide: views for 5 rows and 3 more, recycled at the rows' height.
+    [Fact]
+    public void AScrollListFromTheBottomCountsAndRecyclesItsRowsByTheirHeight()
+    {
+        var bound = new List<(Cell view, int index)>();
+        LoopScrollView<Cell> list = NewScrollList(1, 20f, 0f, bound, out GameObject root, out GameObject content, StartCorner.bottom);
+        list.SetMaxCount(30);
+        list.ResetLoop();
+        list.StartLoop();
+        Assert.Equal(8, list.GetLoopCount());
+        bound.Clear();
+        foreach (float y in new[] { -30f, -60f })
+        {
+            ((RectTransform)content.transform).anchoredPosition = new Vector2(0f, y);
+            root.GetComponent<ScrollRect>().onValueChanged.Invoke(Vector2.zero);
+        }
+        Assert.Equal(new[] { 8, 9 }, bound.ConvertAll(b => b.index));
+    }
+
+    // Six rows of two with views for five: a row down, the last row is in; reset where it stands, the views keep
+    // items 2..11 and scroll back a row; reset to the top, they start again at item 0.
+    [Fact]
+    public void AScrollGridResetWhereItStandsOrAtTheTopPlacesItsViewsFromThere()
+    {
+        var bound = new List<(Cell view, int index)>();
+        LoopScrollView<Cell> list = NewScrollList(2, 40f, 10f, bound, out GameObject root, out GameObject content);
+        var rect = (RectTransform)content.transform;
+        ScrollRect scroll = root.GetComponent<ScrollRect>();
+        list.SetMaxCount(12);
+        list.ResetLoop();
+        list.StartLoop();
+        Assert.False(list.IsLast());
+        rect.anchoredPosition = new Vector2(0f, 60f);
+        scroll.onValueChanged.Invoke(Vector2.zero);
+        Assert.True(list.IsLast());
+
+        bound.Clear();
+        list.ResetLoop(true);
+        list.StartLoop();
+        Assert.Equal(new[] { 2, 3, 4, 5, 6, 7, 8, 9, 10, 11 }, bound.ConvertAll(b => b.index));
+        bound.Clear();
+        rect.anchoredPosition = Vector2.zero;
+        scroll.onValueChanged.Invoke(Vector2.zero);
+        Assert.Equal(new[] { 0, 1 }, bound.ConvertAll(b => b.index));
+
+        bound.Clear();
+        list.ResetLoop();
+        list.StartLoop();
+        Assert.Equal(new[] { 0, 1, 2, 3, 4, 5, 6, 7, 8, 9 }, bound.ConvertAll(b => b.index));
+    }
+
+    // A list deleted while a jump tween moves it: neither the tween's frames nor its end call back into it.
+    [Fact]
+    public void AScrollListDeletedDuringAJumpTweenIsNotCalledBackAfterwards()
+    {
+        LoopScrollView<Cell> list = NewScrollList(1, 20f, 0f, new List<(Cell, int)>(), out _, out _);
+        list.SetMaxCount(30);
+        list.ResetLoop();
+        list.StartLoop();
+        list.TweenJumpIndexByPos(0f, 200f, 0.5f);
+        list.Destroy();
+        var errors = new List<string>();
+        Application.LogCallback log = (message, stack, type) => { if (type == LogType.Exception) errors.Add(message); };
+        Application.logMessageReceived += log;
+        try
+        {
+            for (int i = 0; i < 10; i++) PlayerLoop.Step(0.1f);
+        }
+        finally
+        {
+            Application.logMessageReceived -= log;
+        }
+        Assert.Empty(errors);
     }
 
     [Fact]
