@@ -985,7 +985,7 @@ namespace Game.Bussiness
                     }
                     break;
                 case StartCorner.left:
-                    anchoredPos.y = index * this.setting.cellSizeX + (index - 1) * this.setting.spacingX + this.setting.paddingLeft;
+                    anchoredPos.x = -(index * this.setting.cellSizeX + index * this.setting.spacingX + this.setting.paddingLeft);
                     float x = -anchoredPos.x + this.rootTrans.rect.width;
                     Int32 maxP3 = (Int32)Mathf.Ceil((float)this.maxCount / setting.constraintCount);
                     float maxItemSizeY3 = maxP3 * this.setting.cellSizeX + (maxP3 - 1) * this.setting.spacingX + this.setting.paddingLeft;
@@ -995,7 +995,7 @@ namespace Game.Bussiness
                     }
                     else if (x > maxItemSizeY3)
                     {
-                        anchoredPos.x = -(maxItemSizeY3 - this.rootTrans.rect.height);
+                        anchoredPos.x = -(maxItemSizeY3 - this.rootTrans.rect.width);
                     }
                     break;
             }
