@@ -165,6 +165,16 @@ public class BattleViewsTests
         Assert.Equal(new[] { 8, 9 }, bound.ConvertAll(b => b.index));
     }
 
+    // Columns from the left, 100 wide: a jump to column 3 moves the content 300 to the left.
+    [Fact]
+    public void AScrollListFromTheLeftJumpsAlongItsColumns()
+    {
+        LoopScrollView<Cell> list = NewScrollList(1, 20f, 0f, new List<(Cell, int)>(), out _, out GameObject content, StartCorner.left);
+        list.SetMaxCount(30);
+        list.JumpIndex(3);
+        Assert.Equal(new Vector2(-300f, 0f), ((RectTransform)content.transform).anchoredPosition);
+    }
+
     // Six rows of two with views for five: a row down, the last row is in; reset where it stands, the views keep
     // items 2..11 and scroll back a row; reset to the top, they start again at item 0.
     [Fact]
