@@ -614,10 +614,13 @@ namespace Game.Bussiness
                     keyValue.Value.state = false;
                 }
                 this.itemList.Clear();
+                // The next placement pass starts at the first shown row's item; the views are
+                // keyed from there.
+                startIndex = beginIndex * setting.constraintCount;
                 for (int i = 0; i < itemList.Count; i++)
                 {
                     T item = itemList[i];
-                    this.itemList.Add(beginIndex * setting.constraintCount + i, item);
+                    this.itemList.Add(startIndex + i, item);
                     ScrollItemState itemData;
                     if (this.itemState.TryGetValue(item, out itemData))
                     {
@@ -627,7 +630,6 @@ namespace Game.Bussiness
                 // Undoes the count the live views added so the next placement pass starts from the
                 // kept offset.
                 indexCount -= existItemTotal;
-                startIndex = beginIndex * setting.constraintCount;
             }
         }
 
