@@ -23,7 +23,7 @@ namespace Game.Bussiness
 			BattleEventCreateUnitCallParam param = (BattleEventCreateUnitCallParam)_param;
 			BattleBaseEntity entity = BuffBase.battleEntityProxy.GetEntity(param.id);
 			// Under the BOSS filter a unit that isn't an NPC entity, such as a hero, is no boss.
-			if (GetString("怪物类型") == "BOSS" && (!(entity is BattleNpcEntity) || ((BattleNpcEntity)entity).GetEntityData().config.unit_category_type != (int)BattleDefine.UnitCategoryType.boss))
+			if (GetString("怪物类型") == "BOSS" && (!(entity is BattleNpcEntity npc) || npc.GetEntityData().config.unit_category_type != (int)BattleDefine.UnitCategoryType.boss))
 			{
 				return 0L;
 			}

@@ -92,7 +92,7 @@ namespace Game.Bussiness
             var monsterType = GetString("怪物类型");
             // "BOSS" restricts the buff to unit_category_type 4; an entering unit that isn't a
             // BattleNpcEntity, such as a hero, is no boss.
-            if (!string.IsNullOrEmpty(monsterType) && monsterType == "BOSS" && (!(enterEntity is BattleNpcEntity) || (enterEntity as BattleNpcEntity).GetEntityData().config.unit_category_type != 4))
+            if (!string.IsNullOrEmpty(monsterType) && monsterType == "BOSS" && (!(enterEntity is BattleNpcEntity npc) || npc.GetEntityData().config.unit_category_type != 4))
                 return 0;
 
             var unitType = GetString("单位类型");
